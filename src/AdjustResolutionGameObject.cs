@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no code of its own.
+/// </summary>
+public class AdjustResolutionGameObject : MonoBehaviour 
+{
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+using UnityEngine.UI;
+
+/// <summary>
+/// Holds the grid and scroll view references; Start and Update do nothing.
+/// </summary>
+public class BettingInfoListView : MonoBehaviour
+{
+    public GameObject _grid;
+    public GameObject _goScrollView;
+
+	void Start()
+    {
+	    
+	}
+
+    void Update()
+    {
+
+	}
+}

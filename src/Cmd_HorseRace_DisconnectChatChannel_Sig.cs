@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Net;
+
+using XDR;
+using XDR.Translator;
+using DorroLia.Trace;
+using DorroLia.Debug;
+using DorroLia.Xml;
+
+/// <summary>
+/// Disconnect signal with no body. At top level it is only the 4-byte identifier, and as a
+/// sub-message nothing is written.
+/// </summary>
+public sealed class Cmd_HorseRace_DisconnectChatChannel_Sig : IMessage
+{
+	private bool bSubMessageFlag;
+
+	public const Int32 nMsgID = 71723594;
+
+
+	public Cmd_HorseRace_DisconnectChatChannel_Sig()
+	{
+		bSubMessageFlag = false;
+	}
+
+	public override Int32 GetID()
+	{
+		return nMsgID;
+	}
+
+	public override String GetName()
+	{
+		return "Cmd_HorseRace_DisconnectChatChannel_Sig";
+	}
+
+	public override Int32 GetLength()
+	{
+		Int32 nLength = 0;
+		if (!bSubMessageFlag)
+		{
+			nLength += Serializer.GetIntLength(nMsgID);
+		}
+		return nLength;
+	}
+
+	public override void Save(BinaryWriter stream)
+	{
+		if (!bSubMessageFlag)
+		{
+			stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
+		}
+	}
+
+	/// <summary>
+	/// A mismatched identifier throws XDRException. Otherwise nothing further is read from the
+	/// stream.
+	/// </summary>
+	public override void Load(BinaryReader stream)
+	{
+		if (!bSubMessageFlag)
+		{
+			Int32 nMsgIDRead = IPAddress.NetworkToHostOrder(stream.ReadInt32());
+			if (nMsgIDRead != nMsgID)
+			{
+				throw new XDRException("Cmd_HorseRace_DisconnectChatChannel_Sig.Load() - Invalid message identifier");
+			}
+		}
+	}
+
+	public override void SetSubMessageFlag(Boolean bSubMessageFlag)
+	{
+		this.bSubMessageFlag = bSubMessageFlag;
+	}
+
+	public override Boolean GetSubMessageFlag()
+	{
+		return bSubMessageFlag;
+	}
+}

@@ -1,0 +1,80 @@
+using UnityEngine;
+using XDR;
+using HorseClientEnum;
+using NetSerPacketID;
+using HorseRace;
+
+public class UserMissionInfo
+{
+    public HorseRace_MissionUserInfo missonUserInfo;
+    public string strMissionName;
+}
+
+public class LobbyTutorial : MonoBehaviour
+{
+    /// <summary>
+    /// The handler is added even before login. UpdateLobbyTutorial returns early until _myInfo
+    /// exists.
+    /// </summary>
+    void OnEnable()
+    {
+        Global.Inst.AddDelegate(UPDATE_TYPE.LobbyTutorial, UpdateLobbyTutorial);
+        UpdateLobbyTutorial();
+    }
+
+    void OnDisable()
+    {
+        if (Global.GetInstance() == null)
+            return;
+
+        Global.Inst.RemoveDelegate(UPDATE_TYPE.LobbyTutorial, UpdateLobbyTutorial);
+    }
+
+    void UpdateLobbyTutorial()
+    {
+        if (Singleton<GlobalData>.Inst._myInfo == null)
+            return;
+
+        // This object hides itself when the flag is off. Once disabled it unsubscribes in
+        // OnDisable, so later updates cannot show it again.
+        if (Singleton<GlobalData>.Inst._myInfo.bIsShowRaceTutorialICON)
+        {
+            gameObject.SetActive(true);
+        }
+        else
+        {
+            gameObject.SetActive(false);
+        }
+    }
+
+    public void OnClickTutorial()
+    {
+        PopupTutorialStart.Create();
+        PopupTutorialStart.Inst.InstantShow();
+        PopupTutorialStart.Inst.YESBtnDelegate += OnTutorialStart;
+    }
+
+    /// <summary>
+    /// In the lobby the tutorial starts at once. From any other scene a flag is set so that
+    /// LobbyScene.Start starts it after the scene change.
+    /// </summary>
+    public void OnTutorialStart()
+    {
+        // 로비 Scene에서는 바로 시작
+        if (Global.Inst.SceneControl.m_CurScene == SCENE.LobbyScene)
+        {
+            Global.Inst.HideQuickMenuWnd(false);
+
+            Global.Inst.SetTutorial(true, false);
+
+            SendPacketProcessing.Inst.Cmd_HorseRace_Enter_Tutorial1_Req();
+        }
+        // 다른 Scene에서는 로비Scene으로가고 로비에서 로비튜토리얼시작
+        else
+        {
+            Global.Inst._bSettingPopupTutorial = true;
+
+            Global.Inst.SceneControl.GoToScene(SCENE.LobbyScene);
+        }
+    }
+}

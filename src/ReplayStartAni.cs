@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class ReplayStartAni : MonoBehaviour {
+
+	[SerializeField] protected GameObject	_goNormalAni;
+	
+	/// <summary>
+	/// Hands over from the start animation to the normal animation.
+	/// </summary>
+	public void EndAnimationStartAni() {
+		
+		gameObject.SetActive(false);
+		_goNormalAni.SetActive(true);
+	}
+
+	public void HideAnimationStartAni() {
+		gameObject.SetActive(false);
+	}
+}

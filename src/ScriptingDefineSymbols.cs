@@ -1,0 +1,4 @@
+public class ScriptingDefineSymbols
+{
+    public static readonly string symbols = "REAL" + ";" + "FINAL";
+}
