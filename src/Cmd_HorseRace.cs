@@ -51,14 +51,14 @@ public sealed class Cmd_HorseRace_Write_Memo_Req : IMessage
 
         // Message identifier
         if (!bSubMessageFlag)
-            nLength += Translator.Serializer.GetIntLength(nMsgID);
+            nLength += XDR.Translator.Serializer.GetIntLength(nMsgID);
 
-        nLength += Translator.Serializer.GetIntLength(nMemoType);           // nMemoType(int)
-        nLength += Translator.Serializer.GetLongLength(llRecvUserNo);       // llRecvUserNo(long)
+        nLength += XDR.Translator.Serializer.GetIntLength(nMemoType);           // nMemoType(int)
+        nLength += XDR.Translator.Serializer.GetLongLength(llRecvUserNo);       // llRecvUserNo(long)
         // A null nickname is measured as an empty string, matching the empty-string default passed
         // to SaveString.
-        nLength += Translator.Serializer.GetStringLength(strRecvUserNick, string.Empty);   // strRecvUserNick(string)
-        nLength += Translator.Serializer.GetStringLength(strContent, string.Empty);        // strContent(string)
+        nLength += XDR.Translator.Serializer.GetStringLength(strRecvUserNick, string.Empty);   // strRecvUserNick(string)
+        nLength += XDR.Translator.Serializer.GetStringLength(strContent, string.Empty);        // strContent(string)
 
         return nLength;
     }
@@ -75,10 +75,10 @@ public sealed class Cmd_HorseRace_Write_Memo_Req : IMessage
 
         // Field order here is the wire order and must match GetLength and Load exactly: type,
         // receiver number, receiver nickname, content.
-        Translator.Serializer.SaveInt(stream, nMemoType);              // nMemoType(int)
-        Translator.Serializer.SaveLong(stream, llRecvUserNo);           // llRecvUserNo(long)
-        Translator.Serializer.SaveString(stream, strRecvUserNick, string.Empty);       // strRecvUserNick(string)
-        Translator.Serializer.SaveString(stream, strContent, string.Empty);            // strContent(string)
+        XDR.Translator.Serializer.SaveInt(stream, nMemoType);              // nMemoType(int)
+        XDR.Translator.Serializer.SaveLong(stream, llRecvUserNo);           // llRecvUserNo(long)
+        XDR.Translator.Serializer.SaveString(stream, strRecvUserNick, string.Empty);       // strRecvUserNick(string)
+        XDR.Translator.Serializer.SaveString(stream, strContent, string.Empty);            // strContent(string)
     }
 
     /// <summary>
@@ -99,10 +99,10 @@ public sealed class Cmd_HorseRace_Write_Memo_Req : IMessage
             if (nMsgID != Cmd_HorseRace_Write_Memo_Req.nMsgID)
                 throw new XDRException("Cmd_HorseRace_Write_Memo_Req.Load() - Invalid message identifier");
         }
-        nMemoType = Translator.Serializer.LoadInt(stream);          // nMemoType(int)
-        llRecvUserNo = Translator.Serializer.LoadLong(stream);          // llRecvUserNo(long)
-        strRecvUserNick = Translator.Serializer.LoadString(stream, string.Empty);        // strRecvUserNick(string)
-        strContent = Translator.Serializer.LoadString(stream, string.Empty);           // strContent(string)
+        nMemoType = XDR.Translator.Serializer.LoadInt(stream);          // nMemoType(int)
+        llRecvUserNo = XDR.Translator.Serializer.LoadLong(stream);          // llRecvUserNo(long)
+        strRecvUserNick = XDR.Translator.Serializer.LoadString(stream, string.Empty);        // strRecvUserNick(string)
+        strContent = XDR.Translator.Serializer.LoadString(stream, string.Empty);           // strContent(string)
     }
 
     public override void            SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -148,13 +148,13 @@ public sealed class Cmd_HorseRace_Write_Memo_Ans : IMessage
 
         // Message identifier
         if (!bSubMessageFlag)
-            nLength += Translator.Serializer.GetIntLength(nMsgID);
+            nLength += XDR.Translator.Serializer.GetIntLength(nMsgID);
 
-        nLength += Translator.Serializer.GetIntLength(nErrorCode);          // nErrorCode(int)
-        nLength += Translator.Serializer.GetStringLength(strErrorMessage, string.Empty);     // strErrorMessage(string)
+        nLength += XDR.Translator.Serializer.GetIntLength(nErrorCode);          // nErrorCode(int)
+        nLength += XDR.Translator.Serializer.GetStringLength(strErrorMessage, string.Empty);     // strErrorMessage(string)
         // The nested memo record is measured through the serializer so its own length rules apply;
         // it must stay last to match Save and Load.
-        nLength += Translator.Serializer.GetMessageLength(MemoInfo);        // MemoInfo(HorseRace_MemoInfo)
+        nLength += XDR.Translator.Serializer.GetMessageLength(MemoInfo);        // MemoInfo(HorseRace_MemoInfo)
 
         return nLength;
     }
@@ -169,9 +169,9 @@ public sealed class Cmd_HorseRace_Write_Memo_Ans : IMessage
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 
-        Translator.Serializer.SaveInt(stream, nErrorCode);          // nErrorCode(int)
-        Translator.Serializer.SaveString(stream, strErrorMessage, string.Empty);       // strErrorMessage(string)
-        Translator.Serializer.SaveMessage(stream, MemoInfo);        // MemoInfo(HorseRace_MemoInfo)
+        XDR.Translator.Serializer.SaveInt(stream, nErrorCode);          // nErrorCode(int)
+        XDR.Translator.Serializer.SaveString(stream, strErrorMessage, string.Empty);       // strErrorMessage(string)
+        XDR.Translator.Serializer.SaveMessage(stream, MemoInfo);        // MemoInfo(HorseRace_MemoInfo)
     }
 
     /// <summary>
@@ -188,11 +188,11 @@ public sealed class Cmd_HorseRace_Write_Memo_Ans : IMessage
             if (nMsgID != Cmd_HorseRace_Write_Memo_Ans.nMsgID)
                 throw new XDRException("Cmd_HorseRace_Write_Memo_Ans.Load() - Invalid message identifier");
         }
-        nErrorCode = Translator.Serializer.LoadInt(stream);         // nErrorCode(int)
-        strErrorMessage = Translator.Serializer.LoadString(stream, string.Empty);       // strErrorMessage(string)
+        nErrorCode = XDR.Translator.Serializer.LoadInt(stream);         // nErrorCode(int)
+        strErrorMessage = XDR.Translator.Serializer.LoadString(stream, string.Empty);       // strErrorMessage(string)
         // Loading into the existing MemoInfo overwrites its fields in place, so callers holding a
         // reference to it see the new values.
-        Translator.Serializer.LoadMessage(stream, MemoInfo);        // MemoInfo(HorseRace_MemoInfo)
+        XDR.Translator.Serializer.LoadMessage(stream, MemoInfo);        // MemoInfo(HorseRace_MemoInfo)
     }
 
     public override void            SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -238,16 +238,16 @@ public sealed class Cmd_HorseRace_Delete_Memo_Req : IMessage
 
         // Message identifier
         if (!bSubMessageFlag)
-            nLength += Translator.Serializer.GetIntLength(nMsgID);
+            nLength += XDR.Translator.Serializer.GetIntLength(nMsgID);
 
-        nLength += Translator.Serializer.GetIntLength(nMemoListType);       // nMemoListType(int)
+        nLength += XDR.Translator.Serializer.GetIntLength(nMemoListType);       // nMemoListType(int)
         
         // The list count is always a fixed 4-byte int written directly by Save, not through the
         // serializer, so it is added as a literal; an empty list still costs these 4 bytes.
         nLength += 4; // vecDeleteMemoList Count
         foreach (long elem in vecDeleteMemoList)
         {
-            nLength += Translator.Serializer.GetLongLength(elem);       // vecDeleteMemoList(long)
+            nLength += XDR.Translator.Serializer.GetLongLength(elem);       // vecDeleteMemoList(long)
         }
 
         return nLength;
@@ -263,7 +263,7 @@ public sealed class Cmd_HorseRace_Delete_Memo_Req : IMessage
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 
-        Translator.Serializer.SaveInt(stream, nMemoListType);       // nMemoListType(int)
+        XDR.Translator.Serializer.SaveInt(stream, nMemoListType);       // nMemoListType(int)
 
         // The count goes out through HostToNetworkOrder rather than SaveInt, so Load must read it
         // with ReadInt32 and NetworkToHostOrder; changing one side alone desynchronizes every
@@ -271,7 +271,7 @@ public sealed class Cmd_HorseRace_Delete_Memo_Req : IMessage
         stream.Write(IPAddress.HostToNetworkOrder(vecDeleteMemoList.Count));  // vecDeleteMemoList(long) array count
         foreach (long elem in vecDeleteMemoList)
         {
-            Translator.Serializer.SaveLong(stream, elem);           // vecDeleteMemoList(long)
+            XDR.Translator.Serializer.SaveLong(stream, elem);           // vecDeleteMemoList(long)
         }
     }
 
@@ -289,7 +289,7 @@ public sealed class Cmd_HorseRace_Delete_Memo_Req : IMessage
             if (nMsgID != Cmd_HorseRace_Delete_Memo_Req.nMsgID)
                 throw new XDRException("Cmd_HorseRace_Delete_Memo_Req.Load() - Invalid message identifier");
         }
-        nMemoListType = Translator.Serializer.LoadInt(stream);     // nMemoListType(int)
+        nMemoListType = XDR.Translator.Serializer.LoadInt(stream);     // nMemoListType(int)
 
         // Clearing first makes Load replace rather than append, so reusing one instance for
         // several loads never accumulates stale memo numbers.
@@ -300,7 +300,7 @@ public sealed class Cmd_HorseRace_Delete_Memo_Req : IMessage
         for (int i = 0; i < nVecDeleteMemoListCount; i++)
         {
             long vecDeleteMemoListElem;
-            vecDeleteMemoListElem = Translator.Serializer.LoadLong(stream);    // vecDeleteMemoList(long)
+            vecDeleteMemoListElem = XDR.Translator.Serializer.LoadLong(stream);    // vecDeleteMemoList(long)
             vecDeleteMemoList.Add(vecDeleteMemoListElem);
         }
     }
@@ -342,9 +342,9 @@ public sealed class Cmd_HorseRace_Block_Memo_Req : IMessage
 
         // Message identifier
         if (!bSubMessageFlag)
-            nLength += Translator.Serializer.GetIntLength(nMsgID);
+            nLength += XDR.Translator.Serializer.GetIntLength(nMsgID);
 
-        nLength += Translator.Serializer.GetLongLength(llBlockUserNo);      // llBlockUserNo(long)
+        nLength += XDR.Translator.Serializer.GetLongLength(llBlockUserNo);      // llBlockUserNo(long)
 
         return nLength;
     }
@@ -359,7 +359,7 @@ public sealed class Cmd_HorseRace_Block_Memo_Req : IMessage
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 
-        Translator.Serializer.SaveLong(stream, llBlockUserNo);      // llBlockUserNo(long)
+        XDR.Translator.Serializer.SaveLong(stream, llBlockUserNo);      // llBlockUserNo(long)
     }
 
     /// <summary>
@@ -376,7 +376,7 @@ public sealed class Cmd_HorseRace_Block_Memo_Req : IMessage
             if (nMsgID != Cmd_HorseRace_Block_Memo_Req.nMsgID)
                 throw new XDRException("Cmd_HorseRace_Block_Memo_Req.Load() - Invalid message identifier");
         }
-        llBlockUserNo = Translator.Serializer.LoadLong(stream);     // llBlockUserNo(long)
+        llBlockUserNo = XDR.Translator.Serializer.LoadLong(stream);     // llBlockUserNo(long)
     }
 
     public override void            SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -416,9 +416,9 @@ public sealed class Cmd_HorseRace_UnBlock_Memo_Req : IMessage
 
         // Message identifier
         if (!bSubMessageFlag)
-            nLength += Translator.Serializer.GetIntLength(nMsgID);
+            nLength += XDR.Translator.Serializer.GetIntLength(nMsgID);
 
-        nLength += Translator.Serializer.GetLongLength(llUnBlockUserNo);      // llUnBlockUserNo(long)
+        nLength += XDR.Translator.Serializer.GetLongLength(llUnBlockUserNo);      // llUnBlockUserNo(long)
 
         return nLength;
     }
@@ -433,7 +433,7 @@ public sealed class Cmd_HorseRace_UnBlock_Memo_Req : IMessage
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 
-        Translator.Serializer.SaveLong(stream, llUnBlockUserNo);        // llUnBlockUserNo(long)
+        XDR.Translator.Serializer.SaveLong(stream, llUnBlockUserNo);        // llUnBlockUserNo(long)
     }
 
     /// <summary>
@@ -450,7 +450,7 @@ public sealed class Cmd_HorseRace_UnBlock_Memo_Req : IMessage
             if (nMsgID != Cmd_HorseRace_UnBlock_Memo_Req.nMsgID)
                 throw new XDRException("Cmd_HorseRace_UnBlock_Memo_Req.Load() - Invalid message identifier");
         }
-        llUnBlockUserNo = Translator.Serializer.LoadLong(stream);       // llUnBlockUserNo(long)
+        llUnBlockUserNo = XDR.Translator.Serializer.LoadLong(stream);       // llUnBlockUserNo(long)
     }
 
     public override void            SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -490,9 +490,9 @@ public sealed class Cmd_HorseRace_Memo_GetItem_Req : IMessage
 
         // Message identifier
         if (!bSubMessageFlag)
-            nLength += Translator.Serializer.GetIntLength(nMsgID);
+            nLength += XDR.Translator.Serializer.GetIntLength(nMsgID);
 
-        nLength += Translator.Serializer.GetLongLength(llMemoNo);       // llMemoNo(long)
+        nLength += XDR.Translator.Serializer.GetLongLength(llMemoNo);       // llMemoNo(long)
 
         return nLength;
     }
@@ -507,7 +507,7 @@ public sealed class Cmd_HorseRace_Memo_GetItem_Req : IMessage
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 
-        Translator.Serializer.SaveLong(stream, llMemoNo);       // llMemoNo(long)
+        XDR.Translator.Serializer.SaveLong(stream, llMemoNo);       // llMemoNo(long)
     }
 
     /// <summary>
@@ -524,7 +524,7 @@ public sealed class Cmd_HorseRace_Memo_GetItem_Req : IMessage
             if (nMsgID != Cmd_HorseRace_Memo_GetItem_Req.nMsgID)
                 throw new XDRException("Cmd_HorseRace_Memo_GetItem_Req.Load() - Invalid message identifier");
         }
-        llMemoNo = Translator.Serializer.LoadLong(stream);      // llMemoNo(long)
+        llMemoNo = XDR.Translator.Serializer.LoadLong(stream);      // llMemoNo(long)
     }
 
     public override void            SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -571,20 +571,20 @@ public sealed class Cmd_HorseRace_Memo_GetItem_Ans : IMessage
 
         // Message identifier
         if (!bSubMessageFlag)
-            nLength += Translator.Serializer.GetIntLength(nMsgID);
+            nLength += XDR.Translator.Serializer.GetIntLength(nMsgID);
 
-        nLength += Translator.Serializer.GetIntLength(nErrorCode);      // nErrorCode(int)
+        nLength += XDR.Translator.Serializer.GetIntLength(nErrorCode);      // nErrorCode(int)
         // Each list carries its own 4-byte count prefix; two empty lists still add 8 bytes beyond
         // the error code.
         nLength += 4; // vecMemoNoList Count
         foreach (long elem in vecMemoNoList)
         {
-            nLength += Translator.Serializer.GetLongLength(elem);       // vecMemoNoList(long)
+            nLength += XDR.Translator.Serializer.GetLongLength(elem);       // vecMemoNoList(long)
         }
         nLength += 4; // vecUpdatedAssetList Count
         foreach (IMessage elem in vecUpdatedAssetList)
         {
-            nLength += Translator.Serializer.GetMessageLength(elem);    // vecUpdatedAssetList(HorseRace_AssetInfo)
+            nLength += XDR.Translator.Serializer.GetMessageLength(elem);    // vecUpdatedAssetList(HorseRace_AssetInfo)
         }
 
         return nLength;
@@ -600,12 +600,12 @@ public sealed class Cmd_HorseRace_Memo_GetItem_Ans : IMessage
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 
-        Translator.Serializer.SaveInt(stream, nErrorCode);      // nErrorCode(int)
+        XDR.Translator.Serializer.SaveInt(stream, nErrorCode);      // nErrorCode(int)
 
         stream.Write(IPAddress.HostToNetworkOrder(vecMemoNoList.Count));  // vecMemoNoList(long) array count
         foreach (long elem in vecMemoNoList)
         {
-            Translator.Serializer.SaveLong(stream, elem);       // vecMemoNoList(long)
+            XDR.Translator.Serializer.SaveLong(stream, elem);       // vecMemoNoList(long)
         }
 
         // Like the memo list, this count is written raw in network byte order and must stay in
@@ -613,7 +613,7 @@ public sealed class Cmd_HorseRace_Memo_GetItem_Ans : IMessage
         stream.Write(IPAddress.HostToNetworkOrder(vecUpdatedAssetList.Count));    // vecUpdatedAssetList(HorseRace_AssetInfo) array count
         foreach (IMessage elem in vecUpdatedAssetList)
         {
-            Translator.Serializer.SaveMessage(stream, elem);    // vecUpdatedAssetList(HorseRace_AssetInfo)
+            XDR.Translator.Serializer.SaveMessage(stream, elem);    // vecUpdatedAssetList(HorseRace_AssetInfo)
         }
     }
 
@@ -631,7 +631,7 @@ public sealed class Cmd_HorseRace_Memo_GetItem_Ans : IMessage
             if (nMsgID != Cmd_HorseRace_Memo_GetItem_Ans.nMsgID)
                 throw new XDRException("Cmd_HorseRace_Memo_GetItem_Ans.Load() - Invalid message identifier");
         }
-        nErrorCode = Translator.Serializer.LoadInt(stream);     // nErrorCode(int)
+        nErrorCode = XDR.Translator.Serializer.LoadInt(stream);     // nErrorCode(int)
 
         vecMemoNoList.Clear();
         // Memo numbers are read before the asset list because Save writes them in that order;
@@ -640,7 +640,7 @@ public sealed class Cmd_HorseRace_Memo_GetItem_Ans : IMessage
         for (int i = 0; i < nVecMemoNoListCount; i++)
         {
             long vecMemoNoListElem;
-            vecMemoNoListElem = Translator.Serializer.LoadLong(stream);    // vecMemoNoList(long)
+            vecMemoNoListElem = XDR.Translator.Serializer.LoadLong(stream);    // vecMemoNoList(long)
             vecMemoNoList.Add(vecMemoNoListElem);
         }
 
@@ -654,7 +654,7 @@ public sealed class Cmd_HorseRace_Memo_GetItem_Ans : IMessage
             // existing instance; reusing one object would leave every list entry pointing at the
             // last asset read.
             HorseRace_AssetInfo vecUpdatedAssetListElem = new HorseRace_AssetInfo();
-            Translator.Serializer.LoadMessage(stream, vecUpdatedAssetListElem);    // vecUpdatedAssetList(HorseRace_AssetInfo)
+            XDR.Translator.Serializer.LoadMessage(stream, vecUpdatedAssetListElem);    // vecUpdatedAssetList(HorseRace_AssetInfo)
             vecUpdatedAssetList.Add(vecUpdatedAssetListElem);
         }
     }
@@ -698,15 +698,15 @@ public sealed class Cmd_HorseRace_DeliveryItem_Req : IMessage
 
         // Message identifier
         if (!bSubMessageFlag)
-            nLength += Translator.Serializer.GetIntLength(nMsgID);
+            nLength += XDR.Translator.Serializer.GetIntLength(nMsgID);
 
         // Field order is delivery sequence, transaction ID, then receipt string, and must be the
         // same in Save and Load.
-        nLength += Translator.Serializer.GetLongLength(llItemDeliverySeq);      // llItemDeliverySeq(long)
-        nLength += Translator.Serializer.GetLongLength(llTransactionID);        // llTransactionID(long)
+        nLength += XDR.Translator.Serializer.GetLongLength(llItemDeliverySeq);      // llItemDeliverySeq(long)
+        nLength += XDR.Translator.Serializer.GetLongLength(llTransactionID);        // llTransactionID(long)
         // A null receipt is measured as an empty string, matching the empty-string default used by
         // SaveString.
-        nLength += Translator.Serializer.GetStringLength(strDeliveryReceipt, string.Empty);     // strDeliveryReceipt(string)
+        nLength += XDR.Translator.Serializer.GetStringLength(strDeliveryReceipt, string.Empty);     // strDeliveryReceipt(string)
 
         return nLength;
     }
@@ -721,10 +721,10 @@ public sealed class Cmd_HorseRace_DeliveryItem_Req : IMessage
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 
-        Translator.Serializer.SaveLong(stream, llItemDeliverySeq);      // llItemDeliverySeq(long)
-        Translator.Serializer.SaveLong(stream, llTransactionID);       // llTransactionID(long)
+        XDR.Translator.Serializer.SaveLong(stream, llItemDeliverySeq);      // llItemDeliverySeq(long)
+        XDR.Translator.Serializer.SaveLong(stream, llTransactionID);       // llTransactionID(long)
 
-        Translator.Serializer.SaveString(stream, strDeliveryReceipt, string.Empty);       // strDeliveryReceipt(string)
+        XDR.Translator.Serializer.SaveString(stream, strDeliveryReceipt, string.Empty);       // strDeliveryReceipt(string)
     }
 
     /// <summary>
@@ -741,10 +741,10 @@ public sealed class Cmd_HorseRace_DeliveryItem_Req : IMessage
             if (nMsgID != Cmd_HorseRace_DeliveryItem_Req.nMsgID)
                 throw new XDRException("Cmd_HorseRace_DeliveryItem_Req.Load() - Invalid message identifier");
         }
-        llItemDeliverySeq = Translator.Serializer.LoadLong(stream);     // llItemDeliverySeq(long)
-        llTransactionID = Translator.Serializer.LoadLong(stream);       // llTransactionID(long)
+        llItemDeliverySeq = XDR.Translator.Serializer.LoadLong(stream);     // llItemDeliverySeq(long)
+        llTransactionID = XDR.Translator.Serializer.LoadLong(stream);       // llTransactionID(long)
         
-        strDeliveryReceipt = Translator.Serializer.LoadString(stream, string.Empty);       // strDeliveryReceipt(string)
+        strDeliveryReceipt = XDR.Translator.Serializer.LoadString(stream, string.Empty);       // strDeliveryReceipt(string)
     }
 
     public override void            SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -785,10 +785,10 @@ public sealed class Cmd_HorseRace_DeliveryItem_Ans : IMessage
 
         // Message identifier
         if (!bSubMessageFlag)
-            nLength += Translator.Serializer.GetIntLength(nMsgID);
+            nLength += XDR.Translator.Serializer.GetIntLength(nMsgID);
 
-        nLength += Translator.Serializer.GetIntLength(nErrorCode);          // nErrorCode(int)
-        nLength += Translator.Serializer.GetStringLength(strErrorMessage, string.Empty);     // strErrorMessage(string)
+        nLength += XDR.Translator.Serializer.GetIntLength(nErrorCode);          // nErrorCode(int)
+        nLength += XDR.Translator.Serializer.GetStringLength(strErrorMessage, string.Empty);     // strErrorMessage(string)
 
         return nLength;
     }
@@ -803,9 +803,9 @@ public sealed class Cmd_HorseRace_DeliveryItem_Ans : IMessage
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 
-        Translator.Serializer.SaveInt(stream, nErrorCode);          // nErrorCode(int)
+        XDR.Translator.Serializer.SaveInt(stream, nErrorCode);          // nErrorCode(int)
 
-        Translator.Serializer.SaveString(stream, strErrorMessage, string.Empty);       // strErrorMessage(string)
+        XDR.Translator.Serializer.SaveString(stream, strErrorMessage, string.Empty);       // strErrorMessage(string)
     }
 
     /// <summary>
@@ -822,9 +822,9 @@ public sealed class Cmd_HorseRace_DeliveryItem_Ans : IMessage
             if (nMsgID != Cmd_HorseRace_DeliveryItem_Ans.nMsgID)
                 throw new XDRException("Cmd_HorseRace_DeliveryItem_Ans.Load() - Invalid message identifier");
         }
-        nErrorCode = Translator.Serializer.LoadInt(stream);         // nErrorCode(int)
+        nErrorCode = XDR.Translator.Serializer.LoadInt(stream);         // nErrorCode(int)
 
-        strErrorMessage = Translator.Serializer.LoadString(stream, string.Empty);       // strErrorMessage(string)
+        strErrorMessage = XDR.Translator.Serializer.LoadString(stream, string.Empty);       // strErrorMessage(string)
     }
 
     public override void            SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -870,17 +870,17 @@ public sealed class Cmd_HorseRace_Complaint_Req : IMessage
 
         // Message identifier
         if (!bSubMessageFlag)
-            nLength += Translator.Serializer.GetIntLength(nMsgID);
+            nLength += XDR.Translator.Serializer.GetIntLength(nMsgID);
 
         // Seven fields in fixed order; ints, strings and longs are interleaved, so a reordering in
         // one of GetLength, Save or Load alone corrupts every later field.
-        nLength += Translator.Serializer.GetIntLength(nReportPos);          // nReportPos(int)
-        nLength += Translator.Serializer.GetIntLength(nReportNType);        // nReportNType(int)
-        nLength += Translator.Serializer.GetStringLength(strReportSType, string.Empty);       // strReportSType(string)
-        nLength += Translator.Serializer.GetLongLength(llOpMemberNo);       // llOpMemberNo(long)
-        nLength += Translator.Serializer.GetStringLength(strOpNickName, string.Empty);        // strOpNickName(string)
-        nLength += Translator.Serializer.GetLongLength(llMemoNo);           // llMemoNo(long)
-        nLength += Translator.Serializer.GetStringLength(strDescription, string.Empty);       // strDescription(string)
+        nLength += XDR.Translator.Serializer.GetIntLength(nReportPos);          // nReportPos(int)
+        nLength += XDR.Translator.Serializer.GetIntLength(nReportNType);        // nReportNType(int)
+        nLength += XDR.Translator.Serializer.GetStringLength(strReportSType, string.Empty);       // strReportSType(string)
+        nLength += XDR.Translator.Serializer.GetLongLength(llOpMemberNo);       // llOpMemberNo(long)
+        nLength += XDR.Translator.Serializer.GetStringLength(strOpNickName, string.Empty);        // strOpNickName(string)
+        nLength += XDR.Translator.Serializer.GetLongLength(llMemoNo);           // llMemoNo(long)
+        nLength += XDR.Translator.Serializer.GetStringLength(strDescription, string.Empty);       // strDescription(string)
 
         return nLength;
     }
@@ -895,13 +895,13 @@ public sealed class Cmd_HorseRace_Complaint_Req : IMessage
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 
-        Translator.Serializer.SaveInt(stream, nReportPos);          // nReportPos(int)
-        Translator.Serializer.SaveInt(stream, nReportNType);        // nReportNType(int)
-        Translator.Serializer.SaveString(stream, strReportSType, string.Empty);       // strReportSType(string)
-        Translator.Serializer.SaveLong(stream, llOpMemberNo);       // llOpMemberNo(long)
-        Translator.Serializer.SaveString(stream, strOpNickName, string.Empty);        // strOpNickName(string)
-        Translator.Serializer.SaveLong(stream, llMemoNo);           // llMemoNo(long)
-        Translator.Serializer.SaveString(stream, strDescription, string.Empty);       // strDescription(string)
+        XDR.Translator.Serializer.SaveInt(stream, nReportPos);          // nReportPos(int)
+        XDR.Translator.Serializer.SaveInt(stream, nReportNType);        // nReportNType(int)
+        XDR.Translator.Serializer.SaveString(stream, strReportSType, string.Empty);       // strReportSType(string)
+        XDR.Translator.Serializer.SaveLong(stream, llOpMemberNo);       // llOpMemberNo(long)
+        XDR.Translator.Serializer.SaveString(stream, strOpNickName, string.Empty);        // strOpNickName(string)
+        XDR.Translator.Serializer.SaveLong(stream, llMemoNo);           // llMemoNo(long)
+        XDR.Translator.Serializer.SaveString(stream, strDescription, string.Empty);       // strDescription(string)
     }
 
     /// <summary>
@@ -918,14 +918,14 @@ public sealed class Cmd_HorseRace_Complaint_Req : IMessage
             if (nMsgID != Cmd_HorseRace_Complaint_Req.nMsgID)
                 throw new XDRException("Cmd_HorseRace_Complaint_Req.Load() - Invalid message identifier");
         }
-        nReportPos = Translator.Serializer.LoadInt(stream);         // nReportPos(int)
-        nReportNType = Translator.Serializer.LoadInt(stream);       // nReportNType(int)
-        strReportSType = Translator.Serializer.LoadString(stream, string.Empty);       // strReportSType(string)
-        llOpMemberNo = Translator.Serializer.LoadLong(stream);      // llOpMemberNo(long)
-        strOpNickName = Translator.Serializer.LoadString(stream, string.Empty);       // strOpNickName(string)
-        llMemoNo = Translator.Serializer.LoadLong(stream);          // llMemoNo(long)
+        nReportPos = XDR.Translator.Serializer.LoadInt(stream);         // nReportPos(int)
+        nReportNType = XDR.Translator.Serializer.LoadInt(stream);       // nReportNType(int)
+        strReportSType = XDR.Translator.Serializer.LoadString(stream, string.Empty);       // strReportSType(string)
+        llOpMemberNo = XDR.Translator.Serializer.LoadLong(stream);      // llOpMemberNo(long)
+        strOpNickName = XDR.Translator.Serializer.LoadString(stream, string.Empty);       // strOpNickName(string)
+        llMemoNo = XDR.Translator.Serializer.LoadLong(stream);          // llMemoNo(long)
         
-        strDescription = Translator.Serializer.LoadString(stream, string.Empty);       // strDescription(string)
+        strDescription = XDR.Translator.Serializer.LoadString(stream, string.Empty);       // strDescription(string)
     }
 
     public override void            SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -969,15 +969,15 @@ public sealed class Cmd_HorseRace_Complaint_Ans : IMessage
 
         // Message identifier
         if (!bSubMessageFlag)
-            nLength += Translator.Serializer.GetIntLength(nMsgID);
+            nLength += XDR.Translator.Serializer.GetIntLength(nMsgID);
 
-        nLength += Translator.Serializer.GetIntLength(nReportPos);          // nReportPos(int)
+        nLength += XDR.Translator.Serializer.GetIntLength(nReportPos);          // nReportPos(int)
         // The boolean is sized by the serializer so its encoded width matches SaveBoolean and
         // LoadBoolean.
-        nLength += Translator.Serializer.GetBooleanLength(bResult);         // bResult(bool)
-        nLength += Translator.Serializer.GetLongLength(llSeqId);            // llSeqId(long)
-        nLength += Translator.Serializer.GetLongLength(llOpMemberNo);       // llOpMemberNo(long)
-        nLength += Translator.Serializer.GetStringLength(strOpNickName, string.Empty);        // strOpNickName(string)
+        nLength += XDR.Translator.Serializer.GetBooleanLength(bResult);         // bResult(bool)
+        nLength += XDR.Translator.Serializer.GetLongLength(llSeqId);            // llSeqId(long)
+        nLength += XDR.Translator.Serializer.GetLongLength(llOpMemberNo);       // llOpMemberNo(long)
+        nLength += XDR.Translator.Serializer.GetStringLength(strOpNickName, string.Empty);        // strOpNickName(string)
 
         return nLength;
     }
@@ -992,12 +992,12 @@ public sealed class Cmd_HorseRace_Complaint_Ans : IMessage
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 
-        Translator.Serializer.SaveInt(stream, nReportPos);          // nReportPos(int)
-        Translator.Serializer.SaveBoolean(stream, bResult);         // bResult(bool)
-        Translator.Serializer.SaveLong(stream, llSeqId);            // llSeqId(long)
-        Translator.Serializer.SaveLong(stream, llOpMemberNo);       // llOpMemberNo(long)
+        XDR.Translator.Serializer.SaveInt(stream, nReportPos);          // nReportPos(int)
+        XDR.Translator.Serializer.SaveBoolean(stream, bResult);         // bResult(bool)
+        XDR.Translator.Serializer.SaveLong(stream, llSeqId);            // llSeqId(long)
+        XDR.Translator.Serializer.SaveLong(stream, llOpMemberNo);       // llOpMemberNo(long)
         
-        Translator.Serializer.SaveString(stream, strOpNickName, string.Empty);        // strOpNickName(string)
+        XDR.Translator.Serializer.SaveString(stream, strOpNickName, string.Empty);        // strOpNickName(string)
     }
 
     /// <summary>
@@ -1014,12 +1014,12 @@ public sealed class Cmd_HorseRace_Complaint_Ans : IMessage
             if (nMsgID != Cmd_HorseRace_Complaint_Ans.nMsgID)
                 throw new XDRException("Cmd_HorseRace_Complaint_Ans.Load() - Invalid message identifier");
         }
-        nReportPos = Translator.Serializer.LoadInt(stream);         // nReportPos(int)
-        bResult = Translator.Serializer.LoadBoolean(stream);        // bResult(bool)
-        llSeqId = Translator.Serializer.LoadLong(stream);           // llSeqId(long)
-        llOpMemberNo = Translator.Serializer.LoadLong(stream);      // llOpMemberNo(long)
+        nReportPos = XDR.Translator.Serializer.LoadInt(stream);         // nReportPos(int)
+        bResult = XDR.Translator.Serializer.LoadBoolean(stream);        // bResult(bool)
+        llSeqId = XDR.Translator.Serializer.LoadLong(stream);           // llSeqId(long)
+        llOpMemberNo = XDR.Translator.Serializer.LoadLong(stream);      // llOpMemberNo(long)
         
-        strOpNickName = Translator.Serializer.LoadString(stream, string.Empty);       // strOpNickName(string)
+        strOpNickName = XDR.Translator.Serializer.LoadString(stream, string.Empty);       // strOpNickName(string)
     }
 
     public override void            SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -1059,7 +1059,7 @@ public sealed class Cmd_HorseRace_All_FriendList_Req : IMessage
 
         // Message identifier
         if (!bSubMessageFlag)
-            nLength += Translator.Serializer.GetIntLength(nMsgID);
+            nLength += XDR.Translator.Serializer.GetIntLength(nMsgID);
 
         return nLength;
     }

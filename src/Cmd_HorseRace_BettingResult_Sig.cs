@@ -4,9 +4,6 @@ using System.Net;
 
 using XDR;
 using XDR.Translator;
-using DorroLia.Trace;
-using DorroLia.Debug;
-using DorroLia.Xml;
 
 /// <summary>
 /// A result signal whose wire layout is five scalars followed by seven prize records in a fixed

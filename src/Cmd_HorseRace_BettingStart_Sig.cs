@@ -4,9 +4,6 @@ using System.Net;
 
 using XDR;
 using XDR.Translator;
-using DorroLia.Trace;
-using DorroLia.Debug;
-using DorroLia.Xml;
 
 /// <summary>
 /// Betting start signal. It carries two 64-bit times after the identifier, so the top-level length

@@ -5,9 +5,6 @@ using System.Net;
 using System.Collections.Generic;
 using XDR;
 using XDR.Translator;
-using DorroLia.Trace;
-using DorroLia.Debug;
-using DorroLia.Xml;
 
 /// <summary>
 /// Change answer with the same layout as the join answer: error code, error message, category,

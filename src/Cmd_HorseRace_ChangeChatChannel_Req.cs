@@ -4,9 +4,6 @@ using System.Net;
 
 using XDR;
 using XDR.Translator;
-using DorroLia.Trace;
-using DorroLia.Debug;
-using DorroLia.Xml;
 
 /// <summary>
 /// Change request carrying channel category and then channel number, both 32-bit. The top-level

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 
-using XDR = RalviTo.XDR;
 
 public sealed class Cmd_HorseRace_Get_NormalSeed_Ans : XDR.IMessage
 {

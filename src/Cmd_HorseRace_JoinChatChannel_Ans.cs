@@ -5,9 +5,6 @@ using System.Net;
 using System.Collections.Generic;
 using XDR;
 using XDR.Translator;
-using DorroLia.Trace;
-using DorroLia.Debug;
-using DorroLia.Xml;
 
 /// <summary>
 /// Join answer. Its layout is error code, error message, channel category, channel number, then a

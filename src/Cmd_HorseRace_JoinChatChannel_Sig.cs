@@ -4,9 +4,6 @@ using System.Net;
 
 using XDR;
 using XDR.Translator;
-using DorroLia.Trace;
-using DorroLia.Debug;
-using DorroLia.Xml;
 
 /// <summary>
 /// Join signal carrying the channel number followed by one nested user record. The total length is

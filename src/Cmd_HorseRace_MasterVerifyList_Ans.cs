@@ -26,16 +26,16 @@ public sealed class Cmd_HorseRace_MasterVerifyList_Ans : IMessage {
 	public override int GetLength() {
 		int num = 0;
 		if(!this.bSubMessageFlag) {
-			num += Translator.Serializer.GetIntLength(Cmd_HorseRace_MasterVerifyList_Ans.nMsgID);
+			num += XDR.Translator.Serializer.GetIntLength(Cmd_HorseRace_MasterVerifyList_Ans.nMsgID);
 		}
-		return num + Translator.Serializer.GetIntLength(this.nErrorCode);
+		return num + XDR.Translator.Serializer.GetIntLength(this.nErrorCode);
 	}
 
 	public override void Save(System.IO.BinaryWriter stream) {
 		if(!this.bSubMessageFlag) {
 			stream.Write(System.Net.IPAddress.HostToNetworkOrder(Cmd_HorseRace_MasterVerifyList_Ans.nMsgID));
 		}
-		Translator.Serializer.SaveInt(stream, this.nErrorCode);
+		XDR.Translator.Serializer.SaveInt(stream, this.nErrorCode);
 	}
 
 	public override void Load(System.IO.BinaryReader stream) {
@@ -47,7 +47,7 @@ public sealed class Cmd_HorseRace_MasterVerifyList_Ans : IMessage {
 				throw new XDRException("Cmd_HorseRace_MasterVerifyList_Ans.Load() - Invalid message identifier");
 			}
 		}
-		this.nErrorCode = Translator.Serializer.LoadInt(stream);
+		this.nErrorCode = XDR.Translator.Serializer.LoadInt(stream);
 	}
 
 	public override void SetSubMessageFlag(bool bSubMessageFlag) {

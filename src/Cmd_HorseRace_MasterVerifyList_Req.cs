@@ -29,16 +29,16 @@ public sealed class Cmd_HorseRace_MasterVerifyList_Req : IMessage {
 	public override int GetLength() {
 		int num = 0;
 		if(!this.bSubMessageFlag) {
-			num += Translator.Serializer.GetIntLength(Cmd_HorseRace_MasterVerifyList_Req.nMsgID);
+			num += XDR.Translator.Serializer.GetIntLength(Cmd_HorseRace_MasterVerifyList_Req.nMsgID);
 		}
-		num += Translator.Serializer.GetStringLength(this.strOSName, string.Empty);
+		num += XDR.Translator.Serializer.GetStringLength(this.strOSName, string.Empty);
 		// Four bytes for the element count written ahead of the nested messages.
 		num += 4;
 		System.Collections.Generic.List<HorseRace_MasterVerifyInfo>.Enumerator enumerator = this.vecClientMasterList.GetEnumerator();
 		try {
 			while(enumerator.MoveNext()) {
 				IMessage current = enumerator.Current;
-				num += Translator.Serializer.GetMessageLength(current);
+				num += XDR.Translator.Serializer.GetMessageLength(current);
 			}
 		} finally {
 			((System.IDisposable)enumerator).Dispose();
@@ -50,14 +50,14 @@ public sealed class Cmd_HorseRace_MasterVerifyList_Req : IMessage {
 		if(!this.bSubMessageFlag) {
 			stream.Write(System.Net.IPAddress.HostToNetworkOrder(Cmd_HorseRace_MasterVerifyList_Req.nMsgID));
 		}
-		Translator.Serializer.SaveString(stream, this.strOSName, string.Empty);
+		XDR.Translator.Serializer.SaveString(stream, this.strOSName, string.Empty);
 		// The element count comes first so Load knows how many nested messages to read.
 		stream.Write(System.Net.IPAddress.HostToNetworkOrder(this.vecClientMasterList.Count));
 		System.Collections.Generic.List<HorseRace_MasterVerifyInfo>.Enumerator enumerator = this.vecClientMasterList.GetEnumerator();
 		try {
 			while(enumerator.MoveNext()) {
 				IMessage current = enumerator.Current;
-				Translator.Serializer.SaveMessage(stream, current);
+				XDR.Translator.Serializer.SaveMessage(stream, current);
 			}
 		} finally {
 			((System.IDisposable)enumerator).Dispose();
@@ -71,14 +71,14 @@ public sealed class Cmd_HorseRace_MasterVerifyList_Req : IMessage {
 				throw new XDRException("Cmd_HorseRace_MasterVerifyList_Req.Load() - Invalid message identifier");
 			}
 		}
-		this.strOSName = Translator.Serializer.LoadString(stream, string.Empty);
+		this.strOSName = XDR.Translator.Serializer.LoadString(stream, string.Empty);
 		// The list is cleared and filled with a fresh HorseRace_MasterVerifyInfo for each entry,
 		// so earlier contents never survive a reload.
 		this.vecClientMasterList.Clear();
 		int num2 = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32());
 		for(int i = 0; i < num2; i++) {
 			HorseRace_MasterVerifyInfo horseRace_MasterVerifyInfo = new HorseRace_MasterVerifyInfo();
-			Translator.Serializer.LoadMessage(stream, horseRace_MasterVerifyInfo);
+			XDR.Translator.Serializer.LoadMessage(stream, horseRace_MasterVerifyInfo);
 			this.vecClientMasterList.Add(horseRace_MasterVerifyInfo);
 		}
 	}

@@ -31,10 +31,10 @@ public sealed class Cmd_HorseRace_Master_Banner_Sig : IMessage {
 	public override int GetLength() {
 		int num = 0;
 		if(!this.bSubMessageFlag) {
-			num += Translator.Serializer.GetIntLength(Cmd_HorseRace_Master_Banner_Sig.nMsgID);
+			num += XDR.Translator.Serializer.GetIntLength(Cmd_HorseRace_Master_Banner_Sig.nMsgID);
 		}
-		num += Translator.Serializer.GetIntLength(this.nVersion);
-		num += Translator.Serializer.GetStringLength(this.strDownloadURL, string.Empty);
+		num += XDR.Translator.Serializer.GetIntLength(this.nVersion);
+		num += XDR.Translator.Serializer.GetStringLength(this.strDownloadURL, string.Empty);
 		// Four bytes for the map count, then each entry adds its key length and its message
 		// length.
 		num += 4;
@@ -42,8 +42,8 @@ public sealed class Cmd_HorseRace_Master_Banner_Sig : IMessage {
 		try {
 			while(enumerator.MoveNext()) {
 				System.Collections.Generic.KeyValuePair<string, HorseRace_BannerInfo> current = enumerator.Current;
-				num += Translator.Serializer.GetStringLength(current.Key, string.Empty);
-				num += Translator.Serializer.GetMessageLength(current.Value);
+				num += XDR.Translator.Serializer.GetStringLength(current.Key, string.Empty);
+				num += XDR.Translator.Serializer.GetMessageLength(current.Value);
 			}
 		} finally {
 			((System.IDisposable)enumerator).Dispose();
@@ -55,8 +55,8 @@ public sealed class Cmd_HorseRace_Master_Banner_Sig : IMessage {
 		if(!this.bSubMessageFlag) {
 			stream.Write(System.Net.IPAddress.HostToNetworkOrder(Cmd_HorseRace_Master_Banner_Sig.nMsgID));
 		}
-		Translator.Serializer.SaveInt(stream, this.nVersion);
-		Translator.Serializer.SaveString(stream, this.strDownloadURL, string.Empty);
+		XDR.Translator.Serializer.SaveInt(stream, this.nVersion);
+		XDR.Translator.Serializer.SaveString(stream, this.strDownloadURL, string.Empty);
 		stream.Write(System.Net.IPAddress.HostToNetworkOrder(this.mapBannerInfo.Count));
 		// Dictionary enumeration order is not guaranteed, so entries may be written in any order;
 		// Load does not depend on it.
@@ -64,8 +64,8 @@ public sealed class Cmd_HorseRace_Master_Banner_Sig : IMessage {
 		try {
 			while(enumerator.MoveNext()) {
 				System.Collections.Generic.KeyValuePair<string, HorseRace_BannerInfo> current = enumerator.Current;
-				Translator.Serializer.SaveString(stream, current.Key, string.Empty);
-				Translator.Serializer.SaveMessage(stream, current.Value);
+				XDR.Translator.Serializer.SaveString(stream, current.Key, string.Empty);
+				XDR.Translator.Serializer.SaveMessage(stream, current.Value);
 			}
 		} finally {
 			((System.IDisposable)enumerator).Dispose();
@@ -79,16 +79,16 @@ public sealed class Cmd_HorseRace_Master_Banner_Sig : IMessage {
 				throw new XDRException("Cmd_HorseRace_Master_Banner_Sig.Load() - Invalid message identifier");
 			}
 		}
-		this.nVersion = Translator.Serializer.LoadInt(stream);
-		this.strDownloadURL = Translator.Serializer.LoadString(stream, string.Empty);
+		this.nVersion = XDR.Translator.Serializer.LoadInt(stream);
+		this.strDownloadURL = XDR.Translator.Serializer.LoadString(stream, string.Empty);
 		// The map is cleared before loading, so after a reload it holds only the entries read this
 		// time.
 		this.mapBannerInfo.Clear();
 		int num2 = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32());
 		for(int i = 0; i < num2; i++) {
-			string key = Translator.Serializer.LoadString(stream, string.Empty);
+			string key = XDR.Translator.Serializer.LoadString(stream, string.Empty);
 			HorseRace_BannerInfo horseRace_BannerInfo = new HorseRace_BannerInfo();
-			Translator.Serializer.LoadMessage(stream, horseRace_BannerInfo);
+			XDR.Translator.Serializer.LoadMessage(stream, horseRace_BannerInfo);
 			// Dictionary.Add throws on a duplicate key, so a stream that repeats a key stops the
 			// load with an exception.
 			this.mapBannerInfo.Add(key, horseRace_BannerInfo);

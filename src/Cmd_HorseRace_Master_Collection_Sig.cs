@@ -28,9 +28,9 @@ public sealed class Cmd_HorseRace_Master_Collection_Sig : IMessage {
 	public override int GetLength() {
 		int num = 0;
 		if(!this.bSubMessageFlag) {
-			num += Translator.Serializer.GetIntLength(Cmd_HorseRace_Master_Collection_Sig.nMsgID);
+			num += XDR.Translator.Serializer.GetIntLength(Cmd_HorseRace_Master_Collection_Sig.nMsgID);
 		}
-		num += Translator.Serializer.GetIntLength(this.nVersion);
+		num += XDR.Translator.Serializer.GetIntLength(this.nVersion);
 		// Four bytes for the item count; with no items the body is just the version plus these
 		// four bytes.
 		num += 4;
@@ -38,7 +38,7 @@ public sealed class Cmd_HorseRace_Master_Collection_Sig : IMessage {
 		try {
 			while(enumerator.MoveNext()) {
 				IMessage current = enumerator.Current;
-				num += Translator.Serializer.GetMessageLength(current);
+				num += XDR.Translator.Serializer.GetMessageLength(current);
 			}
 		} finally {
 			((System.IDisposable)enumerator).Dispose();
@@ -50,7 +50,7 @@ public sealed class Cmd_HorseRace_Master_Collection_Sig : IMessage {
 		if(!this.bSubMessageFlag) {
 			stream.Write(System.Net.IPAddress.HostToNetworkOrder(Cmd_HorseRace_Master_Collection_Sig.nMsgID));
 		}
-		Translator.Serializer.SaveInt(stream, this.nVersion);
+		XDR.Translator.Serializer.SaveInt(stream, this.nVersion);
 		// This count must equal the number of SaveMessage calls below, which holds because both
 		// come from the same list.
 		stream.Write(System.Net.IPAddress.HostToNetworkOrder(this.vecCollectionItemList.Count));
@@ -58,7 +58,7 @@ public sealed class Cmd_HorseRace_Master_Collection_Sig : IMessage {
 		try {
 			while(enumerator.MoveNext()) {
 				IMessage current = enumerator.Current;
-				Translator.Serializer.SaveMessage(stream, current);
+				XDR.Translator.Serializer.SaveMessage(stream, current);
 			}
 		} finally {
 			((System.IDisposable)enumerator).Dispose();
@@ -72,13 +72,13 @@ public sealed class Cmd_HorseRace_Master_Collection_Sig : IMessage {
 				throw new XDRException("Cmd_HorseRace_Master_Collection_Sig.Load() - Invalid message identifier");
 			}
 		}
-		this.nVersion = Translator.Serializer.LoadInt(stream);
+		this.nVersion = XDR.Translator.Serializer.LoadInt(stream);
 		this.vecCollectionItemList.Clear();
 		// The count is read in network byte order to match the HostToNetworkOrder call in Save.
 		int num2 = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32());
 		for(int i = 0; i < num2; i++) {
 			HorseRace_CollectionItem horseRace_CollectionItem = new HorseRace_CollectionItem();
-			Translator.Serializer.LoadMessage(stream, horseRace_CollectionItem);
+			XDR.Translator.Serializer.LoadMessage(stream, horseRace_CollectionItem);
 			this.vecCollectionItemList.Add(horseRace_CollectionItem);
 		}
 	}

@@ -36,9 +36,9 @@ public sealed class Cmd_HorseRace_Master_LevelRewardEvent_Sig : IMessage {
 	public override int GetLength() {
 		int num = 0;
 		if(!this.bSubMessageFlag) {
-			num += Translator.Serializer.GetIntLength(Cmd_HorseRace_Master_LevelRewardEvent_Sig.nMsgID);
+			num += XDR.Translator.Serializer.GetIntLength(Cmd_HorseRace_Master_LevelRewardEvent_Sig.nMsgID);
 		}
-		num += Translator.Serializer.GetIntLength(this.nVersion);
+		num += XDR.Translator.Serializer.GetIntLength(this.nVersion);
 		// Every list adds four bytes for its count plus its ints; for example, three lists of two
 		// ints each with the identifier give 4 + 4 + 3 * (4 + 2 * GetIntLength).
 		num += 4;
@@ -46,7 +46,7 @@ public sealed class Cmd_HorseRace_Master_LevelRewardEvent_Sig : IMessage {
 		try {
 			while(enumerator.MoveNext()) {
 				int current = enumerator.Current;
-				num += Translator.Serializer.GetIntLength(current);
+				num += XDR.Translator.Serializer.GetIntLength(current);
 			}
 		} finally {
 			((System.IDisposable)enumerator).Dispose();
@@ -56,7 +56,7 @@ public sealed class Cmd_HorseRace_Master_LevelRewardEvent_Sig : IMessage {
 		try {
 			while(enumerator2.MoveNext()) {
 				int current2 = enumerator2.Current;
-				num += Translator.Serializer.GetIntLength(current2);
+				num += XDR.Translator.Serializer.GetIntLength(current2);
 			}
 		} finally {
 			((System.IDisposable)enumerator2).Dispose();
@@ -66,7 +66,7 @@ public sealed class Cmd_HorseRace_Master_LevelRewardEvent_Sig : IMessage {
 		try {
 			while(enumerator3.MoveNext()) {
 				int current3 = enumerator3.Current;
-				num += Translator.Serializer.GetIntLength(current3);
+				num += XDR.Translator.Serializer.GetIntLength(current3);
 			}
 		} finally {
 			((System.IDisposable)enumerator3).Dispose();
@@ -78,7 +78,7 @@ public sealed class Cmd_HorseRace_Master_LevelRewardEvent_Sig : IMessage {
 		if(!this.bSubMessageFlag) {
 			stream.Write(System.Net.IPAddress.HostToNetworkOrder(Cmd_HorseRace_Master_LevelRewardEvent_Sig.nMsgID));
 		}
-		Translator.Serializer.SaveInt(stream, this.nVersion);
+		XDR.Translator.Serializer.SaveInt(stream, this.nVersion);
 		// The three lists are written one after another in the order levels, types, values, and
 		// Load must read them in the same order.
 		stream.Write(System.Net.IPAddress.HostToNetworkOrder(this.vecRewardLevels.Count));
@@ -86,7 +86,7 @@ public sealed class Cmd_HorseRace_Master_LevelRewardEvent_Sig : IMessage {
 		try {
 			while(enumerator.MoveNext()) {
 				int current = enumerator.Current;
-				Translator.Serializer.SaveInt(stream, current);
+				XDR.Translator.Serializer.SaveInt(stream, current);
 			}
 		} finally {
 			((System.IDisposable)enumerator).Dispose();
@@ -96,7 +96,7 @@ public sealed class Cmd_HorseRace_Master_LevelRewardEvent_Sig : IMessage {
 		try {
 			while(enumerator2.MoveNext()) {
 				int current2 = enumerator2.Current;
-				Translator.Serializer.SaveInt(stream, current2);
+				XDR.Translator.Serializer.SaveInt(stream, current2);
 			}
 		} finally {
 			((System.IDisposable)enumerator2).Dispose();
@@ -106,7 +106,7 @@ public sealed class Cmd_HorseRace_Master_LevelRewardEvent_Sig : IMessage {
 		try {
 			while(enumerator3.MoveNext()) {
 				int current3 = enumerator3.Current;
-				Translator.Serializer.SaveInt(stream, current3);
+				XDR.Translator.Serializer.SaveInt(stream, current3);
 			}
 		} finally {
 			((System.IDisposable)enumerator3).Dispose();
@@ -120,25 +120,25 @@ public sealed class Cmd_HorseRace_Master_LevelRewardEvent_Sig : IMessage {
 				throw new XDRException("Cmd_HorseRace_Master_LevelRewardEvent_Sig.Load() - Invalid message identifier");
 			}
 		}
-		this.nVersion = Translator.Serializer.LoadInt(stream);
+		this.nVersion = XDR.Translator.Serializer.LoadInt(stream);
 		// Each list is cleared and read using its own count, so a mismatch in one count shifts the
 		// reads for the later lists.
 		this.vecRewardLevels.Clear();
 		int num2 = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32());
 		for(int i = 0; i < num2; i++) {
-			int item = Translator.Serializer.LoadInt(stream);
+			int item = XDR.Translator.Serializer.LoadInt(stream);
 			this.vecRewardLevels.Add(item);
 		}
 		this.vecRewardTypes.Clear();
 		int num3 = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32());
 		for(int j = 0; j < num3; j++) {
-			int item2 = Translator.Serializer.LoadInt(stream);
+			int item2 = XDR.Translator.Serializer.LoadInt(stream);
 			this.vecRewardTypes.Add(item2);
 		}
 		this.vecRewardValues.Clear();
 		int num4 = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32());
 		for(int k = 0; k < num4; k++) {
-			int item3 = Translator.Serializer.LoadInt(stream);
+			int item3 = XDR.Translator.Serializer.LoadInt(stream);
 			this.vecRewardValues.Add(item3);
 		}
 	}

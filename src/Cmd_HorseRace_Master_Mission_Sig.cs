@@ -31,16 +31,16 @@ public sealed class Cmd_HorseRace_Master_Mission_Sig : IMessage {
 	public override int GetLength() {
 		int num = 0;
 		if(!this.bSubMessageFlag) {
-			num += Translator.Serializer.GetIntLength(Cmd_HorseRace_Master_Mission_Sig.nMsgID);
+			num += XDR.Translator.Serializer.GetIntLength(Cmd_HorseRace_Master_Mission_Sig.nMsgID);
 		}
-		num += Translator.Serializer.GetIntLength(this.nVersion);
+		num += XDR.Translator.Serializer.GetIntLength(this.nVersion);
 		// The two four-byte counts are added separately, once for each list.
 		num += 4;
 		System.Collections.Generic.List<HorseRace_MissionMastInfo>.Enumerator enumerator = this.vecDailyMissionInfo.GetEnumerator();
 		try {
 			while(enumerator.MoveNext()) {
 				IMessage current = enumerator.Current;
-				num += Translator.Serializer.GetMessageLength(current);
+				num += XDR.Translator.Serializer.GetMessageLength(current);
 			}
 		} finally {
 			((System.IDisposable)enumerator).Dispose();
@@ -50,7 +50,7 @@ public sealed class Cmd_HorseRace_Master_Mission_Sig : IMessage {
 		try {
 			while(enumerator2.MoveNext()) {
 				IMessage current2 = enumerator2.Current;
-				num += Translator.Serializer.GetMessageLength(current2);
+				num += XDR.Translator.Serializer.GetMessageLength(current2);
 			}
 		} finally {
 			((System.IDisposable)enumerator2).Dispose();
@@ -62,7 +62,7 @@ public sealed class Cmd_HorseRace_Master_Mission_Sig : IMessage {
 		if(!this.bSubMessageFlag) {
 			stream.Write(System.Net.IPAddress.HostToNetworkOrder(Cmd_HorseRace_Master_Mission_Sig.nMsgID));
 		}
-		Translator.Serializer.SaveInt(stream, this.nVersion);
+		XDR.Translator.Serializer.SaveInt(stream, this.nVersion);
 		// Daily missions are written before world missions; swapping them in only Save or only
 		// Load would put the entries into the wrong list.
 		stream.Write(System.Net.IPAddress.HostToNetworkOrder(this.vecDailyMissionInfo.Count));
@@ -70,7 +70,7 @@ public sealed class Cmd_HorseRace_Master_Mission_Sig : IMessage {
 		try {
 			while(enumerator.MoveNext()) {
 				IMessage current = enumerator.Current;
-				Translator.Serializer.SaveMessage(stream, current);
+				XDR.Translator.Serializer.SaveMessage(stream, current);
 			}
 		} finally {
 			((System.IDisposable)enumerator).Dispose();
@@ -80,7 +80,7 @@ public sealed class Cmd_HorseRace_Master_Mission_Sig : IMessage {
 		try {
 			while(enumerator2.MoveNext()) {
 				IMessage current2 = enumerator2.Current;
-				Translator.Serializer.SaveMessage(stream, current2);
+				XDR.Translator.Serializer.SaveMessage(stream, current2);
 			}
 		} finally {
 			((System.IDisposable)enumerator2).Dispose();
@@ -94,13 +94,13 @@ public sealed class Cmd_HorseRace_Master_Mission_Sig : IMessage {
 				throw new XDRException("Cmd_HorseRace_Master_Mission_Sig.Load() - Invalid message identifier");
 			}
 		}
-		this.nVersion = Translator.Serializer.LoadInt(stream);
+		this.nVersion = XDR.Translator.Serializer.LoadInt(stream);
 		// Each list is cleared before it is filled, so a reused instance starts the reload empty.
 		this.vecDailyMissionInfo.Clear();
 		int num2 = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32());
 		for(int i = 0; i < num2; i++) {
 			HorseRace_MissionMastInfo horseRace_MissionMastInfo = new HorseRace_MissionMastInfo();
-			Translator.Serializer.LoadMessage(stream, horseRace_MissionMastInfo);
+			XDR.Translator.Serializer.LoadMessage(stream, horseRace_MissionMastInfo);
 			this.vecDailyMissionInfo.Add(horseRace_MissionMastInfo);
 		}
 		this.vecWorldMissionInfo.Clear();
@@ -109,7 +109,7 @@ public sealed class Cmd_HorseRace_Master_Mission_Sig : IMessage {
 		int num3 = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32());
 		for(int j = 0; j < num3; j++) {
 			HorseRace_MissionMastInfo horseRace_MissionMastInfo2 = new HorseRace_MissionMastInfo();
-			Translator.Serializer.LoadMessage(stream, horseRace_MissionMastInfo2);
+			XDR.Translator.Serializer.LoadMessage(stream, horseRace_MissionMastInfo2);
 			this.vecWorldMissionInfo.Add(horseRace_MissionMastInfo2);
 		}
 	}

@@ -4,9 +4,6 @@ using System.Net;
 
 using XDR;
 using XDR.Translator;
-using DorroLia.Trace;
-using DorroLia.Debug;
-using DorroLia.Xml;
 
 /// <summary>
 /// Ticket refund signal. Its body is two 64-bit counts in a fixed order, so the top-level length is

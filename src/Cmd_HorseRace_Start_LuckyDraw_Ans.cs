@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 
-using XDR = RalviTo.XDR;
 
 public sealed class Cmd_HorseRace_Start_LuckyDraw_Ans : XDR.IMessage
 {

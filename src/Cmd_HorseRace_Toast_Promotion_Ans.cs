@@ -57,11 +57,11 @@ public sealed class Cmd_HorseRace_Toast_Promotion_Ans : IMessage {
 	public override int GetLength() {
 		int num = 0;
 		if(!this.bSubMessageFlag) {
-			num += Translator.Serializer.GetIntLength(Cmd_HorseRace_Toast_Promotion_Ans.nMsgID);
+			num += XDR.Translator.Serializer.GetIntLength(Cmd_HorseRace_Toast_Promotion_Ans.nMsgID);
 		}
-		num += Translator.Serializer.GetLongLength(this.nTransactionId);
-		num += Translator.Serializer.GetBooleanLength(this.isSuccessful);
-		num += Translator.Serializer.GetIntLength(this.nResultCode);
+		num += XDR.Translator.Serializer.GetLongLength(this.nTransactionId);
+		num += XDR.Translator.Serializer.GetBooleanLength(this.isSuccessful);
+		num += XDR.Translator.Serializer.GetIntLength(this.nResultCode);
 		// Four bytes for the raw Int32 element count that Save writes before the strings; an empty
 		// list still costs these four bytes.
 		num += 4;
@@ -69,30 +69,30 @@ public sealed class Cmd_HorseRace_Toast_Promotion_Ans : IMessage {
 		try {
 			while(enumerator.MoveNext()) {
 				string current = enumerator.Current;
-				num += Translator.Serializer.GetStringLength(current, string.Empty);
+				num += XDR.Translator.Serializer.GetStringLength(current, string.Empty);
 			}
 		} finally {
 			((System.IDisposable)enumerator).Dispose();
 		}
-		num += Translator.Serializer.GetIntLength(this.nServiceCode);
-		num += Translator.Serializer.GetIntLength(this.nCampaignId);
-		num += Translator.Serializer.GetStringLength(this.strPromoDateBegin, string.Empty);
-		num += Translator.Serializer.GetStringLength(this.strPromoDateEnd, string.Empty);
-		num += Translator.Serializer.GetStringLength(this.strDateBegin, string.Empty);
-		num += Translator.Serializer.GetStringLength(this.strDateEnd, string.Empty);
-		num += Translator.Serializer.GetStringLength(this.strRewardCode, string.Empty);
-		num += Translator.Serializer.GetIntLength(this.nRewardValue);
-		num += Translator.Serializer.GetStringLength(this.strMissionKey, string.Empty);
-		return num + Translator.Serializer.GetIntLength(this.nMissionValue);
+		num += XDR.Translator.Serializer.GetIntLength(this.nServiceCode);
+		num += XDR.Translator.Serializer.GetIntLength(this.nCampaignId);
+		num += XDR.Translator.Serializer.GetStringLength(this.strPromoDateBegin, string.Empty);
+		num += XDR.Translator.Serializer.GetStringLength(this.strPromoDateEnd, string.Empty);
+		num += XDR.Translator.Serializer.GetStringLength(this.strDateBegin, string.Empty);
+		num += XDR.Translator.Serializer.GetStringLength(this.strDateEnd, string.Empty);
+		num += XDR.Translator.Serializer.GetStringLength(this.strRewardCode, string.Empty);
+		num += XDR.Translator.Serializer.GetIntLength(this.nRewardValue);
+		num += XDR.Translator.Serializer.GetStringLength(this.strMissionKey, string.Empty);
+		return num + XDR.Translator.Serializer.GetIntLength(this.nMissionValue);
 	}
 
 	public override void Save(System.IO.BinaryWriter stream) {
 		if(!this.bSubMessageFlag) {
 			stream.Write(System.Net.IPAddress.HostToNetworkOrder(Cmd_HorseRace_Toast_Promotion_Ans.nMsgID));
 		}
-		Translator.Serializer.SaveLong(stream, this.nTransactionId);
-		Translator.Serializer.SaveBoolean(stream, this.isSuccessful);
-		Translator.Serializer.SaveInt(stream, this.nResultCode);
+		XDR.Translator.Serializer.SaveLong(stream, this.nTransactionId);
+		XDR.Translator.Serializer.SaveBoolean(stream, this.isSuccessful);
+		XDR.Translator.Serializer.SaveInt(stream, this.nResultCode);
 		// The count goes through HostToNetworkOrder directly rather than through Translator, so
 		// Load must read it with ReadInt32 and NetworkToHostOrder to match.
 		stream.Write(System.Net.IPAddress.HostToNetworkOrder(this.vecResultMessages.Count));
@@ -100,21 +100,21 @@ public sealed class Cmd_HorseRace_Toast_Promotion_Ans : IMessage {
 		try {
 			while(enumerator.MoveNext()) {
 				string current = enumerator.Current;
-				Translator.Serializer.SaveString(stream, current, string.Empty);
+				XDR.Translator.Serializer.SaveString(stream, current, string.Empty);
 			}
 		} finally {
 			((System.IDisposable)enumerator).Dispose();
 		}
-		Translator.Serializer.SaveInt(stream, this.nServiceCode);
-		Translator.Serializer.SaveInt(stream, this.nCampaignId);
-		Translator.Serializer.SaveString(stream, this.strPromoDateBegin, string.Empty);
-		Translator.Serializer.SaveString(stream, this.strPromoDateEnd, string.Empty);
-		Translator.Serializer.SaveString(stream, this.strDateBegin, string.Empty);
-		Translator.Serializer.SaveString(stream, this.strDateEnd, string.Empty);
-		Translator.Serializer.SaveString(stream, this.strRewardCode, string.Empty);
-		Translator.Serializer.SaveInt(stream, this.nRewardValue);
-		Translator.Serializer.SaveString(stream, this.strMissionKey, string.Empty);
-		Translator.Serializer.SaveInt(stream, this.nMissionValue);
+		XDR.Translator.Serializer.SaveInt(stream, this.nServiceCode);
+		XDR.Translator.Serializer.SaveInt(stream, this.nCampaignId);
+		XDR.Translator.Serializer.SaveString(stream, this.strPromoDateBegin, string.Empty);
+		XDR.Translator.Serializer.SaveString(stream, this.strPromoDateEnd, string.Empty);
+		XDR.Translator.Serializer.SaveString(stream, this.strDateBegin, string.Empty);
+		XDR.Translator.Serializer.SaveString(stream, this.strDateEnd, string.Empty);
+		XDR.Translator.Serializer.SaveString(stream, this.strRewardCode, string.Empty);
+		XDR.Translator.Serializer.SaveInt(stream, this.nRewardValue);
+		XDR.Translator.Serializer.SaveString(stream, this.strMissionKey, string.Empty);
+		XDR.Translator.Serializer.SaveInt(stream, this.nMissionValue);
 	}
 
 	public override void Load(System.IO.BinaryReader stream) {
@@ -124,28 +124,28 @@ public sealed class Cmd_HorseRace_Toast_Promotion_Ans : IMessage {
 				throw new XDRException("Cmd_HorseRace_Toast_Promotion_Ans.Load() - Invalid message identifier");
 			}
 		}
-		this.nTransactionId = Translator.Serializer.LoadLong(stream);
-		this.isSuccessful = Translator.Serializer.LoadBoolean(stream);
-		this.nResultCode = Translator.Serializer.LoadInt(stream);
+		this.nTransactionId = XDR.Translator.Serializer.LoadLong(stream);
+		this.isSuccessful = XDR.Translator.Serializer.LoadBoolean(stream);
+		this.nResultCode = XDR.Translator.Serializer.LoadInt(stream);
 		// Clearing first lets one instance be loaded again without appending to messages from an
 		// earlier load.
 		this.vecResultMessages.Clear();
 		// A count of zero or less leaves the list empty, because the loop body never runs.
 		int num2 = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32());
 		for(int i = 0; i < num2; i++) {
-			string item = Translator.Serializer.LoadString(stream, string.Empty);
+			string item = XDR.Translator.Serializer.LoadString(stream, string.Empty);
 			this.vecResultMessages.Add(item);
 		}
-		this.nServiceCode = Translator.Serializer.LoadInt(stream);
-		this.nCampaignId = Translator.Serializer.LoadInt(stream);
-		this.strPromoDateBegin = Translator.Serializer.LoadString(stream, string.Empty);
-		this.strPromoDateEnd = Translator.Serializer.LoadString(stream, string.Empty);
-		this.strDateBegin = Translator.Serializer.LoadString(stream, string.Empty);
-		this.strDateEnd = Translator.Serializer.LoadString(stream, string.Empty);
-		this.strRewardCode = Translator.Serializer.LoadString(stream, string.Empty);
-		this.nRewardValue = Translator.Serializer.LoadInt(stream);
-		this.strMissionKey = Translator.Serializer.LoadString(stream, string.Empty);
-		this.nMissionValue = Translator.Serializer.LoadInt(stream);
+		this.nServiceCode = XDR.Translator.Serializer.LoadInt(stream);
+		this.nCampaignId = XDR.Translator.Serializer.LoadInt(stream);
+		this.strPromoDateBegin = XDR.Translator.Serializer.LoadString(stream, string.Empty);
+		this.strPromoDateEnd = XDR.Translator.Serializer.LoadString(stream, string.Empty);
+		this.strDateBegin = XDR.Translator.Serializer.LoadString(stream, string.Empty);
+		this.strDateEnd = XDR.Translator.Serializer.LoadString(stream, string.Empty);
+		this.strRewardCode = XDR.Translator.Serializer.LoadString(stream, string.Empty);
+		this.nRewardValue = XDR.Translator.Serializer.LoadInt(stream);
+		this.strMissionKey = XDR.Translator.Serializer.LoadString(stream, string.Empty);
+		this.nMissionValue = XDR.Translator.Serializer.LoadInt(stream);
 	}
 
 	public override void SetSubMessageFlag(bool bSubMessageFlag) {

@@ -34,21 +34,21 @@ public sealed class Cmd_HorseRace_Toast_Promotion_Req : IMessage {
 	public override int GetLength() {
 		int num = 0;
 		if(!this.bSubMessageFlag) {
-			num += Translator.Serializer.GetIntLength(Cmd_HorseRace_Toast_Promotion_Req.nMsgID);
+			num += XDR.Translator.Serializer.GetIntLength(Cmd_HorseRace_Toast_Promotion_Req.nMsgID);
 		}
-		num += Translator.Serializer.GetLongLength(this.nTransactionId);
-		num += Translator.Serializer.GetStringLength(this.strMissionKey, string.Empty);
-		return num + Translator.Serializer.GetLongLength(this.nMissionValue);
+		num += XDR.Translator.Serializer.GetLongLength(this.nTransactionId);
+		num += XDR.Translator.Serializer.GetStringLength(this.strMissionKey, string.Empty);
+		return num + XDR.Translator.Serializer.GetLongLength(this.nMissionValue);
 	}
 
 	public override void Save(System.IO.BinaryWriter stream) {
 		if(!this.bSubMessageFlag) {
 			stream.Write(System.Net.IPAddress.HostToNetworkOrder(Cmd_HorseRace_Toast_Promotion_Req.nMsgID));
 		}
-		Translator.Serializer.SaveLong(stream, this.nTransactionId);
+		XDR.Translator.Serializer.SaveLong(stream, this.nTransactionId);
 		// A null mission key is serialised with string.Empty as the fallback argument.
-		Translator.Serializer.SaveString(stream, this.strMissionKey, string.Empty);
-		Translator.Serializer.SaveLong(stream, this.nMissionValue);
+		XDR.Translator.Serializer.SaveString(stream, this.strMissionKey, string.Empty);
+		XDR.Translator.Serializer.SaveLong(stream, this.nMissionValue);
 	}
 
 	public override void Load(System.IO.BinaryReader stream) {
@@ -60,9 +60,9 @@ public sealed class Cmd_HorseRace_Toast_Promotion_Req : IMessage {
 				throw new XDRException("Cmd_HorseRace_Toast_Promotion_Req.Load() - Invalid message identifier");
 			}
 		}
-		this.nTransactionId = Translator.Serializer.LoadLong(stream);
-		this.strMissionKey = Translator.Serializer.LoadString(stream, string.Empty);
-		this.nMissionValue = Translator.Serializer.LoadLong(stream);
+		this.nTransactionId = XDR.Translator.Serializer.LoadLong(stream);
+		this.strMissionKey = XDR.Translator.Serializer.LoadString(stream, string.Empty);
+		this.nMissionValue = XDR.Translator.Serializer.LoadLong(stream);
 	}
 
 	public override void SetSubMessageFlag(bool bSubMessageFlag) {

@@ -5,9 +5,6 @@ using System.Net;
 using System.Collections.Generic;
 using XDR;
 using XDR.Translator;
-using DorroLia.Trace;
-using DorroLia.Debug;
-using DorroLia.Xml;
 
 /// <summary>
 /// Void-bet refund signal. It carries two longs and then a list preceded by a 32-bit element count.

@@ -1215,20 +1215,6 @@ public enum ITEMRENEWAL_RACEINFO_CALE {
 };
 
 /// <summary>
-/// Per-horse position on the track: X/Z coordinates, the remaining length, a centre value, the
-/// strategy and a lateral offset.
-/// </summary>
-public struct HORSE_POS
-{
-	public float fX;
-	public float fZ;
-	public float remainLength;
-	public float centerTF;
-	public STRATEGY_TRACK strategy;
-	public float fOffset;
-};
-
-/// <summary>
 /// Speed grades ordered from fastest at SPEED_FAN = 0 to slowest, with SPEED_MAX equal to 13, the
 /// number of grades.
 /// </summary>

@@ -33,7 +33,7 @@ public sealed class Cmd_HorseRace_ChannelJackpotInfo_Req : IMessage
 		// length here drops to zero.
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
 		
 		return length;
@@ -94,15 +94,15 @@ public sealed class Cmd_HorseRace_ChannelJackpotInfo_Ans : IMessage
 		
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
 		// Field order in GetLength, Save and Load must agree exactly, since the wire format has no
 		// field tags; reordering any one breaks decoding.
-		length += Translator.Serializer.GetIntLength(nChannelLevel);
+		length += XDR.Translator.Serializer.GetIntLength(nChannelLevel);
 		// The three jackpot amounts are 64-bit values, each taking one long on the wire.
-		length += Translator.Serializer.GetLongLength(llAmateurJackpotMoney);
-		length += Translator.Serializer.GetLongLength(llProJackpotMoney);
-		length += Translator.Serializer.GetLongLength(llMasterJackpotMoney);
+		length += XDR.Translator.Serializer.GetLongLength(llAmateurJackpotMoney);
+		length += XDR.Translator.Serializer.GetLongLength(llProJackpotMoney);
+		length += XDR.Translator.Serializer.GetLongLength(llMasterJackpotMoney);
 
 		return length;
 	}
@@ -113,10 +113,10 @@ public sealed class Cmd_HorseRace_ChannelJackpotInfo_Ans : IMessage
 		{
 			stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 		}
-		Translator.Serializer.SaveInt(stream, nChannelLevel);
-		Translator.Serializer.SaveLong(stream, llAmateurJackpotMoney);
-		Translator.Serializer.SaveLong(stream, llProJackpotMoney);
-		Translator.Serializer.SaveLong(stream, llMasterJackpotMoney);
+		XDR.Translator.Serializer.SaveInt(stream, nChannelLevel);
+		XDR.Translator.Serializer.SaveLong(stream, llAmateurJackpotMoney);
+		XDR.Translator.Serializer.SaveLong(stream, llProJackpotMoney);
+		XDR.Translator.Serializer.SaveLong(stream, llMasterJackpotMoney);
 
 	}
 	
@@ -129,10 +129,10 @@ public sealed class Cmd_HorseRace_ChannelJackpotInfo_Ans : IMessage
 			throw new XDRException("Cmd_HorseRace_ChannelJackpotInfo_Ans.Load() - Invalid message identifier");
 		}
 		// Fields are read back in the same order Save wrote them.
-		nChannelLevel = Translator.Serializer.LoadInt(stream);
-		llAmateurJackpotMoney = Translator.Serializer.LoadLong(stream);
-		llProJackpotMoney = Translator.Serializer.LoadLong(stream);
-		llMasterJackpotMoney = Translator.Serializer.LoadLong(stream);
+		nChannelLevel = XDR.Translator.Serializer.LoadInt(stream);
+		llAmateurJackpotMoney = XDR.Translator.Serializer.LoadLong(stream);
+		llProJackpotMoney = XDR.Translator.Serializer.LoadLong(stream);
+		llMasterJackpotMoney = XDR.Translator.Serializer.LoadLong(stream);
 	}
 
 	public override void SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -162,11 +162,11 @@ public sealed class Cmd_HorseRace_Chat_Req : IMessage
 		
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
 		// A null message is measured as the empty string, the same default Save writes, so the
 		// computed length matches the bytes written.
-		length += Translator.Serializer.GetStringLength(strChatMsg, String.Empty);
+		length += XDR.Translator.Serializer.GetStringLength(strChatMsg, String.Empty);
 
 		return length;
 	}
@@ -178,7 +178,7 @@ public sealed class Cmd_HorseRace_Chat_Req : IMessage
 			stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 		}
 		// A null message is written as the empty string instead of failing.
-		Translator.Serializer.SaveString(stream, strChatMsg, String.Empty);
+		XDR.Translator.Serializer.SaveString(stream, strChatMsg, String.Empty);
 
 	}
 	
@@ -192,7 +192,7 @@ public sealed class Cmd_HorseRace_Chat_Req : IMessage
 		}
 		// The same empty-string default is passed on load as on save so both sides agree on the
 		// encoding.
-		strChatMsg = Translator.Serializer.LoadString(stream, String.Empty);
+		strChatMsg = XDR.Translator.Serializer.LoadString(stream, String.Empty);
 	}
 
 	public override void SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -223,12 +223,12 @@ public sealed class Cmd_HorseRace_Chat_Ans : IMessage
 		
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
-		length += Translator.Serializer.GetIntLength(nErrorCode);
+		length += XDR.Translator.Serializer.GetIntLength(nErrorCode);
 		// Measured with the same empty-string default as Save uses, keeping the length in step
 		// with the written bytes.
-		length += Translator.Serializer.GetStringLength(strErrorMessage, String.Empty);
+		length += XDR.Translator.Serializer.GetStringLength(strErrorMessage, String.Empty);
 
 		return length;
 	}
@@ -239,8 +239,8 @@ public sealed class Cmd_HorseRace_Chat_Ans : IMessage
 		{
 			stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 		}
-		Translator.Serializer.SaveInt(stream, nErrorCode);
-		Translator.Serializer.SaveString(stream, strErrorMessage, String.Empty);
+		XDR.Translator.Serializer.SaveInt(stream, nErrorCode);
+		XDR.Translator.Serializer.SaveString(stream, strErrorMessage, String.Empty);
 
 	}
 	
@@ -252,8 +252,8 @@ public sealed class Cmd_HorseRace_Chat_Ans : IMessage
 			if (nMsgID != Cmd_HorseRace_Chat_Ans.nMsgID)
 			throw new XDRException("Cmd_HorseRace_Chat_Ans.Load() - Invalid message identifier");
 		}
-		nErrorCode = Translator.Serializer.LoadInt(stream);
-		strErrorMessage = Translator.Serializer.LoadString(stream, String.Empty);
+		nErrorCode = XDR.Translator.Serializer.LoadInt(stream);
+		strErrorMessage = XDR.Translator.Serializer.LoadString(stream, String.Empty);
 	}
 
 	public override void SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -287,14 +287,14 @@ public sealed class Cmd_HorseRace_Chat_Sig : IMessage
 		
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
-		length += Translator.Serializer.GetIntLength(nChatChannelNo);
+		length += XDR.Translator.Serializer.GetIntLength(nChatChannelNo);
 		// The element count is written as a raw 4-byte int ahead of the elements, so its size is
 		// added here apart from the per-element lengths; an empty list still costs these 4 bytes.
 		length += sizeof(int); // extra vector<> space
 		foreach(IMessage msg in vecChatMsgInfo)
-			length += Translator.Serializer.GetMessageLength(msg);
+			length += XDR.Translator.Serializer.GetMessageLength(msg);
 
 		return length;
 	}
@@ -305,12 +305,12 @@ public sealed class Cmd_HorseRace_Chat_Sig : IMessage
 		{
 			stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 		}
-		Translator.Serializer.SaveInt(stream, nChatChannelNo);
+		XDR.Translator.Serializer.SaveInt(stream, nChatChannelNo);
 		// The count goes out in network byte order straight through the writer, matching the raw
 		// ReadInt32 in Load; it must precede the elements so the reader knows how many to read.
 		stream.Write(IPAddress.HostToNetworkOrder(vecChatMsgInfo.Count));
 		foreach(IMessage msg in vecChatMsgInfo)
-			Translator.Serializer.SaveMessage(stream, msg);
+			XDR.Translator.Serializer.SaveMessage(stream, msg);
 
 	}
 	
@@ -322,7 +322,7 @@ public sealed class Cmd_HorseRace_Chat_Sig : IMessage
 			if (nMsgID != Cmd_HorseRace_Chat_Sig.nMsgID)
 			throw new XDRException("Cmd_HorseRace_Chat_Sig.Load() - Invalid message identifier");
 		}
-		nChatChannelNo = Translator.Serializer.LoadInt(stream);
+		nChatChannelNo = XDR.Translator.Serializer.LoadInt(stream);
 		
 		{
 			// The list is cleared first so that loading into a reused instance replaces the
@@ -334,7 +334,7 @@ public sealed class Cmd_HorseRace_Chat_Sig : IMessage
 			{
 				// Each element is a fresh instance, so no two list entries share state.
 				HorseRace_ChatMsgInfo msg = new HorseRace_ChatMsgInfo();
-				Translator.Serializer.LoadMessage(stream, msg);
+				XDR.Translator.Serializer.LoadMessage(stream, msg);
 				vecChatMsgInfo.Add(msg);
 			}
 		}
@@ -367,7 +367,7 @@ public sealed class Cmd_HorseRace_ChatChannelList_Req : IMessage
 		
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
 		
 		return length;
@@ -420,13 +420,13 @@ public sealed class Cmd_HorseRace_ChatChannelList_Ans : IMessage
 		
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
 		// The 4-byte element count written by Save is not part of any element, so it is counted
 		// here on its own.
 		length += sizeof(int); // extra vector<> space
 		foreach(IMessage msg in vecChatChannelCategoryList)
-			length += Translator.Serializer.GetMessageLength(msg);
+			length += XDR.Translator.Serializer.GetMessageLength(msg);
 
 		return length;
 	}
@@ -441,7 +441,7 @@ public sealed class Cmd_HorseRace_ChatChannelList_Ans : IMessage
 		// reads it first to size its loop.
 		stream.Write(IPAddress.HostToNetworkOrder(vecChatChannelCategoryList.Count));
 		foreach(IMessage msg in vecChatChannelCategoryList)
-			Translator.Serializer.SaveMessage(stream, msg);
+			XDR.Translator.Serializer.SaveMessage(stream, msg);
 
 	}
 	
@@ -463,7 +463,7 @@ public sealed class Cmd_HorseRace_ChatChannelList_Ans : IMessage
 			for (int i = 0; i < count; i++)
 			{
 				HorseRace_ChatChannelCategoryInfo msg = new HorseRace_ChatChannelCategoryInfo();
-				Translator.Serializer.LoadMessage(stream, msg);
+				XDR.Translator.Serializer.LoadMessage(stream, msg);
 				vecChatChannelCategoryList.Add(msg);
 			}
 		}
@@ -498,12 +498,12 @@ public sealed class Cmd_HorseRace_Whisper_Req : IMessage
 		
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
 		// Both strings fall back to the empty string when null; the nickname comes before the
 		// message on the wire.
-		length += Translator.Serializer.GetStringLength(strNickName, String.Empty);
-		length += Translator.Serializer.GetStringLength(strWhisperMsg, String.Empty);
+		length += XDR.Translator.Serializer.GetStringLength(strNickName, String.Empty);
+		length += XDR.Translator.Serializer.GetStringLength(strWhisperMsg, String.Empty);
 
 		return length;
 	}
@@ -514,8 +514,8 @@ public sealed class Cmd_HorseRace_Whisper_Req : IMessage
 		{
 			stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 		}
-		Translator.Serializer.SaveString(stream, strNickName, String.Empty);
-		Translator.Serializer.SaveString(stream, strWhisperMsg, String.Empty);
+		XDR.Translator.Serializer.SaveString(stream, strNickName, String.Empty);
+		XDR.Translator.Serializer.SaveString(stream, strWhisperMsg, String.Empty);
 
 	}
 	
@@ -528,8 +528,8 @@ public sealed class Cmd_HorseRace_Whisper_Req : IMessage
 			throw new XDRException("Cmd_HorseRace_Whisper_Req.Load() - Invalid message identifier");
 		}
 		// Read in the same order as Save writes them: nickname first, then the message.
-		strNickName = Translator.Serializer.LoadString(stream, String.Empty);
-		strWhisperMsg = Translator.Serializer.LoadString(stream, String.Empty);
+		strNickName = XDR.Translator.Serializer.LoadString(stream, String.Empty);
+		strWhisperMsg = XDR.Translator.Serializer.LoadString(stream, String.Empty);
 	}
 
 	public override void SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -560,10 +560,10 @@ public sealed class Cmd_HorseRace_Whisper_Ans : IMessage
 		
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
-		length += Translator.Serializer.GetIntLength(nErrorCode);
-		length += Translator.Serializer.GetStringLength(strErrorMessage, String.Empty);
+		length += XDR.Translator.Serializer.GetIntLength(nErrorCode);
+		length += XDR.Translator.Serializer.GetStringLength(strErrorMessage, String.Empty);
 
 		return length;
 	}
@@ -574,8 +574,8 @@ public sealed class Cmd_HorseRace_Whisper_Ans : IMessage
 		{
 			stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 		}
-		Translator.Serializer.SaveInt(stream, nErrorCode);
-		Translator.Serializer.SaveString(stream, strErrorMessage, String.Empty);
+		XDR.Translator.Serializer.SaveInt(stream, nErrorCode);
+		XDR.Translator.Serializer.SaveString(stream, strErrorMessage, String.Empty);
 
 	}
 	
@@ -587,8 +587,8 @@ public sealed class Cmd_HorseRace_Whisper_Ans : IMessage
 			if (nMsgID != Cmd_HorseRace_Whisper_Ans.nMsgID)
 			throw new XDRException("Cmd_HorseRace_Whisper_Ans.Load() - Invalid message identifier");
 		}
-		nErrorCode = Translator.Serializer.LoadInt(stream);
-		strErrorMessage = Translator.Serializer.LoadString(stream, String.Empty);
+		nErrorCode = XDR.Translator.Serializer.LoadInt(stream);
+		strErrorMessage = XDR.Translator.Serializer.LoadString(stream, String.Empty);
 	}
 
 	public override void SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -618,9 +618,9 @@ public sealed class Cmd_HorseRace_Announcement_Req : IMessage
 		
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
-		length += Translator.Serializer.GetStringLength(strAnnouncementMsg, String.Empty);
+		length += XDR.Translator.Serializer.GetStringLength(strAnnouncementMsg, String.Empty);
 
 		return length;
 	}
@@ -631,7 +631,7 @@ public sealed class Cmd_HorseRace_Announcement_Req : IMessage
 		{
 			stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 		}
-		Translator.Serializer.SaveString(stream, strAnnouncementMsg, String.Empty);
+		XDR.Translator.Serializer.SaveString(stream, strAnnouncementMsg, String.Empty);
 
 	}
 	
@@ -643,7 +643,7 @@ public sealed class Cmd_HorseRace_Announcement_Req : IMessage
 			if (nMsgID != Cmd_HorseRace_Announcement_Req.nMsgID)
 			throw new XDRException("Cmd_HorseRace_Announcement_Req.Load() - Invalid message identifier");
 		}
-		strAnnouncementMsg = Translator.Serializer.LoadString(stream, String.Empty);
+		strAnnouncementMsg = XDR.Translator.Serializer.LoadString(stream, String.Empty);
 	}
 
 	public override void SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -676,14 +676,14 @@ public sealed class Cmd_HorseRace_Announcement_Ans : IMessage
 		
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
-		length += Translator.Serializer.GetIntLength(nErrorCode);
+		length += XDR.Translator.Serializer.GetIntLength(nErrorCode);
 		// The error string sits between the error code and the two counts, so every reader has to
 		// consume it before reaching the counts.
-		length += Translator.Serializer.GetStringLength(strErrorMessage, String.Empty);
-		length += Translator.Serializer.GetIntLength(nAnnouncementTicketCount);
-		length += Translator.Serializer.GetIntLength(nWaitMsgCount);
+		length += XDR.Translator.Serializer.GetStringLength(strErrorMessage, String.Empty);
+		length += XDR.Translator.Serializer.GetIntLength(nAnnouncementTicketCount);
+		length += XDR.Translator.Serializer.GetIntLength(nWaitMsgCount);
 
 		return length;
 	}
@@ -694,10 +694,10 @@ public sealed class Cmd_HorseRace_Announcement_Ans : IMessage
 		{
 			stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 		}
-		Translator.Serializer.SaveInt(stream, nErrorCode);
-		Translator.Serializer.SaveString(stream, strErrorMessage, String.Empty);
-		Translator.Serializer.SaveInt(stream, nAnnouncementTicketCount);
-		Translator.Serializer.SaveInt(stream, nWaitMsgCount);
+		XDR.Translator.Serializer.SaveInt(stream, nErrorCode);
+		XDR.Translator.Serializer.SaveString(stream, strErrorMessage, String.Empty);
+		XDR.Translator.Serializer.SaveInt(stream, nAnnouncementTicketCount);
+		XDR.Translator.Serializer.SaveInt(stream, nWaitMsgCount);
 
 	}
 	
@@ -709,11 +709,11 @@ public sealed class Cmd_HorseRace_Announcement_Ans : IMessage
 			if (nMsgID != Cmd_HorseRace_Announcement_Ans.nMsgID)
 			throw new XDRException("Cmd_HorseRace_Announcement_Ans.Load() - Invalid message identifier");
 		}
-		nErrorCode = Translator.Serializer.LoadInt(stream);
-		strErrorMessage = Translator.Serializer.LoadString(stream, String.Empty);
+		nErrorCode = XDR.Translator.Serializer.LoadInt(stream);
+		strErrorMessage = XDR.Translator.Serializer.LoadString(stream, String.Empty);
 		// Read after the error string, in the order Save writes them.
-		nAnnouncementTicketCount = Translator.Serializer.LoadInt(stream);
-		nWaitMsgCount = Translator.Serializer.LoadInt(stream);
+		nAnnouncementTicketCount = XDR.Translator.Serializer.LoadInt(stream);
+		nWaitMsgCount = XDR.Translator.Serializer.LoadInt(stream);
 	}
 
 	public override void SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -745,7 +745,7 @@ public sealed class Cmd_HorseRace_Buy_AnnouncementTicket_Req : IMessage
 		
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
 		
 		return length;
@@ -801,14 +801,14 @@ public sealed class Cmd_HorseRace_Buy_AnnouncementTicket_Ans : IMessage
 		
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
-		length += Translator.Serializer.GetIntLength(nErrorCode);
+		length += XDR.Translator.Serializer.GetIntLength(nErrorCode);
 		// The string lies between the error code and the gem and ticket counts, so its length must
 		// be known before the later ints can be reached.
-		length += Translator.Serializer.GetStringLength(strErrorMessage, String.Empty);
-		length += Translator.Serializer.GetIntLength(nGemCount);
-		length += Translator.Serializer.GetIntLength(nAnnouncementTicketCount);
+		length += XDR.Translator.Serializer.GetStringLength(strErrorMessage, String.Empty);
+		length += XDR.Translator.Serializer.GetIntLength(nGemCount);
+		length += XDR.Translator.Serializer.GetIntLength(nAnnouncementTicketCount);
 
 		return length;
 	}
@@ -819,10 +819,10 @@ public sealed class Cmd_HorseRace_Buy_AnnouncementTicket_Ans : IMessage
 		{
 			stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 		}
-		Translator.Serializer.SaveInt(stream, nErrorCode);
-		Translator.Serializer.SaveString(stream, strErrorMessage, String.Empty);
-		Translator.Serializer.SaveInt(stream, nGemCount);
-		Translator.Serializer.SaveInt(stream, nAnnouncementTicketCount);
+		XDR.Translator.Serializer.SaveInt(stream, nErrorCode);
+		XDR.Translator.Serializer.SaveString(stream, strErrorMessage, String.Empty);
+		XDR.Translator.Serializer.SaveInt(stream, nGemCount);
+		XDR.Translator.Serializer.SaveInt(stream, nAnnouncementTicketCount);
 
 	}
 	
@@ -834,11 +834,11 @@ public sealed class Cmd_HorseRace_Buy_AnnouncementTicket_Ans : IMessage
 			if (nMsgID != Cmd_HorseRace_Buy_AnnouncementTicket_Ans.nMsgID)
 			throw new XDRException("Cmd_HorseRace_Buy_AnnouncementTicket_Ans.Load() - Invalid message identifier");
 		}
-		nErrorCode = Translator.Serializer.LoadInt(stream);
+		nErrorCode = XDR.Translator.Serializer.LoadInt(stream);
 		// Read in the same order Save writes them: error code, message, gem count, ticket count.
-		strErrorMessage = Translator.Serializer.LoadString(stream, String.Empty);
-		nGemCount = Translator.Serializer.LoadInt(stream);
-		nAnnouncementTicketCount = Translator.Serializer.LoadInt(stream);
+		strErrorMessage = XDR.Translator.Serializer.LoadString(stream, String.Empty);
+		nGemCount = XDR.Translator.Serializer.LoadInt(stream);
+		nAnnouncementTicketCount = XDR.Translator.Serializer.LoadInt(stream);
 	}
 
 	public override void SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -868,10 +868,10 @@ public sealed class Cmd_HorseRace_PrivateChat_Req : IMessage
 		
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
 		// The target user number is 64-bit and is the only field after the identifier.
-		length += Translator.Serializer.GetLongLength(llTargetUserNo);
+		length += XDR.Translator.Serializer.GetLongLength(llTargetUserNo);
 
 		return length;
 	}
@@ -882,7 +882,7 @@ public sealed class Cmd_HorseRace_PrivateChat_Req : IMessage
 		{
 			stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 		}
-		Translator.Serializer.SaveLong(stream, llTargetUserNo);
+		XDR.Translator.Serializer.SaveLong(stream, llTargetUserNo);
 
 	}
 	
@@ -894,7 +894,7 @@ public sealed class Cmd_HorseRace_PrivateChat_Req : IMessage
 			if (nMsgID != Cmd_HorseRace_PrivateChat_Req.nMsgID)
 			throw new XDRException("Cmd_HorseRace_PrivateChat_Req.Load() - Invalid message identifier");
 		}
-		llTargetUserNo = Translator.Serializer.LoadLong(stream);
+		llTargetUserNo = XDR.Translator.Serializer.LoadLong(stream);
 	}
 
 	public override void SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
@@ -926,13 +926,13 @@ public sealed class Cmd_HorseRace_PrivateChat_Ans : IMessage
 		
 		if (bSubMessageFlag == false)
 		{
-		length += Translator.Serializer.GetIntLength(nMsgID);
+		length += XDR.Translator.Serializer.GetIntLength(nMsgID);
 		}
 		// The target user number leads the body, ahead of the error code and message; Load reads
 		// it first.
-		length += Translator.Serializer.GetLongLength(llTargetUserNo);
-		length += Translator.Serializer.GetIntLength(nErrorCode);
-		length += Translator.Serializer.GetStringLength(strErrorMessage, String.Empty);
+		length += XDR.Translator.Serializer.GetLongLength(llTargetUserNo);
+		length += XDR.Translator.Serializer.GetIntLength(nErrorCode);
+		length += XDR.Translator.Serializer.GetStringLength(strErrorMessage, String.Empty);
 
 		return length;
 	}
@@ -943,9 +943,9 @@ public sealed class Cmd_HorseRace_PrivateChat_Ans : IMessage
 		{
 			stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
 		}
-		Translator.Serializer.SaveLong(stream, llTargetUserNo);
-		Translator.Serializer.SaveInt(stream, nErrorCode);
-		Translator.Serializer.SaveString(stream, strErrorMessage, String.Empty);
+		XDR.Translator.Serializer.SaveLong(stream, llTargetUserNo);
+		XDR.Translator.Serializer.SaveInt(stream, nErrorCode);
+		XDR.Translator.Serializer.SaveString(stream, strErrorMessage, String.Empty);
 
 	}
 	
@@ -958,9 +958,9 @@ public sealed class Cmd_HorseRace_PrivateChat_Ans : IMessage
 			throw new XDRException("Cmd_HorseRace_PrivateChat_Ans.Load() - Invalid message identifier");
 		}
 		// The order here mirrors Save; changing one side without the other misreads the stream.
-		llTargetUserNo = Translator.Serializer.LoadLong(stream);
-		nErrorCode = Translator.Serializer.LoadInt(stream);
-		strErrorMessage = Translator.Serializer.LoadString(stream, String.Empty);
+		llTargetUserNo = XDR.Translator.Serializer.LoadLong(stream);
+		nErrorCode = XDR.Translator.Serializer.LoadInt(stream);
+		strErrorMessage = XDR.Translator.Serializer.LoadString(stream, String.Empty);
 	}
 
 	public override void SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }

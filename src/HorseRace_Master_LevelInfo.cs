@@ -34,20 +34,20 @@ public sealed class HorseRace_Master_LevelInfo : IMessage {
 	public override int GetLength() {
 		int num = 0;
 		if(!this.bSubMessageFlag) {
-			num += Translator.Serializer.GetIntLength(HorseRace_Master_LevelInfo.nMsgID);
+			num += XDR.Translator.Serializer.GetIntLength(HorseRace_Master_LevelInfo.nMsgID);
 		}
-		num += Translator.Serializer.GetIntLength(this.nLevel);
-		num += Translator.Serializer.GetLongLength(this.llUserExp);
-		return num + Translator.Serializer.GetBooleanLength(this.bIsFinalLevel);
+		num += XDR.Translator.Serializer.GetIntLength(this.nLevel);
+		num += XDR.Translator.Serializer.GetLongLength(this.llUserExp);
+		return num + XDR.Translator.Serializer.GetBooleanLength(this.bIsFinalLevel);
 	}
 
 	public override void Save(System.IO.BinaryWriter stream) {
 		if(!this.bSubMessageFlag) {
 			stream.Write(System.Net.IPAddress.HostToNetworkOrder(HorseRace_Master_LevelInfo.nMsgID));
 		}
-		Translator.Serializer.SaveInt(stream, this.nLevel);
-		Translator.Serializer.SaveLong(stream, this.llUserExp);
-		Translator.Serializer.SaveBoolean(stream, this.bIsFinalLevel);
+		XDR.Translator.Serializer.SaveInt(stream, this.nLevel);
+		XDR.Translator.Serializer.SaveLong(stream, this.llUserExp);
+		XDR.Translator.Serializer.SaveBoolean(stream, this.bIsFinalLevel);
 	}
 
 	/// <summary>
@@ -60,9 +60,9 @@ public sealed class HorseRace_Master_LevelInfo : IMessage {
 				throw new XDRException("HorseRace_Master_LevelInfo.Load() - Invalid message identifier");
 			}
 		}
-		this.nLevel = Translator.Serializer.LoadInt(stream);
-		this.llUserExp = Translator.Serializer.LoadLong(stream);
-		this.bIsFinalLevel = Translator.Serializer.LoadBoolean(stream);
+		this.nLevel = XDR.Translator.Serializer.LoadInt(stream);
+		this.llUserExp = XDR.Translator.Serializer.LoadLong(stream);
+		this.bIsFinalLevel = XDR.Translator.Serializer.LoadBoolean(stream);
 	}
 
 	public override void SetSubMessageFlag(bool bSubMessageFlag) {

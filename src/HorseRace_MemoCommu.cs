@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using XDR;
 
 public sealed class Cmd_HorseRace_PrivateChat_Confirm_Sig : XDR.IMessage
 {

@@ -37,14 +37,14 @@ public sealed class HorseRace_Roulette_SettingInfo : IMessage
         // computed length matches the bytes written.
         if (this.bSubMessageFlag == false)
         {
-            iLength = iLength + Translator.Serializer.GetIntLength(76500362);
+            iLength = iLength + XDR.Translator.Serializer.GetIntLength(76500362);
         }
-        iLength = iLength + Translator.Serializer.GetIntLength(this.nValueType);
+        iLength = iLength + XDR.Translator.Serializer.GetIntLength(this.nValueType);
         // Accounts for the raw Int32 element count that Save writes.
         iLength = iLength + 4;
         foreach (HorseRace_SettingValueInfo message in this.vecSettingValueInfo)
         {
-            iLength = iLength + Translator.Serializer.GetMessageLength(message);
+            iLength = iLength + XDR.Translator.Serializer.GetMessageLength(message);
         }
         return iLength;
     }
@@ -55,12 +55,12 @@ public sealed class HorseRace_Roulette_SettingInfo : IMessage
         {
             stream.Write(IPAddress.HostToNetworkOrder(76500362));
         }
-        Translator.Serializer.SaveInt(stream, this.nValueType);
+        XDR.Translator.Serializer.SaveInt(stream, this.nValueType);
         // The count is written big-endian, and Load reads it back with NetworkToHostOrder.
         stream.Write(IPAddress.HostToNetworkOrder(this.vecSettingValueInfo.Count));
         foreach (HorseRace_SettingValueInfo message in this.vecSettingValueInfo)
         {
-            Translator.Serializer.SaveMessage(stream, message);
+            XDR.Translator.Serializer.SaveMessage(stream, message);
         }
     }
 
@@ -74,7 +74,7 @@ public sealed class HorseRace_Roulette_SettingInfo : IMessage
                 throw new XDRException("HorseRace_Roulette_SettingInfo.Load() - Invalid message identifier");
             }
         }
-        this.nValueType = Translator.Serializer.LoadInt(stream);
+        this.nValueType = XDR.Translator.Serializer.LoadInt(stream);
         // Clearing first keeps a reused instance from appending to entries from an earlier load.
         this.vecSettingValueInfo.Clear();
         int iHorseRace_SettingValueInfoSize = IPAddress.NetworkToHostOrder(stream.ReadInt32());
@@ -87,7 +87,7 @@ public sealed class HorseRace_Roulette_SettingInfo : IMessage
         for (int i = 0; i < iHorseRace_SettingValueInfoSize; i++)
         {
             HorseRace_SettingValueInfo message = new HorseRace_SettingValueInfo();
-            Translator.Serializer.LoadMessage(stream, message);
+            XDR.Translator.Serializer.LoadMessage(stream, message);
             this.vecSettingValueInfo.Add(message);
         }
     }

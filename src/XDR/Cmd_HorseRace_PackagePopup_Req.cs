@@ -1,4 +1,3 @@
-using XDR.Core;
 using XDR.Translator;
 using System;
 using System.Collections.Generic;

@@ -105,12 +105,12 @@ namespace XDR
             this.bSubMessageFlag = false;
         }
 
-        public int GetID()
+        public override int GetID()
         {
             return nMsgID;
         }
 
-        public string GetName()
+        public override string GetName()
         {
             return ("HorseRace_SIM_HorseInfo");
         }
@@ -120,7 +120,7 @@ namespace XDR
         /// top-level message. It must stay in step with Save field by field, since callers can use
         /// it to size buffers.
         /// </summary>
-        public int GetLength()
+        public override int GetLength()
         {
             int nSize = 0;
 
@@ -200,7 +200,7 @@ namespace XDR
         /// any host. Every other field goes through Serializer, so its byte order is whatever the
         /// Serializer gives.
         /// </summary>
-        public void Save(BinaryWriter stream)
+        public override void Save(BinaryWriter stream)
         {
             // Skipped for embedded messages. The enclosing message identifies the payload, and
             // Load skips the read on the same flag.
@@ -276,7 +276,7 @@ namespace XDR
         /// leaving the fields read so far already overwritten, so a failed Load does not leave the
         /// object in its previous state.
         /// </summary>
-        public void Load(BinaryReader stream)
+        public override void Load(BinaryReader stream)
         {
             if(!this.bSubMessageFlag)
             {
@@ -359,12 +359,12 @@ namespace XDR
         /// Set this before calling GetLength, Save or Load. It changes whether the four-byte
         /// identifier is part of the record.
         /// </summary>
-        public void SetSubMessageFlag(bool bSubMessageFlag)
+        public override void SetSubMessageFlag(bool bSubMessageFlag)
         {
             this.bSubMessageFlag = bSubMessageFlag;
         }
 
-        public bool GetSubMessageFlag()
+        public override bool GetSubMessageFlag()
         {
             return (bSubMessageFlag);
         }

@@ -43,12 +43,12 @@ namespace XDR
             this.bSubMessageFlag = false;
         }
 
-        public int GetID()
+        public override int GetID()
         {
             return nMsgID;
         }
 
-        public string GetName()
+        public override string GetName()
         {
             return ("HorseRace_SIM_JockeyInfo");
         }
@@ -57,7 +57,7 @@ namespace XDR
         /// Four bytes for the identifier are added only when the message is not embedded. The
         /// string adds a length that depends on its contents.
         /// </summary>
-        public int GetLength()
+        public override int GetLength()
         {
             int nSize = 0;
 
@@ -78,7 +78,7 @@ namespace XDR
             return (nSize);
         }
 
-        public void Save(BinaryWriter stream)
+        public override void Save(BinaryWriter stream)
         {
             // Big-endian identifier, omitted when the record is nested inside another message.
             if (!this.bSubMessageFlag) stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
@@ -101,7 +101,7 @@ namespace XDR
         /// Reads in the same order as Save. An identifier mismatch throws before any field is
         /// changed, but a failure later in the method leaves the object partly updated.
         /// </summary>
-        public void Load(BinaryReader stream)
+        public override void Load(BinaryReader stream)
         {
             if (!this.bSubMessageFlag)
             {
@@ -129,12 +129,12 @@ namespace XDR
         /// Both ends must set the same value, or the first four bytes are taken as a field or
         /// skipped.
         /// </summary>
-        public void SetSubMessageFlag(bool bSubMessageFlag)
+        public override void SetSubMessageFlag(bool bSubMessageFlag)
         {
             this.bSubMessageFlag = bSubMessageFlag;
         }
 
-        public bool GetSubMessageFlag()
+        public override bool GetSubMessageFlag()
         {
             return (bSubMessageFlag);
         }

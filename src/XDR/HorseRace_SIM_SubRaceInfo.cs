@@ -43,12 +43,12 @@ namespace XDR
             this.bSubMessageFlag = false;
         }
 
-        public int GetID()
+        public override int GetID()
         {
             return nMsgID;
         }
 
-        public string GetName()
+        public override string GetName()
         {
             return ("HorseRace_SIM_SubRaceInfo");
         }
@@ -57,7 +57,7 @@ namespace XDR
         /// Returns two ints plus fourteen booleans, plus the identifier for a top-level message,
         /// all sized by the Serializer. The count must change whenever a flag is added or removed.
         /// </summary>
-        public int GetLength()
+        public override int GetLength()
         {
             int nSize = 0;
 
@@ -85,7 +85,7 @@ namespace XDR
         /// The flags are written in set-one then set-two pairs for each bet kind, except P1 to P3,
         /// which list all of set one before set two. Load must keep this same order.
         /// </summary>
-        public void Save(BinaryWriter stream)
+        public override void Save(BinaryWriter stream)
         {
             // The identifier is converted to network byte order so the receiver's
             // NetworkToHostOrder restores it.
@@ -112,7 +112,7 @@ namespace XDR
         /// Reads in exactly the order Save writes. Swapping any two booleans would not change the
         /// length, so a mismatch would go unnoticed and assign results to the wrong bet.
         /// </summary>
-        public void Load(BinaryReader stream)
+        public override void Load(BinaryReader stream)
         {
             if (!this.bSubMessageFlag)
             {
@@ -143,12 +143,12 @@ namespace XDR
         /// Call before GetLength, Save or Load. It decides whether the leading four-byte identifier
         /// is counted, written and checked.
         /// </summary>
-        public void SetSubMessageFlag(bool bSubMessageFlag)
+        public override void SetSubMessageFlag(bool bSubMessageFlag)
         {
             this.bSubMessageFlag = bSubMessageFlag;
         }
 
-        public bool GetSubMessageFlag()
+        public override bool GetSubMessageFlag()
         {
             return (bSubMessageFlag);
         }

@@ -1223,7 +1223,7 @@ namespace XDR.Translator
 			int MessageLength = 0;
 			for( int i = 0; i < Message.Length; ++i )
 			{
-				MessageLength += Message[i].GetLength(); 
+				MessageLength += GetMessageLength( Message[i] );
 			}
 			return MessageLength;
 		}

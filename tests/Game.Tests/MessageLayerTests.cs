@@ -1,0 +1,73 @@
+using System.IO;
+using XDR;
+using Xunit;
+
+public class MessageLayerTests
+{
+    static byte[] Save(IMessage msg)
+    {
+        var ms = new MemoryStream();
+        using (var w = new BinaryWriter(ms)) msg.Save(w);
+        return ms.ToArray();
+    }
+
+    static T Load<T>(byte[] bytes) where T : IMessage, new()
+    {
+        var msg = new T();
+        using (var r = new BinaryReader(new MemoryStream(bytes))) msg.Load(r);
+        return msg;
+    }
+
+    [Fact]
+    public void BettingRequestWithNestedBettingInfoRoundTrips()
+    {
+        var req = new Cmd_HorseRace_Betting_Req { llRaceNo = 9001, nRaceOrder = 3, bIsAutoBetting = true, llCRCValue = 77 };
+        req.clBettingInfo.nBettingType = 3;
+        req.clBettingInfo.llBetCount = 500;
+        req.clBettingInfo.nHorse1 = 2;
+        req.clBettingInfo.nHorse2 = 7;
+
+        byte[] bytes = Save(req);
+        Assert.Equal(req.GetLength(), bytes.Length);
+
+        var back = Load<Cmd_HorseRace_Betting_Req>(bytes);
+        Assert.Equal(9001, back.llRaceNo);
+        Assert.Equal(3, back.nRaceOrder);
+        Assert.True(back.bIsAutoBetting);
+        Assert.Equal(77, back.llCRCValue);
+        Assert.Equal(3, back.clBettingInfo.nBettingType);
+        Assert.Equal(500, back.clBettingInfo.llBetCount);
+        Assert.Equal(2, back.clBettingInfo.nHorse1);
+        Assert.Equal(7, back.clBettingInfo.nHorse2);
+    }
+
+    [Fact]
+    public void RaceStartWithTwelveHorseRecordsRoundTripsAndMeasuresWhatItWrites()
+    {
+        var sig = new Cmd_HorseRace_RaceStart_Sig { llRaceNo = 12, nRaceOrder = 1, nRandomSeed = 4242, fSpeed3xStartTm = 5.5f };
+        for (int i = 0; i < 12; i++)
+        {
+            sig.clHorseInfo[i].nHorseSeq = 100 + i;
+            sig.clHorseInfo[i].fMaxSpeed = 16.5f + i;
+            sig.clHorseInfo[i].strName[0] = (sbyte)('A' + i);
+        }
+
+        byte[] bytes = Save(sig);
+        Assert.Equal(sig.GetLength(), bytes.Length);
+
+        var back = Load<Cmd_HorseRace_RaceStart_Sig>(bytes);
+        Assert.Equal(4242, back.nRandomSeed);
+        Assert.Equal(5.5f, back.fSpeed3xStartTm);
+        Assert.Equal(111, back.clHorseInfo[11].nHorseSeq);
+        Assert.Equal(16.5f + 11, back.clHorseInfo[11].fMaxSpeed);
+        Assert.Equal((sbyte)'F', back.clHorseInfo[5].strName[0]);
+        Assert.False(back.clHorseInfo[0].GetSubMessageFlag());
+    }
+
+    [Fact]
+    public void LoadRejectsAnotherMessagesIdentifier()
+    {
+        byte[] bytes = Save(new Cmd_HorseRace_RaceStart_Sig());
+        Assert.Throws<XDRException>(() => Load<Cmd_HorseRace_Betting_Req>(bytes));
+    }
+}
