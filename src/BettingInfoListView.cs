@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using UnityEngine.UI;
 
 /// <summary>
 /// Holds the grid and scroll view references; Start and Update do nothing.

@@ -345,7 +345,7 @@ public class BettingMain : MonoBehaviour
             SoundManager.Inst.PlayEffect( COMMON_EFFECT_LIST.EFFECTALERT1 );
             MsgBox msg = PopupManager.CreateMsgBox();
             msg.SetMsg( Global.Inst.GetLocalizationValue( "BookBetting_Msg" ) );
-            msg.SetButtonType( MsgBox.BUTTON_TYPE.YES_NO );
+            msg.SetButtonType( 1 );
             msg.InstantShow();
             msg.YESBtnDelegate += OnBookingBettingPopupShow;
         }
@@ -1181,7 +1181,7 @@ public class BettingMain : MonoBehaviour
 			SoundManager.Inst.PlayEffect( COMMON_EFFECT_LIST.EFFECTALERT1 );
 			MsgBox msg = PopupManager.CreateMsgBox();
 			msg.SetMsg( Global.Inst.GetLocalizationValue("Msg_Betting_NotEnoughG") );
-			msg.SetButtonType(MsgBox.BUTTON_TYPE.YES_NO);
+			msg.SetButtonType(1);
             msg.SetYESButtonText(Global.Inst.GetLocalizationValue("Shop"));
 			msg.SetNOButtonText(Global.Inst.GetLocalizationValue("Btn_Close"));
 			msg.InstantShow();

@@ -85,7 +85,7 @@ public class BettingPopup : PopupBase
         // Only one instance may exist. A second Create asserts and returns the existing one.
         if (null == BettingPopup.s_instance)
         {
-            BettingPopup.s_instance = Instantiate_UIRoot<BettingPopup>("Prefabs/Popups/BettingPopup");
+            BettingPopup.s_instance = MibeRel.Instantiate_UIRoot<BettingPopup>("Prefabs/Popups/BettingPopup");
         }
         else
         {
@@ -592,7 +592,7 @@ public class BettingPopup : PopupBase
             // 엔 메시지 팝업
             MsgBox msgBox = PopupManager.CreateMsgBox();
             msgBox.SetMsg(MonoSingleton<Global>.Inst.GetLocalizationValue("Msg_Betting_NotEnoughG"));
-            msgBox.SetButtonType((int)MsgBox.ENUM_BUTTON_TYPE.ENUM_BUTTON_TYPE_OKCANCEL);
+            msgBox.SetButtonType(1);
             msgBox.SetYESButtonText(MonoSingleton<Global>.Inst.GetLocalizationValue("Shop"));
             msgBox.SetNOButtonText(MonoSingleton<Global>.Inst.GetLocalizationValue("Btn_Close"));
             msgBox.InstantShow();

@@ -302,7 +302,7 @@ public class CarrotFarm : FarmBase
 		if(IsPossible)
 		{
 			MsgBox MsgBoxCarrotFarm = PopupManager.CreateMsgBox();
-			MsgBoxCarrotFarm.SetButtonType(eMSGBUTTONTYPE.YESNO);
+			MsgBoxCarrotFarm.SetButtonType(1);
 			MsgBoxCarrotFarm.SetYESButtonText(Global.Inst.GetLocalizationValue("BtnMsg_OK"));
 			MsgBoxCarrotFarm.SetNOButtonText(Global.Inst.GetLocalizationValue("BtnMsg_Cancel"));
 			MsgBoxCarrotFarm.SetMsg(string.Format(Global.Inst.GetLocalizationValue("CarrotFarm_FinishNow_msg"), FarmGlobalData.Inst.GetIconText(itemType, nCost)));

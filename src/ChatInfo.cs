@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System;
-using DarkTonic.MasterAudio;
 
 public class ChatInfo : MonoBehaviour 
 {

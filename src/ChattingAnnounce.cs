@@ -161,7 +161,7 @@ public class ChattingAnnounce : ChatScrollViewBasic
 	public void UpdateChatSig()
 	{
 		// AddChatSig fires for every chat type; only announcements change this list.
-		if (GlobalData.Inst._curChatMsgInfo.chatMsgInfo.nChatType != (int)Defines.eChatType.CHAT_ANNOUNCE)
+		if (GlobalData.Inst._curChatMsgInfo.chatMsgInfo.nChatType != (int)ENUM_CHAT_TYPE.SERVICE_OVERALL)
 			return;
 
 		bool bReuse = false;
@@ -269,7 +269,7 @@ public class ChattingAnnounce : ChatScrollViewBasic
 	public void OnClickAnnounceByGem()
 	{
 		MsgBox msgbox = PopupManager.CreateMsgBox();
-		msgbox.SetButtonType(Defines.eBtnType.eBT_OKCancel);
+		msgbox.SetButtonType(1);
 		msgbox.SetMsg(Global.Inst.GetLocalizationValue("Megaphone_Purchase"));
 		msgbox.InstantShow();
 		// Purchase is sent only when OK is pressed in the popup.

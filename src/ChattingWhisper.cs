@@ -174,7 +174,7 @@ public class ChattingWhisper : ChatScrollViewBasic
 
 		{
 			// Only the newest row is rebuilt; it assumes the list holds at least one whisper.
-			UIItemInfoBar i = _listItemInfoBar[nCount - 1];
+			ChatContent i = _listItemInfoBar[nCount - 1];
 			i.transform.localScale = Vector3.one;
 			i.transform.localPosition = new Vector3(0, -_nItemHeight * (nCount - 1), 0);
 			i.GetComponent<ChatContent>().SetData(Singleton<GlobalData>.Inst._vecWhisperMsgInfo[nCount - 1]);

@@ -14,6 +14,15 @@ public sealed class Cmd_HorseRace_Update_WorldInfo_Req : IMessage
     public  int nReqType = 0;
     public  int nWorld = 0;
 
+    /// <summary>
+    /// World numbers as sent in nWorld, counted from 1 like Update_NickAndWorld_Req's.
+    /// </summary>
+    public enum WorldType
+    {
+        Hanoi = 1,
+        Scotland = 2,
+    }
+
     public Cmd_HorseRace_Update_WorldInfo_Req()
     {
         bSubMessageFlag = false;

@@ -22,6 +22,17 @@ public sealed class Cmd_HorseRace_WorldInfo_Ans : IMessage
 	/// </summary>
 	public List<HorseRace_WorldInfo> vecWorldInfo = new List<HorseRace_WorldInfo>();
 	
+	/// <summary>
+	/// The nWorldState of each HorseRace_WorldInfo.
+	/// </summary>
+	public enum OnlineState
+	{
+		Online,
+		CongestionBusy,
+		Offline,
+		PresentEvent,
+	}
+	
 	
 	public Cmd_HorseRace_WorldInfo_Ans()
 	{

@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 /// Static helpers for aligning widgets, colours and colour tags, screenshots, number formatting,
 /// template instancing, per-day counters and data files.
 /// </summary>
-public class Dalberen
+public static class Dalberen
 {
 	public enum Anchor
 	{
@@ -114,7 +114,7 @@ public class Dalberen
 		gameObject.transform.localPosition = pos;
 	}
 
-	public static void SetYLocal( GameObject gameObject, float y )
+	public static void SetYLocal( this GameObject gameObject, float y )
 	{
 		Vector3 pos = gameObject.transform.localPosition;
 		pos.y = y;

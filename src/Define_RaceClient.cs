@@ -1,5 +1,4 @@
 using UnityEngine;
-using Hanoi;
 
 /// <summary>
 /// Scene identifiers shared by the client's screens; NONE is the first member, so a
@@ -26,20 +25,12 @@ public enum SCENE
 	LuckyDrawScene,
 	RouletteGameScene,
 	ReloadLobbyScene,
+	/// <summary>
+	/// Another spelling of NONE: GlobalSceneControl resets SceneChange to NONE when no change is
+	/// pending, and GlobalRaceInfo waits for SceneChange != NOT.
+	/// </summary>
+	NOT = NONE,
 };
-
-/// <summary>
-/// Placement data for one indicator: the scene it belongs to, the parent object, a local position,
-/// a name and a scale.
-/// </summary>
-public struct Indicator
-{
-	public SCENE scene;
-	public GameObject objParent;
-	public Vector3 veclocal;
-	public string strName;
-	public Vector3 vecScale;
-}
 
 public enum CUPID
 {
@@ -292,7 +283,11 @@ public enum RACE_STATE
 	RACEEND,
 	REPLAY,
 	CEREMONY,	//. 종료.
-	STILL		//. 대기.
+	STILL,		//. 대기.
+	/// <summary>
+	/// Nothing sets it; RaceCameraControl only tests the state against it.
+	/// </summary>
+	RACE_INIT,
 }
 
 /// <summary>
@@ -301,7 +296,8 @@ public enum RACE_STATE
 public enum ENUM_SNSEVENT_CONTENT
 {
 	SNSEVENT_RESULT		=	0,	//. 결과.
-	SNSEVENT_JACKPOT	=	1	//. 잭팟.
+	SNSEVENT_JACKPOT	=	1,	//. 잭팟.
+	SNSEVENT_RESULT_WIN	=	SNSEVENT_RESULT,
 }
 
 /// <summary>
@@ -351,10 +347,12 @@ public enum SCREENINTRO_TYPE
 
 /// <summary>
 /// Sort keys for race-info lists; NONE stays last, so adding a key before it changes NONE's value.
+/// The keys after NONE come from the shorter list that GlobalData_Defines.cs also declared.
 /// </summary>
 public enum RACEINFO_SORTTYPE
 {
-	HORSE_NO, HORSE_NAME, STYLE, IMPOST, FRONTCLOSER, CONDITION, BADHABBIT, TOTALRECORD, WINNINGRATE, QUINELLARATE, RECENT5RACE, TREND, AVERAGERECORD, BESTRECORD, JOCKEY, JOCKEYWINRATE, JOCKEYQUINELLARATE, JOCKEYCONDITION, NONE
+	HORSE_NO, HORSE_NAME, STYLE, IMPOST, FRONTCLOSER, CONDITION, BADHABBIT, TOTALRECORD, WINNINGRATE, QUINELLARATE, RECENT5RACE, TREND, AVERAGERECORD, BESTRECORD, JOCKEY, JOCKEYWINRATE, JOCKEYQUINELLARATE, JOCKEYCONDITION, NONE,
+	NUMBER, AVERAGE, WWIN, QWIN, FRONT, CLOSER
 };
 
 public enum ERROR_TYPE
@@ -364,23 +362,15 @@ public enum ERROR_TYPE
 	ERR_CLIENT_OVERLAP_CONNECTION = 2,
 }
 
-/// <summary>
-/// Values start at 4 and are explicit, so they keep their numbers even when members are reordered.
-/// </summary>
-public enum ENUM_SEND_ACTION_TYPE
-{
-    RC_CLIENT_ACTION_TYPE_CHECK_EVENT = 4,
-    RC_CLIENT_ACTION_TYPE_CHECK_NOTICE = 5,
-    RC_CLIENT_ACTION_TYPE_CHECK_RANKING = 6,
-    RC_CLIENT_ACTION_TYPE_ENTER_SHOP = 7,
-    RC_CLIENT_ACTION_TYPE_CHECK_QUICK_BETTING = 8,
-}
-
 public enum ENUM_ROOKIEMISSION_STATE
 {
 	NONE = 0,
 	ING,
-	COMPLETE	
+	COMPLETE,
+	/// <summary>
+	/// RookieZonePopup passes NONE for a stage not reached yet; RookieMissionIcon draws it as LOCK.
+	/// </summary>
+	LOCK = NONE,
 }
 
 /// <summary>
@@ -407,15 +397,6 @@ internal enum RC_TUTORIAL_STAUTS_FLAG
     // 당근팜-당근상점: 당근 교환 성공
     RC_TUTORIAL_STATUS_FLAG_CARROTFARM_EXCHANGE_CARROT = 0x80,	//. 당근팜 환전 컨셉 변경.
 }
-
-/// <summary>
-/// Pairs a rookie mission number with the client action type reported for it.
-/// </summary>
-public struct RookieMissionSend
-{
-    public int nMissionNo;
-    public ENUM_SEND_ACTION_TYPE eActionType;
-} // RookieMissionSend
 
 /// <summary>
 /// Run-event ids. The first members follow the RUNNING_STYLE groups, then come the load-correction
@@ -487,7 +468,15 @@ public enum RUNNING_STYLE
 	Stalker			= 2,
 	Closer			= 3,
 	Free			= 4,
-	MAX	= 5
+	MAX	= 5,
+
+	/// <summary>
+	/// Other versions' names for the first style: the race-info tables list None (or Not) where
+	/// PaceSetter stands, before FrontRunner, and Runaway is the pace-setting escape style.
+	/// </summary>
+	Runaway	= PaceSetter,
+	None	= PaceSetter,
+	Not		= PaceSetter,
 
 }
 
@@ -890,7 +879,11 @@ public enum LANG_KEY
 
 	AdminMsg_HangameChatBlock,	// SG.M.행게임 욕설필터
 	ServicePauseMsg,
-    MAX
+    MAX,
+	/// <summary>
+	/// FullLoading picks one of 29 tips counted from here: the GameTip_Msg run.
+	/// </summary>
+	LOADING_TIP01 = GameTip_Msg1,
 }
 
 public enum ENUM_SUB_TYPE
@@ -948,7 +941,10 @@ public enum ENUM_SEED_TYPE
 	SEED_TYPE_ORGANIC,
 	SEED_TYPE_RARE,
 	SEED_TYPE_LEGENDARY,
-	SEED_TYPE_MAX
+	SEED_TYPE_MAX,
+	SEED_TYPE_REGULAR	= SEED_TYPE_NORMAL,
+	SEED_TYPE_LEGEND	= SEED_TYPE_LEGENDARY,
+	Max					= SEED_TYPE_MAX,
 }
 
 /// <summary>
@@ -1001,7 +997,8 @@ public enum LIKELIST_TYPE
 {
 	MY = 0,
 	LIST1,
-	LIST2
+	LIST2,
+	MINE = MY,
 }
 
 public enum MEMOLIST_TYPE
@@ -1102,7 +1099,8 @@ public enum ITEMFRIEND_TYPE
 	MyFriend = 0,	//!	나의 친구
 	Recommend,		//!	추천 친구
 	Accept,         //!	수신함
-	IDP             //!	간편 검색
+	IDP,            //!	간편 검색
+	Friend = MyFriend,
 }
 
 public enum FLOWERPOT_REQTYPE
@@ -1181,7 +1179,13 @@ public enum RACECUP_TYPE {
 public enum RACEINFO_ITEMTYPE {
 	TYPE_PREV, 
 	TYPE_LIVE, 
-	TYPE_NEXT
+	TYPE_NEXT,
+	/// <summary>
+	/// Past results: every item draws them with the "pastcell" skin of TYPE_PREV.
+	/// </summary>
+	TYPE_PAST		= TYPE_PREV,
+	TYPE_RESULT		= TYPE_PREV,
+	TYPE_OLDRESULT	= TYPE_PREV,
 };
 
 ///< 경주정보 출주마 정보 UI 아이템 정렬 타입.
@@ -1359,3 +1363,421 @@ public enum SCENE_NAME
 	PaigowScene = 5
 };
 //=====================================/
+
+/// <summary>
+/// Bet types as Betting_Req and the betting records carry them in nBettingType: 1 win, 2 show,
+/// 3 quinella, 4 odd/even, 5 high/low, and 0 for none. BT_UNKNOWN is below BT_NONE, so
+/// BettingTypeChanger refuses it too; BT_MAX marks an empty history slot and asks
+/// GetAutoBettingHorseNum for every type.
+/// </summary>
+public enum ENUM_BETTING_TYPE
+{
+	BT_UNKNOWN	= -1,
+	BT_NONE		= 0,
+	BT_WIN		= 1,
+	BT_SHOW		= 2,
+	BT_QUINELLA	= 3,
+	BT_ODDEVEN	= 4,
+	BT_HIGHLOW	= 5,
+	BT_MAX,
+	_MAX_,
+}
+
+/// <summary>
+/// The same bet type codes under the names MyBettingInfoWndTotal uses.
+/// </summary>
+public enum BETTING_TYPE
+{
+	WIN				= 1,
+	SHOW			= 2,
+	QUINELLAPLACE	= 3,
+	EXOTIC_OE		= 4,
+	EXOTIC_HL		= 5,
+}
+
+/// <summary>
+/// The odd/even pick of EXOTIC_OE_DATA (a bet's nHorse1: 1 odd, 2 even); no code names a member.
+/// </summary>
+public enum ENUM_EXOTIC_OE
+{
+}
+
+/// <summary>
+/// The odd/even tag shown by name on a bet item.
+/// </summary>
+public enum ENUM_EXOTIC_OE_TAG
+{
+	O,
+	E,
+}
+
+/// <summary>
+/// Race-course channel levels as GlobalData.GetChannelLevel gives them, counted from 1.
+/// </summary>
+public enum ENUM_RACETRACK_CHANNEL
+{
+	AMATEUR	= 1,
+	PRO		= 2,
+	MASTER	= 3,
+}
+
+/// <summary>
+/// Race states of HorseRace_SyncInfo.nState: 2 paddock and betting (3 is racing).
+/// </summary>
+public enum eHORSERACE_STATE
+{
+	BETTING	= 2,
+}
+
+/// <summary>
+/// Race order of the day, counted from 1 like nRaceOrder.
+/// </summary>
+public enum RaceOrder
+{
+	eRaceOrder_1	= 1,
+	eRaceOrder_2	= 2,
+	eRaceOrder_3	= 3,
+}
+
+/// <summary>
+/// Mission group numbers sent in UserMissionComplete_Req; 23 is the mission for having looked at
+/// all four race-info tabs, which the other tabs send as the number itself.
+/// </summary>
+public enum MISSION_ID
+{
+	ALL_SEE_RACEINFO	= 23,
+}
+
+/// <summary>
+/// Mission states of HorseRace_MissionUserInfo.nMissionState: 1 in progress, 2 cleared and waiting
+/// for its reward, 99 reward received. AS_ACCEPT is only the achievement list's third sort order.
+/// </summary>
+public enum ENUM_ACHIEVE_STATE
+{
+	AS_ING			= 1,
+	AS_COMPLETE		= 2,
+	AS_ACCEPT		= 3,
+	AS_COMPLETED	= 99,
+}
+
+/// <summary>
+/// The daily mission list's name for the cleared state (ENUM_ACHIEVE_STATE.AS_COMPLETE).
+/// </summary>
+public enum EMissionState
+{
+	Complete	= 2,
+}
+
+/// <summary>
+/// Mission reward types (clMissionBenefitInfo.nRewardType), the codes of ENUM_REWARD_TYPE; 0 is
+/// no reward.
+/// </summary>
+public enum eRewardType
+{
+	None			= 0,
+	eTicket			= 1,
+	eGold			= 2,
+	eGem			= 3,
+	eFood			= 4,
+	eSeed_General	= 5,
+	eSeed_Organic	= 6,
+	eSeed_Rare		= 7,
+	eSeed_Legend	= 8,
+}
+
+/// <summary>
+/// The same reward codes under the names of the daily mission list.
+/// </summary>
+public enum EMissionRewardType
+{
+	Ticket			= 1,
+	Gold			= 2,
+	Gem				= 3,
+	Carrot			= 4,
+	Seed_Normal		= 5,
+	Seed_Organic	= 6,
+	Seed_Rare		= 7,
+	Seed_Legend		= 8,
+}
+
+/// <summary>
+/// Shop reward types (vecRewardInfo[].nRewardType), the codes of ENUM_REWARD_TYPE.
+/// </summary>
+public enum REWARDTYPE
+{
+	REWARDTYPE_TICKET	= 1,
+	REWARDTYPE_MONEY	= 2,
+	REWARDTYPE_GEM		= 3,
+	REWARDTYPE_CARROT	= 4,
+}
+
+/// <summary>
+/// Pay and reward types of the shop items, the codes of PAYTYPE.
+/// </summary>
+public enum PayType
+{
+	TICKET	= 1,
+	GCOIN	= 2,
+	GEM		= 3,
+	CARROT	= 4,
+}
+
+/// <summary>
+/// The same pay codes (vecPriceInfo[].nPayType) under the gold and ticket shop items' names.
+/// </summary>
+public enum tagPAYMONEYTYPE
+{
+	PAYMONEYTYPE_TICKET	= 1,
+	PAYMONEYTYPE_MONEY	= 2,
+	PAYMONEYTYPE_GEM	= 3,
+	PAYMONEYTYPE_CARROT	= 4,
+}
+
+/// <summary>
+/// The goods a PurchaseInGameItem_Req buys, kept to name them in an over-limit answer
+/// (GlobalData.GetPayTypeGoods: 1 ticket, 2 G).
+/// </summary>
+public enum E_SHOP_TYPE
+{
+	TICKET	= 1,
+	GOLD	= 2,
+}
+
+/// <summary>
+/// The goods the carrot shop item buys, in the same codes as E_SHOP_TYPE: 4 carrots.
+/// </summary>
+public enum PurchaseType
+{
+	eT_Category	= 4,
+}
+
+/// <summary>
+/// Plot states of HorseRace_FlowerPot.nFlowerPotState. The locked plot has three names: the
+/// carrot plot draws it as NONE, the gem mine as Max, and FarmBase opens it only as DISABLE.
+/// </summary>
+public enum ENUM_FARM_STATE
+{
+	FARM_STATE_NONE		= 0,
+	FARM_STATE_EMPTY,
+	FARM_STATE_ING,
+	FARM_STATE_DONE,
+	FARM_STATE_DISABLE	= FARM_STATE_NONE,
+	Max					= FARM_STATE_NONE,
+}
+
+/// <summary>
+/// Plot levels (nFlowerPotGrade), 1 to 5; the level minus one indexes the upgrade tables.
+/// </summary>
+public enum ENUM_FARM_LEVEL
+{
+	FARM_LEVEL_1	= 1,
+	FARM_LEVEL_2,
+	FARM_LEVEL_3,
+	FARM_LEVEL_4,
+	FARM_LEVEL_5,
+}
+
+/// <summary>
+/// Pot types of nFlowerPotType: 0 carrot plot (also called the farm), 1 gem mine; they index the
+/// open and upgrade cost tables.
+/// </summary>
+public enum ENUM_POT_TYPE
+{
+	POT_TYPE_CARROT	= 0,
+	POT_TYPE_GEM	= 1,
+	POT_TYPE_FARM	= POT_TYPE_CARROT,
+}
+
+/// <summary>
+/// Indexes of FarmGlobalData._strLogkey after "Farm_enter": "Seed" and "grow_complete".
+/// </summary>
+public enum ENUM_LOG
+{
+	FARM_PLANT_LOG		= 1,
+	FARM_HARVEST_LOG	= 2,
+}
+
+/// <summary>
+/// Chat line types of HorseRace_ChatMsgInfo.nChatType: 0 all users, 1 whisper, 2 announcement
+/// (the server sends it and ChatContent draws it so), 3 notice, 4 system message ("id|args").
+/// </summary>
+public enum ENUM_CHAT_TYPE
+{
+	ALLUSER					= 0,
+	INDIVIDUAL				= 1,
+	SERVICE_OVERALL			= 2,
+	SERVICE_NOTIFICATION	= 3,
+	CHAT_NOTIFICATION		= 4,
+}
+
+/// <summary>
+/// System message id of the local "channel changed" chat line.
+/// </summary>
+public enum eChannelChange
+{
+	ECC_CHANGED,
+}
+
+/// <summary>
+/// Gem price shown for one announcement ticket.
+/// </summary>
+public enum eAnnounceTicketInfo
+{
+	E_ANNOUNCE_BUY_TICKET_REQUIRE_GEM,
+}
+
+/// <summary>
+/// Memo types (nMemoType) that set the new-mail mark. ItemMail treats type 1 as an event memo with
+/// goods, and 2 as a notice that can only be deleted.
+/// </summary>
+public enum ENUM_NOTE_TYPE
+{
+	EVENT				= 1,
+	REQ_FRIEND_ACCEPT	= 2,
+}
+
+/// <summary>
+/// Friend list types of FriendList_Req/Ans.nListType: 1 waiting for acceptance, 2 friends.
+/// </summary>
+public enum FRIEND_STATE
+{
+	WAIT_ACCEPT	= 1,
+	FRIEND		= 2,
+}
+
+/// <summary>
+/// The page FriendList_Req asks for; every caller asks for page 1.
+/// </summary>
+public enum FRIEND_STATE_MODE
+{
+	FRIEND_MODE	= 1,
+}
+
+/// <summary>
+/// Banner types (HorseRace_BannerInfo.nType): 1 the rolling web banners; 2 and up open the event
+/// page type - 2, and 6 the last page. TIME_CONNECTION is 3, the page the lobby opens for the
+/// time-online event.
+/// </summary>
+public enum ENUM_BANNER_TYPE
+{
+	BANNER_TYPE_NONE			= 0,
+	BANNER_TYPE_WEB				= 1,
+	BANNER_TYPE_TIME_CONNECTION	= 3,
+	BANNER_TYPE_LEVELUP			= 6,
+	BANNER_TYPE_COMING_SOON		= 7,
+	BANNER_TYPE_ROULETTE		= 8,
+}
+
+/// <summary>
+/// Event popup types; PopupEvent hands them to the event scene as banner types (3 time online,
+/// 4 friend invitation).
+/// </summary>
+public enum EVENT_TYPE
+{
+	TIMEONLINE		= 3,
+	INVITEFRIEND	= 4,
+}
+
+/// <summary>
+/// Lucky-draw answer codes (nErrorCode).
+/// </summary>
+public enum ERROR_CODE
+{
+	ERROR_CODE_SUCCESS			= 0,
+	ERROR_CODE_INVALID_GOODS	= 1,
+}
+
+/// <summary>
+/// Answer code of ChooseHorseLane_Ans; 0 is success as in every answer.
+/// </summary>
+public enum NET_RETURN_CODE
+{
+	CODE_OK	= 0,
+}
+
+/// <summary>
+/// Answer codes of CollectionTutorialCarrotGem_Ans.
+/// </summary>
+public enum ECollectionErrorCode
+{
+	RESULT_SUCCESS				= 0,
+	COLLECTION_TUTORIAL_QUIT	= 1,
+}
+
+/// <summary>
+/// Collection tutorial bits of llTutorialStatusFlag, the same bits as RC_TUTORIAL_STAUTS_FLAG.
+/// </summary>
+public enum ETutorial
+{
+	TUTORIAL_INCEASE_CARROT_GEM	= 0x02,
+	TUTROAL_INCREASE_GOLD		= 0x04,
+}
+
+/// <summary>
+/// Inflow-log type and step of the first gem purchase.
+/// </summary>
+public enum EInflowMKTType
+{
+	EXPA,
+}
+
+public enum EInflowCTType
+{
+	Action,
+}
+
+public enum COMMON_EFFECT_LIST
+{
+	EFFECTACHIEVE_COMPLETE,
+	EFFECTMAIL,
+	EFFECTALERT1,
+	EFFECTBUTTON,
+	EFFECTTICKET,
+	EFFECTCOINEXCHANGE,
+	EFFECTLEVELUP_REWARDPOPUP,
+	EFFECTMENU,
+	EFFECTNOMONEY,
+	EFFECTBMONEY_AMATEUR,
+	EFFECTMMONEY_AMATEUR,
+	EFFECTSMONEY_AMATEUR,
+	EFFECTBMONEY_PRO,
+	EFFECTMMONEY_PRO,
+	EFFECTSMONEY_PRO,
+	EFFECTBMONEY_MASTER,
+	EFFECTMMONEY_MASTER,
+	EFFECTSMONEY_MASTER,
+	EFFECTBELL1,
+	EFFECTCOUNTDOWN2,
+	EFFECTCOUNTDOWN1,
+}
+
+public enum CARROTFARM_EFFECT_LIST
+{
+	BUY_SEED,
+	SHOP_SlIDE,
+	DONE_EFFECT,
+	FARM_OPEN,
+	FARM_PLANT2,
+	FARM_PLANT1,
+	FARM_FINISH2,
+	FARM_FINISH1,
+	MINE_FINISH,
+	SHOWTOOLTIP,
+	UPGRADE1,
+	UPGRADE2,
+}
+
+public enum COLLECTION_EFFECT_LIST
+{
+	PRESENT_BOX,
+	GACHA_MONEY,
+	GACHA_HORSE_CARD,
+}
+
+/// <summary>
+/// Passed to GlobalSound.Play as the sound type, so the stage music is 2, the BGM type.
+/// </summary>
+public enum BGM_EFFECT_LIST
+{
+	STAGEMUSIC	= 2,
+}

@@ -123,7 +123,7 @@ public class FarmBase : MonoBehaviour {
 				MsgBox msgBox = PopupManager.CreateMsgBox();
 				msgBox.SetMsg(string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("CarrotFarm_Open_msg"),
 				                             Singleton<FarmGlobalData>.Inst.GetIconText("gem", nCost) ));
-				msgBox.SetButtonType(MsgBoxButton.OKCancel);
+				msgBox.SetButtonType(1);
 				msgBox.SetYESButtonText(MonoSingleton<Global>.Inst.GetLocalizationValue("BtnMsg_OK"));
                 msgBox.SetNOButtonText(MonoSingleton<Global>.Inst.GetLocalizationValue("BtnMsg_Cancel"));
 				msgBox.InstantShow();
@@ -181,7 +181,7 @@ public class FarmBase : MonoBehaviour {
 				msgBox.GetComponent<CarrotFarmMsgBox>().SetSubIconText( string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("CarrotFarm_Upgrade_mine2_msg"),
                                                                                      strOurputGemValue) );
 			}
-			msgBox.SetButtonType(MsgBoxButton.OKCancel);
+			msgBox.SetButtonType(1);
 			msgBox.SetYESButtonText(MonoSingleton<Global>.Inst.GetLocalizationValue("BtnMsg_OK"));
             msgBox.SetNOButtonText(MonoSingleton<Global>.Inst.GetLocalizationValue("BtnMsg_Cancel"));
 			msgBox.InstantShow();
@@ -326,7 +326,7 @@ public class FarmBase : MonoBehaviour {
 						                            Singleton<FarmGlobalData>.Inst.GetIconText("carrot", ans.nIncreasedCarrot),
 						                            Singleton<FarmGlobalData>.Inst.GetIconText("gem", ans.nIncreasedGem) ));
 						msgBox.GetComponent<CarrotFarmMsgBox>().SetComplete(true);
-						msgBox.SetButtonType(MsgBoxButton.OK);
+						msgBox.SetButtonType(0);
 						msgBox.InstantShow();
 						
 						if( 2 == ans.nErrorCode )
@@ -346,7 +346,7 @@ public class FarmBase : MonoBehaviour {
 						msgBox.SetMsg(string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("CarrotFarm_GetSomthing"),
 						                            Singleton<FarmGlobalData>.Inst.GetIconText("carrot", ans.nIncreasedCarrot) ));
 						msgBox.GetComponent<CarrotFarmMsgBox>().SetComplete(true);
-						msgBox.SetButtonType(MsgBoxButton.OK);
+						msgBox.SetButtonType(0);
 						msgBox.InstantShow();
 
 						if( 2 == ans.nErrorCode )
@@ -364,7 +364,7 @@ public class FarmBase : MonoBehaviour {
 						msgBox.SetMsg(string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("CarrotFarm_GetSomthing"),
 						                            Singleton<FarmGlobalData>.Inst.GetIconText("gem", ans.nIncreasedGem) ));
 						msgBox.GetComponent<CarrotFarmMsgBox>().SetComplete(true);
-						msgBox.SetButtonType(MsgBoxButton.OK);
+						msgBox.SetButtonType(0);
 						msgBox.InstantShow();
 						
 						if( 2 == ans.nErrorCode )
@@ -424,7 +424,7 @@ public class FarmBase : MonoBehaviour {
 	{
 		MsgBox msgBox = PopupManager.CreateMsgBox();
 		msgBox.SetMsg(MonoSingleton<Global>.Inst.GetLocalizationValue("RookieMissionRewardOver"));
-		msgBox.SetButtonType(MsgBoxButton.OK);
+		msgBox.SetButtonType(0);
 		msgBox.InstantShow();
 	}
 

@@ -265,7 +265,7 @@ public class FreeTicket : MonoBehaviourDalberen
 		MsgBox msgBox = PopupManager.CreateMsgBox();
 		
 		msgBox.SetMsg(msg);
-		msgBox.SetButtonType(MsgBoxButtonType.OK);
+		msgBox.SetButtonType(0);
 		msgBox.Show();
 	}
 

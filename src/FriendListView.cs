@@ -177,9 +177,9 @@ public class FriendListView : MonoBehaviour
         {
             ExternalFriend xTheExternalFriend = (ExternalFriend)x;
             ExternalFriend yTheExternalFriend = (ExternalFriend)y;
-            if (xTheExternalFriend.m_ExtraField2)
+            if ((bool)xTheExternalFriend.m_ExtraField2)
             {
-                if (yTheExternalFriend.m_ExtraField2)
+                if ((bool)yTheExternalFriend.m_ExtraField2)
                 {
                     return xTheExternalFriend.m_strID.CompareTo(yTheExternalFriend.m_strID);
                 }
@@ -187,7 +187,7 @@ public class FriendListView : MonoBehaviour
             }
             else
             {
-                if (yTheExternalFriend.m_ExtraField2)
+                if ((bool)yTheExternalFriend.m_ExtraField2)
                 {
                     return -1;
                 }

@@ -70,7 +70,7 @@ public class GlobalCamera : MonoSingleton<GlobalCamera>
                 != SCENE.LoginScene)
             {
                 _GlobalCamera.gameObject.SetActive(true);
-                _MsgBox.SetButtonType(ErrorMsgBox.BUTTON_TYPE.SINGLE);
+                _MsgBox.SetButtonType(0);
                 _MsgBox.SetTitleText(Global.Inst.GetLocalizationValue("Error"));
                 _MsgBox.SetMsg(Global.Inst.GetLocalizationErrorValue("Network_Err1"));
                 _MsgBox.InstantShow();
@@ -91,7 +91,7 @@ public class GlobalCamera : MonoSingleton<GlobalCamera>
         else if (err == ERROR_TYPE.ERR_CLIENT_OVERLAP_CONNECTION)
         {
             _GlobalCamera.gameObject.SetActive(true);
-            _MsgBox.SetButtonType(ErrorMsgBox.BUTTON_TYPE.SINGLE);
+            _MsgBox.SetButtonType(0);
             _MsgBox.SetTitleText(Global.Inst.GetLocalizationValue("Error"));
             // The raw key is passed here, unlike the disconnection message, which goes through
             // GetLocalizationErrorValue.

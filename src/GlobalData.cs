@@ -3,6 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
+using XDR;
 
 public class GlobalData : Singleton<GlobalData> {
     public const string CURRENCY_ISOCODE_JPY = "JPY";
@@ -653,7 +654,7 @@ public class GlobalData : Singleton<GlobalData> {
 		return (ENUM_BETTING_TYPE)nIdx;
 	}
 
-	public string GetBettingTypeStr( ENUM_BETTING_TYPE enumBettingType, bool bFull)
+	public string GetBettingTypeStr( ENUM_BETTING_TYPE enumBettingType, bool bFull = false)
 	{
 		if(enumBettingType == ENUM_BETTING_TYPE.BT_NONE) {
 			return String.Empty;
@@ -3657,5 +3658,6 @@ public class GlobalData : Singleton<GlobalData> {
 		Dev			= 0,
 		Alpha		= 1,
 		Real		= 2,
+		KakaoAdult	= 3,		// SNSEvent shows its debug result label only in this zone
 	}
 }

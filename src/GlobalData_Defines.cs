@@ -42,7 +42,7 @@ public class MissionItemInfo
 	{
 	}
 
-	public HorseRace_MissionInfo	_missionMaster;
+	public HorseRace_MissionMastInfo	_missionMaster;
 	public HorseRace_MissionUserInfo _missionUser;
 
 	//Prefab name
@@ -66,16 +66,6 @@ public class MissionItemInfo
 	public string strTitle;
 	public string strSubExplain;
 	public string strDetailed;
-}
-
-/// <summary>
-/// Pairs a master mission with the user's state. userInfo is the same object held in _myInfo's
-/// mission lists.
-/// </summary>
-public class MissionItemUserInfo
-{
-	public HorseRace_MissionInfo			masterInfo;
-	public HorseRace_MissionUserInfo		userInfo;
 }
 
 public struct HorseRace_RankInfoHave
@@ -267,20 +257,6 @@ public enum SELECT_BETTING_TYPE
 	SBT_MAX
 }
 
-public enum RACEINFO_SORTTYPE
-{
-	/// <summary>
-	/// -1 is the initial value of raceInfoSortType.
-	/// </summary>
-	NONE		= -1,
-	NUMBER		= 0,
-	AVERAGE		= 1,
-	WWIN		= 2,
-	QWIN		= 3,
-	FRONT		= 4,
-	CLOSER		= 5,
-}
-
 public enum EDISPLAYING
 {
 	/// <summary>
@@ -336,4 +312,54 @@ public struct PopupInfo
 	public int					iGem;
 	public int					iTicket;
     public int                  iMoney;
+}
+
+/// <summary>
+/// Keys of the CommonDefine table, read by name; MAX is the key count that sizes the table.
+/// </summary>
+public enum COMMONDEFINE_KEY
+{
+	MaxGem,
+	MaxHorseTicket,
+	MaxCarrot,
+	MaxMoney,
+	SendCarrotInterval,
+	NormalSeed,
+	OrganicSeed,
+	RareSeed,
+	LegendarySeed,
+	MaxAnnouncementTicket,
+	MaxDozerCoin,
+	MaxFriend,
+	WorldChangeGemCount,
+	NormalMemoLimitDay,
+	EventMemoLimitDay,
+	FreeTicketCount,
+	LuckyDraw_Carrot1,
+	LuckyDraw_Carrot2,
+	MAX
+}
+
+/// <summary>
+/// Index of the best-level entry in GlobalData._vecMyRankingInfo.
+/// </summary>
+public enum CLEAR_INFO
+{
+	BEST_LV		= 0,
+}
+
+/// <summary>
+/// Slots of GlobalData's two event new marks.
+/// </summary>
+public enum ENUM_EVENT_NEWMARK
+{
+	NEWMARK_TIMEONLINE	= 0,
+	NEWMARK_LEVELUP		= 1,
+}
+
+/// <summary>
+/// Icon type of a MissionItemInfo reward; no code names a member.
+/// </summary>
+public enum ENUM_MISSION_REWARD_TYPE
+{
 }

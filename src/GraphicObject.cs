@@ -206,7 +206,7 @@ public class GraphicObject : MonoBehaviour {
 		//출발대 보우건 발사
 		if ( startLineSound != null )
 		{
-			Global.Inst.Sound.Play( startLineSound, SoundMediaType.Effect, 0f );
+			Global.Inst.Sound.Play( startLineSound, 1, 0f );
 		}
 	}
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using LitJson;
 
 /// <summary>
 /// Test screen for the core login, logout, withdraw and service-link calls; it starts disabled and

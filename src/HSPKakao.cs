@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using LitJson;
 
 /// <summary>
 /// Old entry points kept so code calling them points to HSPSocial; the true flag makes any call a

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
+using XDR;
 
 /// <summary>
 /// Per-horse race driver. While racing, its position comes from the stream. After its own finish it

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using XDR;
 
 
 public class HorseModel : MonoBehaviour

@@ -88,7 +88,7 @@ public class InviteFriendEventPopup : PopupBase
 		_ItemToSendSms = item;
 
 		MsgBox popup = PopupManager.CreateMsgBox();
-		popup.SetButtonType(MsgBox.ENUM_MSGBOX_BUTTON_TYPE.MBBT_OK_CANCEL);
+		popup.SetButtonType(1);
 		popup.SetTitleText(MonoSingleton<Global>.Inst.GetLocalizationValue("Notice"));
 		popup.SetMsg(MonoSingleton<Global>.Inst.GetLocalizationValue("InviteFriend_Confirm"));
 		popup.SetYESButtonText(MonoSingleton<Global>.Inst.GetLocalizationValue("Btn_YES"));
@@ -149,7 +149,7 @@ public class InviteFriendEventPopup : PopupBase
 		_ItemToSendSms.m_bInvited = true;
 
 		MsgBox popup = PopupManager.CreateMsgBox();
-		popup.SetButtonType(MsgBox.ENUM_MSGBOX_BUTTON_TYPE.MBBT_OK);
+		popup.SetButtonType(0);
 		popup.SetTitleText(MonoSingleton<Global>.Inst.GetLocalizationValue("Notice"));
 		popup.SetMsg(MonoSingleton<Global>.Inst.GetLocalizationValue("InviteFriend_Success"));
 		popup.SetYESButtonText(MonoSingleton<Global>.Inst.GetLocalizationValue("Btn_YES"));
@@ -162,7 +162,7 @@ public class InviteFriendEventPopup : PopupBase
 			string strRewardMsgs = string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("InviteFriend_Reward"), data.nFriendInvitationCount);
 
 			MsgBox popup2 = PopupManager.CreateMsgBox();
-			popup2.SetButtonType(MsgBox.ENUM_MSGBOX_BUTTON_TYPE.MBBT_OK);
+			popup2.SetButtonType(0);
 			popup2.SetTitleText(MonoSingleton<Global>.Inst.GetLocalizationValue("Notice"));
 			popup2.SetMsg(strRewardMsgs);
 			popup2.SetYESButtonText(MonoSingleton<Global>.Inst.GetLocalizationValue("Btn_YES"));

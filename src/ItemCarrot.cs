@@ -160,7 +160,7 @@ public class ItemCarrot : MonoBehaviour {
         if (!bAvailable)
         {
             MsgBox msgBox = PopupManager.CreateMsgBox();
-            msgBox.SetButtonType((int)MSGBTN.YES);
+            msgBox.SetButtonType(0);
             msgBox.SetTitleText(MonoSingleton<Global>.Inst.GetLocalizationValue("Notice"));
             string strMsg = string.Format(MonoSingleton<Global>.Inst.GetLocalizationErrorValue("OverMoney_Err2"), GlobalData.GetPayTypeGoods(_marketItemInfo.vecRewardInfo[nRewardIdx].nRewardType));
             strMsg = string.Format("{0}\n{1}", strMsg, MonoSingleton<Global>.Inst.GetLocalizationErrorValue("OverMoney_Err3"));
@@ -276,7 +276,7 @@ public class ItemCarrot : MonoBehaviour {
         
 		msgBox.SetTitleText(MonoSingleton<Global>.Inst.GetLocalizationValue("Shop"));
 		msgBox.SetMsg(strBuyConfirm);
-		msgBox.SetButtonType((int)MSGBTN.YES_NO);
+		msgBox.SetButtonType(1);
 		msgBox.InstantShow();
 
 		// The request is sent only when the player confirms.

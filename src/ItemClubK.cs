@@ -157,7 +157,7 @@ public class ItemClubK : MonoBehaviour {
         if (!bAvailable)
         {
             MsgBox msgBox = PopupManager.CreateMsgBox();
-            msgBox.SetButtonType((int)MSGBTN.YES);
+            msgBox.SetButtonType(0);
             msgBox.SetTitleText(MonoSingleton<Global>.Inst.GetLocalizationValue("Notice"));
             string strMsg = string.Format(MonoSingleton<Global>.Inst.GetLocalizationErrorValue("OverMoney_Err2"), GlobalData.GetPayTypeGoods(_marketItemInfo.vecRewardInfo[nRewardIdx].nRewardType));
             strMsg = string.Format("{0}\n{1}", strMsg, MonoSingleton<Global>.Inst.GetLocalizationErrorValue("OverMoney_Err3"));
@@ -209,7 +209,7 @@ public class ItemClubK : MonoBehaviour {
 		
 		msgBox.SetTitleText(MonoSingleton<Global>.Inst.GetLocalizationValue("Shop"));
 		msgBox.SetMsg(strBuyConfirm);
-		msgBox.SetButtonType((int)MSGBTN.YES_NO);
+		msgBox.SetButtonType(1);
 		msgBox.InstantShow();
 
 		msgBox.YESBtnDelegate += OnYESBtnClick;

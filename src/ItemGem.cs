@@ -139,7 +139,7 @@ public class ItemGem : MonoBehaviour
         {
             // 최대 보유금액을 초과하였습니다. - {0}을(를) 저장할 수 없습니다. - {0} 을(를) 보유할 수 없습니다.
             MsgBox mb = PopupManager.CreateMsgBox();
-            mb.SetButtonType((int)MsgBox.Button.OK);
+            mb.SetButtonType(0);
             mb.SetTitleText(Global.Inst.GetLocalizationValue("Notice"));
             string strValue = string.Format(Global.Inst.GetLocalizationErrorValue("OverMoney_Err2"), GlobalData.GetPayTypeGoods(_marketItemInfo.vecRewardInfo[nRewardIdx].nRewardType));
             strValue = string.Format("{0}\n{1}", strValue, Global.Inst.GetLocalizationErrorValue("OverMoney_Err3"));
@@ -181,7 +181,7 @@ public class ItemGem : MonoBehaviour
 
         msgboxValue.SetTitleText(MonoSingleton<Global>.Inst.GetLocalizationValue("Shop"));
         msgboxValue.SetMsg(strMsg);
-        msgboxValue.SetButtonType((int)MsgBox.Button.YESNO);
+        msgboxValue.SetButtonType(1);
         msgboxValue.InstantShow();
 
         // The delegate is attached after showing the box; each call to this method creates a new

@@ -176,7 +176,7 @@ public class ItemGold : MonoBehaviour
         {
             // 최대 보유금액을 초과하였습니다. - {0}을(를) 저장할 수 없습니다. - {0} 을(를) 보유할 수 없습니다.
             MsgBox mb = PopupManager.CreateMsgBox();
-            mb.SetButtonType((int)MsgBox.Button.OK);
+            mb.SetButtonType(0);
             mb.SetTitleText(MonoSingleton<Global>.Inst.GetLocalizationValue("Notice"));
             string strValue = string.Format(MonoSingleton<Global>.Inst.GetLocalizationErrorValue("OverMoney_Err2"), GlobalData.GetPayTypeGoods(_marketItemInfo.vecRewardInfo[nRewardIdx].nRewardType));
             strValue = string.Format("{0}\n{1}", strValue, MonoSingleton<Global>.Inst.GetLocalizationErrorValue("OverMoney_Err3"));
@@ -230,7 +230,7 @@ public class ItemGold : MonoBehaviour
 
         msgboxValue.SetTitleText(Global.Inst.GetLocalizationValue("Shop"));
         msgboxValue.SetMsg(strMsg);        
-        msgboxValue.SetButtonType((int)MsgBox.Button.YESNO);
+        msgboxValue.SetButtonType(1);
         msgboxValue.InstantShow();
 
         // The handler is attached to this box only; cancelling sends nothing.

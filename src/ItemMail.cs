@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using XDR;
 
 /// <summary>
 /// One row of the mailbox list, bound to a single received memo; shows sender, title, time left,

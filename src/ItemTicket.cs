@@ -116,7 +116,7 @@ public class ItemTicket : MonoBehaviour
         {
             // 최대 보유금액을 초과하였습니다. - {0}을(를) 저장할 수 없습니다. - {0} 을(를) 보유할 수 없습니다.
             MsgBox mb = PopupManager.CreateMsgBox();
-            mb.SetButtonType((int)MsgBox.Button.OK);
+            mb.SetButtonType(0);
             mb.SetTitleText(MonoSingleton<Global>.Inst.GetLocalizationValue("Notice"));
             string strValue = string.Format(MonoSingleton<Global>.Inst.GetLocalizationErrorValue("OverMoney_Err2"), GlobalData.GetPayTypeGoods(_marketItemInfo.vecRewardInfo[nRewardIdx].nRewardType));
             strValue = string.Format("{0}\n{1}", strValue, MonoSingleton<Global>.Inst.GetLocalizationErrorValue("OverMoney_Err3"));
@@ -137,7 +137,7 @@ public class ItemTicket : MonoBehaviour
 
         long myGoodsCount = 0;
 
-        if (_marketItemInfo.vecPriceInfo[_nPayTypeIdx].nPayType == (int)ServerDefinesPRG.tagPAYMONEYTYPE.PAYMONEYTYPE_GEM)
+        if (_marketItemInfo.vecPriceInfo[_nPayTypeIdx].nPayType == (int)tagPAYMONEYTYPE.PAYMONEYTYPE_GEM)
         {
             myGoodsCount = System.Convert.ToInt64(GlobalData.Inst.GetMyGemCount());
             // Convert.ToInt64 on a float rounds rather than truncates, so 9.6 compares as 10.
@@ -146,7 +146,7 @@ public class ItemTicket : MonoBehaviour
                 bEnough = false;
             }
         }
-        else if (_marketItemInfo.vecPriceInfo[_nPayTypeIdx].nPayType == (int)ServerDefinesPRG.tagPAYMONEYTYPE.PAYMONEYTYPE_CARROT)
+        else if (_marketItemInfo.vecPriceInfo[_nPayTypeIdx].nPayType == (int)tagPAYMONEYTYPE.PAYMONEYTYPE_CARROT)
         {
             myGoodsCount = System.Convert.ToInt64(GlobalData.Inst.GetMyCarrotCount());
             if (myGoodsCount < System.Convert.ToInt64(_marketItemInfo.vecPriceInfo[_nPayTypeIdx].fSalePrice))
@@ -154,7 +154,7 @@ public class ItemTicket : MonoBehaviour
                 bEnough = false;
             }
         }
-        else if (_marketItemInfo.vecPriceInfo[_nPayTypeIdx].nPayType == (int)ServerDefinesPRG.tagPAYMONEYTYPE.PAYMONEYTYPE_MONEY)
+        else if (_marketItemInfo.vecPriceInfo[_nPayTypeIdx].nPayType == (int)tagPAYMONEYTYPE.PAYMONEYTYPE_MONEY)
         {
             myGoodsCount = GlobalData.Inst.GetMyGCoinCount();
             if (myGoodsCount < System.Convert.ToInt64(_marketItemInfo.vecPriceInfo[_nPayTypeIdx].fSalePrice))
@@ -162,7 +162,7 @@ public class ItemTicket : MonoBehaviour
                 bEnough = false;
             }
         }
-        else if (_marketItemInfo.vecPriceInfo[_nPayTypeIdx].nPayType == (int)ServerDefinesPRG.tagPAYMONEYTYPE.PAYMONEYTYPE_TICKET)
+        else if (_marketItemInfo.vecPriceInfo[_nPayTypeIdx].nPayType == (int)tagPAYMONEYTYPE.PAYMONEYTYPE_TICKET)
         {
             myGoodsCount = GlobalData.Inst.GetMyTicketCount();
             if (myGoodsCount < System.Convert.ToInt64(_marketItemInfo.vecPriceInfo[_nPayTypeIdx].fSalePrice))
@@ -221,7 +221,7 @@ public class ItemTicket : MonoBehaviour
 
         msgboxValue.SetTitleText(Global.Inst.GetLocalizationValue("Shop"));
         msgboxValue.SetMsg(strMsg);        
-        msgboxValue.SetButtonType((int)MsgBox.Button.YESNO);
+        msgboxValue.SetButtonType(1);
         msgboxValue.InstantShow();
 
         msgboxValue.YESBtnDelegate += this.OnYESBtnClick;

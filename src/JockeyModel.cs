@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using XDR;
 
 /// <summary>
 /// Jockey outfit: holds child object names for each part and swaps materials on a given model.
@@ -97,7 +98,7 @@ public class JockeyModel : MonoBehaviour {
     public void SetParts(HorseRace_SIM_JockeyInfo info, GameObject model, int index)
     {
         Transform trModel = model.transform;
-        XmlParts.Data pData = null;
+        XmlParts.Data pData = new XmlParts.Data();
 
         // 얼굴
         pData = Singleton<Storage>.Inst.Parts.GetPartsData(PARTS_TYPE.Face, COLOR_CODE.Yellow, info.cSex == 'M' ? 0 : 1);

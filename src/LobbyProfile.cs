@@ -1,4 +1,5 @@
 using UnityEngine;
+using XDR;
 
 /// <summary>
 /// Player header. It listens to Global updates for nickname, membership badge and level while

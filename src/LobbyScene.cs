@@ -1,9 +1,6 @@
 using UnityEngine;
 using Toast.Analytics;
-using HorseClientEnum;
-using HorseRace;
 using XDR;
-using NetSerPacketID;
 
 /// <summary>
 /// Lobby entry point. Start loads any player data not yet received, reads tutorial flags out of the
@@ -95,7 +92,7 @@ public class LobbyScene : MonoBehaviour
         CheckFirstTutorial();
         SendPacketProcessing.Inst.Cmd_HorseRace_Check_WaitHarvest_FlowerPot_Req();
 
-        Global.Inst.Sound.Play(audioBGM, SoundManager.SOUND_TYPE.SOUND_BGM, 0);
+        Global.Inst.Sound.Play(audioBGM, 2, 0);
 
         // 첫 접속시만 보내줘여한다.
         if (!Singleton<GlobalData>.Inst._bReceivedChatChannel)
@@ -344,7 +341,7 @@ public class LobbyScene : MonoBehaviour
                 msgbox.SetMsg(Global.Inst.GetLocalizationValue("Msg_ExitGame"));
             }
             
-            msgbox.SetButtonType(MsgBox.BUTTON_TYPE.BUTTON_YESNO);
+            msgbox.SetButtonType(1);
             msgbox.InstantShow();
             msgbox.YESBtnDelegate += OnBtnYes;
         }

@@ -1,8 +1,5 @@
 using UnityEngine;
 using XDR;
-using NetSerPacketID;
-using HorseClientEnum;
-using HorseRace;
 
 public class LobbyTitle : MonoBehaviour 
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using XDR;
-using HorseClientEnum;
-using NetSerPacketID;
-using HorseRace;
 
 public class UserMissionInfo
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using XDR;
 
 /// <summary>
 /// Builds one ItemMail row per received memo, stacked downward by _ItemHeight.

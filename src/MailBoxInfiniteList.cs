@@ -1,14 +1,15 @@
 using System.Collections;
 using UnityEngine;
+using XDR;
 
 /// <summary>
-/// Variant mailbox that hands each memo to an InfiniteListPanel as one pipe-joined string.
+/// Variant mailbox that hands each memo to a DerbyInfiniteListPopulator as one pipe-joined string.
 /// </summary>
 public class MailBoxInfiniteList : MonoBehaviour
 {
 	public GameObject _labelNoMsg;
 
-	public InfiniteListPanel _infiniteListPanel;
+	public DerbyInfiniteListPopulator _infiniteListPanel;
 
 	public int _nItemCount;
 

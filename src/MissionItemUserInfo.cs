@@ -1,8 +1,8 @@
 using UnityEngine;
-using MessageCommonRead;
 
 /// <summary>
-/// Pairs a mission definition with the player's progress on it.
+/// Pairs a mission definition with the player's progress on it. userInfo is the same object held in
+/// _myInfo's mission lists.
 /// </summary>
 public class MissionItemUserInfo
 {

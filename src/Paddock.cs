@@ -278,7 +278,7 @@ public class Paddock : MonoBehaviour
 			simData.sound.bgSound.clip = simData.sound.bgGrand[UnityEngine.Random.Range(0, simData.sound.bgGrand.Length)];
 		}
 
-		Global.Inst.Sound.Play(simData.sound.bgSound, SOUND_TYPE.BG, 0);
+		Global.Inst.Sound.Play(simData.sound.bgSound, 2, 0);
 			
 		GraphicSetting graphicSetting = FindObjectOfType<GraphicSetting>();
 		

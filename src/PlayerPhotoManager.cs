@@ -1,5 +1,5 @@
 #define CAssert
-using HSPCore;
+using static HSPCore;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -80,8 +80,8 @@ public class PlayerPhotoManager : MonoSingleton<PlayerPhotoManager>
             List<long> listMemberNo = new List<long>();
 
             listMemberNo.Add(llMemberNo);
-            DerbyHSPCallBack hspProfile = new DerbyHSPCallBack();
-            HSPProfile.LoadProfiles(listMemberNo, hspProfile.CallbackPlayerProfile);
+            DerbyHSPCallBack.CallbackPlayerProfile hspProfile = new DerbyHSPCallBack.CallbackPlayerProfile();
+            HSPProfile.LoadProfiles(listMemberNo, hspProfile);
         }
     }
 
@@ -102,7 +102,7 @@ public class PlayerPhotoManager : MonoSingleton<PlayerPhotoManager>
         }
 
         // This runs even when every member was already cached, so the list passed on may be empty.
-        HSPProfile.LoadProfiles(listNoExists, new DerbyHSPCallBack().CallbackPlayerProfile);
+        HSPProfile.LoadProfiles(listNoExists, new DerbyHSPCallBack.CallbackPlayerProfile());
     }
 
     public void AddPlayerPhotoHandler(long llMemberNo, delegatePhotoDownload handler)

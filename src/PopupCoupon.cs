@@ -22,7 +22,7 @@ public class PopupCoupon : PopupBase
         // not empty.
         if (_input.value == string.Empty)
         {
-            Global.Inst.ErrorMsgBox("NoTypingCouponCode", (int)_btnType.BTN_OK);
+            Global.Inst.ErrorMsgBox("NoTypingCouponCode", 0);
         }
         else
         {

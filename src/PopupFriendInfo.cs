@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using XDR;
 
 /// <summary>
 /// One popup class backs two prefabs: PopupFriendInfo1 is the plain profile popup and

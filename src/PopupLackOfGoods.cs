@@ -15,6 +15,7 @@ public class PopupLackOfGoods : PopupBase
 	[SerializeField]
 	protected GameObject _btnOK;
 	public Defines.ShopBtnDelegate ShopBtnDelegate;
+	protected static PopupLackOfGoods s_instance = null;
 	public PopupLackOfGoods()
 	{
 	}

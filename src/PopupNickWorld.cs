@@ -310,7 +310,7 @@ public class PopupNickWorld : PopupBase
 		if(str == string.Empty)
 		{
 			MsgBox msgBox = PopupManager.CreateMsgBox();
-			msgBox.SetButtonType(MsgBox.BTN_TYPE.BTN_OK);
+			msgBox.SetButtonType(0);
 			msgBox.SetTitleText(Global.Inst.GetLocalizationValue("Notice"));
 			msgBox.SetMsg(Global.Inst.GetLocalizationValue("MailBox_MsgSearchFriend"));
 			msgBox.InstantShow();

@@ -219,7 +219,7 @@ public class PopupPackagePopup : PopupBase
 		if (bBuyAvailable == false)
 		{
 			MsgBox cMsgBox = PopupManager.CreateMsgBox();
-			cMsgBox.SetButtonType(MsgBox.ButtonType.OnlyYES);
+			cMsgBox.SetButtonType(0);
 			cMsgBox.SetTitleText(Global.Inst.GetLocalizationValue("Notice"));
 			String strMsg = string.Format(Global.Inst.GetLocalizationErrorValue("OverMoney_Err2"), GlobalData.GetPayTypeGoods(info.vecRewardInfo[nRewardIdx].nRewardType));
 			strMsg = string.Format("{0}\n{1}", strMsg, Global.Inst.GetLocalizationErrorValue("OverMoney_Err3"));
@@ -269,7 +269,7 @@ public class PopupPackagePopup : PopupBase
 		}
 		cMsgBox.SetTitleText(Global.Inst.GetLocalizationValue("Shop"));
 		cMsgBox.SetMsg(strMsg);
-		cMsgBox.SetButtonType(MsgBox.ButtonType.YESNO);
+		cMsgBox.SetButtonType(1);
 		cMsgBox.InstantShow();
 		// The purchase delegate runs only if YES is pressed. Pressing NO leaves nothing to undo.
 		cMsgBox.YESBtnDelegate += del;

@@ -129,6 +129,22 @@ public class PopupSale1Pack : PopupBase
 		}
 	}
 
+	/// <summary>
+	/// Shows this popup under the same daily limits as CreateShow; false when a limit or the missing
+	/// item keeps it hidden.
+	/// </summary>
+	public bool ShowPopup()
+	{
+		if(SHOW_MAX <= Dalberen.TodayGetCount(PREF_SHOW_DATE, PREF_SHOW_COUNT) || BUY_MAX <= Dalberen.TodayGetCount(PREF_BUY_DATE, PREF_BUY_COUNT)
+			|| null == Singleton<GlobalData>.Inst.GetMarketItem(ITEMCATEGORY.PUSH, ITEM_ORDER))
+		{
+			return false;
+		}
+
+		Show();
+		return true;
+	}
+
 	static public bool IsMyItem(string itemId)
 	{
 		HorseRace_MarketItemInfo mII = Singleton<GlobalData>.Inst.GetMarketItem(ITEMCATEGORY.PUSH, ITEM_ORDER);

@@ -149,6 +149,24 @@ public class PopupSale3Pack : PopupBase
 	}
 
 	/// <summary>
+	/// Shows this popup under the same daily limit as CreateShow; false when the limit or a missing
+	/// item keeps it hidden.
+	/// </summary>
+	public bool ShowPopup()
+	{
+		if(SHOW_MAX <= Dalberen.TodayGetCount(PREF_SHOW_DATE, PREF_SHOW_COUNT)
+			|| null == Singleton<GlobalData>.Inst.GetMarketItem(ITEMCATEGORY.PUSH, ITEM_1_ORDER)
+			|| null == Singleton<GlobalData>.Inst.GetMarketItem(ITEMCATEGORY.PUSH, ITEM_2_ORDER)
+			|| null == Singleton<GlobalData>.Inst.GetMarketItem(ITEMCATEGORY.PUSH, ITEM_3_ORDER))
+		{
+			return false;
+		}
+
+		Show();
+		return true;
+	}
+
+	/// <summary>
 	/// True if the id matches any of the three items.
 	/// </summary>
 	static public bool IsMyItem(string itemId)

@@ -182,7 +182,7 @@ public class PopupSelectWorld : PopupBase
 
 		MsgBox msgBox = PopupManager.CreateMsgBox();
 		msgBox.SetMsg(msg);
-		msgBox.SetButtonType(MsgBox.BTN_TYPE.BTN_YES_NO);
+		msgBox.SetButtonType(1);
 		msgBox.InstantShow();
 		
 		// The request is sent only if the player answers YES in the confirmation box.
@@ -205,7 +205,7 @@ public class PopupSelectWorld : PopupBase
 		
 		MsgBox msgBox = PopupManager.CreateMsgBox();
 		msgBox.SetMsg(msg);
-		msgBox.SetButtonType(MsgBox.BTN_TYPE.BTN_YES_NO);
+		msgBox.SetButtonType(1);
 		msgBox.InstantShow();
 		
 		msgBox.YESBtnDelegate += OnSelectWorld2;

@@ -147,7 +147,7 @@ public class PopupSetting : PopupBase
             string message = string.Format(Global.GetInstance().GetLocalizationValue("Remapping_Complete"), HSPCore.GetInstance().GetLoginType().ToString());
 
             MsgBox msgBox = PopupManager.CreateMsgBox();
-            msgBox.SetButtonType(MsgBoxBtnType.OK);
+            msgBox.SetButtonType(0);
             msgBox.SetTitleText(Global.GetInstance().GetLocalizationValue("Notice"));
             msgBox.SetMsg(message);
             msgBox.SetYESButtonText(Global.GetInstance().GetLocalizationValue("Btn_YES"));
@@ -467,7 +467,7 @@ public class PopupSetting : PopupBase
         if (Global.GetInstance().SceneControl.m_CurScene == SCENE.RaceTrackScene)
         {
             MsgBox msgBox = PopupManager.CreateMsgBox();       //ЛчПы ЙцЙ§ erg
-            msgBox.SetButtonType(MsgBoxBtnType.OK);
+            msgBox.SetButtonType(0);
             msgBox.SetTitleText(Global.GetInstance().GetLocalizationValue("Notice"));
             msgBox.SetMsg(Global.GetInstance().GetLocalizationValue("Not_Allowed"));
             msgBox.SetOKButtonText(Global.GetInstance().GetLocalizationValue("Btn_OK"));
@@ -477,7 +477,7 @@ public class PopupSetting : PopupBase
         {
             string message = string.Format(Global.GetInstance().GetLocalizationValue("Remapping_Guest_Mapping_Content"), HSPCore.HSPMappingType.GOOGLE.ToString());
             MsgBox msgBox = PopupManager.CreateMsgBox();
-            msgBox.SetButtonType(MsgBoxBtnType.YESNO);
+            msgBox.SetButtonType(1);
             msgBox.SetTitleText(Global.GetInstance().GetLocalizationValue("Remapping_Guest_Mapping_Title"));
             msgBox.SetMsg(message);
             msgBox.SetYESButtonText(Global.GetInstance().GetLocalizationValue("Btn_YES"));
@@ -490,7 +490,7 @@ public class PopupSetting : PopupBase
         {
             string message = string.Format(Global.GetInstance().GetLocalizationValue("Remapping_User_Mapping_To_Non_Occupied_Content"), HSPCore.GetInstance().GetLoginType(), HSPCore.HSPMappingType.GOOGLE.ToString());
             MsgBox msgBox = PopupManager.CreateMsgBox();
-            msgBox.SetButtonType(MsgBoxBtnType.YESNO);
+            msgBox.SetButtonType(1);
             msgBox.SetTitleText(Global.GetInstance().GetLocalizationValue("Remapping_User_Mapping_To_Non_Occupied_Title"));
             msgBox.SetMsg(message);
             msgBox.SetYESButtonText(Global.GetInstance().GetLocalizationValue("Btn_YES"));
@@ -503,7 +503,7 @@ public class PopupSetting : PopupBase
 
     void LoginGooglePlus()
     {
-        DerbyHSP.GetInstance().OneBuildMappingToAccount(HSPCore.HSPMappingType.GOOGLE);
+        DerbyHSP.GetInstance().OneBuildMappingToAccount(HSPCore.HSPMappingType.GOOGLE, false);
     }
 
     public void OnLoginGameCenter()
@@ -511,7 +511,7 @@ public class PopupSetting : PopupBase
         if (Global.GetInstance().SceneControl.m_CurScene == SCENE.RaceTrackScene)
         {
             MsgBox msgBox = PopupManager.CreateMsgBox();    //ЛчПы ЙцЙ§ erg
-            msgBox.SetButtonType(MsgBoxBtnType.OK);
+            msgBox.SetButtonType(0);
             msgBox.SetTitleText(Global.GetInstance().GetLocalizationValue("Notice"));
             msgBox.SetMsg(Global.GetInstance().GetLocalizationValue("Not_Allowed"));
             msgBox.SetOKButtonText(Global.GetInstance().GetLocalizationValue("Btn_OK"));
@@ -527,7 +527,7 @@ public class PopupSetting : PopupBase
         if (Global.GetInstance().SceneControl.m_CurScene == SCENE.RaceTrackScene)
         {
             MsgBox msgBox = PopupManager.CreateMsgBox();    //ЛчПы ЙцЙ§ erg
-            msgBox.SetButtonType(MsgBoxBtnType.OK);
+            msgBox.SetButtonType(0);
             msgBox.SetTitleText(Global.GetInstance().GetLocalizationValue("Notice"));
             msgBox.SetMsg(Global.GetInstance().GetLocalizationValue("Not_Allowed"));
             msgBox.SetOKButtonText(Global.GetInstance().GetLocalizationValue("Btn_OK"));
@@ -538,7 +538,7 @@ public class PopupSetting : PopupBase
             string message = string.Format(Global.GetInstance().GetLocalizationValue("Remapping_Guest_Mapping_Content"), HSPCore.HSPMappingType.FACEBOOK.ToString());
 
             MsgBox msgBox = PopupManager.CreateMsgBox();
-            msgBox.SetButtonType(MsgBoxBtnType.YESNO);
+            msgBox.SetButtonType(1);
             msgBox.SetTitleText(Global.GetInstance().GetLocalizationValue("Remapping_Guest_Mapping_Title"));
             msgBox.SetMsg(message);
             msgBox.SetYESButtonText(Global.GetInstance().GetLocalizationValue("Btn_YES"));
@@ -552,7 +552,7 @@ public class PopupSetting : PopupBase
             string message = string.Format(Global.GetInstance().GetLocalizationValue("Remapping_User_Mapping_To_Non_Occupied_Content"), HSPCore.GetInstance().GetLoginType(), HSPCore.HSPMappingType.FACEBOOK.ToString());
 
             MsgBox msgBox = PopupManager.CreateMsgBox();
-            msgBox.SetButtonType(MsgBoxBtnType.YESNO);
+            msgBox.SetButtonType(1);
             msgBox.SetTitleText(Global.GetInstance().GetLocalizationValue("Remapping_User_Mapping_To_Non_Occupied_Title"));
             msgBox.SetMsg(message);
             msgBox.SetYESButtonText(Global.GetInstance().GetLocalizationValue("Btn_YES"));
@@ -565,7 +565,7 @@ public class PopupSetting : PopupBase
 
     void LoginFacebook()
     {
-        DerbyHSP.GetInstance().OneBuildMappingToAccount(HSPCore.HSPMappingType.FACEBOOK);
+        DerbyHSP.GetInstance().OneBuildMappingToAccount(HSPCore.HSPMappingType.FACEBOOK, false);
     }
 
     public void OnLogout()
@@ -574,7 +574,7 @@ public class PopupSetting : PopupBase
         if (Global.GetInstance().SceneControl.m_CurScene == SCENE.RaceTrackScene)
         {
             MsgBox msgBox = PopupManager.CreateMsgBox();       //ЛчПы ЙцЙ§ erg
-            msgBox.SetButtonType(MsgBoxBtnType.OK);
+            msgBox.SetButtonType(0);
             msgBox.SetTitleText(Global.GetInstance().GetLocalizationValue("Notice"));
             msgBox.SetMsg(Global.GetInstance().GetLocalizationValue("Not_Allowed"));
             msgBox.SetOKButtonText(Global.GetInstance().GetLocalizationValue("Btn_OK"));
@@ -583,7 +583,7 @@ public class PopupSetting : PopupBase
         else
         {
             MsgBox msgBox = PopupManager.CreateMsgBox();
-            msgBox.SetButtonType(MsgBoxBtnType.YESNO);
+            msgBox.SetButtonType(1);
             msgBox.SetTitleText(Global.GetInstance().GetLocalizationValue("Account_Logout_Confirm_Title"));//0297
             msgBox.SetMsg(Global.GetInstance().GetLocalizationValue("Account_Logout_Confirm_Content"));//0298
             msgBox.SetYESButtonText(Global.GetInstance().GetLocalizationValue("Btn_YES"));
@@ -680,7 +680,7 @@ public class PopupSetting : PopupBase
             MsgBox msgBox = PopupManager.CreateMsgBox();
             msgBox.SetTitleText(Global.GetInstance().GetLocalizationValue("Notice"));
             msgBox.SetMsg(Global.GetInstance().GetLocalizationValue("Account_Change_Nation_Not_Enough_Gem_Content"));
-            msgBox.SetButtonType(MsgBoxBtnType.OK);
+            msgBox.SetButtonType(0);
             msgBox.SetOKButtonText(Global.GetInstance().GetLocalizationValue("Btn_OK"));
             msgBox.InstantShow();
         }
@@ -689,7 +689,7 @@ public class PopupSetting : PopupBase
             MsgBox msgBox = PopupManager.CreateMsgBox();
             msgBox.SetTitleText(Global.GetInstance().GetLocalizationValue("Notice"));
             msgBox.SetMsg(Global.GetInstance().GetLocalizationValue("UpdateWorld_UseItem_Msg"));
-            msgBox.SetButtonType(MsgBoxBtnType.YESNO);
+            msgBox.SetButtonType(1);
             msgBox.SetYESButtonText(Global.GetInstance().GetLocalizationValue("Btn_YES"));
             msgBox.SetNOButtonText(Global.GetInstance().GetLocalizationValue("Btn_NO"));
             msgBox.InstantShow();

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HSPCore;
+using static HSPCore;
 
 //-------------------------------------------------------------------------------------------------
 // 프로필 매니저는 기존 매니저들의 체계가 잡혀있지 않아서 임시로 만들었습니다.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using XDR;
 
 /// <summary>
 /// Quick-bet panel for one horse. It shows the odds and the player's ticket count for each bet type

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Text;
-using NativeWraper;
 
 /// <summary>
 /// Lists the lobby servers returned by the CDS connection as one item per server; picking an item

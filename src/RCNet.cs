@@ -1018,7 +1018,7 @@ public class RCNet : MonoBehaviour
                 // This creates the message through its public parameterless constructor. The type
                 // comes from the Protocols map, which must be filled for every ID this client
                 // handles.
-                IMessage msg = (IMessage)protocolType.InvokeMember(null, BindingFlags.CreateInstance | BindingFlags.Public, null, null, null);
+                IMessage msg = (IMessage)protocolType.InvokeMember(null, BindingFlags.CreateInstance | BindingFlags.Public | BindingFlags.Instance, null, null, null);
 
                 Serializer.LoadMessage(c.reader, msg);
 

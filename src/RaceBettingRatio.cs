@@ -1,4 +1,5 @@
 using UnityEngine;
+using XDR;
 
 public class RaceBettingRatio : RaceInfoTemplate<RaceBettingRatio>
 {

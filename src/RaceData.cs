@@ -105,22 +105,22 @@ public class RaceData : MonoBehaviour
     /// </summary>
     public void SetRaceInfoWaterContain(float fWaterContain, int nWeather)
     {
-        if (nWeather == (int)WeatherType.WEATHER_FINE)
+        if (nWeather == (int)WEATHER.SUN)
         {
             string strInfo = string.Format("[FF6C23]{0} {1}%[-]", Defines.strWeather[nWeather], fWaterContain);
             _labelRaceInfoWaterContain.text = strInfo;
         }
-        else if (nWeather == (int)WeatherType.WEATHER_CLOUDY)
+        else if (nWeather == (int)WEATHER.CLOUD)
         {
             string strInfo = string.Format("[A3A3A3]{0} {1}%[-]", Defines.strWeather[nWeather], fWaterContain);
             _labelRaceInfoWaterContain.text = strInfo;
         }
-        else if (nWeather == (int)WeatherType.WEATHER_SHOWERY)
+        else if (nWeather == (int)WEATHER.RAIN)
         {
             string strInfo = string.Format("[45ADFD]{0} {1}%[-]", Defines.strWeather[nWeather], fWaterContain);
             _labelRaceInfoWaterContain.text = strInfo;
         }
-        else if (nWeather == (int)WeatherType.WEATHER_RAINY)
+        else if (nWeather == (int)WEATHER.MONSOON)
         {
             string strInfo = string.Format("[45ADFD]{0} {1}%[-]", Defines.strWeather[nWeather], fWaterContain);
             _labelRaceInfoWaterContain.text = strInfo;
@@ -133,19 +133,19 @@ public class RaceData : MonoBehaviour
 
     void SetWeather(int nWeather)
     {
-        if (nWeather == (int)WeatherType.WEATHER_FINE)
+        if (nWeather == (int)WEATHER.SUN)
         {
             _spriteWeather.spriteName = "icon_w_sun";
         }
-        else if (nWeather == (int)WeatherType.WEATHER_CLOUDY)
+        else if (nWeather == (int)WEATHER.CLOUD)
         {
             _spriteWeather.spriteName = "icon_w_cloud";
         }
-        else if (nWeather == (int)WeatherType.WEATHER_SHOWERY)
+        else if (nWeather == (int)WEATHER.RAIN)
 		{
             _spriteWeather.spriteName = "icon_w_rain";
         }
-        else if (nWeather == (int)WeatherType.WEATHER_RAINY)
+        else if (nWeather == (int)WEATHER.MONSOON)
         {
             _spriteWeather.spriteName = "icon_w_rain2";
         }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Collection;
+using XDR;
 
 /// <summary>
 /// Row showing one horse's last-five-race averages and best record. Ranks 1–3 are coloured, the

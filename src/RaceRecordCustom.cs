@@ -1,4 +1,5 @@
 using UnityEngine;
+using XDR;
 
 /// <summary>
 /// Custom view where only columns selected in GlobalData's _bCustomSelect are shown, laid out left

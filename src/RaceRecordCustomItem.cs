@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using XDR;
 
 /// <summary>
 /// One row of the race record table. SetInfo fills every column and then lays out only the columns

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using Collection;
+using XDR;
 
 /// <summary>
 /// One row of a race record list. SetInfo fills every field, and the Set methods can also be called

@@ -48,17 +48,17 @@ public class RaceSound : MonoBehaviour
 			fastForward = true;
 			Global.Inst.Sound.Stop( horseBasicRunSound.audioSource );
 			Global.Inst.Sound.Stop( horseFastRunSound.audioSource );
-			Global.Inst.Sound.Play( horseXRunSound, SoundControl.SOUND_TYPE.Horse );
-			Global.Inst.Sound.Play( horseXRunCrowd, SoundControl.SOUND_TYPE.Horse );
+			Global.Inst.Sound.Play( horseXRunSound, 3 );
+			Global.Inst.Sound.Play( horseXRunCrowd, 3 );
 		} else {
 			if ( fastRun == true ) {
 				Global.Inst.Sound.Stop( horseXRunSound.audioSource );
 				Global.Inst.Sound.Stop( horseBasicRunSound.audioSource );
-				Global.Inst.Sound.Play( horseFastRunSound, SoundControl.SOUND_TYPE.Horse );
+				Global.Inst.Sound.Play( horseFastRunSound, 3 );
 			} else {
 				Global.Inst.Sound.Stop( horseXRunSound.audioSource );
 				Global.Inst.Sound.Stop( horseFastRunSound.audioSource );
-				Global.Inst.Sound.Play( horseBasicRunSound, SoundControl.SOUND_TYPE.Horse );
+				Global.Inst.Sound.Play( horseBasicRunSound, 3 );
 			}
 			Global.Inst.Sound.Stop( horseXRunCrowd.audioSource );
 		}
@@ -73,11 +73,11 @@ public class RaceSound : MonoBehaviour
 			if ( fastRun == true ) {
 				Global.Inst.Sound.Stop( horseXRunSound.audioSource );
 				Global.Inst.Sound.Stop( horseBasicRunSound.audioSource );
-				Global.Inst.Sound.Play( horseFastRunSound, SoundControl.SOUND_TYPE.Horse );
+				Global.Inst.Sound.Play( horseFastRunSound, 3 );
 			} else {
 				Global.Inst.Sound.Stop( horseXRunSound.audioSource );
 				Global.Inst.Sound.Stop( horseFastRunSound.audioSource );
-				Global.Inst.Sound.Play( horseBasicRunSound, SoundControl.SOUND_TYPE.Horse );
+				Global.Inst.Sound.Play( horseBasicRunSound, 3 );
 			}
 		}
 		runSoundPlay = true;
@@ -94,7 +94,7 @@ public class RaceSound : MonoBehaviour
 		if ( startCrowdSound == null ) {
 			return;
 		}
-		Global.Inst.Sound.Play( startCrowdSound, SoundControl.SOUND_TYPE.Horse );
+		Global.Inst.Sound.Play( startCrowdSound, 3 );
 	}
 
 	public void PlayDefaultCorwd( float fFrom, float fTo ) {
@@ -110,7 +110,7 @@ public class RaceSound : MonoBehaviour
 		defaultCrowdSound.Volume	= 0.0f;
 		// A random clip is chosen each time the default crowd starts.
 		defaultCrowdSound.audioSource.clip = defaultCrowd[ Random.Range( 0, defaultCrowd.Length ) ];
-		Global.Inst.Sound.Play( defaultCrowdSound, SoundControl.SOUND_TYPE.Horse );
+		Global.Inst.Sound.Play( defaultCrowdSound, 3 );
 	}
 
 	/// <summary>
@@ -130,14 +130,14 @@ public class RaceSound : MonoBehaviour
 		endCrowdSoundFrom			= fFrom;
 		endCrowdSoundTo				= fTo;
 		endCrowdSound.Volume		= 0.0f;
-		Global.Inst.Sound.Play( endCrowdSound, SoundControl.SOUND_TYPE.Horse );
+		Global.Inst.Sound.Play( endCrowdSound, 3 );
 	}
 
 	public void PlayResultCorwd() {
 		if ( resultCrowdSound == null ) {
 			return;
 		}
-		Global.Inst.Sound.Play( resultCrowdSound, SoundControl.SOUND_TYPE.Horse );
+		Global.Inst.Sound.Play( resultCrowdSound, 3 );
 	}
 
 	private void Update() {

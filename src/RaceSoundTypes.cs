@@ -297,6 +297,18 @@ public enum SOUNDFILE_KEY
     /// last.
     /// </summary>
     MAX,
+
+    /// <summary>
+    /// Names RaceComment uses: None for NONE, and the first key of each number run, to which it adds
+    /// the number minus one (Num_N + 2 - 1 is Num_2_N).
+    /// </summary>
+    None        = NONE,
+    Num_N       = Num_1_N,
+    Num_H       = Num_1_H,
+    Num_N_N     = Num_N1_N,
+    Num_N_H     = Num_N1_H,
+    Num_HN_N    = Num_HN1_N,
+    Num_HN_H    = Num_HN1_H,
 }
 
 /// <summary>
@@ -323,4 +335,5 @@ public enum SOUND_EVENT
     /// MAX stays last so it equals the number of events including None.
     /// </summary>
     MAX,
+    Max = MAX,
 }

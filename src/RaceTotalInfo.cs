@@ -1,4 +1,5 @@
 using UnityEngine;
+using XDR;
 
 /// <summary>
 /// The horse overview tab. It works out which rows to highlight from the ranking arrays it

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using Collection;
+using XDR;
 
 /// <summary>
 /// One row of the overview tab. The power and win-rate bars scale their sprite widths from the

@@ -1,4 +1,5 @@
 using UnityEngine;
+using XDR;
 
 /// <summary>
 /// The record tab. It ranks win and Q win ratios and marks itself as viewed for the tab mission.

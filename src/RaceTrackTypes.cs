@@ -121,3 +121,143 @@ public struct Win_BettingInfo
     public ENUM_BETTING_TYPE eBetType;
     public float fOdds;
 }
+
+/// <summary>
+/// Scenes loaded on top of the race scene; the name is the scene name, and the value indexes
+/// GlobalSceneControl.SceneData (21 slots), so MAX must stay below 21. NONE = 0, so an additive
+/// object that names no scene matches none.
+/// </summary>
+public enum ADDITIVE_SCENE
+{
+    NONE,
+    GrasslandRacecourse,
+    WaterRacecourse,
+    DesertRacecourse,
+    GrasslandRacecourseNatureV01,
+    WaterRacecourseNatureV01,
+    GrasslandRacecourseVariationV01,
+    GrasslandRacecourseVariationV02,
+    GrasslandRacecourseVariationV03,
+    WaterRacecourseVariationV01,
+    WaterRacecourseVariationV02,
+    WaterRacecourseVariationV03,
+    Track01,
+    TrackStraight,
+    CameraData,
+    SimulatorUI,
+    MAX,
+}
+
+/// <summary>
+/// Bad habits a horse acts out; the names before DATA_MAX are the flag names XMLParser reads, and
+/// MAX is what Horse passes on entering the last 200 m.
+/// </summary>
+public enum BAD_ACT
+{
+    Defiance,
+    DATA_MAX,
+    MAX,
+}
+
+/// <summary>
+/// Indexes of HorseData.aBadAct.
+/// </summary>
+public enum BAD_TAG
+{
+    Startdelay,
+    LatedropFlash,
+}
+
+/// <summary>
+/// Keys of the Balance table; no key is named in code yet, so the table holds MAX = 0 rows.
+/// </summary>
+public enum BALANCE
+{
+    MAX,
+}
+
+public enum CAM_ANIM_STEP
+{
+    NONE,
+    PLAY,
+    END,
+}
+
+public enum CAM_MOVE_TYPE
+{
+    Straight,
+    Spline,
+    Fixed,
+    Select,
+}
+
+public enum CAM_TYPE
+{
+    RaceEnd,
+    RaceReplay,
+    Race,
+    Ceremony,
+    Intro,
+    PaddockFix,
+    PaddockMove,
+}
+
+/// <summary>
+/// Coat and equipment colours: the server's nColor and equipment colour values, and the names the
+/// parts tables use; MAX is the colour count that sizes the parts lists.
+/// </summary>
+public enum COLOR_CODE
+{
+    White,
+    Gray,
+    Black,
+    LightBrown,
+    Brown,
+    DarkBrown,
+    Yellow,
+    None,
+    Red,
+    Blue,
+    Green,
+    Pink,
+    Purple,
+    SkyBlue,
+    MAX,
+}
+
+/// <summary>
+/// Running order in the race, counted from 1 like Horse.CurGrade.
+/// </summary>
+public enum HORSE_RANK
+{
+    Rank1 = 1,
+    Rank2,
+    Rank3,
+    Rank4,
+}
+
+/// <summary>
+/// Indexes of a horse's section flags (8 slots).
+/// </summary>
+public enum HORSE_SECTION
+{
+    Start,
+    FirstStageStart,
+    SecondStageStart,
+    Middle,
+    Goal,
+    FirstStageEnd,
+    SecondStageEnd,
+}
+
+/// <summary>
+/// Race weather of HorseRace_SIM_RaceInfo.nWeather, as RaceInfo draws it: 0 sun, 1 cloud, 2 rain,
+/// 3 heavy rain. It also indexes Defines.strWeather.
+/// </summary>
+public enum WEATHER
+{
+    SUN = 0,
+    CLOUD = 1,
+    RAIN = 2,
+    MONSOON = 3,
+}

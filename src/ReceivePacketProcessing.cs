@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 #endif
 using XDR;
+using RouletteGame;
 
 public class ReceivePacketProcessing : MonoSingleton<ReceivePacketProcessing>
 {

@@ -596,13 +596,13 @@ public class ResultRace : MonoBehaviour
 
 	void SetWeather(int nWeather)
 	{
-		if (nWeather == (int)WeatherTypeEnumAlias.Fine)  
+		if (nWeather == (int)WEATHER.SUN)  
 			_spriteWeather.spriteName = "icon_w_sun";
-		else if (nWeather == (int)WeatherTypeEnumAlias.Cloudy) 
+		else if (nWeather == (int)WEATHER.CLOUD) 
 			_spriteWeather.spriteName = "icon_w_cloud";
-		else if (nWeather == (int)WeatherTypeEnumAlias.Rainy) 
+		else if (nWeather == (int)WEATHER.RAIN) 
 			_spriteWeather.spriteName = "icon_w_rain";
-		else if (nWeather == (int)WeatherTypeEnumAlias.HeavyRain) 
+		else if (nWeather == (int)WEATHER.MONSOON) 
 			_spriteWeather.spriteName = "icon_w_rain2";
 
 		_spriteWeather.MakePixelPerfect();

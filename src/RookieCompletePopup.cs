@@ -1,18 +1,6 @@
 using System;
 using UnityEngine;
-
-public struct RookieGOTOScene
-{
-	public int nMissionNo;
-
-	public SCENE sceneMoveTo;
-
-	public RookieGOTOScene(int nNo, SCENE scene)
-	{
-		this.nMissionNo = nNo;
-		this.sceneMoveTo = scene;
-	}
-}
+using XDR;
 
 public class RookieCompletePopup : PopupBase
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LitJson;
 using DataStruct;
+using XDR;
 
 /// <summary>
 /// Values are passed as the reward-over int from the server, so the numbering starting at 0 must
@@ -12,12 +12,6 @@ public enum ENUM_REWARD_OVER
     OVER_ROOKIE_COPMPLETE = 0,
     OVER_ROOKIE_GEM,
     OVER_ROOKIE_GOLD
-}
-
-public enum ENUM_REWARD_TYPE
-{
-    REWARD_TYPE_EVENT = 8,
-    REWARD_TYPE_COUPON
 }
 
 /// <summary>
@@ -55,7 +49,8 @@ public enum ENUM_DELAY_MISSION_INDEX
     LOBBY,
     RACE_TRACK,
     LUCKY_DRAW,
-    FARM_CARROT
+    FARM_CARROT,
+    TIMEBOUNS_TICKET
 }
 
 /// <summary>
@@ -91,6 +86,7 @@ public class RookieMissionSend
 public class Indicator
 {
     public SCENE scene;
+    public GameObject objParent;
     public Vector3 veclocal;
     public string strName;
     public Vector3 vecScale;

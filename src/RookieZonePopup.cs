@@ -2,6 +2,7 @@
 
 using System.Collections.Generic;
 using UnityEngine;
+using XDR;
 
 /// <summary>
 /// Singleton popup for the rookie missions. Only one instance is kept in s_instance, and the static

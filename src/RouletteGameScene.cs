@@ -1,4 +1,3 @@
-using Hanoi;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -118,7 +117,7 @@ public class RouletteGameScene : MonoBehaviour
 		this.notice.Init();
 		this.SetRouletteInfoData();
 		this._RouletteGameTutorial.CheckTutorial();
-		MonoSingleton<Global>.Inst.Sound.Play(this.audioBGM, SoundCategory.BGM, 0f);
+		MonoSingleton<Global>.Inst.Sound.Play(this.audioBGM, 2, 0f);
 	}
 
 	public void OnReceiveEscape()

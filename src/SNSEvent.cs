@@ -63,7 +63,7 @@ public class SNSEvent : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		if (Singleton<GlobalData>.Inst._zone == ServerZone.KakaoAdult)
+		if (Singleton<GlobalData>.Inst._zone == GlobalData.Zone.KakaoAdult)
 		{
 			lbResult.text = HSPCore.GetInstance().GetLoginType().ToString();
 		}

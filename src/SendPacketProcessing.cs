@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using UnityEngine;
+using XDR;
 
 /// <summary>
 /// Builds and sends each request to the lobby server. The public fields hold values from the latest

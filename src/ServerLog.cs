@@ -1,5 +1,3 @@
-using SmartMath;
-using MsgPack.Serialization;
 
 //==============================================
 // 서버로그 초기화, 시간측정

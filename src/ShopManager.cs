@@ -1,5 +1,4 @@
 using UnityEngine;
-using DownloadData;
 
 /// <summary>
 /// Keeps exactly one shop tab active at a time. Each OnClick method enables its own tab and

@@ -103,8 +103,8 @@ public class SimulatorSound : MonoBehaviour {
 			Global.Inst.Sound.Stop( horseBasicRunSound.audioSource );
 			Global.Inst.Sound.Stop( horseFastRunSound.audioSource );
 			
-			Global.Inst.Sound.Play( horseXRunSound, SoundMediaType.Effect_Sim );
-			Global.Inst.Sound.Play( horseXRunCrowd, SoundMediaType.Effect_Sim );
+			Global.Inst.Sound.Play( horseXRunSound, 3 );
+			Global.Inst.Sound.Play( horseXRunCrowd, 3 );
 		}
 		else
 		{
@@ -113,14 +113,14 @@ public class SimulatorSound : MonoBehaviour {
 				Global.Inst.Sound.Stop( horseXRunSound.audioSource );
 				Global.Inst.Sound.Stop( horseBasicRunSound.audioSource );
 				
-				Global.Inst.Sound.Play( horseFastRunSound, SoundMediaType.Effect_Sim );
+				Global.Inst.Sound.Play( horseFastRunSound, 3 );
 			}
 			else
 			{
 				Global.Inst.Sound.Stop( horseXRunSound.audioSource );
 				Global.Inst.Sound.Stop( horseFastRunSound.audioSource );
 				
-				Global.Inst.Sound.Play( horseBasicRunSound, SoundMediaType.Effect_Sim );
+				Global.Inst.Sound.Play( horseBasicRunSound, 3 );
 			}
 
 			Global.Inst.Sound.Stop( horseXRunCrowd.audioSource );
@@ -144,14 +144,14 @@ public class SimulatorSound : MonoBehaviour {
 				Global.Inst.Sound.Stop( horseXRunSound.audioSource );
 				Global.Inst.Sound.Stop( horseBasicRunSound.audioSource );
 
-				Global.Inst.Sound.Play( horseFastRunSound, SoundMediaType.Effect_Sim );
+				Global.Inst.Sound.Play( horseFastRunSound, 3 );
 			}
 			else
 			{
 				Global.Inst.Sound.Stop( horseXRunSound.audioSource );
 				Global.Inst.Sound.Stop( horseFastRunSound.audioSource );
 
-				Global.Inst.Sound.Play( horseBasicRunSound, SoundMediaType.Effect_Sim );
+				Global.Inst.Sound.Play( horseBasicRunSound, 3 );
 			}
 		}
 		
@@ -171,7 +171,7 @@ public class SimulatorSound : MonoBehaviour {
 		{
 			return;
 		}
-		Global.Inst.Sound.Play( startCrowdSound, SoundMediaType.Effect_Sim );
+		Global.Inst.Sound.Play( startCrowdSound, 3 );
 	}
 
 	public void PlayDefaultCorwd( float fFrom, float fTo ) {
@@ -191,7 +191,7 @@ public class SimulatorSound : MonoBehaviour {
 		// Starts silent so the next frame's fade sets the level instead of a full-volume burst.
 		defaultCrowdSound.Volume = 0f;
 		defaultCrowdSound.audioSource.clip = defaultCrowd[UnityEngine.Random.Range(0, defaultCrowd.Length)];
-		Global.Inst.Sound.Play( defaultCrowdSound, SoundMediaType.Effect_Sim );
+		Global.Inst.Sound.Play( defaultCrowdSound, 3 );
 	}
 
 	/// <summary>
@@ -214,7 +214,7 @@ public class SimulatorSound : MonoBehaviour {
 		endCrowdSoundTo = fTo;
 
 		endCrowdSound.Volume = 0f;
-		Global.Inst.Sound.Play( endCrowdSound, SoundMediaType.Effect_Sim );
+		Global.Inst.Sound.Play( endCrowdSound, 3 );
 	}
 
 	public void PlayResultCorwd()
@@ -224,7 +224,7 @@ public class SimulatorSound : MonoBehaviour {
 			return;
 		}
 		
-		Global.Inst.Sound.Play( resultCrowdSound, SoundMediaType.Effect_Sim );
+		Global.Inst.Sound.Play( resultCrowdSound, 3 );
 	}
 
 	void Update()

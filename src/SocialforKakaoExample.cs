@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using LitJson;
 using System.Collections.Generic;
 
 /// <summary>

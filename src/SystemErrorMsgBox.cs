@@ -1,4 +1,4 @@
-using Defines;
+using static Defines;
 using UnityEngine;
 
 public class SystemErrorMsgBox : PopupBase

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using NpToolBox;
 
 /// <summary>
 /// Drives the scripted first-run tutorial. Each step is a coroutine named

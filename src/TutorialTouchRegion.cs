@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using MATH;
 
 
 public class TutorialTouchRegion : MonoBehaviour
@@ -838,7 +837,7 @@ public class TutorialTouchRegion : MonoBehaviour
 	public void OnClickNextStep()
 	{
 		_widgetColliderNextStep.gameObject.SetActive(false);
-		Global.Inst.UpdateDelegate( MATH.UPDATE_TYPE.TutorialNextStep ) ;
+		Global.Inst.UpdateDelegate( UPDATE_TYPE.TutorialNextStep ) ;
 	}
 
 	public void ResetDelegate()

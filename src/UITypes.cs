@@ -176,3 +176,135 @@ public enum eTextColor
 {
     NONE,
 }
+
+public enum ARROWDIRECTION_TYPE
+{
+    LEFT,
+    TOP,
+    BOTTOM,
+    RIGHT,
+    Go,
+}
+
+/// <summary>
+/// Betting guide pages; the value indexes BettingHowToPopup._bettingContent (35 slots).
+/// </summary>
+public enum BETTINGHOWTO_TYPE
+{
+    content_1_1_1,
+    content_1_2_1,
+    content_1_2_2,
+    content_1_2_3,
+    content_1_2_4,
+    content_1_2_5,
+    content_1_2_6,
+    content_1_3_1,
+    content_1_3_2,
+    content_1_3_3,
+    content_1_3_4,
+    content_1_4_1,
+    content_1_4_2,
+    content_1_5_1,
+    content_1_5_2,
+    content_1_5_3,
+    content_1_5_4,
+    content_2_1,
+    content_2_2,
+    content_2_3,
+    content_2_4,
+    content_2_5,
+    content_2_6,
+    content_2_7,
+    content_3_1,
+    content_3_2,
+    content_3_3,
+    content_3_4,
+    content_4_1,
+    content_4_2,
+    content_5_1,
+    content_5_2,
+    content_5_3,
+    content_6,
+    content_7,
+}
+
+/// <summary>
+/// Chat channel states whose tags ChatInfo strips from a channel name; no state is named in code,
+/// so the Defines state tables are empty.
+/// </summary>
+public enum CHAT_CHANNEL_STATE
+{
+    MAX_CNT,
+}
+
+/// <summary>
+/// Indexes of HorseRace_SIM_HorseInfo.szLast5Record, oldest race first, as RaceRecordCustomItem
+/// reads the same record by number.
+/// </summary>
+public enum Define
+{
+    eRANKINFO_RANK1 = 0,
+    eRANKINFO_RANK2 = 1,
+    eRANKINFO_RANK3 = 2,
+    eRANKINFO_RANK4 = 3,
+    eRANKINFO_RANK5 = 4,
+}
+
+public enum DIRECTION_TYPE
+{
+    TOP_RIGHT,
+    TOP_LEFT,
+    TOP_MID,
+    BOTTOM_RIGHT,
+    BOTTOM_LEFT,
+    BOTTOM_MID,
+    MID_RIGHT,
+    MID_LEFT,
+    MID_MID,
+}
+
+public enum ENUM_FACEBOOK_STATE
+{
+    FACEBOOK_LOGIN,
+    FACEBOOK_GETNAME,
+    FACEBOOK_FEED,
+}
+
+public enum ENUM_INDICATOR_DIRECTION
+{
+    DIRECTION_LEFT,
+    DIRECTION_RIGHT,
+    DIRECTION_TOP,
+    DIRECTION_BOTTOM,
+}
+
+/// <summary>
+/// States of a level-up reward tile; 0 is a tile no state was set on, which LevelUpEventItem treats
+/// as NORMAL.
+/// </summary>
+public enum ENUM_LEVELUPITEM_STATE
+{
+    COMPLETE = 1,
+    REWARD,
+    NORMAL,
+}
+
+public enum ENUM_PLANTSEED_STATE
+{
+    SEED_STATE_NORMAL,
+    SEED_STATE_DISABLE,
+}
+
+/// <summary>
+/// Quick-menu windows; the value indexes QuickMenuManager's prefab slots. No code names a member.
+/// </summary>
+public enum ENUM_QUICKMENU_TYPE
+{
+}
+
+public enum ENUM_RANKING_TYPE
+{
+    ERT_RACE,
+    ERT_RESOURCE,
+    ERT_CARROTBOX,
+}

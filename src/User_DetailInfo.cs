@@ -1,4 +1,5 @@
 using UnityEngine;
+using XDR;
 
 /// <summary>
 /// Fills the profile labels from _userDetailInfo. It must be assigned before enabling; if it is

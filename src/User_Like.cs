@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using XDR;
 
 /// <summary>
 /// Builds nMaxCount fixed slots, then requests like data. The reply fills the slots through the

@@ -87,7 +87,7 @@ namespace Collection
 
 			// This order matters: an item can pass several of these checks, and only the highest
 			// state may be used.
-			if(MonoSingleton<CollectionScene>.Inst.IsCollectionItemComplete(_BasicItem.GetHorseNo()) == true)
+			if(MonoSingleton<CollectionScene>.Inst.IsCollectionItemComplete(_BasicItem.GetHorseNo(), false) == true)
 			{
 				SetState(State.Complete);
                 _BasicItem.CopyData(ref _BasicCardInfo, MonoSingleton<CollectionScene>.Inst.GetStarCount(_BasicItem.GetHorseNo()), true, CollectionItem.State.Evolution);
@@ -277,7 +277,7 @@ namespace Collection
 			if(MonoSingleton<TutorialCollection>.Inst.IsTutorialMode() == true)
 			{
 				if(MonoSingleton<TutorialCollection>.Inst.m_CurStep is StepGachaWithCarrot &&
-					MonoSingleton<TutorialCollection>.Inst.m_CurStep.GetState() == TutorialStepBase.TutorialState.MOVE)
+					MonoSingleton<TutorialCollection>.Inst.m_CurStep.GetState() == (int)StepGachaWithCarrot.State.ChallengeNow)
 				{
 					MonoSingleton<CollectionScene>.Inst.SetChallengePacketInfo(_BasicItem.GetHorseNo(),
 																				ConvertToCardType(_State),
@@ -341,9 +341,9 @@ namespace Collection
 		{
 			if(MonoSingleton<TutorialCollection>.Inst.IsTutorialMode() == true)
 			{
-				// The gem step reacts in state DONE, while the carrot step reacts in state MOVE.
+				// Like the carrot step, the gem step reacts in its ChallengeNow sub-step.
 				if(MonoSingleton<TutorialCollection>.Inst.m_CurStep is StepGachaWithGem &&
-					MonoSingleton<TutorialCollection>.Inst.m_CurStep.GetState() == TutorialStepBase.TutorialState.DONE)
+					MonoSingleton<TutorialCollection>.Inst.m_CurStep.GetState() == (int)StepGachaWithGem.State.ChallengeNow)
 				{
 					MonoSingleton<CollectionScene>.Inst.SetChallengePacketInfo(_BasicItem.GetHorseNo(),
 																				ConvertToCardType(_State),

@@ -69,7 +69,7 @@ namespace Collection
 		{
 			if (null == s_instance)
 			{
-				s_instance = Instantiate_UIRoot<ChallengePopup>("Prefabs/Popups/ChallengePopup");
+				s_instance = MibeRel.Instantiate_UIRoot<ChallengePopup>("Prefabs/Popups/ChallengePopup");
 			}
 			else
 			{

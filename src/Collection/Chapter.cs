@@ -5,6 +5,20 @@ namespace Collection
 	public class Chapter : MonoBehaviour
 	{//Element of Collection(챕터)
 
+		/// <summary>
+		/// Chapter numbers as the collection counts them, 1 to 5; CHAPTER_MAX is the last chapter and
+		/// the size of the gallery card arrays.
+		/// </summary>
+		public enum Type
+		{
+			CHAPTER_ONE = 1,
+			CHAPTER_TWO,
+			CHAPTER_THREE,
+			CHAPTER_FOUR,
+			CHAPTER_FIVE,
+			CHAPTER_MAX = CHAPTER_FIVE,
+		}
+
 		[SerializeField]
 		private ChapterTitle		_ChapterTitle;
 		[SerializeField]
@@ -57,7 +71,7 @@ namespace Collection
 			{
 				MsgBox msgbox = PopupManager.CreateMsgBox();
 				msgbox.SetMsg(MonoSingleton<Global>.Inst.GetLocalizationValue("BookBetting_Msg"));
-				msgbox.SetButtonType(MsgBoxUIDefine.BUTTON_TYPE.YES_ONLY);
+				msgbox.SetButtonType(1);
 				msgbox.InstantShow();
 				msgbox.YESBtnDelegate += OnBookingBettingPopupShow;
 			}

@@ -24,7 +24,7 @@ namespace Collection
 		{
 			if (null == s_instance)
 			{
-				s_instance = Instantiate_UIRoot<ChapterCompletePopup>("Prefabs/Popups/ChapterCompletePopup");
+				s_instance = MibeRel.Instantiate_UIRoot<ChapterCompletePopup>("Prefabs/Popups/ChapterCompletePopup");
 			}
 			else
 			{

@@ -48,7 +48,7 @@ namespace Collection
 		{
 			if (null == s_instance)
 			{
-				s_instance = Instantiate_UIRoot<CommonPopup>("Prefabs/Popups/CommonPopup");
+				s_instance = MibeRel.Instantiate_UIRoot<CommonPopup>("Prefabs/Popups/CommonPopup");
 			}
 			else
 			{

@@ -30,6 +30,7 @@ namespace Collection
         {
             Money,
             HorseCard,
+            Gold = Money,   // Gate names the money reward Gold
         }
 
         public enum RewardEffect
@@ -232,7 +233,7 @@ namespace Collection
             if (acceptPacket.nErrorCode != (int)NET_RETURN_CODE.CODE_OK)
             {
                 MsgBox msgBox = PopupManager.CreateMsgBox();
-                msgBox.SetButtonType(MsgBoxButton.OK);
+                msgBox.SetButtonType(0);
                 msgBox.SetTitleText(MonoSingleton<Global>.Inst.GetLocalizationValue("GateGacha_Error_Goto_LobbyScene_Title"));
                 msgBox.SetMsg(MonoSingleton<Global>.Inst.GetLocalizationValue("GateGacha_Error_Goto_LobbyScene_Content") + "(" + acceptPacket.nErrorCode + ")");
                 msgBox.InstantShow();

@@ -1,7 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Shared;
-using BestHTTP.JSON;
 
 namespace Collection
 {

@@ -35,7 +35,7 @@ namespace Collection
 		{
 			if (null == s_instance)
 			{
-				s_instance = Instantiate_UIRoot<TamingSuccessPopup>("Prefabs/Popups/TamingSuccessPopup");
+				s_instance = MibeRel.Instantiate_UIRoot<TamingSuccessPopup>("Prefabs/Popups/TamingSuccessPopup");
 			}
 			else
 			{

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using PacketRaceHorseReq;
-using Shared;
 
 namespace Collection
 {

@@ -95,7 +95,7 @@ namespace DerbyHSPCallBack
 					Global.Inst._mappingType.ToString(), (Singleton<GlobalData>.Inst.GetMyNickname() + ", " + Singleton<GlobalData>.Inst.GetMyWorld()));
 
 				MsgBox msgBox = PopupManager.CreateMsgBox();
-				msgBox.SetButtonType(MsgBox.ButtonType.TwoButton);
+				msgBox.SetButtonType(1);
 				msgBox.SetTitleText(Global.Inst.GetLocalizationValue("Remapping_User_Mapping_To_Occupied_Title"));
 				msgBox.SetMsg(strContent);
 				msgBox.SetYESButtonText(Global.Inst.GetLocalizationValue("Remapping_User_Mapping_To_Occupied_Load"));
@@ -125,7 +125,7 @@ namespace DerbyHSPCallBack
 		private void ShowErrorMsgBox(string msg)
 		{
 			MsgBox msgBox = PopupManager.CreateMsgBox();
-			msgBox.SetButtonType(MsgBox.ButtonType.OneButton);
+			msgBox.SetButtonType(0);
 			msgBox.SetTitleText(Global.Inst.GetLocalizationValue("Remapping_User_Mapping_Fail_Title"));
 			msgBox.SetMsg(msg);
 			msgBox.InstantShow();
@@ -265,6 +265,30 @@ namespace DerbyHSPCallBack
 				Global.Inst.SendMATPurchase(Singleton<GlobalData>.Inst._strItemId, Singleton<GlobalData>.Inst._fSalePrice, Singleton<GlobalData>.Inst._strCurrencyIsoCode);
 				Global.Inst.TA_tracePurchase(Singleton<GlobalData>.Inst._fSalePrice, Singleton<GlobalData>.Inst._strCurrencyIsoCode);
 				Global.Inst.SendInflowLog_ForFirstRun((int)EInflowMKTType.EXPA, (int)EInflowCTType.Action, "Buy_gem_1st", Singleton<GlobalData>.Inst._strItemId, Singleton<GlobalData>.Inst._fSalePrice);
+			}
+		}
+	}
+
+	// Google store product info: the store's prices replace the market prices
+	public class CallbackAndroidStoreProductInfo : HSPPayment.HSPStoreProductInfoCB
+	{
+		public void onProductInfos(List<StoreProductInfo> storeProductInfoList)
+		{
+			foreach (StoreProductInfo info in storeProductInfoList)
+			{
+				Singleton<GlobalData>.Inst.ChangeAndroidMarketItemPrice(info.mProductIdentifier, info.mPrice);
+			}
+		}
+	}
+
+	// Apple store product info: the store's prices replace the market prices
+	public class CallbackAppleStoreProductInfo : HSPPayment.HSPStoreProductInfoCB
+	{
+		public void onProductInfos(List<StoreProductInfo> storeProductInfoList)
+		{
+			foreach (StoreProductInfo info in storeProductInfoList)
+			{
+				Singleton<GlobalData>.Inst.ChangeAppleMarketItemPrice(info.mProductIdentifier, info.mPrice);
 			}
 		}
 	}

@@ -1,0 +1,696 @@
+// Part of the game-server stand-in: missions, rookie missions, collection, ranking, events, attendance, tutorial and coupons.
+using System;
+using XDR;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	public partial class Server
+	{
+		//------------------------------------------------------------------
+		// missions
+
+		const int MissionUnderWay = 1, MissionCleared = 2, MissionRewarded = 99;
+		/// <summary>Rookie mission states (RookieUI.ENUM_MISSION_STATE on the client): ready, under way, ended.</summary>
+		const int RookieReady = 0, RookieUnderWay = 1, RookieEnded = 2;
+
+		static int RookieNo(int stage, int order)
+		{
+			return 100000000 + stage * 10 + order;
+		}
+
+		/// <summary>Gives a member today's daily missions, a current stage in each world group and the rookie program.</summary>
+		void EnsureMissions(Member m)
+		{
+			if (m.MissionDay != Today())
+			{
+				m.MissionDay = Today();
+				m.DailyMissions.Clear();
+				foreach (Masters.Mission mi in Masters.Missions)
+					if (mi.Type == 1) m.DailyMissions.Add(new MissionRecord { MissionNo = mi.No });
+			}
+			foreach (Masters.Mission mi in Masters.Missions)
+			{
+				if (mi.Type != 2 || mi.Stage != 1) continue;
+				bool has = m.WorldMissions.Exists(r => Masters.FindMission(r.MissionNo) != null && Masters.FindMission(r.MissionNo).Group == mi.Group);
+				if (!has) m.WorldMissions.Add(new MissionRecord { MissionNo = mi.No });
+			}
+			if (m.RookieMissions.Count == 0)
+			{
+				for (int stage = 1; stage <= 5; stage++)
+					for (int order = 1; order <= 5; order++)
+						m.RookieMissions.Add(new MissionRecord { MissionNo = RookieNo(stage, order), State = stage == 1 && order == 1 ? RookieUnderWay : RookieReady });
+			}
+		}
+
+		/// <summary>The count behind a clear type, for missions that track a total.</summary>
+		static int Absolute(Member m, int clearType)
+		{
+			return clearType == Masters.ClearLevel ? m.Level : -1;
+		}
+
+		/// <summary>Counts an action toward the member's missions; true when a daily or world mission changed.</summary>
+		bool Progress(Member m, int clearType, int amount)
+		{
+			EnsureMissions(m);
+			bool changed = false;
+			foreach (MissionRecord r in m.DailyMissions) changed |= Count(r, Masters.FindMission(r.MissionNo), m, clearType, amount);
+			foreach (MissionRecord r in m.WorldMissions) changed |= Count(r, Masters.FindMission(r.MissionNo), m, clearType, amount);
+			ProgressRookie(m, clearType, amount);
+			return changed;
+		}
+
+		static bool Count(MissionRecord r, Masters.Mission mi, Member m, int clearType, int amount)
+		{
+			if (mi == null || r.State != MissionUnderWay || mi.ClearType != clearType) return false;
+			int before = r.Point;
+			int abs = Absolute(m, clearType);
+			r.Point = Math.Min(mi.ClearPoint, abs >= 0 ? abs : r.Point + amount);
+			if (r.Point >= mi.ClearPoint) r.State = MissionCleared;
+			return r.Point != before || r.State != MissionUnderWay;
+		}
+
+		static List<HorseRace_MissionUserInfo> MissionInfos(List<MissionRecord> list)
+		{
+			var infos = new List<HorseRace_MissionUserInfo>();
+			foreach (MissionRecord r in list) infos.Add(new HorseRace_MissionUserInfo { nMissionNo = r.MissionNo, nCurrentClearPoint = r.Point, nMissionState = r.State });
+			return infos;
+		}
+
+		void SendMissionUpdate(Session s)
+		{
+			Send(s, new Cmd_HorseRace_UserMissionUpdate_Sig
+			{
+				vecUserDailyMissionInfo = MissionInfos(s.Member.DailyMissions),
+				vecUserWorldMissionInfo = MissionInfos(s.Member.WorldMissions),
+			});
+		}
+
+		List<MissionRecord> MissionList(Member m, long type)
+		{
+			return type == 1 ? m.DailyMissions : type == 2 ? m.WorldMissions : null;
+		}
+
+		/// <summary>Rewards one cleared mission into the mailbox; a world mission then moves to its next stage. 1 = not cleared, 2 = no such mission.</summary>
+		void Cmd_HorseRace_UserMissionReward_Req(Session s, Cmd_HorseRace_UserMissionReward_Req req)
+		{
+			Member m = s.Member;
+			EnsureMissions(m);
+			var ans = new Cmd_HorseRace_UserMissionReward_Ans { nMissionNo = req.nMissionNo, nMissionType = req.nMissionType };
+			Wire.Complete(ans);
+			List<MissionRecord> list = MissionList(m, req.nMissionType);
+			MissionRecord r = list != null ? list.Find(x => x.MissionNo == req.nMissionNo) : null;
+			Masters.Mission mi = Masters.FindMission((int)req.nMissionNo);
+			if (r == null || mi == null) ans.nResult = 2;
+			else if (r.State != MissionCleared) ans.nResult = 1;
+			else
+			{
+				MissionRecord next = RewardMission(m, r, mi, list);
+				ans.clRewardInfo = new HorseRace_MissionRewardInfo { nRewardType = mi.RewardType, nCount = mi.RewardCount };
+				ans.clMissionInfo = new HorseRace_MissionUserInfo { nMissionNo = next.MissionNo, nCurrentClearPoint = next.Point, nMissionState = next.State };
+			}
+			Send(s, ans);
+		}
+
+		/// <summary>Marks a cleared mission rewarded, mails the reward and returns the record that follows (the next stage, or itself).</summary>
+		MissionRecord RewardMission(Member m, MissionRecord r, Masters.Mission mi, List<MissionRecord> list)
+		{
+			r.State = MissionRewarded;
+			GiftByMail(m, mi.RewardType, mi.RewardCount, "MissionReward_" + mi.No);
+			if (mi.Type != 2) return r;
+			Masters.Mission nextMi = null;
+			foreach (Masters.Mission x in Masters.Missions)
+				if (x.Type == 2 && x.Group == mi.Group && x.Stage == mi.Stage + 1) nextMi = x;
+			if (nextMi == null) return r;
+			list.Remove(r);
+			var next = new MissionRecord { MissionNo = nextMi.No };
+			list.Add(next);
+			int abs = Absolute(m, nextMi.ClearType);
+			if (abs >= 0) Count(next, nextMi, m, nextMi.ClearType, 0);
+			return next;
+		}
+
+		void Cmd_HorseRace_UserMissionRewardAll_Req(Session s, Cmd_HorseRace_UserMissionRewardAll_Req req)
+		{
+			Member m = s.Member;
+			EnsureMissions(m);
+			var ans = new Cmd_HorseRace_UserMissionRewardAll_Ans { nMissionType = req.nMissionType };
+			List<MissionRecord> list = MissionList(m, req.nMissionType);
+			if (list != null)
+			{
+				foreach (MissionRecord r in new List<MissionRecord>(list))
+				{
+					Masters.Mission mi = Masters.FindMission(r.MissionNo);
+					if (mi == null || r.State != MissionCleared || mi.RewardType == 0) continue;
+					MissionRecord next = RewardMission(m, r, mi, list);
+					ans.vecMissionInfo.Add(new HorseRace_UserMissionRewardAllNodeInfo
+					{
+						nBefMissionNo = r.MissionNo, nAftMissionNo = next.MissionNo, nMissionClearType = mi.ClearType,
+						nCurrentClearPoint = next.Point, nRequiredCompletePoint = Masters.FindMission(next.MissionNo).ClearPoint, nMissionState = next.State,
+						clMissionBenefitInfo = new HorseRace_MissionRewardInfo { nRewardType = mi.RewardType, nCount = mi.RewardCount },
+					});
+				}
+			}
+			Send(s, ans);
+		}
+
+		/// <summary>Closes cleared missions that carry no reward.</summary>
+		void Cmd_HorseRace_UserNoRewardMissionClear_Req(Session s, Cmd_HorseRace_UserNoRewardMissionClear_Req req)
+		{
+			Member m = s.Member;
+			EnsureMissions(m);
+			var ans = new Cmd_HorseRace_UserNoRewardMissionClear_Ans { nMissionType = req.nMissionType };
+			List<MissionRecord> list = MissionList(m, req.nMissionType);
+			if (list != null)
+				foreach (MissionRecord r in list)
+				{
+					Masters.Mission mi = Masters.FindMission(r.MissionNo);
+					if (mi == null || r.State != MissionCleared || mi.RewardType != 0) continue;
+					r.State = MissionRewarded;
+					ans.vecMissionInfo.Add(new HorseRace_UserMissionRewardAllNodeInfo
+					{
+						nBefMissionNo = r.MissionNo, nAftMissionNo = r.MissionNo, nMissionClearType = mi.ClearType,
+						nCurrentClearPoint = r.Point, nRequiredCompletePoint = mi.ClearPoint, nMissionState = r.State,
+					});
+				}
+			Send(s, ans);
+		}
+
+		void Cmd_HorseRace_UserMissionInfo_Req(Session s, Cmd_HorseRace_UserMissionInfo_Req req)
+		{
+			EnsureMissions(s.Member);
+			Send(s, new Cmd_HorseRace_UserMissionInfo_Ans { vecUserDailyMissionInfo = MissionInfos(s.Member.DailyMissions), vecUserWorldMissionInfo = MissionInfos(s.Member.WorldMissions) });
+		}
+
+		/// <summary>Gives the mission group's counts a fresh look (the client sends it from the race panels).</summary>
+		void Cmd_HorseRace_UserMissionComplete_Req(Session s, XDR.IMessage req)
+		{
+			if (Progress(s.Member, Masters.ClearLevel, 0)) SendMissionUpdate(s);
+		}
+
+		//------------------------------------------------------------------
+		// rookie missions: 5 stages of 5, one under way at a time, rewarded by the server on completion
+
+		Rookie_Mission_info RookieInfo(MissionRecord r)
+		{
+			int stage = (r.MissionNo - 100000000) / 10, order = (r.MissionNo - 100000000) % 10;
+			return new Rookie_Mission_info
+			{
+				nMissionNo = r.MissionNo, nStage = stage, nOrder = order, nDifficulty = stage,
+				nRequiredCompletePoint = Masters.RookieClearPoint[stage - 1][order - 1], nCurrentClearPoint = r.Point, nMissionState = r.State,
+				nRewardType = Masters.RewardMoney, nRewardCount = 1000 * stage * order,
+			};
+		}
+
+		void Cmd_HorseRace_Rookie_Mission_Req(Session s, Cmd_HorseRace_Rookie_Mission_Req req)
+		{
+			Member m = s.Member;
+			EnsureMissions(m);
+			var ans = new Cmd_HorseRace_Rookie_Mission_Ans { bIsComplete = !m.RookieMissions.Exists(r => r.State != RookieEnded) };
+			for (int stage = 1; stage <= 5; stage++)
+				ans.vecStageRewardInfo.Add(new Rookie_Stage_Reward_Info { nStage = stage, nRewardType = Masters.RewardGem, nRewardCount = 2 * stage });
+			foreach (MissionRecord r in m.RookieMissions) ans.vecMissionInfo.Add(RookieInfo(r));
+			Send(s, ans);
+		}
+
+		void ProgressRookie(Member m, int clearType, int amount)
+		{
+			MissionRecord cur = m.RookieMissions.Find(r => r.State == RookieUnderWay);
+			if (cur == null) return;
+			Rookie_Mission_info info = RookieInfo(cur);
+			if (Masters.RookieClearType[info.nOrder - 1] != clearType) return;
+			int abs = Absolute(m, clearType);
+			int before = cur.Point;
+			cur.Point = Math.Min(info.nRequiredCompletePoint, abs >= 0 ? abs : cur.Point + amount);
+			if (cur.Point == before && cur.Point < info.nRequiredCompletePoint) return;
+			int overLimit = 0;
+			if (cur.Point >= info.nRequiredCompletePoint)
+			{
+				cur.State = RookieEnded;
+				Grant(m, info.nRewardType, info.nRewardCount);
+				if (info.nOrder == 5) Grant(m, Masters.RewardGem, 2 * info.nStage);
+				int i = m.RookieMissions.IndexOf(cur);
+				if (i + 1 < m.RookieMissions.Count) m.RookieMissions[i + 1].State = RookieUnderWay;
+				overLimit = 0; // ENUM_REWARD_OVER.OVER_ROOKIE_COPMPLETE: both rewards credited (nothing over a limit)
+			}
+			Session s = SessionOfMember(m);
+			if (s != null) Send(s, new Cmd_HorseRace_Rookie_Update_Sig { nRewardOverLimit = overLimit, clUpdateInfo = RookieInfo(cur) });
+		}
+
+		//------------------------------------------------------------------
+		// collection
+
+		void Cmd_HorseRace_MyCollection_Req(Session s, Cmd_HorseRace_MyCollection_Req req)
+		{
+			Send(s, MyCollection(s.Member));
+		}
+
+		void Cmd_HorseRace_EnterCollection_Req(Session s, Cmd_HorseRace_EnterCollection_Req req)
+		{
+			Send(s, MyCollection(s.Member));
+		}
+
+		Cmd_HorseRace_MyCollection_Ans MyCollection(Member m)
+		{
+			var ans = new Cmd_HorseRace_MyCollection_Ans { nChallengeChapter = m.ChallengeChapter, nUserCombiBonusSetNumber = m.CombiBonusSet };
+			foreach (CardRecord c in m.Cards) ans.vecHorseCards.Add(Card(c));
+			return ans;
+		}
+
+		static HorseRace_HorseCard Card(CardRecord c)
+		{
+			return new HorseRace_HorseCard { nHorseUniqueNo = c.HorseNo, nStarCount = c.StarCount, nState = (short)c.State, nRewardFlag = (short)c.RewardFlag, nExp = c.Exp };
+		}
+
+		/// <summary>
+		/// The gate challenge: card type 0 opens a card, 1 evolves an opened one, paid with the card's
+		/// carrot or gem price. Behind the three gates are the card and two money prizes; result 0 =
+		/// card, 1 and 2 = first and second money prize. Horse 0 is the client leaving the gates.
+		/// Errors: 1 no such horse, 2 the card is not in the state the type needs, 3 price not paid, 4 not enough carrots or gems.
+		/// </summary>
+		void Cmd_HorseRace_ChooseHorseLane_Req(Session s, Cmd_HorseRace_ChooseHorseLane_Req req)
+		{
+			Member m = s.Member;
+			var ans = new Cmd_HorseRace_ChooseHorseLane_Ans();
+			Wire.Complete(ans);
+			if (req.nHorseUniqueNo == 0)
+			{
+				ans.nChallengeResult = 1;
+			}
+			else
+			{
+				Masters.Horse h = Masters.FindHorse(req.nHorseUniqueNo);
+				CardRecord card = m.Cards.Find(c => c.HorseNo == req.nHorseUniqueNo);
+				int state = card != null ? card.State : Masters.CardNone;
+				int oc = 0, og = 0, ec = 0, eg = 0, uc, ug;
+				if (h != null) Masters.CardPrices(h, out oc, out og, out ec, out eg, out uc, out ug);
+				int priceCarrot = req.nCardType == 0 ? oc : ec, priceGem = req.nCardType == 0 ? og : eg;
+				if (h == null) ans.nErrorCode = 1;
+				else if ((req.nCardType == 0 && state != Masters.CardNone) || (req.nCardType == 1 && state != Masters.CardOpened) || req.nCardType < 0 || req.nCardType > 1) ans.nErrorCode = 2;
+				else if (!req.bTutorialMode && req.nCarrotUseCount < priceCarrot && req.nGemUseCount < priceGem) ans.nErrorCode = 3;
+				else if (req.nCarrotUseCount > m.Carrot || req.nGemUseCount > m.Gem) ans.nErrorCode = 4;
+				else
+				{
+					m.Carrot -= req.nCarrotUseCount;
+					m.Gem -= req.nGemUseCount;
+					ans.llRewardMoney1 = 1000L * (priceCarrot + priceGem * 5);
+					ans.llRewardMoney2 = ans.llRewardMoney1 / 2;
+					ans.nChallengeResult = req.bTutorialMode ? 0 : _rng.Next(3);
+					if (ans.nChallengeResult == 0)
+					{
+						if (card == null) m.Cards.Add(card = new CardRecord { HorseNo = h.No });
+						card.State = req.nCardType == 0 ? Masters.CardOpened : Masters.CardEvolution;
+						card.StarCount++;
+						card.Exp += 10;
+						ans.ChallengeCard = Card(card);
+					}
+					else m.Money += ans.nChallengeResult == 1 ? ans.llRewardMoney1 : ans.llRewardMoney2;
+				}
+			}
+			ans.llUserTotalMoney = m.Money;
+			ans.nUserTotalGem = m.Gem;
+			ans.nUserTotalCarrot = m.Carrot;
+			Send(s, ans);
+		}
+
+		/// <summary>
+		/// A chapter's reward, once every ordinary card of the chapter is evolved: the chapter's
+		/// ultimate card becomes ultimate, 10 gems and a club K level. The flag is the chapter number.
+		/// </summary>
+		void Cmd_HorseRace_ChapterReward_Req(Session s, Cmd_HorseRace_ChapterReward_Req req)
+		{
+			Member m = s.Member;
+			var ans = new Cmd_HorseRace_ChapterReward_Ans();
+			Wire.Complete(ans);
+			int chapter = req.nChapterRewardFlag;
+			Masters.Horse ultimate = null;
+			bool complete = true;
+			foreach (Masters.Horse h in Masters.Roster)
+			{
+				if (h.Chapter != chapter) continue;
+				if (h.Ultimate) { ultimate = h; continue; }
+				CardRecord c = m.Cards.Find(x => x.HorseNo == h.No);
+				if (c == null || c.State < Masters.CardEvolution) complete = false;
+			}
+			if (ultimate != null && complete)
+			{
+				CardRecord u = m.Cards.Find(x => x.HorseNo == ultimate.No);
+				if (u == null) m.Cards.Add(u = new CardRecord { HorseNo = ultimate.No });
+				if (u.State != Masters.CardUltimate)
+				{
+					u.State = Masters.CardUltimate;
+					u.StarCount++;
+					u.RewardFlag = 1;
+					m.Gem += 10;
+					m.ClubK = Math.Min(5, m.ClubK + 1);
+					ans.nRewardGem = 10;
+					ans.nClubK = m.ClubK;
+					if (m.ChallengeChapter < 5 && m.ChallengeChapter == chapter) m.ChallengeChapter++;
+				}
+				ans.TargetRewardCard = Card(u);
+			}
+			Send(s, ans);
+		}
+
+		void Cmd_HorseRace_ChooseUserCombiBonus_Req(Session s, Cmd_HorseRace_ChooseUserCombiBonus_Req req)
+		{
+			if (req.nUserCombiBonusSetNumber >= 0 && req.nUserCombiBonusSetNumber <= 5) s.Member.CombiBonusSet = req.nUserCombiBonusSetNumber;
+			Send(s, new Cmd_HorseRace_ChooseUserCombiBonus_Ans { nUserCombiBonusSetNumber = s.Member.CombiBonusSet });
+		}
+
+		/// <summary>Club K reward of a reached level, once; 1 = level not reached, 2 = already taken.</summary>
+		void Cmd_HorseRace_ClubKReward_Req(Session s, Cmd_HorseRace_ClubKReward_Req req)
+		{
+			Member m = s.Member;
+			int code = req.nRewardClubK > m.ClubK || req.nRewardClubK <= 0 ? 1 : req.nRewardClubK <= m.RewardedClubK ? 2 : 0;
+			if (code == 0)
+			{
+				for (int l = m.RewardedClubK + 1; l <= req.nRewardClubK; l++) GiftByMail(m, Masters.RewardGem, 5 * l, "ClubKReward_" + l);
+				m.RewardedClubK = req.nRewardClubK;
+			}
+			Send(s, new Cmd_HorseRace_ClubKReward_Ans { nErrorCode = code, nRewardClubK = m.RewardedClubK });
+		}
+
+		/// <summary>The collection tutorial's carrots and gems, once; 1 = already given.</summary>
+		void Cmd_HorseRace_CollectionTutorialCarrotGem_Req(Session s, Cmd_HorseRace_CollectionTutorialCarrotGem_Req req)
+		{
+			Member m = s.Member;
+			const int tutorial = 3, carrots = 10, gems = 5;
+			var ans = new Cmd_HorseRace_CollectionTutorialCarrotGem_Ans();
+			if (m.TutorialsRewarded.Contains(tutorial)) ans.nErrorCode = 1;
+			else
+			{
+				m.TutorialsRewarded.Add(tutorial);
+				m.Carrot += carrots;
+				m.Gem += gems;
+				ans.nRewardCarrot = carrots;
+				ans.nRewardGem = gems;
+			}
+			ans.nUserTotalCarrot = m.Carrot;
+			ans.nUserTotalGem = m.Gem;
+			Send(s, ans);
+		}
+
+		//------------------------------------------------------------------
+		// ranking
+
+		/// <summary>Ranking types: 1 money earned at the races, 2 money held, 3 carrots.</summary>
+		void Cmd_HorseRace_MyRankingInfo_Req(Session s, Cmd_HorseRace_MyRankingInfo_Req req)
+		{
+			Member m = s.Member;
+			var ans = new Cmd_HorseRace_MyRankingInfo_Ans { nResult = 0 };
+			ans.vecMyRankingInfo.Add(MyRanking(m, 1, x => x.TotalEarnMoney));
+			ans.vecMyRankingInfo.Add(MyRanking(m, 2, x => x.Money));
+			ans.vecMyRankingInfo.Add(MyRanking(m, 3, x => x.Carrot));
+			Send(s, ans);
+		}
+
+		HorseRace_MyRankingInfo MyRanking(Member m, int type, Func<Member, long> score)
+		{
+			int all = 0, world = 0, worldRank = 1;
+			foreach (Member o in _members.Values)
+			{
+				if (string.IsNullOrEmpty(o.NickName)) continue;
+				all++;
+				if (o.World == m.World)
+				{
+					world++;
+					if (o != m && score(o) > score(m)) worldRank++;
+				}
+			}
+			int rank = RankOf(m, score);
+			return new HorseRace_MyRankingInfo
+			{
+				nRankingType = type, nAllRank = rank, llAllScore = score(m), fAllPercent = all > 0 ? 100f * rank / all : 100f,
+				nWorldRank = worldRank, llWorldScore = score(m), fWorldPercent = world > 0 ? 100f * worldRank / world : 100f,
+			};
+		}
+
+		void Cmd_HorseRace_UserRankingList_Req(Session s, Cmd_HorseRace_UserRankingList_Req req)
+		{
+			Func<Member, long> score = req.nRankingType == 2 ? (Func<Member, long>)(x => x.Money) : req.nRankingType == 3 ? (x => x.Carrot) : (x => x.TotalEarnMoney);
+			var list = new List<Member>();
+			foreach (Member o in _members.Values)
+				if (!string.IsNullOrEmpty(o.NickName) && (req.nRankingSubType == 0 || o.World == s.Member.World)) list.Add(o);
+			list.Sort((a, b) => score(b).CompareTo(score(a)));
+			var ans = new Cmd_HorseRace_UserRankingList_Ans { nResult = 0, nRankingType = req.nRankingType, nRankingSubType = req.nRankingSubType, nStartRank = req.nStartRank };
+			for (int i = Math.Max(0, req.nStartRank - 1); i < list.Count && ans.vecRankingInfo.Count < Math.Max(0, req.nCount); i++)
+			{
+				Member o = list[i];
+				ans.vecRankingInfo.Add(new HorseRace_RankingInfo
+				{
+					llMemberNo = o.MemberNo, llUserNo = o.UserNo, strNickName = o.NickName, strPhotoUrl = "", nWorld = o.World,
+					nClubK = o.ClubK, nChannelLevel = ChannelLevel(o), nLevel = o.Level, nRank = i + 1, llScore = score(o), bCanVaunt = o != s.Member,
+				});
+			}
+			Send(s, ans);
+		}
+
+		void Cmd_HorseRace_UserRankingInfo_Req(Session s, Cmd_HorseRace_UserRankingInfo_Req req)
+		{
+			Send(s, new Cmd_HorseRace_UserRankingInfo_Ans { nRankWinRatio = 0, nRankBetType = 0, nRank = RankOf(s.Member, x => x.TotalEarnMoney) });
+		}
+
+		/// <summary>Ranking rewards are not given on this server (no season has ended with a ranking table): 1.</summary>
+		void Cmd_HorseRace_RankingReward_Req(Session s, Cmd_HorseRace_RankingReward_Req req)
+		{
+			var ans = new Cmd_HorseRace_RankingReward_Ans { nErrorNo = 1, nRankingType = req.nRankingType };
+			Wire.Complete(ans);
+			Send(s, ans);
+		}
+
+		//------------------------------------------------------------------
+		// events
+
+		/// <summary>One stamp a day; the seventh day's reward ends a round. nClientValue is echoed.</summary>
+		void Cmd_HorseRace_Attendance_Req(Session s, Cmd_HorseRace_Attendance_Req req)
+		{
+			Member m = s.Member;
+			bool stamp = m.AttendanceDay != Today();
+			if (stamp)
+			{
+				m.AttendanceDay = Today();
+				int day = m.AttendanceCount % 7;
+				m.AttendanceCount++;
+				GiftByMail(m, Masters.AttendanceTypes[day], Masters.AttendanceCounts[day], "Attendance_" + (day + 1));
+				var table = new Cmd_HorseRace_Attendance_Reward_Table_Sig { bWhenLogin = true };
+				for (int i = 0; i < 7; i++)
+				{
+					table.vecDailyReward.Add(new HorseRace_DailyRewardInfo { nRewardType = Masters.AttendanceTypes[i], nCount = Masters.AttendanceCounts[i] });
+					table.vecClubKReward.Add(new HorseRace_DailyRewardInfo { nRewardType = Masters.AttendanceTypes[i], nCount = Masters.AttendanceCounts[i] * 2 });
+				}
+				Send(s, table);
+			}
+			Send(s, new Cmd_HorseRace_Attendance_Ans { nErrorCode = 0, bStamp = stamp, nClientValue = req.nClientValue, nAttendanceCount = (m.AttendanceCount - 1) % 7 + 1 });
+		}
+
+		void ConnectionDayCheck(Member m)
+		{
+			if (m.ConnectionDay == Today()) return;
+			m.ConnectionDay = Today();
+			m.ConnectionSecondsToday = 0;
+			m.ConnectionRewardHours.Clear();
+		}
+
+		/// <summary>Today's play time counts this connection since login.</summary>
+		long PlaySecondsToday(Session s)
+		{
+			ConnectionDayCheck(s.Member);
+			return s.Member.ConnectionSecondsToday + Math.Max(0, Now() - Math.Max(s.LoginTime, new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds()));
+		}
+
+		void Cmd_HorseRace_ConnectionTimeEventInfo_Req(Session s, Cmd_HorseRace_ConnectionTimeEventInfo_Req req)
+		{
+			long secs = PlaySecondsToday(s);
+			var ans = new Cmd_HorseRace_ConnectionTimeEventInfo_Ans
+			{
+				tmBeginDate = new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds(),
+				tmEndDate = new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeSeconds() - 1,
+				nTodayConnectionTime = (int)(secs / 60),
+			};
+			for (int i = 0; i < Masters.ConnectionHours.Length; i++)
+			{
+				ans.vecRewardHours.Add(Masters.ConnectionHours[i]);
+				ans.vecRewardTypes.Add(Masters.ConnectionTypes[i]);
+				ans.vecRewardValues.Add(Masters.ConnectionValues[i]);
+				ans.vecReceivedStates.Add(s.Member.ConnectionRewardHours.Contains(Masters.ConnectionHours[i]) ? 1 : 0);
+			}
+			Send(s, ans);
+		}
+
+		/// <summary>1 = not played long enough, 2 = already taken, 3 = no such hour.</summary>
+		void Cmd_HorseRace_ConnectionTimeReward_Req(Session s, Cmd_HorseRace_ConnectionTimeReward_Req req)
+		{
+			Member m = s.Member;
+			int i = Array.IndexOf(Masters.ConnectionHours, req.nRewardHour);
+			var ans = new Cmd_HorseRace_ConnectionTimeReward_Ans { nRewardHour = req.nRewardHour };
+			if (i < 0) ans.nErrorCode = 3;
+			else if (m.ConnectionRewardHours.Contains(req.nRewardHour)) ans.nErrorCode = 2;
+			else if (PlaySecondsToday(s) < req.nRewardHour * 3600L) ans.nErrorCode = 1;
+			else
+			{
+				m.ConnectionRewardHours.Add(req.nRewardHour);
+				Grant(m, Masters.ConnectionTypes[i], Masters.ConnectionValues[i]);
+				ans.nReceivedRewardType = Masters.ConnectionTypes[i];
+				ans.nReceivedRewardValue = Masters.ConnectionValues[i];
+			}
+			Send(s, ans);
+		}
+
+		void Cmd_HorseRace_LevelRewardEventInfo_Req(Session s, Cmd_HorseRace_LevelRewardEventInfo_Req req)
+		{
+			var ans = new Cmd_HorseRace_LevelRewardEventInfo_Ans();
+			var levels = new List<int>(s.Member.LevelRewardLevels);
+			levels.Sort();
+			ans.vecReceivedLevels.AddRange(levels);
+			Send(s, ans);
+		}
+
+		/// <summary>0 given; 1 already given; 2 no reward for that level or level not reached.</summary>
+		void Cmd_HorseRace_LevelRewardEvent_Reward_Req(Session s, Cmd_HorseRace_LevelRewardEvent_Reward_Req req)
+		{
+			Member m = s.Member;
+			int i = Array.IndexOf(Masters.LevelRewardLevels, req.nLevel);
+			var ans = new Cmd_HorseRace_LevelRewardEvent_Reward_Ans { nRewardedLevel = req.nLevel };
+			if (i < 0 || m.Level < req.nLevel) ans.nErrorCode = 2;
+			else
+			{
+				ans.nRewardType = Masters.LevelRewardTypes[i];
+				ans.nRewardValue = Masters.LevelRewardValues[i];
+				if (m.LevelRewardLevels.Contains(req.nLevel)) ans.nErrorCode = 1;
+				else
+				{
+					m.LevelRewardLevels.Add(req.nLevel);
+					Grant(m, ans.nRewardType, ans.nRewardValue);
+				}
+			}
+			Send(s, ans);
+		}
+
+		/// <summary>The invitation event runs through this month; 5 invitations earn 10 gems once.</summary>
+		void Cmd_HorseRace_FriendInvitationEventInfo_Req(Session s, Cmd_HorseRace_FriendInvitationEventInfo_Req req)
+		{
+			HorseRace_SeasonInfo season = Masters.Season(DateTime.Now);
+			Send(s, new Cmd_HorseRace_FriendInvitationEventInfo_Ans { tmBeginDate = season.llStartDate, tmEndDate = season.llEndDate, nFriendInvitationCount = s.Member.FriendInvitationCount });
+		}
+
+		/// <summary>Counts one invitation (sent through the platform); the fifth earns the reward.</summary>
+		void Cmd_HorseRace_FriendInvitationEvent_Req(Session s, Cmd_HorseRace_FriendInvitationEvent_Req req)
+		{
+			Member m = s.Member;
+			m.FriendInvitationCount++;
+			bool reward = m.FriendInvitationCount >= 5 && !m.FriendInvitationRewarded;
+			if (reward)
+			{
+				m.FriendInvitationRewarded = true;
+				GiftByMail(m, Masters.RewardGem, 10, "FriendInvitationReward");
+			}
+			Send(s, new Cmd_HorseRace_FriendInvitationEvent_Ans { nErrorCode = 0, nFriendInvitationCount = m.FriendInvitationCount, bRewardOK = reward });
+		}
+
+		/// <summary>A share on a social network earns tickets once per network; the reward the client names is not taken on trust.</summary>
+		void Cmd_HorseRace_SNSEventReward_Req(Session s, Cmd_HorseRace_SNSEventReward_Req req)
+		{
+			Member m = s.Member;
+			var ans = new Cmd_HorseRace_SNSEventReward_Ans { nRewardType = Masters.RewardTicket };
+			if (!m.SnsRewarded.Contains(req.nSNSType))
+			{
+				m.SnsRewarded.Add(req.nSNSType);
+				m.HorseTicket += Masters.SnsRewardTickets;
+				ans.nRewardValue = Masters.SnsRewardTickets;
+			}
+			ans.llTotalHorseTicket = m.HorseTicket;
+			ans.llTotalMoney = m.Money;
+			Send(s, ans);
+		}
+
+		void Cmd_HorseRace_PopupInfo_Req(Session s, Cmd_HorseRace_PopupInfo_Req req)
+		{
+			// no image popups: the server has no images to hand out
+			Send(s, new Cmd_HorseRace_PopupInfo_Ans());
+		}
+
+		/// <summary>The coupons in the settings, once per member; 1 = unknown coupon, 2 = already used.</summary>
+		void Cmd_HorseRace_RegisterCoupon_Req(Session s, Cmd_HorseRace_RegisterCoupon_Req req)
+		{
+			Member m = s.Member;
+			var ans = new Cmd_HorseRace_RegisterCoupon_Ans();
+			string code = (req.strCouponNumber ?? "").Trim();
+			Dictionary<int, int> rewards;
+			if (!Settings.Coupons.TryGetValue(code, out rewards)) ans.nResult = 1;
+			else if (m.UsedCoupons.Contains(code)) ans.nResult = 2;
+			else
+			{
+				m.UsedCoupons.Add(code);
+				foreach (KeyValuePair<int, int> kv in rewards)
+				{
+					Grant(m, kv.Key, kv.Value);
+					ans.vecRewardInfo.Add(new HorseRace_ItemRewardInfo { nRewardType = kv.Key, nRewardCount = kv.Value });
+				}
+			}
+			Send(s, ans);
+		}
+
+		//------------------------------------------------------------------
+		// tutorial
+
+		const int TutorialRewardTickets = 200, TutorialRewardMoney = 30000;
+
+		/// <summary>The tutorial race: a race of its own, already run, with its result and dividends.</summary>
+		void Cmd_HorseRace_Enter_Tutorial1_Req(Session s, Cmd_HorseRace_Enter_Tutorial1_Req req)
+		{
+			Race r = Race.Create(0, 1, Masters.Season(DateTime.Now).nSeasonNo, Now(), _rng.Next());
+			r.FixDividends();
+			r.Finished = true;
+			var ans = new Cmd_HorseRace_Enter_Tutorial1_Ans
+			{
+				nErrorCode = 0, strErrorMessage = "", bRecvTutorialReward = s.Member.TutorialsRewarded.Contains(1),
+				RaceInfo = r.Info(null), llRaceNo = r.RaceNo, nRaceOrder = r.Order,
+				llWinHorseRecord = (long)(r.FinishTime[r.LaneByRank[0] - 1] * 1000),
+			};
+			Wire.Complete(ans);
+			foreach (HorseRace_SyncInfo sync in new[] { ans.Race_Base_SyncInfo, ans.Race_W_SyncInfo, ans.Race_OE_SyncInfo })
+			{
+				sync.llRaceNo = r.RaceNo;
+				sync.nRaceOrder = r.Order;
+				sync.nState = StateBetting;
+				sync.llTotalTm = (long)(Settings.BettingSeconds * 1000);
+				r.FillOdds(sync);
+			}
+			ans.ResultInfoW = new HorseRace_PrizeInfo { fDistributionRatio = r.OddsW, nHorseNo1 = r.LaneByRank[0] };
+			ans.ResultInfoP1 = new HorseRace_PrizeInfo { fDistributionRatio = r.OddsP1, nHorseNo1 = r.LaneByRank[0] };
+			ans.ResultInfoP2 = new HorseRace_PrizeInfo { fDistributionRatio = r.OddsP2, nHorseNo1 = r.LaneByRank[1] };
+			ans.ResultInfoP3 = new HorseRace_PrizeInfo { fDistributionRatio = r.OddsP3, nHorseNo1 = r.LaneByRank[2] };
+			ans.ResultInfoQ = new HorseRace_PrizeInfo { fDistributionRatio = r.OddsQ, nHorseNo1 = r.LaneByRank[0], nHorseNo2 = r.LaneByRank[1] };
+			ans.ResultInfoOE = new HorseRace_PrizeInfo { fDistributionRatio = r.OddsOE, nHorseNo1 = r.OEWinner };
+			ans.ResultInfoHL = new HorseRace_PrizeInfo { fDistributionRatio = r.OddsHL, nHorseNo1 = r.HLWinner };
+			ans.llFinalMoney = s.Member.Money;
+			Send(s, ans);
+		}
+
+		/// <summary>Tutorial rewards (type 1 main, 2 other), once each; 1 = already given.</summary>
+		void Cmd_HorseRace_Reward_Tutorial_Req(Session s, Cmd_HorseRace_Reward_Tutorial_Req req)
+		{
+			Member m = s.Member;
+			int code = 0;
+			if (req.nTutorialType < 1 || req.nTutorialType > 2) code = 2;
+			else if (m.TutorialsRewarded.Contains(req.nTutorialType)) code = 1;
+			else
+			{
+				m.TutorialsRewarded.Add(req.nTutorialType);
+				if (req.nTutorialType == 1)
+				{
+					m.HorseTicket += TutorialRewardTickets;
+					m.Money += TutorialRewardMoney;
+				}
+				else m.Carrot = Math.Min(Masters.CarrotMax, m.Carrot + 10);
+			}
+			Send(s, new Cmd_HorseRace_Reward_Tutorial_Ans { nErrorCode = code, nTutorialType = req.nTutorialType });
+		}
+
+		void Cmd_HorseRace_Leave_Tutorial1_Req(Session s, Cmd_HorseRace_Leave_Tutorial1_Req req)
+		{
+			Send(s, new Cmd_HorseRace_Leave_Tutorial1_Ans { nErrorCode = 0, strErrorMessage = "" });
+		}
+	}
+}

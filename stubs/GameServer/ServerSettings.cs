@@ -1,0 +1,72 @@
+// Part of the game-server stand-in: its settings.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	/// <summary>What a Server listens on, how long each part of the race cycle lasts and what a new member starts with.</summary>
+	public class ServerSettings
+	{
+		/// <summary>The only address the server listens on.</summary>
+		public string Host = "127.0.0.1";
+		/// <summary>Port of the channel directory (CDS); 0 takes a free port.</summary>
+		public int CdsPort = 0;
+		/// <summary>Port of the lobby (game) server; 0 takes a free port.</summary>
+		public int LobbyPort = 0;
+
+		/// <summary>Betting open (paddock): from the next race's info to the end of betting.</summary>
+		public double BettingSeconds = 60;
+		/// <summary>
+		/// The race: from the start signal to the result; 0 = as long as the simulated race (until
+		/// the last horse is home), with the frames sent in step with the race time. A set value
+		/// spreads the frames over it instead, so a short one (tests) only sends them sooner.
+		/// </summary>
+		public double RaceSeconds = 0;
+		/// <summary>The result: from the result and the settled bets to the next race's info.</summary>
+		public double ResultSeconds = 20;
+		/// <summary>Time between two race sync signals while betting is open or the race runs.</summary>
+		public double SyncIntervalSeconds = 5;
+		/// <summary>Time before the end of betting at which the time alarm goes out.</summary>
+		public double AlarmSecondsBeforeBettingEnd = 10;
+
+		/// <summary>Seed of the server's random numbers (races, draws, codes).</summary>
+		public int Seed = 12345;
+
+		/// <summary>Starting currencies and stock of a new member.</summary>
+		public long StartMoney = 300000;
+		public long StartHorseTickets = 200;
+		public int StartGem = 20;
+		public int StartCarrot = 30;
+		public int StartNormalSeed = 3;
+		public int StartFreeLuckyTicket = 1;
+		public int StartAnnouncementTicket = 0;
+		/// <summary>
+		/// Option value of a new member (decimal digits of done tutorials, see LobbyScene.Start);
+		/// 0 = no tutorial done yet.
+		/// </summary>
+		public long StartOptionInfo = 0;
+
+		/// <summary>Betting limits per race sent at login and checked on each bet.</summary>
+		public int LimitBettingTicketPerRace = 100;
+		public int LimitBettingCountPerRace = 20;
+
+		/// <summary>
+		/// File where the per-member state is saved after each change and loaded at Start (JSON);
+		/// null keeps it in memory only.
+		/// </summary>
+		public string StateFile = null;
+
+		/// <summary>
+		/// Channel name and version in the CDS row; null takes Defines.CHANNEL_FILTER and
+		/// BundleVersion.code from the Game assembly.
+		/// </summary>
+		public string ChannelName = null;
+		public string ChannelVersion = null;
+		public int ChannelMaxUsers = 3000;
+
+		/// <summary>Coupon numbers the server accepts, each with its rewards (reward type 1 ticket, 2 G, 3 gem, 4 carrot → count).</summary>
+		public Dictionary<string, Dictionary<int, int>> Coupons = new Dictionary<string, Dictionary<int, int>>();
+
+		/// <summary>Writes one line per received message and per notable event to standard output.</summary>
+		public bool Log = false;
+	}
+}
