@@ -233,6 +233,17 @@ namespace UnityEngine
 
 		const int FillDepth = 2;
 
+		/// <summary>
+		/// Fills the null inspector fields of the components on go and below it now, by the rules used after a builder
+		/// returns, so that a builder can set up the blank children it gets (driver call, not Unity API).
+		/// </summary>
+		public static void FillFields(GameObject go)
+		{
+			var list = new List<GameObject>();
+			foreach (Transform t in go.GetComponentsInChildren<Transform>(true)) list.Add(t.gameObject);
+			FillInspectorFields(list);
+		}
+
 		static void FillInspectorFields(List<GameObject> created)
 		{
 			foreach (GameObject go in created.ToArray())

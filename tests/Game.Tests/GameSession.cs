@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using GameServer;
+using Player;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The engine is one per process: every test that boots the game runs in this collection, one at a time.</summary>
+[CollectionDefinition("Game", DisableParallelization = true)]
+public class GameCollection { }
+
+/// <summary>
+/// Boots exactly what the Player boots (same Host, same builders, the server stand-in in process, a temp data folder)
+/// and drives it as a user would, through the Player's own commands.
+/// </summary>
+public sealed class GameSession : IDisposable
+{
+	public readonly Host Host;
+	public readonly string DataPath;
+	/// <summary>What Debug.Log printed during the run.</summary>
+	public readonly StringWriter Log = new StringWriter();
+	readonly bool _ownsData;
+
+	public Server Server { get { return Host.Server; } }
+
+	/// <summary>Server settings with a race cycle short enough for tests.</summary>
+	public static ServerSettings FastServer()
+	{
+		return new ServerSettings { BettingSeconds = 20, RaceSeconds = 10, ResultSeconds = 5 };
+	}
+
+	GameSession(string dataPath, ServerSettings settings, bool ownsData)
+	{
+		DataPath = dataPath;
+		_ownsData = ownsData;
+		Host = new Host(new HostOptions { DataPath = dataPath, ServerSettings = settings ?? FastServer(), Log = Log });
+		Host.Start();
+	}
+
+	/// <summary>A first start on a new data folder (deleted at the end).</summary>
+	public static GameSession Start(ServerSettings settings = null)
+	{
+		string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		return new GameSession(path, settings, true);
+	}
+
+	/// <summary>Another start on a data folder that a session has used (the caller deletes it).</summary>
+	public static GameSession Restart(string dataPath, ServerSettings settings = null)
+	{
+		return new GameSession(dataPath, settings, false);
+	}
+
+	public bool TickUntil(Func<bool> condition, float maxSeconds = 60f) { return Host.TickUntil(condition, maxSeconds); }
+
+	public void Wait(float seconds) { Host.Wait(seconds, false); }
+
+	/// <summary>`click Type.Method [arg]`.</summary>
+	public object Click(string typeDotMethod, string arg = null)
+	{
+		int dot = typeDotMethod.LastIndexOf('.');
+		return Commands.Click(typeDotMethod.Substring(0, dot), typeDotMethod.Substring(dot + 1), arg);
+	}
+
+	/// <summary>`input Type.field text`.</summary>
+	public void Input(string typeDotField, string text)
+	{
+		int dot = typeDotField.LastIndexOf('.');
+		Commands.Input(typeDotField.Substring(0, dot), typeDotField.Substring(dot + 1), text);
+	}
+
+	/// <summary>`screen`.</summary>
+	public string Screen() { return Commands.Screen(); }
+
+	/// <summary>The active component of T (the newest), or null.</summary>
+	public static T Find<T>() where T : Component
+	{
+		foreach (T c in UnityEngine.Object.FindObjectsOfType<T>()) if (c.gameObject.activeInHierarchy) return c;
+		return null;
+	}
+
+	public void Dispose()
+	{
+		Host.Dispose();
+		if (_ownsData) try { Directory.Delete(DataPath, true); } catch (IOException) { }
+	}
+}
