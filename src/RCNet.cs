@@ -943,9 +943,10 @@ public class RCNet : MonoBehaviour
         // the socket, so nothing more is read.
         if (c.socket == null) return;
 
-        // A zero-byte read, which a remote close produces, still goes on to parse and re-arm. Only
-        // a non-Success socket error is reported here.
+        // A zero-byte read means the remote side closed the connection; it is reported like a socket
+        // error, since re-arming on a closed socket would only read zero bytes again.
         int recvDataSize = c.socket.EndReceive(ar, out sErrCode); 
+        if (recvDataSize == 0 && sErrCode == SocketError.Success) sErrCode = SocketError.ConnectionReset;
 
         if (sErrCode != SocketError.Success)
         {

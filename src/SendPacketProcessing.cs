@@ -254,6 +254,9 @@ public class SendPacketProcessing : MonoSingleton<SendPacketProcessing>
 
 	public void Cmd_HorseRace_JoinChatChannel_Req()
 	{
+		Cmd_HorseRace_JoinChatChannel_Req packet = new Cmd_HorseRace_JoinChatChannel_Req();
+
+		RCNet.SendToLobby(packet);
 	}
 
 	public void Cmd_HorseRace_ChangeChatChannel_Req(int nChatChannelCategory, int nChatChannelNo)

@@ -204,21 +204,26 @@ namespace GameServer
 			Send(s, ans);
 		}
 
-		/// <summary>Finishes growing now for gems by the minutes left (request type 1, the farm tutorial, is free); 1 = not growing, 2 = not enough gems.</summary>
+		/// <summary>
+		/// Finishes a growing carrot field now at the price of its tier for the time left (FarmSettings type 4: G or
+		/// gems by seed; request type 1, the farm tutorial, is free); 1 = not a growing field, 2 = not enough to pay.
+		/// </summary>
 		void Cmd_HorseRace_FlowerPot_InstantComplete_Req(Session s, Cmd_HorseRace_FlowerPot_InstantComplete_Req req)
 		{
 			Member m = s.Member;
 			long now = Now();
 			PotRecord pot = m.Pots.Find(p => p.PotNo == req.llFlowerPotNo);
 			var ans = new Cmd_HorseRace_FlowerPot_InstantComplete_Ans();
-			if (pot == null || PotState(pot, now) != PotGrowing) ans.nErrorCode = 1;
+			if (pot == null || pot.Type != 0 || PotState(pot, now) != PotGrowing) ans.nErrorCode = 1;
 			else
 			{
-				int cost = req.nReqType == 1 ? 0 : Masters.InstantCompleteGem((int)(pot.PlantTime + pot.ReqSeconds - now));
-				if (m.Gem < cost) ans.nErrorCode = 2;
+				int tier = Masters.FinishNowTier(pot.SeedType, (int)(pot.PlantTime + pot.ReqSeconds - now));
+				int cost = req.nReqType == 1 ? 0 : Masters.FinishNowCost[pot.SeedType, tier];
+				bool gem = Masters.FinishNowGoods[pot.SeedType] == Masters.RewardGem;
+				if ((gem ? m.Gem : m.Money) < cost) ans.nErrorCode = 2;
 				else
 				{
-					m.Gem -= cost;
+					if (gem) m.Gem -= cost; else m.Money -= cost;
 					pot.PlantTime = now - pot.ReqSeconds;
 				}
 			}
@@ -235,10 +240,10 @@ namespace GameServer
 			PotRecord pot = m.Pots.Find(p => p.PotNo == req.llFlowerPotNo);
 			var ans = new Cmd_HorseRace_Upgrade_FlowerPot_Ans();
 			if (pot == null || pot.Grade >= 5) ans.nErrorCode = 1;
-			else if (m.Gem < Masters.UpgradeGem[pot.Grade - 1]) ans.nErrorCode = 2;
+			else if (m.Gem < Masters.UpgradeGem[pot.Type, pot.Grade - 1]) ans.nErrorCode = 2;
 			else
 			{
-				m.Gem -= Masters.UpgradeGem[pot.Grade - 1];
+				m.Gem -= Masters.UpgradeGem[pot.Type, pot.Grade - 1];
 				pot.Grade++;
 				if (pot.Type == 1) ans.nIncreasedGemCount = Masters.MineGems[pot.Grade - 1] - Masters.MineGems[pot.Grade - 2];
 			}

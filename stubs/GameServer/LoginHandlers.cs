@@ -214,7 +214,7 @@ namespace GameServer
 				nMoneyTopRank = RankOf(m, x => x.Money),
 				nCarrotBoxTopRank = RankOf(m, x => x.Carrot),
 				nTotalRecvLikeCount = m.Likes.Count,
-				llTutorialStatusFlag = m.OptionInfo,
+				llTutorialStatusFlag = m.TutorialStatusFlag,
 			};
 		}
 

@@ -161,17 +161,18 @@ namespace GameServer
 		static Horse[] BuildRoster()
 		{
 			var rng = new Random(7);
+			// 6 chapters of 5 cards (the 6th is the coming-soon chapter): basic cards index 0..3, the ultimate card 4
 			var list = new Horse[30];
 			for (int i = 0; i < list.Length; i++)
 			{
-				int chapter = i / 6 + 1;
-				int index = i % 6 + 1;
+				int chapter = i / 5 + 1;
+				int index = i % 5;
 				list[i] = new Horse
 				{
 					No = 101 + i,
 					Name = s_names[i],
 					Style = rng.Next(0, 5),
-					MaxSpeed = 17.0f + (float)rng.NextDouble() * 0.3f + (index == 6 ? 0.05f : 0f),
+					MaxSpeed = 17.0f + (float)rng.NextDouble() * 0.3f + (index == 4 ? 0.05f : 0f),
 					Stamina = 55 + (float)rng.NextDouble() * 40,
 					Accel = 0.8f + (float)rng.NextDouble() * 0.6f,
 					Color = rng.Next(1, 8),
@@ -179,7 +180,7 @@ namespace GameServer
 					Age = rng.Next(2, 7),
 					Chapter = chapter,
 					IndexInChapter = index,
-					Ultimate = index == 6,
+					Ultimate = index == 4,
 				};
 			}
 			return list;
@@ -230,6 +231,8 @@ namespace GameServer
 
 		/// <summary>Card states (Protocol.HorseCardState on the client).</summary>
 		public const int CardNone = 0, CardOpened = 1, CardEvolution = 2, CardUltimate = 3;
+		/// <summary>Gems a card's reward gives by its stars (1 opened, 2 evolved, 3 ultimate).</summary>
+		public static readonly int[] CardRewardGem = { 0, 2, 5, 10 };
 
 		//------------------------------------------------------------------
 		// other masters
@@ -309,7 +312,7 @@ namespace GameServer
 			public int RewardType2, RewardCount2;
 		}
 
-		/// <summary>Goods bought with gems or G (PurchaseInGameItem_Req) and, priced in dollars, through the store (billing).</summary>
+		/// <summary>Goods bought with gems or G (PurchaseInGameItem_Req) and, priced in dollars, through the store (billing). A carrot pack sold for gems has "GEM" in its id (GlobalData files it so).</summary>
 		public static readonly Item[] Items =
 		{
 			new Item { Id = "gem_10",      ProductCode = "gem_10",      Category = 1, Order = 1, PayType = 12, Price = 0.99f, RewardType = RewardGem, RewardCount = 10 },
@@ -319,8 +322,8 @@ namespace GameServer
 			new Item { Id = "gcoin_2",     ProductCode = "",            Category = 2, Order = 2, PayType = 3, Price = 20, RewardType = RewardMoney, RewardCount = 220000 },
 			new Item { Id = "ticket_1",    ProductCode = "",            Category = 3, Order = 1, PayType = 3, Price = 3,  RewardType = RewardTicket, RewardCount = 30 },
 			new Item { Id = "ticket_2",    ProductCode = "",            Category = 3, Order = 2, PayType = 2, Price = 100000, RewardType = RewardTicket, RewardCount = 100 },
-			new Item { Id = "carrot_1",    ProductCode = "",            Category = 4, Order = 1, PayType = 3, Price = 2,  RewardType = RewardCarrot, RewardCount = 10 },
-			new Item { Id = "carrot_2",    ProductCode = "",            Category = 4, Order = 2, PayType = 3, Price = 8,  RewardType = RewardCarrot, RewardCount = 45 },
+			new Item { Id = "carrot_GEM_1", ProductCode = "",            Category = 4, Order = 1, PayType = 3, Price = 2,  RewardType = RewardCarrot, RewardCount = 10 },
+			new Item { Id = "carrot_GEM_2", ProductCode = "",            Category = 4, Order = 2, PayType = 3, Price = 8,  RewardType = RewardCarrot, RewardCount = 45 },
 			new Item { Id = "package_1",   ProductCode = "package_1",   Category = 7, Order = 1, PayType = 12, Price = 1.99f, RewardType = RewardGem, RewardCount = 20, RewardType2 = RewardTicket, RewardCount2 = 50 },
 			new Item { Id = "package_2",   ProductCode = "package_2",   Category = 7, Order = 2, PayType = 12, Price = 4.99f, RewardType = RewardGem, RewardCount = 60, RewardType2 = RewardTicket, RewardCount2 = 150 },
 			new Item { Id = "package_3",   ProductCode = "package_3",   Category = 7, Order = 3, PayType = 12, Price = 9.99f, RewardType = RewardGem, RewardCount = 130, RewardType2 = RewardTicket, RewardCount2 = 300 },
@@ -366,14 +369,21 @@ namespace GameServer
 		public static readonly int[] MineGems = { 1, 2, 3, 5, 10 };
 		/// <summary>Gems to open a pot by pot type (0 carrot field, 1 gem mine).</summary>
 		public static readonly int[] OpenPotGem = { 100, 200 };
-		/// <summary>Gems to upgrade a pot from grade 1..4.</summary>
-		public static readonly int[] UpgradeGem = { 10, 30, 75, 150 };
-		/// <summary>Pots per type the farm scene shows.</summary>
-		public const int FieldCount = 6, MineCount = 3;
+		/// <summary>Gems to upgrade a pot from grade 1..4, by pot type (setting type 6).</summary>
+		public static readonly int[,] UpgradeGem = { { 10, 30, 75, 150 }, { 100, 100, 200, 500 } };
+		/// <summary>Pots per type the farm scene shows (its arrays of fields and mines).</summary>
+		public const int FieldCount = 4, MineCount = 2;
+		/// <summary>
+		/// Finishing a growing field now (setting type 4), by seed type and tier: the tier is the first whose
+		/// minutes the time left exceeds (the last tier takes the rest); its price and the goods it is paid in.
+		/// </summary>
+		public static readonly int[,] FinishNowMinutes = { { 20, 10, 0 }, { 80, 40, 0 }, { 240, 120, 0 }, { 480, 240, 0 } };
+		public static readonly int[,] FinishNowCost = { { 1000, 500, 250 }, { 2000, 1000, 500 }, { 4000, 2000, 1000 }, { 3, 2, 1 } };
+		public static readonly int[] FinishNowGoods = { RewardMoney, RewardMoney, RewardMoney, RewardGem };
 		/// <summary>Seconds between two free normal seeds, and their cap.</summary>
 		public const int NormalSeedSeconds = 3600, NormalSeedMax = 5;
-		/// <summary>Seed shop rows (seed type, count per buy, G price, unused).</summary>
-		public static readonly int[,] SeedShop = { { 0, 10, 9000, 1 }, { 1, 1, 5000, 0 }, { 2, 1, 15000, 0 }, { 3, 1, 50000, 0 } };
+		/// <summary>Seed shop rows in the shop's slot order (seed type, count per buy, G price, bonus seeds): organic and rare, 1 and 10.</summary>
+		public static readonly int[,] SeedShop = { { 1, 1, 5000, 0 }, { 1, 10, 45000, 1 }, { 2, 1, 15000, 0 }, { 2, 10, 135000, 1 } };
 		/// <summary>Carrot exchange rows (carrots paid, G received), setting type 10.</summary>
 		public static readonly int[,] CarrotExchange = { { 10, 10000 }, { 50, 60000 }, { 100, 130000 }, { 500, 700000 } };
 
@@ -390,13 +400,25 @@ namespace GameServer
 			var exchange = new HorseRace_SettingInfo { nValueType = 10 };
 			for (int i = 0; i < 4; i++) exchange.vecSettingValueInfo.Add(Value(CarrotExchange[i, 0], CarrotExchange[i, 1]));
 			list.Add(exchange);
+			// a tier's row carries the seconds its time left ends at (the client reads tiers 1 and 2 as the bounds of 0 and 1)
+			var finish = new HorseRace_SettingInfo { nValueType = 4 };
+			for (int seed = 0; seed < 4; seed++)
+				for (int tier = 0; tier < 3; tier++)
+					finish.vecSettingValueInfo.Add(Value(seed, tier, tier == 0 ? SeedMinutes[seed] * 60 : FinishNowMinutes[seed, tier - 1] * 60, FinishNowGoods[seed], FinishNowCost[seed, tier]));
+			list.Add(finish);
+			var upgrade = new HorseRace_SettingInfo { nValueType = 6 };
+			for (int type = 0; type < 2; type++)
+				for (int grade = 1; grade < 5; grade++) upgrade.vecSettingValueInfo.Add(Value(type, grade + 1, UpgradeGem[type, grade - 1]));
+			list.Add(upgrade);
 			return list;
 		}
 
-		/// <summary>Gems an instant completion costs for the minutes left.</summary>
-		public static int InstantCompleteGem(int secondsLeft)
+		/// <summary>The tier of finishing now for the seconds left, as the farm's gauge picks it.</summary>
+		public static int FinishNowTier(int seed, int secondsLeft)
 		{
-			return Math.Max(1, (secondsLeft + 599) / 600);
+			for (int tier = 0; tier < 3; tier++)
+				if (secondsLeft > FinishNowMinutes[seed, tier] * 60) return tier;
+			return 0;
 		}
 
 		//------------------------------------------------------------------
@@ -405,19 +427,21 @@ namespace GameServer
 		/// <summary>
 		/// Lucky-draw board: the items (LuckyDraw.Item 0..10 on the client: carrot small/big, gold
 		/// small/big, normal/organic/rare/legend seed, gem small/big/legendary), what each gives, and
-		/// its weight for the two carrot prices (ticket types 0 and 1) and the free ticket (2).
+		/// its weight for the normal board (ticket types 0 and 2, the free ticket) and the gold board
+		/// (ticket type 1). An item no tile of that board holds has weight 0 (the normal board has no
+		/// big gem, the gold board no normal seed; neither has the legendary gem).
 		/// </summary>
 		public static readonly int[] LuckyRewardType = { RewardCarrot, RewardCarrot, RewardMoney, RewardMoney, RewardNormalSeed, RewardOrganicSeed, RewardRareSeed, RewardLegendSeed, RewardGem, RewardGem, RewardGem };
 		public static readonly int[] LuckyValues = { 5, 30, 10000, 100000, 2, 1, 1, 1, 1, 5, 20 };
-		public static readonly int[] LuckyWeightSmall = { 30, 4, 30, 3, 15, 6, 3, 1, 6, 2, 0 };
-		public static readonly int[] LuckyWeightBig = { 15, 10, 15, 10, 10, 10, 8, 4, 10, 6, 2 };
+		public static readonly int[] LuckyWeightSmall = { 30, 4, 30, 3, 15, 6, 3, 1, 6, 0, 0 };
+		public static readonly int[] LuckyWeightBig = { 15, 10, 15, 10, 0, 10, 8, 4, 10, 6, 0 };
 		/// <summary>Carrots a draw costs for ticket types 0 and 1 (the client's CommonDefine LuckyDraw_Carrot1/2 must hold the same).</summary>
 		public static readonly int[] LuckyDrawCarrot = { 10, 30 };
 
 		/// <summary>
 		/// Roulette settings as RouletteGameScene reads them: type 1 chip units per CHIP_TYPE (gold,
 		/// silver, bronze), type 2 cost of one unit per goods type (2 = G, 4 = carrots), type 3 the
-		/// bet limit in units, type 4 big (1) and mega (2) win thresholds.
+		/// bet limit in chips a spin may hold, type 4 big (1) and mega (2) win thresholds.
 		/// </summary>
 		public static readonly int[] RouletteChipUnits = { 0, 100, 10, 1 };
 		public const int RouletteUnitMoney = 1000, RouletteUnitCarrot = 2, RouletteBetLimit = 100;
@@ -469,20 +493,27 @@ namespace GameServer
 		public static readonly int[] ChatCategories = { 1, 2 };
 		public const int ChatChannelsPerCategory = 5, ChatChannelMax = 100;
 
+		/// <summary>
+		/// Club K grades 1..10 as the client's CLUBK_MASTER_DATA holds them: the exp needed (thousandths of a
+		/// dollar paid) and the grade's reward.
+		/// </summary>
+		public static readonly long[] ClubKRequired = { 3300, 10000, 45000, 100000, 200000, 500000, 1000000, 3000000, 5000000, 10000000 };
+		public static readonly int[] ClubKRewardTypes = { RewardTicket, RewardTicket, RewardTicket, RewardTicket, RewardTicket, RewardGem, RewardGem, RewardGem, RewardGem, RewardGem };
+		public static readonly int[] ClubKRewardCounts = { 5, 10, 30, 50, 100, 10, 15, 250, 500, 1000 };
+		public const int ClubKMax = 10;
+
 		public static List<HorseRace_ClubK_LevelInfo> ClubKLevels()
 		{
 			var list = new List<HorseRace_ClubK_LevelInfo>();
-			long[] money = { 10, 50, 100, 300, 1000 };
-			for (int i = 0; i < money.Length; i++) list.Add(new HorseRace_ClubK_LevelInfo { nLevel = i + 1, llRequiredMoney = money[i] });
+			for (int i = 0; i < ClubKRequired.Length; i++) list.Add(new HorseRace_ClubK_LevelInfo { nLevel = i + 1, llRequiredMoney = ClubKRequired[i] });
 			return list;
 		}
 
-		/// <summary>Club K exp (cents of dollars paid) needed for levels 1..5.</summary>
+		/// <summary>The Club K grade (0..10) an exp reaches.</summary>
 		public static int ClubKLevelOf(long exp)
 		{
-			long[] need = { 1000, 5000, 10000, 30000, 100000 };
 			int level = 0;
-			for (int i = 0; i < need.Length; i++) if (exp >= need[i]) level = i + 1;
+			for (int i = 0; i < ClubKRequired.Length; i++) if (exp >= ClubKRequired[i]) level = i + 1;
 			return level;
 		}
 
@@ -498,9 +529,12 @@ namespace GameServer
 			};
 		}
 
-		/// <summary>Daily attendance rewards (day 1..7) and the club K rewards shown beside them.</summary>
+		/// <summary>Daily attendance rewards by day of the week (1..7), repeated through the 4 weeks of the calendar.</summary>
 		public static readonly int[] AttendanceTypes = { RewardMoney, RewardCarrot, RewardTicket, RewardMoney, RewardCarrot, RewardTicket, RewardGem };
 		public static readonly int[] AttendanceCounts = { 10000, 5, 10, 30000, 10, 20, 5 };
+		/// <summary>The attendance calendar's Club K bonuses: one for the 7th day of each of the 4 weeks, then the 28-day bonus.</summary>
+		public const int AttendanceClubKType = RewardGem;
+		public static readonly int[] AttendanceClubKCounts = { 5, 5, 10, 10, 30 };
 
 		/// <summary>Connection-time event: hours of play today and their rewards.</summary>
 		public static readonly int[] ConnectionHours = { 1, 2, 3 };

@@ -75,6 +75,8 @@ namespace GameServer
 		public List<int> ConnectionRewardHours = new List<int>();
 		public List<string> UsedCoupons = new List<string>();
 		public List<int> TutorialsRewarded = new List<int>();
+		/// <summary>Tutorial status bits (llTutorialStatusFlag): 0x02 the collection tutorial's carrots and gems given, 0x04 its gold.</summary>
+		public long TutorialStatusFlag;
 		public List<int> SnsRewarded = new List<int>();
 		public int FriendInvitationCount;
 		public bool FriendInvitationRewarded;
@@ -87,6 +89,8 @@ namespace GameServer
 
 		public int LuckyItemType, LuckyItemValue;
 		public bool LuckyPending;
+		/// <summary>The lucky-draw prizes taken, newest first (the draw's list of winnings), at most 50.</summary>
+		public List<int> LuckyWonTypes = new List<int>(), LuckyWonValues = new List<int>();
 		public List<int> RouletteRecords = new List<int>();
 		public int RouletteLastChip;
 		public long RoulettePendingMoney;

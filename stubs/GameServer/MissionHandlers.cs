@@ -263,9 +263,11 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The gate challenge: card type 0 opens a card, 1 evolves an opened one, paid with the card's
-		/// carrot or gem price. Behind the three gates are the card and two money prizes; result 0 =
-		/// card, 1 and 2 = first and second money prize. Horse 0 is the client leaving the gates.
+		/// The gate challenge, paid with the card's carrot or gem price: card type 0 opens a card the member
+		/// lacks, 1 evolves an opened card (1 star, reward taken), 2 makes a chapter's ultimate card once every
+		/// basic card of the chapter is complete (2 stars, reward taken). Behind the three gates are the card and
+		/// two money prizes; result 0 = the card (its stars go up and its reward waits: the reward flag names the
+		/// card), 1 and 2 = the first and second money prize. Horse 0 is the client leaving the gates.
 		/// Errors: 1 no such horse, 2 the card is not in the state the type needs, 3 price not paid, 4 not enough carrots or gems.
 		/// </summary>
 		void Cmd_HorseRace_ChooseHorseLane_Req(Session s, Cmd_HorseRace_ChooseHorseLane_Req req)
@@ -281,12 +283,12 @@ namespace GameServer
 			{
 				Masters.Horse h = Masters.FindHorse(req.nHorseUniqueNo);
 				CardRecord card = m.Cards.Find(c => c.HorseNo == req.nHorseUniqueNo);
-				int state = card != null ? card.State : Masters.CardNone;
-				int oc = 0, og = 0, ec = 0, eg = 0, uc, ug;
+				int oc = 0, og = 0, ec = 0, eg = 0, uc = 0, ug = 0;
 				if (h != null) Masters.CardPrices(h, out oc, out og, out ec, out eg, out uc, out ug);
-				int priceCarrot = req.nCardType == 0 ? oc : ec, priceGem = req.nCardType == 0 ? og : eg;
+				int priceCarrot = req.nCardType == 0 ? oc : req.nCardType == 1 ? ec : uc;
+				int priceGem = req.nCardType == 0 ? og : req.nCardType == 1 ? eg : ug;
 				if (h == null) ans.nErrorCode = 1;
-				else if ((req.nCardType == 0 && state != Masters.CardNone) || (req.nCardType == 1 && state != Masters.CardOpened) || req.nCardType < 0 || req.nCardType > 1) ans.nErrorCode = 2;
+				else if (!CanChallenge(m, h, card, req.nCardType)) ans.nErrorCode = 2;
 				else if (!req.bTutorialMode && req.nCarrotUseCount < priceCarrot && req.nGemUseCount < priceGem) ans.nErrorCode = 3;
 				else if (req.nCarrotUseCount > m.Carrot || req.nGemUseCount > m.Gem) ans.nErrorCode = 4;
 				else
@@ -299,8 +301,9 @@ namespace GameServer
 					if (ans.nChallengeResult == 0)
 					{
 						if (card == null) m.Cards.Add(card = new CardRecord { HorseNo = h.No });
-						card.State = req.nCardType == 0 ? Masters.CardOpened : Masters.CardEvolution;
-						card.StarCount++;
+						card.State = req.nCardType == 0 ? Masters.CardOpened : req.nCardType == 1 ? Masters.CardEvolution : Masters.CardUltimate;
+						card.StarCount = req.nCardType + 1;
+						card.RewardFlag = h.No;
 						card.Exp += 10;
 						ans.ChallengeCard = Card(card);
 					}
@@ -313,42 +316,47 @@ namespace GameServer
 			Send(s, ans);
 		}
 
+		/// <summary>Whether the card is in the state a challenge of that type needs (see ChooseHorseLane).</summary>
+		static bool CanChallenge(Member m, Masters.Horse h, CardRecord card, int cardType)
+		{
+			if (cardType == 0) return !h.Ultimate && card == null;
+			if (cardType == 1) return !h.Ultimate && card != null && card.StarCount == 1 && card.RewardFlag == 0;
+			if (cardType != 2 || !h.Ultimate || card != null) return false;
+			foreach (Masters.Horse b in Masters.Roster)
+			{
+				if (b.Chapter != h.Chapter || b.Ultimate) continue;
+				CardRecord c = m.Cards.Find(x => x.HorseNo == b.No);
+				if (c == null || c.StarCount < 2 || c.RewardFlag != 0) return false;
+			}
+			return true;
+		}
+
 		/// <summary>
-		/// A chapter's reward, once every ordinary card of the chapter is evolved: the chapter's
-		/// ultimate card becomes ultimate, 10 gems and a club K level. The flag is the chapter number.
+		/// Takes the waiting reward of the card the flag names: gems by its stars; an ultimate card also
+		/// raises Club K one grade and opens the next chapter. A flag naming no waiting reward gets no answer.
 		/// </summary>
 		void Cmd_HorseRace_ChapterReward_Req(Session s, Cmd_HorseRace_ChapterReward_Req req)
 		{
 			Member m = s.Member;
+			CardRecord card = req.nChapterRewardFlag == 0 ? null : m.Cards.Find(c => c.RewardFlag == req.nChapterRewardFlag);
+			if (card == null)
+			{
+				Log("no waiting card reward " + req.nChapterRewardFlag);
+				return;
+			}
 			var ans = new Cmd_HorseRace_ChapterReward_Ans();
 			Wire.Complete(ans);
-			int chapter = req.nChapterRewardFlag;
-			Masters.Horse ultimate = null;
-			bool complete = true;
-			foreach (Masters.Horse h in Masters.Roster)
+			card.RewardFlag = 0;
+			ans.nRewardGem = Masters.CardRewardGem[card.StarCount];
+			m.Gem += ans.nRewardGem;
+			Masters.Horse h = Masters.FindHorse(card.HorseNo);
+			if (h.Ultimate)
 			{
-				if (h.Chapter != chapter) continue;
-				if (h.Ultimate) { ultimate = h; continue; }
-				CardRecord c = m.Cards.Find(x => x.HorseNo == h.No);
-				if (c == null || c.State < Masters.CardEvolution) complete = false;
+				m.ClubK = Math.Min(Masters.ClubKMax, m.ClubK + 1);
+				ans.nClubK = m.ClubK;
+				if (m.ChallengeChapter < 5 && m.ChallengeChapter == h.Chapter) m.ChallengeChapter++;
 			}
-			if (ultimate != null && complete)
-			{
-				CardRecord u = m.Cards.Find(x => x.HorseNo == ultimate.No);
-				if (u == null) m.Cards.Add(u = new CardRecord { HorseNo = ultimate.No });
-				if (u.State != Masters.CardUltimate)
-				{
-					u.State = Masters.CardUltimate;
-					u.StarCount++;
-					u.RewardFlag = 1;
-					m.Gem += 10;
-					m.ClubK = Math.Min(5, m.ClubK + 1);
-					ans.nRewardGem = 10;
-					ans.nClubK = m.ClubK;
-					if (m.ChallengeChapter < 5 && m.ChallengeChapter == chapter) m.ChallengeChapter++;
-				}
-				ans.TargetRewardCard = Card(u);
-			}
+			ans.TargetRewardCard = Card(card);
 			Send(s, ans);
 		}
 
@@ -365,7 +373,7 @@ namespace GameServer
 			int code = req.nRewardClubK > m.ClubK || req.nRewardClubK <= 0 ? 1 : req.nRewardClubK <= m.RewardedClubK ? 2 : 0;
 			if (code == 0)
 			{
-				for (int l = m.RewardedClubK + 1; l <= req.nRewardClubK; l++) GiftByMail(m, Masters.RewardGem, 5 * l, "ClubKReward_" + l);
+				for (int l = m.RewardedClubK + 1; l <= req.nRewardClubK; l++) GiftByMail(m, Masters.ClubKRewardTypes[l - 1], Masters.ClubKRewardCounts[l - 1], "ClubKReward_" + l);
 				m.RewardedClubK = req.nRewardClubK;
 			}
 			Send(s, new Cmd_HorseRace_ClubKReward_Ans { nErrorCode = code, nRewardClubK = m.RewardedClubK });
@@ -377,10 +385,10 @@ namespace GameServer
 			Member m = s.Member;
 			const int tutorial = 3, carrots = 10, gems = 5;
 			var ans = new Cmd_HorseRace_CollectionTutorialCarrotGem_Ans();
-			if (m.TutorialsRewarded.Contains(tutorial)) ans.nErrorCode = 1;
+			if (m.TutorialsRewarded.Contains(tutorial) || (m.TutorialStatusFlag & 0x02) != 0) ans.nErrorCode = 1;
 			else
 			{
-				m.TutorialsRewarded.Add(tutorial);
+				m.TutorialStatusFlag |= 0x02;
 				m.Carrot += carrots;
 				m.Gem += gems;
 				ans.nRewardCarrot = carrots;
@@ -469,19 +477,23 @@ namespace GameServer
 			bool stamp = m.AttendanceDay != Today();
 			if (stamp)
 			{
+				// the calendar runs 28 days (4 weeks of 7); the 7th day of a week adds the week's Club K bonus
+				// for Club K 4 and up, and the 28th the calendar's bonus
 				m.AttendanceDay = Today();
-				int day = m.AttendanceCount % 7;
+				int day = m.AttendanceCount % 28;
 				m.AttendanceCount++;
-				GiftByMail(m, Masters.AttendanceTypes[day], Masters.AttendanceCounts[day], "Attendance_" + (day + 1));
+				GiftByMail(m, Masters.AttendanceTypes[day % 7], Masters.AttendanceCounts[day % 7], "Attendance_" + (day + 1));
+				if (day % 7 == 6 && m.ClubK >= 4)
+					GiftByMail(m, Masters.AttendanceClubKType, Masters.AttendanceClubKCounts[day / 7], "Attendance_ClubK_" + (day / 7 + 1));
+				if (day == 27) GiftByMail(m, Masters.AttendanceClubKType, Masters.AttendanceClubKCounts[4], "Attendance_Bonus");
 				var table = new Cmd_HorseRace_Attendance_Reward_Table_Sig { bWhenLogin = true };
-				for (int i = 0; i < 7; i++)
-				{
-					table.vecDailyReward.Add(new HorseRace_DailyRewardInfo { nRewardType = Masters.AttendanceTypes[i], nCount = Masters.AttendanceCounts[i] });
-					table.vecClubKReward.Add(new HorseRace_DailyRewardInfo { nRewardType = Masters.AttendanceTypes[i], nCount = Masters.AttendanceCounts[i] * 2 });
-				}
+				for (int i = 0; i < 28; i++)
+					table.vecDailyReward.Add(new HorseRace_DailyRewardInfo { nRewardType = Masters.AttendanceTypes[i % 7], nCount = Masters.AttendanceCounts[i % 7] });
+				foreach (int count in Masters.AttendanceClubKCounts)
+					table.vecClubKReward.Add(new HorseRace_DailyRewardInfo { nRewardType = Masters.AttendanceClubKType, nCount = count });
 				Send(s, table);
 			}
-			Send(s, new Cmd_HorseRace_Attendance_Ans { nErrorCode = 0, bStamp = stamp, nClientValue = req.nClientValue, nAttendanceCount = (m.AttendanceCount - 1) % 7 + 1 });
+			Send(s, new Cmd_HorseRace_Attendance_Ans { nErrorCode = 0, bStamp = stamp, nClientValue = req.nClientValue, nAttendanceCount = (m.AttendanceCount - 1) % 28 + 1 });
 		}
 
 		void ConnectionDayCheck(Member m)
@@ -668,12 +680,15 @@ namespace GameServer
 			Send(s, ans);
 		}
 
-		/// <summary>Tutorial rewards (type 1 main, 2 other), once each; 1 = already given.</summary>
+		/// <summary>
+		/// Tutorial rewards, once each (1 = already given): type 1 the main tutorial's, 2 the carrot farm's (10 organic
+		/// seeds), 3 the collection's (50 tickets; its status bit 0x04). The client's popup shows the counts of types 2 and 3.
+		/// </summary>
 		void Cmd_HorseRace_Reward_Tutorial_Req(Session s, Cmd_HorseRace_Reward_Tutorial_Req req)
 		{
 			Member m = s.Member;
 			int code = 0;
-			if (req.nTutorialType < 1 || req.nTutorialType > 2) code = 2;
+			if (req.nTutorialType < 1 || req.nTutorialType > 3) code = 2;
 			else if (m.TutorialsRewarded.Contains(req.nTutorialType)) code = 1;
 			else
 			{
@@ -683,7 +698,12 @@ namespace GameServer
 					m.HorseTicket += TutorialRewardTickets;
 					m.Money += TutorialRewardMoney;
 				}
-				else m.Carrot = Math.Min(Masters.CarrotMax, m.Carrot + 10);
+				else if (req.nTutorialType == 3)
+				{
+					m.TutorialStatusFlag |= 0x04;
+					m.HorseTicket += 50;
+				}
+				else m.OrganicSeed += 10;
 			}
 			Send(s, new Cmd_HorseRace_Reward_Tutorial_Ans { nErrorCode = code, nTutorialType = req.nTutorialType });
 		}

@@ -19,7 +19,6 @@ namespace GameServer
 		Phase _phase;
 		double _phaseStart, _lastSync;
 		bool _alarmSent;
-		int _chunksSent;
 
 		/// <summary>The running race's number (i64RaceSeq), order and phase ("Betting", "Racing", "Result"), for tests.</summary>
 		public long CurrentRaceNo { get { lock (_sync) return _race != null ? _race.RaceNo : 0; } }
@@ -31,10 +30,44 @@ namespace GameServer
 			get { return Settings.BettingSeconds + (Settings.RaceSeconds > 0 ? Settings.RaceSeconds : 120) + Settings.ResultSeconds; }
 		}
 
-		/// <summary>Length of the race phase of the running race.</summary>
+		/// <summary>
+		/// The client's race clock (GlobalTimer.playTime, RaceBorder): after RaceStart_Sig it plays the intro
+		/// (IntroSeconds), then race time runs 1.35 race seconds a second, 3 in the race's fast-forward window.
+		/// </summary>
+		const double RaceTimePerSecond = 1.35, FastRaceTimePerSecond = 3;
+
+		/// <summary>Seconds from the gates opening until the client's race clock shows race time r.</summary>
+		double RealSecondsOf(double r)
+		{
+			double s3 = _race.Speed3xStart, e3 = _race.Speed3xEnd;
+			if (r <= s3) return r / RaceTimePerSecond;
+			if (r <= e3) return s3 / RaceTimePerSecond + (r - s3) / FastRaceTimePerSecond;
+			return s3 / RaceTimePerSecond + (e3 - s3) / FastRaceTimePerSecond + (r - e3) / RaceTimePerSecond;
+		}
+
+		/// <summary>Length of the race phase: the intro and the race on the client's clock; a set RaceSeconds instead.</summary>
 		double RacePhaseSeconds
 		{
-			get { return Settings.RaceSeconds > 0 ? Settings.RaceSeconds : _race.Duration; }
+			get { return Settings.RaceSeconds > 0 ? Settings.RaceSeconds : Settings.IntroSeconds + RealSecondsOf(_race.Duration); }
+		}
+
+		/// <summary>
+		/// Race time t seconds into the race phase, as the client's race clock shows it (the sync's elapsed
+		/// time: a client behind it skips ahead). A set RaceSeconds spreads the race over it instead.
+		/// </summary>
+		double RaceClock(double t)
+		{
+			if (Settings.RaceSeconds > 0) return Math.Min(1.0, t / Settings.RaceSeconds) * _race.Duration;
+			double run = t - Settings.IntroSeconds;
+			if (run <= 0) return 0;
+			double lo = 0, hi = _race.Duration;
+			if (RealSecondsOf(hi) <= run) return hi;
+			for (int i = 0; i < 40; i++)
+			{
+				double mid = (lo + hi) / 2;
+				if (RealSecondsOf(mid) < run) lo = mid; else hi = mid;
+			}
+			return lo;
 		}
 
 		Race NewRace(double startsInSeconds)
@@ -98,7 +131,6 @@ namespace GameServer
 					if (Clock - _lastSync >= Settings.SyncIntervalSeconds) BroadcastSync();
 					break;
 				case Phase.Racing:
-					SendDueChunks(t);
 					if (t >= RacePhaseSeconds)
 					{
 						FinishRace();
@@ -135,9 +167,8 @@ namespace GameServer
 			}
 			else
 			{
-				// race time, scaled from the phase's clock to the simulated race
 				sync.nState = StateRacing;
-				double raceTime = _phase == Phase.Result ? _race.Duration : Math.Min(1.0, t / Math.Max(0.001, RacePhaseSeconds)) * _race.Duration;
+				double raceTime = _phase == Phase.Result ? _race.Duration : RaceClock(t);
 				sync.llTotalTm = (long)(_race.Duration * 1000);
 				sync.llElapsedTm = (long)(raceTime * 1000);
 			}
@@ -167,7 +198,6 @@ namespace GameServer
 			_phase = Phase.Betting;
 			_phaseStart = Clock;
 			_alarmSent = false;
-			_chunksSent = 0;
 			Log("race " + r.RaceNo + " (order " + r.Order + "): betting open");
 			HorseRace_NewRaceInfo info = r.Info(_horseStats);
 			foreach (Session s in RaceSessions())
@@ -185,7 +215,7 @@ namespace GameServer
 			BroadcastSync();
 		}
 
-		/// <summary>Intro = betting time, attention = the alarm time before betting ends, outro = result time (ms).</summary>
+		/// <summary>Intro = betting time, attention = the alarm time before betting ends, outro = result time (ms); the client keeps them unread.</summary>
 		void FillTimes(out long intro, out long attention, out long outro)
 		{
 			intro = (long)(Settings.BettingSeconds * 1000);
@@ -193,20 +223,50 @@ namespace GameServer
 			outro = (long)(Settings.ResultSeconds * 1000);
 		}
 
+		/// <summary>
+		/// Betting closes and the race starts: the race is run (simulated) already, so its frames and its
+		/// result go out with the start, ahead of the client's race clock (Horse takes each finisher's record
+		/// from the result, and the replay shows the winners from it); the bets are paid when the race clock
+		/// has the last horse home (FinishRace).
+		/// </summary>
 		void StartRace()
 		{
 			_race.FixDividends();
+			foreach (Bet b in _race.Bets)
+				b.Earn = (long)Math.Round(b.Count * Masters.MoneyPerTicket * _race.Payout(b.Type, b.Horse1, b.Horse2));
 			_phase = Phase.Racing;
 			_phaseStart = Clock;
 			Log("race " + _race.RaceNo + ": betting closed, race starts");
 			Cmd_HorseRace_RaceStart_Sig start = RaceStartSig();
+			Dictionary<long, List<Bet>> all = BetsByMember(_race);
 			foreach (Session s in RaceSessions())
 			{
 				Send(s, new Cmd_HorseRace_BettingEnd_Sig());
 				Send(s, start);
+				SendRaceRun(s, all);
 			}
-			SendDueChunks(0);
 			BroadcastSync();
+		}
+
+		Dictionary<long, List<Bet>> BetsByMember(Race r)
+		{
+			var perMember = new Dictionary<long, List<Bet>>();
+			foreach (Bet b in r.Bets)
+			{
+				List<Bet> list;
+				if (!perMember.TryGetValue(b.MemberNo, out list)) perMember[b.MemberNo] = list = new List<Bet>();
+				list.Add(b);
+			}
+			return perMember;
+		}
+
+		/// <summary>The running race's frames (every chunk) and its result.</summary>
+		void SendRaceRun(Session s, Dictionary<long, List<Bet>> all)
+		{
+			for (int k = 0; k < _race.ChunkCount; k++) Send(s, _race.Chunk(k));
+			List<Bet> mine;
+			all.TryGetValue(s.Member.MemberNo, out mine);
+			Send(s, RaceResultSig(_race, mine, all));
 		}
 
 		Cmd_HorseRace_RaceStart_Sig RaceStartSig()
@@ -218,46 +278,25 @@ namespace GameServer
 				nState = StateRacing,
 				llTotalTm = (long)(_race.Duration * 1000),
 				nRandomSeed = _race.Seed,
+				fSpeed3xStartTm = _race.Speed3xStart,
+				fSpeed3xEndTm = _race.Speed3xEnd,
 			};
 			for (int i = 0; i < _race.HorseCount; i++) _race.FillHorse(start.clHorseInfo[i], i, _horseStats);
 			return start;
 		}
 
-		/// <summary>The frame chunks go out spread over the race phase, the first one at the start.</summary>
-		void SendDueChunks(double t)
-		{
-			int total = _race.ChunkCount;
-			double part = t / Math.Max(0.001, RacePhaseSeconds);
-			int due = part >= 1 ? total : Math.Min(total, (int)(part * total) + 1);
-			while (_chunksSent < due)
-			{
-				Cmd_HorseRace_RaceFrameInfo_Sig chunk = _race.Chunk(_chunksSent);
-				foreach (Session s in RaceSessions()) Send(s, chunk);
-				_chunksSent++;
-			}
-		}
-
+		/// <summary>The race clock has the last horse home: every bet is paid against the result.</summary>
 		void FinishRace()
 		{
-			SendDueChunks(double.MaxValue);
 			Race r = _race;
 			FinishRaceRecords(r);
 			_phase = Phase.Result;
 			_phaseStart = Clock;
 			Log("race " + r.RaceNo + ": result " + string.Join(",", r.LaneByRank));
 
-			// settle every bet against the result
-			var perMember = new Dictionary<long, List<Bet>>();
+			Dictionary<long, List<Bet>> perMember = BetsByMember(r);
 			long totalBet = 0;
-			foreach (Bet b in r.Bets)
-			{
-				float odds = r.Payout(b.Type, b.Horse1, b.Horse2);
-				b.Earn = (long)Math.Round(b.Count * Masters.MoneyPerTicket * odds);
-				totalBet += b.Count;
-				List<Bet> list;
-				if (!perMember.TryGetValue(b.MemberNo, out list)) perMember[b.MemberNo] = list = new List<Bet>();
-				list.Add(b);
-			}
+			foreach (Bet b in r.Bets) totalBet += b.Count;
 			// a part of every bet feeds the jackpots
 			r.JackpotAmateur += totalBet * Masters.MoneyPerTicket / 100;
 			r.JackpotPro += totalBet * Masters.MoneyPerTicket / 200;
@@ -299,7 +338,6 @@ namespace GameServer
 			{
 				List<Bet> mine;
 				perMember.TryGetValue(s.Member.MemberNo, out mine);
-				Send(s, RaceResultSig(r, mine, perMember));
 				Send(s, BettingResultSig(r, s.Member, mine));
 				Send(s, ChangedUserInfoSig(s.Member));
 				if (s.Member.HorseTicket <= 0)
@@ -464,6 +502,8 @@ namespace GameServer
 				nOEConsecutiveWinCnt = m.OEWinStreak,
 				nHLConsecutiveWinCnt = m.HLWinStreak,
 				bExistReserveBetting = m.Reserve.Exist,
+				fSpeed3xStartTm = _race.Speed3xStart,
+				fSpeed3xEndTm = _race.Speed3xEnd,
 			};
 			long used = 0;
 			foreach (Bet b in _race.Bets)
@@ -485,13 +525,13 @@ namespace GameServer
 			if (_phase != Phase.Betting)
 			{
 				// a late comer starts the race at the sync's elapsed time (Enter_Race_Ans), so it gets
-				// the frames from the first one, and the result once it is out
-				for (int k = 0; k < _chunksSent; k++) Send(s, _race.Chunk(k));
+				// the frames from the first one and the result, and what it was paid once that is done
+				Dictionary<long, List<Bet>> all = BetsByMember(_race);
+				SendRaceRun(s, all);
 				if (_phase == Phase.Result)
 				{
-					var mine = new List<Bet>();
-					foreach (Bet b in _race.Bets) if (b.MemberNo == s.Member.MemberNo) mine.Add(b);
-					Send(s, RaceResultSig(_race, mine, new Dictionary<long, List<Bet>>()));
+					List<Bet> mine;
+					all.TryGetValue(s.Member.MemberNo, out mine);
 					Send(s, BettingResultSig(_race, s.Member, mine));
 				}
 			}

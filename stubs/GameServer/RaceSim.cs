@@ -49,8 +49,9 @@ namespace GameServer
 		public int[] RankOfLane;      // 1-based rank of each lane index
 		public int[] LaneByRank;      // 1-based lane numbers in finishing order
 		public float Duration;        // race time until every horse is home, plus a little
+		public float Speed3xStart, Speed3xEnd;   // race time the client plays at 3x (from the leader's 300 m to 500 m before the finish)
 
-		// pools (tickets); index = horse number - 1, quinella by the 9x8 ordered-pair index
+		// pools (tickets); index = horse number - 1, quinella by the client's pair index (PairIndex)
 		public readonly long[] PoolW = new long[9], PoolP = new long[9], PoolQ = new long[72], PoolOE = new long[2], PoolHL = new long[4];
 		public readonly List<Bet> Bets = new List<Bet>();
 		public bool Finished;
@@ -60,10 +61,13 @@ namespace GameServer
 		public float OddsW, OddsP1, OddsP2, OddsP3, OddsQ, OddsOE, OddsHL;
 		public int OEWinner, HLWinner;
 
-		/// <summary>Index into the 72 quinella slots (SyncInfo.array_9_8_Q_BetInfo) of the pair of 0-based horses i, j: i * 8 + (j &lt; i ? j : j - 1).</summary>
+		/// <summary>
+		/// Index into the quinella slots (SyncInfo.array_9_8_Q_BetInfo) of the pair of 0-based horses i, j, the
+		/// way the client reads them (Global.GetHorseIndex): the lower horse * 8 + the higher one.
+		/// </summary>
 		public static int PairIndex(int i, int j)
 		{
-			return i * 8 + (j < i ? j : j - 1);
+			return Math.Min(i, j) * 8 + Math.Max(i, j);
 		}
 
 		/// <summary>High/low group (1-based) of a horse number: groups of 3 with 9 horses, of 2 with 8 (BettingMain.GetHighLowMaxIndex).</summary>
@@ -132,7 +136,7 @@ namespace GameServer
 			for (int i = 0; i < n; i++)
 			{
 				stamina[i] = Horses[i].Stamina;
-				offset[i] = -4f + 1.3f * i;
+				offset[i] = 1.2f + 1.0f * i;   // the client's start slots (SimSplineTrack.InitStartPos)
 				targetOffset[i] = offset[i];
 				form[i] = 0.994f + (float)rng.NextDouble() * 0.012f - (Water > 14 ? 0.002f : 0f);
 				FinishTime[i] = -1;
@@ -188,14 +192,14 @@ namespace GameServer
 					}
 
 				}
-				// lateral places: a horse moves toward the rail, one horse width out for each horse
-				// running alongside (within 4 m) that is ahead of it or level and on an inner line
+				// lateral places: a horse moves toward the rail (the course line), one horse width out for
+				// each horse running alongside (within 4 m) that is ahead of it or level and on an inner line
 				for (int i = 0; i < n; i++)
 				{
 					int outside = 0;
 					for (int j = 0; j < n; j++)
 						if (j != i && Math.Abs(s[j] - s[i]) < 4f && (s[j] > s[i] || (s[j] == s[i] && offset[j] < offset[i]))) outside++;
-					targetOffset[i] = s[i] < 100 ? targetOffset[i] : -4f + 1.3f * outside;
+					targetOffset[i] = s[i] < 100 ? targetOffset[i] : 1.2f + 1.3f * outside;
 					offset[i] += Math.Max(-0.05f, Math.Min(0.05f, targetOffset[i] - offset[i]));
 				}
 				for (int i = 0; i < n; i++)
@@ -212,11 +216,16 @@ namespace GameServer
 					frame[1 + i * 5 + 4] = packed;
 				}
 				Frames.Add(frame);
+				float lead = 0;
+				for (int i = 0; i < n; i++) lead = Math.Max(lead, s[i]);
+				if (Speed3xStart == 0 && lead >= 300) Speed3xStart = t;
+				if (Speed3xEnd == 0 && lead >= Distance - 500) Speed3xEnd = t;
 				if (finished == n && t > winnerTime + 5) break;
 				if (t > 600) break;
 				t += FrameStep;
 			}
 			Duration = t;
+			if (Speed3xEnd <= Speed3xStart) Speed3xStart = Speed3xEnd = 0;
 			for (int i = 0; i < n; i++)
 			{
 				if (FinishTime[i] < 0) FinishTime[i] = t;
@@ -318,8 +327,8 @@ namespace GameServer
 				PoolP[i] = Math.Max(1, (long)(crowd * 0.8 * w[i] / sum));
 				PoolOE[(i + 1) % 2 == 1 ? 0 : 1] += PoolW[i] / 2;
 				PoolHL[GroupOf(i + 1) - 1] += PoolW[i] / 2;
-				for (int j = 0; j < n; j++)
-					if (j != i) PoolQ[PairIndex(i, j)] = Math.Max(1, (long)(crowd * 0.6 * w[i] * w[j] / (sum * sum)));
+				for (int j = i + 1; j < n; j++)
+					PoolQ[PairIndex(i, j)] = Math.Max(1, (long)(crowd * 1.2 * w[i] * w[j] / (sum * sum)));
 			}
 		}
 
@@ -340,8 +349,7 @@ namespace GameServer
 
 		public float OddsWin(int horseNo) { return Odds(Total(PoolW), PoolW[horseNo - 1], 1); }
 		public float OddsPlace(int horseNo) { return Odds(Total(PoolP), PoolP[horseNo - 1], 3); }
-		// both orders of a pair are kept in step, so either slot gives the pair's pool
-		public float OddsQuinella(int h1, int h2) { return Odds(Total(PoolQ) / 2, PoolQ[PairIndex(h1 - 1, h2 - 1)], 1); }
+		public float OddsQuinella(int h1, int h2) { return Odds(Total(PoolQ), PoolQ[PairIndex(h1 - 1, h2 - 1)], 1); }
 		public float OddsOddEven(int pick) { return Odds(Total(PoolOE), PoolOE[pick - 1], 1); }
 		public float OddsHighLow(int group) { return Odds(Total(PoolHL), PoolHL[group - 1], 1); }
 
@@ -351,10 +359,7 @@ namespace GameServer
 			{
 				case 1: PoolW[h1 - 1] += count; break;
 				case 2: PoolP[h1 - 1] += count; break;
-				case 3:
-					PoolQ[PairIndex(h1 - 1, h2 - 1)] += count;
-					PoolQ[PairIndex(h2 - 1, h1 - 1)] += count;
-					break;
+				case 3: PoolQ[PairIndex(h1 - 1, h2 - 1)] += count; break;
 				case 4: PoolOE[h1 - 1] += count; break;
 				case 5: PoolHL[h1 - 1] += count; break;
 			}
@@ -368,8 +373,8 @@ namespace GameServer
 				bool run = i < HorseCount;
 				sync.array_W_BetInfo[i] = run ? (long)Math.Round(OddsWin(i + 1) * 100) : 0;
 				sync.array_P_BetInfo[i] = run ? (long)Math.Round(OddsPlace(i + 1) * 100) : 0;
-				for (int j = 0; j < 9; j++)
-					if (j != i) sync.array_9_8_Q_BetInfo[PairIndex(i, j)] = run && j < HorseCount ? (long)Math.Round(OddsQuinella(i + 1, j + 1) * 100) : 0;
+				for (int j = i + 1; j < 9; j++)
+					sync.array_9_8_Q_BetInfo[PairIndex(i, j)] = j < HorseCount ? (long)Math.Round(OddsQuinella(i + 1, j + 1) * 100) : 0;
 			}
 			sync.array_OddEven[0] = (long)Math.Round(OddsOddEven(1) * 100);
 			sync.array_OddEven[1] = (long)Math.Round(OddsOddEven(2) * 100);
@@ -450,7 +455,7 @@ namespace GameServer
 			HorseRace_SIM_BetInfo bi = info.clBetInfo;
 			bi.i64WinBetMoney = Total(PoolW) * Masters.MoneyPerTicket;
 			bi.i64PlaceBetMoney = Total(PoolP) * Masters.MoneyPerTicket;
-			bi.i64QuinellaBetMoney = Total(PoolQ) / 2 * Masters.MoneyPerTicket;
+			bi.i64QuinellaBetMoney = Total(PoolQ) * Masters.MoneyPerTicket;
 			bi.i64OddEvenBetMoney = Total(PoolOE) * Masters.MoneyPerTicket;
 			bi.i64HighLowBetMoney = Total(PoolHL) * Masters.MoneyPerTicket;
 			bi.i64TotalBetMoney = bi.i64WinBetMoney + bi.i64PlaceBetMoney + bi.i64QuinellaBetMoney + bi.i64OddEvenBetMoney + bi.i64HighLowBetMoney;

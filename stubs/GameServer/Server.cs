@@ -418,6 +418,7 @@ namespace GameServer
 				FreeLuckyTicket = Settings.StartFreeLuckyTicket,
 				AnnouncementTicket = Settings.StartAnnouncementTicket,
 				OptionInfo = Settings.StartOptionInfo,
+				TutorialStatusFlag = Settings.StartTutorialStatusFlag,
 				NormalSeedTime = Now(),
 			};
 			_members[memberNo] = m;

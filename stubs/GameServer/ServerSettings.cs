@@ -16,13 +16,15 @@ namespace GameServer
 		/// <summary>Betting open (paddock): from the next race's info to the end of betting.</summary>
 		public double BettingSeconds = 60;
 		/// <summary>
-		/// The race: from the start signal to the result; 0 = as long as the simulated race (until
-		/// the last horse is home), with the frames sent in step with the race time. A set value
-		/// spreads the frames over it instead, so a short one (tests) only sends them sooner.
+		/// The race: from the start signal to the settled bets; 0 = as the client plays it: its intro
+		/// (IntroSeconds), then its race clock until the last horse is home. A set value spreads the
+		/// race clock (the syncs' elapsed race time) over it instead; the clients catch up by skipping.
 		/// </summary>
 		public double RaceSeconds = 0;
-		/// <summary>The result: from the result and the settled bets to the next race's info.</summary>
-		public double ResultSeconds = 20;
+		/// <summary>What the client plays after the race start signal before the gates open: its intro camera (12 s) and the 3 s to the start.</summary>
+		public double IntroSeconds = 15;
+		/// <summary>The result: from the settled bets to the next race's info (the client's replay of the finish and its ceremony).</summary>
+		public double ResultSeconds = 40;
 		/// <summary>Time between two race sync signals while betting is open or the race runs.</summary>
 		public double SyncIntervalSeconds = 5;
 		/// <summary>Time before the end of betting at which the time alarm goes out.</summary>
@@ -44,6 +46,8 @@ namespace GameServer
 		/// 0 = no tutorial done yet.
 		/// </summary>
 		public long StartOptionInfo = 0;
+		/// <summary>Tutorial status bits of a new member (llTutorialStatusFlag: 0x02, 0x04 the collection tutorial's rewards taken); 0 = none.</summary>
+		public long StartTutorialStatusFlag = 0;
 
 		/// <summary>Betting limits per race sent at login and checked on each bet.</summary>
 		public int LimitBettingTicketPerRace = 100;

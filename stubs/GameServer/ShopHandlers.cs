@@ -141,7 +141,7 @@ namespace GameServer
 
 		void AddClubKExp(Member m, Masters.Item it)
 		{
-			m.ClubKExp += (long)Math.Round(it.Price * 100);
+			m.ClubKExp += (long)Math.Round(it.Price * 1000);
 			m.ClubK = Math.Max(m.ClubK, Masters.ClubKLevelOf(m.ClubKExp));
 		}
 
@@ -296,11 +296,8 @@ namespace GameServer
 		{
 			Member m = s.Member;
 			var ans = new Cmd_HorseRace_Start_LuckyDraw_Ans { nErrorCode = 0, nCarrot = m.Carrot, nFreeLuckyTicket = m.FreeLuckyTicket };
-			for (int i = 0; i < Masters.LuckyValues.Length; i++)
-			{
-				ans.vecItemTypeList.Add(i);
-				ans.vecItemValueList.Add(Masters.LuckyValues[i]);
-			}
+			ans.vecItemTypeList.AddRange(m.LuckyWonTypes);
+			ans.vecItemValueList.AddRange(m.LuckyWonValues);
 			Send(s, ans);
 		}
 
@@ -340,6 +337,13 @@ namespace GameServer
 			{
 				m.LuckyPending = false;
 				Grant(m, Masters.LuckyRewardType[m.LuckyItemType], m.LuckyItemValue);
+				m.LuckyWonTypes.Insert(0, m.LuckyItemType);
+				m.LuckyWonValues.Insert(0, m.LuckyItemValue);
+				if (m.LuckyWonTypes.Count > 50)
+				{
+					m.LuckyWonTypes.RemoveAt(50);
+					m.LuckyWonValues.RemoveAt(50);
+				}
 				ans.nItemType = m.LuckyItemType;
 				ans.nItemValue = m.LuckyItemValue;
 			}
@@ -366,7 +370,13 @@ namespace GameServer
 			Send(s, ans);
 		}
 
-		/// <summary>1 = a bet is malformed, 2 = over the bet limit, 3 = not enough G or carrots, 4 = the last spin's win is not taken yet.</summary>
+		/// <summary>The numbers (0..37) a bet's cell list covers; an outside bet's list also names its own box (201 and up), which is no number.</summary>
+		static List<int> BetNumbers(HorseRace_RouletteBetInfo b)
+		{
+			return b.vecNumList.FindAll(n => n >= 0 && n <= 37);
+		}
+
+		/// <summary>One entry per chip. 1 = a bet is malformed, 2 = more chips than the bet limit, 3 = not enough G or carrots, 4 = the last spin's win is not taken yet.</summary>
 		void Cmd_HorseRace_Spin_Roulette_Req(Session s, Cmd_HorseRace_Spin_Roulette_Req req)
 		{
 			Member m = s.Member;
@@ -375,8 +385,7 @@ namespace GameServer
 			bool bad = req.vecBetInfo.Count == 0;
 			foreach (HorseRace_RouletteBetInfo b in req.vecBetInfo)
 			{
-				if (b.nBetChipType < 1 || b.nBetChipType >= Masters.RouletteChipUnits.Length || b.vecNumList.Count == 0 || Masters.RoulettePrizePerUnit(b.vecNumList.Count) == 0) { bad = true; break; }
-				foreach (int n in b.vecNumList) if (n < 0 || n > 37) bad = true;
+				if (b.nBetChipType < 1 || b.nBetChipType >= Masters.RouletteChipUnits.Length || Masters.RoulettePrizePerUnit(BetNumbers(b).Count) == 0) { bad = true; break; }
 				int u = Masters.RouletteChipUnits[b.nBetChipType];
 				units += u;
 				if (b.nBetAssetType == 2) costMoney += u * Masters.RouletteUnitMoney;
@@ -384,7 +393,7 @@ namespace GameServer
 				else bad = true;
 			}
 			if (bad) ans.nErrorCode = 1;
-			else if (units > Masters.RouletteBetLimit) ans.nErrorCode = 2;
+			else if (req.vecBetInfo.Count > Masters.RouletteBetLimit) ans.nErrorCode = 2;
 			else if (m.Money < costMoney || m.Carrot < costCarrot) ans.nErrorCode = 3;
 			else if (m.RoulettePendingMoney > 0) ans.nErrorCode = 4;
 			else
@@ -395,7 +404,10 @@ namespace GameServer
 				int win = _rng.Next(38);
 				long money = 0;
 				foreach (HorseRace_RouletteBetInfo b in req.vecBetInfo)
-					if (b.vecNumList.Contains(win)) money += Masters.RouletteChipUnits[b.nBetChipType] * Masters.RoulettePrizePerUnit(b.vecNumList.Count);
+				{
+					List<int> numbers = BetNumbers(b);
+					if (numbers.Contains(win)) money += Masters.RouletteChipUnits[b.nBetChipType] * Masters.RoulettePrizePerUnit(numbers.Count);
+				}
 				m.RoulettePendingMoney = money;
 				m.RouletteRecords.Add(win);
 				if (m.RouletteRecords.Count > 10) m.RouletteRecords.RemoveAt(0);

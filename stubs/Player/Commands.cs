@@ -13,7 +13,7 @@ namespace Player
 	/// <summary>
 	/// click Type.Method [arg]  calls that method on the active component of that type, as an inspector-wired button does
 	/// input Type.field text    sets the UIInput (or UIToggle / UISlider value) in that field, as typing does
-	/// screen                   prints the active UI: each active panel's labels, in order
+	/// screen                   prints the active UI: each active panel's labels (name: text), in order
 	/// wait seconds             lets time pass
 	/// quit
 	/// </summary>
@@ -113,7 +113,10 @@ namespace Player
 			else throw new ArgumentException(field + " is not an input, toggle or slider");
 		}
 
-		/// <summary>The text of the active labels, grouped by the active panel they sit in, panels by depth.</summary>
+		/// <summary>
+		/// The active labels (their object's name, then their text), grouped by the active panel they sit in, panels by
+		/// depth; fully transparent panels are left out.
+		/// </summary>
 		public static string Screen()
 		{
 			var groups = new SortedDictionary<int, List<string>>();
@@ -121,12 +124,12 @@ namespace Player
 			var order = new List<UIPanel>();
 			foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>().OrderBy(l => l.GetInstanceID()))
 			{
-				if (!label.enabled || string.IsNullOrEmpty(label.text)) continue;
+				if (!label.enabled || string.IsNullOrEmpty(label.text) || Transparent(label)) continue;
 				UIPanel panel = label.GetComponentInParent<UIPanel>();
 				int key = panel == null ? int.MinValue : order.IndexOf(panel);
 				if (panel != null && key < 0) { order.Add(panel); key = order.Count - 1; }
 				if (!groups.ContainsKey(key)) { groups[key] = new List<string>(); names[key] = panel == null ? "(no panel)" : panel.name; }
-				groups[key].Add(label.text);
+				groups[key].Add(label.name + ": " + label.text);
 			}
 			var sb = new StringBuilder();
 			foreach (var key in groups.Keys.OrderBy(k => k == int.MinValue ? int.MinValue : order[k].depth).ThenBy(k => k))
@@ -136,6 +139,17 @@ namespace Player
 			}
 			if (sb.Length == 0) sb.Append("(nothing shown)\n");
 			return sb.ToString();
+		}
+
+		/// <summary>Whether a panel the label sits in has alpha 0 (NGUI draws nothing of it).</summary>
+		static bool Transparent(UILabel label)
+		{
+			for (Transform t = label.transform; t != null; t = t.parent)
+			{
+				UIPanel panel = t.GetComponent<UIPanel>();
+				if (panel != null && panel.alpha <= 0f) return true;
+			}
+			return false;
 		}
 
 		static object Convert(string text, Type type)

@@ -1,21 +1,375 @@
 // Part of the start that stands in for the Unity player: the quick-menu root (menu bar and its window panels) kept across scenes.
+using System.Reflection;
 using UnityEngine;
 
 namespace Player
 {
 	public static partial class Content
 	{
+		/// <summary>The quick-menu root's layer: its own, so that popups (layer 0) go under the scene's UI root, not under it.</summary>
+		const int QuickMenuLayer = 5;
+
 		static partial void RegisterQuickMenu()
 		{
+			// the window of each QUICKMENUWND_TYPE (FRIEND, MYINFO, CHAT, RANKING, MAIL), instantiated by QuickMenuManager
+			string[] windows = { "Prefabs/QuickMenu/PanelFriendInfo", "Prefabs/QuickMenu/PanelMyInfo", "Prefabs/QuickMenu/PanelChat",
+				"Prefabs/QuickMenu/PanelRanking", "Prefabs/QuickMenu/PanelMailBox" };
+			RegisterQuickMenuWindows(windows);
+			RegisterQuickMenuItems();
+
 			// QuickMenuResourceLauncher instantiates it once; DontDestroy keeps it across scene loads
 			Engine.RegisterPrefab("Prefabs/QuickMenuRoot", () =>
 			{
 				GameObject root = Build.Object("QuickMenuRoot");
+				root.layer = QuickMenuLayer;
 				root.AddComponent<UIRoot>();
 				root.AddComponent<DontDestroy>();
-				root.AddComponent<UIRootQuickMenu>();
+				UIRootQuickMenu uiRoot = root.AddComponent<UIRootQuickMenu>();
+
+				QuickMenuManager manager = Build.Object<QuickMenuManager>("QuickMenuManager", root);
+				SocialData.Set(uiRoot, "_quickMenuManager", manager);
+				GameObject[] prefabs = new GameObject[windows.Length];
+				for (int i = 0; i < windows.Length; i++) prefabs[i] = Resources.Load<GameObject>(windows[i]);
+				SocialData.Set(manager, "_goPrefab", prefabs);
+
+				// the menu bar: one toggle per window
+				QuickMenu bar = SocialData.Panel<QuickMenu>(manager.gameObject, "QuickMenu", 10, true);
+				SocialData.Set(bar, "_toggleMenu", Build.Array<UIToggle>(bar.gameObject, "BtnMenu", windows.Length));
+
+				// the background and the title bar shown behind and above an open window
+				PanelBG bg = SocialData.Panel<PanelBG>(manager.gameObject, "PanelBG", 1, false);
+				manager._panelBG = bg;
+				PanelQuickMenuTitle title = SocialData.Panel<PanelQuickMenuTitle>(manager.gameObject, "PanelQuickMenuTitle", 20, false);
+				SocialData.Set(title, "_quickMenu", Build.Object<QuickMenuTitle>("QuickMenuTitle", title.gameObject));
+				manager._quickMenuTitle = title;
+
+				// the chat balloon: the panel itself is what ShowChattingNoti switches on
+				PanelChattingNoti noti = SocialData.Panel<PanelChattingNoti>(manager.gameObject, "PanelChattingNoti", 30, false);
+				ChattingNoti chattingNoti = Build.Object<ChattingNoti>("ChattingNoti", noti.gameObject);
+				SocialData.Set(noti, "_goChattingNoti", noti.gameObject);
+				SocialData.Set(noti, "_chattingNoti", chattingNoti);
+				GameObject chatMsg = Build.Object("ChatMsg", chattingNoti.gameObject);
+				SocialData.Set(chattingNoti, "_goChattingNoti", noti.gameObject);
+				SocialData.Set(chattingNoti, "_goChatMsg", chatMsg);
+				SocialData.Set(chattingNoti, "_labelMsg", Build.Object<UILabel>("LabelMsg", chatMsg));
+				manager._panelChattingNoti = noti;
+
+				// the panels Global shows and hides
+				PanelShop shop = SocialData.Panel<PanelShop>(manager.gameObject, "PanelShop", 100, false);
+				SocialData.Set(shop, "_goShop", BuildShop(shop.gameObject));
+				SocialData.Panel<PanelRaceInfo>(manager.gameObject, "PanelRaceInfo", 40, false);
+				SocialData.Panel<PanelBettingResult>(manager.gameObject, "PanelBettingResult", 40, false);
+				SocialData.Panel<PanelBettingHowTo>(manager.gameObject, "PanelBettingHowTo", 40, false);
+				SocialData.Panel<PanelMyBetingInfoWnd>(manager.gameObject, "PanelMyBetingInfoWnd", 40, true);
+				SocialData.Panel<PanelAchievement>(manager.gameObject, "PanelAchievement", 40, false);
+				SocialData.Panel<PanelTutorial>(manager.gameObject, "PanelTutorial", 200, true);
+
+				Engine.FillFields(root);
+				foreach (Transform t in root.GetComponentsInChildren<Transform>(true)) t.gameObject.layer = QuickMenuLayer;
+				// what starts hidden in the prefab
+				SocialData.Get<GameObject>(bg, "_bg").SetActive(false);
+				SocialData.Get<GameObject>(SocialData.Get<QuickMenuTitle>(title, "_quickMenu"), "_goBtnPrev").SetActive(false);
 				return root;
 			});
+		}
+
+		/// <summary>The shop the shop panel holds (ShopManager and its tabs, the coupon popup).</summary>
+		static GameObject BuildShop(GameObject parent)
+		{
+			ShopManager manager = Build.Object<ShopManager>("Shop", parent);
+			GameObject go = manager.gameObject;
+			ShopMain main = Build.Object<ShopMain>("ShopMain", go);
+			ShopClubK clubK = Build.Object<ShopClubK>("ShopClubK", go);
+			ShopGem gem = Build.Object<ShopGem>("ShopGem", go);
+			ShopGTicket gTicket = Build.Object<ShopGTicket>("ShopGTicket", go);
+			ShopCarrot carrot = Build.Object<ShopCarrot>("ShopCarrot", go);
+			SocialData.Set(manager, "_shopMain", main);
+			SocialData.Set(manager, "_shopClubK", clubK);
+			SocialData.Set(manager, "_shopGem", gem);
+			SocialData.Set(manager, "_shopGTicket", gTicket);
+			SocialData.Set(manager, "_shopCarrot", carrot);
+
+			// one slot per product the market sells in each tab (3 gem packs, 2 G packs, 2 ticket packs, 2 carrot packs for gems)
+			SocialData.Set(gem, "_itemGem", SocialData.Items<ItemGem>(gem.gameObject, "ItemGem", 3));
+			SocialData.Set(gTicket, "_itemGCoin", SocialData.Items<ItemGold>(gTicket.gameObject, "ItemGold", 2));
+			SocialData.Set(gTicket, "_itemTicket", SocialData.Items<ItemTicket>(gTicket.gameObject, "ItemTicket", 2));
+			SocialData.Set(carrot, "_itemCarrotLeft", SocialData.Items<ItemCarrot>(carrot.gameObject, "ItemCarrotGem", 2));
+			SocialData.Set(carrot, "_itemCarrotRight", new ItemCarrot[0]);
+			SocialData.Set(clubK, "_itemClubK", new ItemClubK[0]);
+
+			PopupCoupon coupon = SocialData.Panel<PopupCoupon>(go, "PopupCoupon", 0, false);
+			SocialData.Set(manager, "_coupon", coupon);
+			return go;
+		}
+
+		/// <summary>The windows of the quick menu, one prefab each.</summary>
+		static void RegisterQuickMenuWindows(string[] paths)
+		{
+			Engine.RegisterPrefab(paths[0], () =>
+			{
+				PanelFriendInfo panel = SocialData.Window<PanelFriendInfo>("PanelFriendInfo");
+				FriendInfo info = Build.Object<FriendInfo>("FriendInfo", panel.gameObject);
+				FriendTutorial tutorial = Build.Object<FriendTutorial>("FriendTutorial", panel.gameObject);
+				tutorial.gameObject.SetActive(false);
+				SocialData.Set(tutorial, "_friendInfo", info);
+				SocialData.Set(panel, "_friendInfo", info.gameObject);
+				SocialData.Set(panel, "_friendTutorial", tutorial);
+
+				FriendInfo_MyFriend myFriend = SocialData.FriendList<FriendInfo_MyFriend>(info.gameObject, "MyFriend");
+				FriendInfo_Recommend recommend = SocialData.FriendList<FriendInfo_Recommend>(info.gameObject, "Recommend");
+				FriendInfo_Accept accept = SocialData.FriendList<FriendInfo_Accept>(info.gameObject, "Accept");
+				info._myFriend = myFriend.gameObject;
+				info._recommend = recommend.gameObject;
+				info._accept = accept.gameObject;
+				SocialData.Set(info, "objRookieIndicatorParents", Build.Object("RookieIndicatorParent", info.gameObject));
+				SocialData.Set(info, "_tabMyFriend", SocialData.Tab(info.gameObject, "TabMyFriend", 1, myFriend.gameObject));
+				SocialData.Set(info, "_tabRecommend", SocialData.Tab(info.gameObject, "TabRecommend", 1, recommend.gameObject));
+				SocialData.Set(info, "_tabAccept", SocialData.Tab(info.gameObject, "TabAccept", 1, accept.gameObject));
+
+				// the search result row above the recommendations: a friend row of its own
+				ItemSearchFriend search = Build.Object<ItemSearchFriend>("ItemSearchFriend", recommend.gameObject);
+				SocialData.FriendRow(search.gameObject);
+				recommend._itemSearchFriend = search;
+				recommend._inputNick = SocialData.Input(recommend.gameObject, "InputNick");
+				Engine.FillFields(panel.gameObject);
+				return panel.gameObject;
+			});
+
+			Engine.RegisterPrefab(paths[1], () =>
+			{
+				MyInfo info = SocialData.Window<MyInfo>("PanelMyInfo");
+				GameObject total = Build.Object("TotalInfo", info.gameObject);
+				Build.Object<MyInfo_Info>("MyInfo_Info", total);
+				Build.Object<MyInfo_NicknameInfo>("MyInfo_NicknameInfo", total);
+				Build.Object<MyInfo_LevelInfo>("MyInfo_LevelInfo", total);
+				Build.Object<MyInfo_ResourceInfo>("MyInfo_ResourceInfo", total);
+				Build.Object<MyInfo_DetailInfo>("MyInfo_DetailInfo", total);
+				MyInfo_Like like = Build.Object<MyInfo_Like>("MyInfo_Like", total);
+				SocialData.Set(like, "_prefabItemFriendLike", Resources.Load<GameObject>("Prefabs/QuickMenu/ItemLikeFriend"));
+				MyInfo_HorseKeepingBook book = Build.Object<MyInfo_HorseKeepingBook>("HorseKeepingBook", info.gameObject);
+				SocialData.Set(book, "_infiniteListPanel", SocialData.List(book.gameObject, "Prefabs/QuickMenu/ItemHorseKeepingBookList"));
+				MyInfo_Result result = Build.Object<MyInfo_Result>("Result", info.gameObject);
+				result._infiniteListPanel = SocialData.List(result.gameObject, "Prefabs/QuickMenu/ItemHorseKeepingBookList");
+				SocialData.Set(info, "_tabTotalInfo", SocialData.Tab(info.gameObject, "TabTotalInfo", 1, total));
+				SocialData.Set(info, "_tabHouseKeepingBook", SocialData.Tab(info.gameObject, "TabHouseKeepingBook", 1, book.gameObject));
+				SocialData.Set(info, "_tabResult", SocialData.Tab(info.gameObject, "TabResult", 1, result.gameObject));
+				Engine.FillFields(info.gameObject);
+				return info.gameObject;
+			});
+
+			Engine.RegisterPrefab(paths[2], () =>
+			{
+				PanelChat panel = SocialData.Window<PanelChat>("PanelChat");
+				Chatting chatting = Build.Object<Chatting>("Chatting", panel.gameObject);
+				SocialData.Set(panel, "_chatting", chatting.gameObject);
+				ChattingAll all = SocialData.ChatList<ChattingAll>(chatting.gameObject, "ChattingAll");
+				ChattingWhisper whisper = SocialData.ChatList<ChattingWhisper>(chatting.gameObject, "ChattingWhisper");
+				ChattingAnnounce announce = SocialData.ChatList<ChattingAnnounce>(chatting.gameObject, "ChattingAnnounce");
+				UIInput allInput = SocialData.Input(all.gameObject, "InputMsg");
+				SocialData.Set(all, "_inputMsg", allInput);
+				whisper._inputMsg = SocialData.Input(whisper.gameObject, "InputMsg");
+				whisper._inputNickname = SocialData.Input(whisper.gameObject, "InputNickname");
+				announce._inputAnnounce = SocialData.Input(announce.gameObject, "InputAnnounce");
+				SocialData.Set(chatting, "_goChatting", new[] { all.gameObject, whisper.gameObject, announce.gameObject });
+				SocialData.Set(chatting, "_input", new[] { allInput, whisper._inputMsg, announce._inputAnnounce });
+				SocialData.Set(chatting, "_tabAll", SocialData.Tab(chatting.gameObject, "TabAll", 2, all.gameObject));
+				SocialData.Set(chatting, "_tabWhisper", SocialData.Tab(chatting.gameObject, "TabWhisper", 2, whisper.gameObject));
+				SocialData.Set(chatting, "_tabAnnounce", SocialData.Tab(chatting.gameObject, "TabAnnounce", 2, announce.gameObject));
+				// the channel number field: the label Chatting reads is the input's own label
+				UIInput channelNum = SocialData.Input(chatting.gameObject, "InputChannelNum");
+				SocialData.Set(chatting, "_inputChannelNum", channelNum);
+				SocialData.Set(chatting, "_labelChannelNum", channelNum.label);
+
+				// the channel drop-down: one item per chat category
+				DropDownListChannel dropDown = Build.Object<DropDownListChannel>("DropDownListChannel", chatting.gameObject);
+				SocialData.Set(chatting, "_dropDownListChannel", dropDown);
+				GameObject[] channelItems = Build.Objects(dropDown.gameObject, "ChannelItem", 4);
+				UILabel[] channelNames = new UILabel[channelItems.Length];
+				for (int i = 0; i < channelItems.Length; i++) channelNames[i] = Build.Object<UILabel>("LabelChannelName", channelItems[i]);
+				SocialData.Set(dropDown, "_goChannelItem", channelItems);
+				SocialData.Set(dropDown, "_labelChannelName", channelNames);
+				Engine.FillFields(panel.gameObject);
+				SocialData.Get<GameObject>(chatting, "_goEmoticonContainer").SetActive(false);
+				return panel.gameObject;
+			});
+
+			Engine.RegisterPrefab(paths[3], () =>
+			{
+				RankingListPopulator list = SocialData.Window<RankingListPopulator>("PanelRanking");
+				list.itemPrefab = Resources.Load<GameObject>("Prefabs/QuickMenu/RankingItem");
+				list.sectionPrefab = Build.Object("Section", list.gameObject);
+				Engine.FillFields(list.gameObject);
+				return list.gameObject;
+			});
+
+			Engine.RegisterPrefab(paths[4], () =>
+			{
+				PanelMailBox panel = SocialData.Window<PanelMailBox>("PanelMailBox");
+				MailBox mailBox = Build.Object<MailBox>("MailBox", panel.gameObject);
+				AniMailIconReceive ani = Build.Object<AniMailIconReceive>("AniMailIconReceive", panel.gameObject);
+				GameObject receiveAll = Build.Object("ReceiveAllGift", panel.gameObject);
+				receiveAll.SetActive(false);
+				SocialData.Set(panel, "_mailBox", mailBox.gameObject);
+				SocialData.Set(panel, "_aniMailIconReceive", ani);
+				SocialData.Set(panel, "_receiveAllGift", receiveAll);
+				SocialData.Set(mailBox, "_aniMailIconReceive", ani);
+				mailBox._ItemHeight = 120;
+				mailBox.ItemPrefab = Resources.Load<GameObject>("Prefabs/QuickMenu/ItemMail");
+				UITable table = Build.Object<UITable>("Table", mailBox.gameObject);
+				SocialData.Set(mailBox, "_table", table);
+				mailBox.ItemCloneParent = table.gameObject;
+				Engine.FillFields(panel.gameObject);
+				return panel.gameObject;
+			});
+		}
+
+		/// <summary>The rows the windows' lists clone.</summary>
+		static void RegisterQuickMenuItems()
+		{
+			Engine.RegisterPrefab("Prefabs/QuickMenu/ItemFriend", () =>
+			{
+				GameObject row = Build.Object("ItemFriend");
+				SocialData.FriendRow(row);
+				return row;
+			});
+			// a memo opens with a scale tween (played by OK), whose end marks the memo read
+			Engine.RegisterPrefab("Prefabs/QuickMenu/ItemMail", () =>
+			{
+				ItemMail item = Build.Object<ItemMail>("ItemMail");
+				Engine.FillFields(item.gameObject);
+				GameObject tween = SocialData.Get<GameObject>(item, "_goTween");
+				TweenScale open = tween.AddComponent<TweenScale>();
+				open.duration = 0.3f;
+				open.enabled = false;
+				open.onFinished.Add(new EventDelegate(item, "OnItemMailOpenAniFinished"));
+				SocialData.Get<UIPlayTween>(item, "_playTween").tweenTarget = tween;
+				SocialData.Get<GameObject>(item, "_goTweenSpriteBG").AddComponent<UISprite>();
+				return item.gameObject;
+			});
+			Engine.RegisterPrefab("Prefabs/QuickMenu/ChatContent", () =>
+			{
+				ChatContent item = Build.Object<ChatContent>("ChatContent");
+				Engine.FillFields(item.gameObject);
+				SocialData.Get<UILabel>(item, "_label").fontSize = 24;
+				return item.gameObject;
+			});
+			Engine.RegisterPrefab("Prefabs/QuickMenu/ItemLikeFriend", () =>
+			{
+				ItemLikeFriend item = Build.Object<ItemLikeFriend>("ItemLikeFriend");
+				Engine.FillFields(item.gameObject);
+				return item.gameObject;
+			});
+			Engine.RegisterPrefab("Prefabs/QuickMenu/ItemHorseKeepingBookList", () =>
+			{
+				ItemHorseKeepingBookList item = Build.Object<ItemHorseKeepingBookList>("ItemHorseKeepingBookList");
+				Engine.FillFields(item.gameObject);
+				return item.gameObject;
+			});
+			Engine.RegisterPrefab("Prefabs/QuickMenu/RankingItem", () =>
+			{
+				RankingItemBehavior item = Build.Object<RankingItemBehavior>("RankingItem");
+				Engine.FillFields(item.gameObject);
+				return item.gameObject;
+			});
+		}
+	}
+
+	/// <summary>Helpers for the social and quick-menu builders: what the inspector would set on the scripts' fields.</summary>
+	static class SocialData
+	{
+		const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		static FieldInfo Field(object owner, string name)
+		{
+			for (System.Type t = owner.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, AnyInstance | BindingFlags.DeclaredOnly);
+				if (f != null) return f;
+			}
+			throw new System.ArgumentException("no field " + name + " on " + owner.GetType().Name);
+		}
+
+		/// <summary>Sets an inspector field (public or [SerializeField]) of a script.</summary>
+		public static void Set(object owner, string name, object value) { Field(owner, name).SetValue(owner, value); }
+
+		public static T Get<T>(object owner, string name) { return (T)Field(owner, name).GetValue(owner); }
+
+		/// <summary>A panel under the parent (a UIPanel of that depth carrying T), shown or hidden as the prefab leaves it.</summary>
+		public static T Panel<T>(GameObject parent, string name, int depth, bool active) where T : Component
+		{
+			GameObject go = Build.Object(name, parent);
+			go.AddComponent<UIPanel>().depth = depth;
+			T c = go.AddComponent<T>();
+			go.SetActive(active);
+			return c;
+		}
+
+		/// <summary>The root of a quick-menu window prefab: a panel carrying T.</summary>
+		public static T Window<T>(string name) where T : Component
+		{
+			GameObject go = Build.Object(name);
+			go.AddComponent<UIPanel>().depth = 50;
+			return go.AddComponent<T>();
+		}
+
+		/// <summary>A tab: a grouped toggle whose UIToggledObjects shows its page while it is on.</summary>
+		public static UIToggle Tab(GameObject parent, string name, int group, GameObject page)
+		{
+			UIToggle toggle = Build.Object<UIToggle>(name, parent);
+			toggle.group = group;
+			toggle.gameObject.AddComponent<UIToggledObjects>().activate.Add(page);
+			return toggle;
+		}
+
+		/// <summary>A text field with the label that shows its text.</summary>
+		public static UIInput Input(GameObject parent, string name)
+		{
+			UIInput input = Build.Object<UIInput>(name, parent);
+			input.label = Build.Object<UILabel>("Label", input.gameObject);
+			return input;
+		}
+
+		/// <summary>count slots named prefix0.. for a shop tab, each a product row.</summary>
+		public static T[] Items<T>(GameObject parent, string prefix, int count) where T : Component
+		{
+			return Build.Array<T>(parent, prefix, count);
+		}
+
+		/// <summary>A friend row's scripts on go: ItemFriend, with the parents of its rookie-mission marks.</summary>
+		public static void FriendRow(GameObject go)
+		{
+			ItemFriend item = go.AddComponent<ItemFriend>();
+			Set(item, "objRookieIndicatorParents", Build.Objects(go, "RookieIndicatorParent", 4));
+			Engine.FillFields(go);
+		}
+
+		/// <summary>A friend list tab: a ScrollViewBasic cloning the friend row.</summary>
+		public static T FriendList<T>(GameObject parent, string name) where T : ScrollViewBasic
+		{
+			T list = Build.Object<T>(name, parent);
+			Set(list, "_nItemHeight", 120);
+			Set(list, "_prefab", Resources.Load<GameObject>("Prefabs/QuickMenu/ItemFriend"));
+			return list;
+		}
+
+		/// <summary>A chat list tab: a ChatScrollViewBasic cloning the chat line, in a scroll panel.</summary>
+		public static T ChatList<T>(GameObject parent, string name) where T : ChatScrollViewBasic
+		{
+			T list = Build.Object<T>(name, parent);
+			Set(list, "_nItemHeight", 30);
+			Set(list, "_prefab", Resources.Load<GameObject>("Prefabs/QuickMenu/ChatContent"));
+			Set(list, "_panelScrollView", Build.Object<UIPanel>("PanelScrollView", list.gameObject));
+			return list;
+		}
+
+		/// <summary>A list of infinite-list rows cloned from the item prefab at path.</summary>
+		public static DerbyInfiniteListPopulator List(GameObject parent, string itemPath)
+		{
+			DerbyInfiniteListPopulator list = Build.Object<DerbyInfiniteListPopulator>("List", parent);
+			list.gameObject.AddComponent<UIPanel>();
+			list.itemPrefab = Resources.Load<GameObject>(itemPath);
+			list.sectionPrefab = Build.Object("Section", list.gameObject);
+			return list;
 		}
 	}
 }

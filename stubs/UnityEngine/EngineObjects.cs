@@ -262,6 +262,9 @@ namespace UnityEngine
 			{
 				Type ft = f.FieldType;
 				if (!ReferenceEquals(f.GetValue(owner), null)) continue;
+				// Unity deserializes an array or list the scene data leaves unset as an empty one, never null
+				if (ft.IsArray) { f.SetValue(owner, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+				if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(owner, Activator.CreateInstance(ft)); continue; }
 				bool isGo = ft == typeof(GameObject);
 				bool isComp = typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !ft.ContainsGenericParameters
 					&& ft != typeof(Component) && ft != typeof(Behaviour) && ft != typeof(MonoBehaviour);

@@ -106,7 +106,8 @@ namespace UnityEngine
 		readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 		readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
 
-		internal Material() { }
+		// a material asset always has a shader (Unity's default one for a placeholder)
+		internal Material() { shader = Shader.Find("Standard"); }
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source)
 		{

@@ -71,6 +71,37 @@ public sealed class GameSession : IDisposable
 	/// <summary>`screen`.</summary>
 	public string Screen() { return Commands.Screen(); }
 
+	/// <summary>
+	/// From a fresh start to the lobby as a new user goes: the guest login and its confirmation, then on the nickname
+	/// popup (once the suggested name is checked) the nickname typed, the first world and OK; ticks until the lobby runs.
+	/// </summary>
+	public void EnterLobby(string nick = "Tester")
+	{
+		Assert.True(TickUntil(() => Find<LoginPopup>() != null), "no login popup\n" + Log);
+		Click("LoginPopup.OnGuestBtnClicked");
+		Assert.True(TickUntil(() => Find<MsgBox>() != null), "no guest confirmation\n" + Log);
+		Click("MsgBox.OnMsgBoxYesClicked");
+		Assert.True(TickUntil(() => NickMark("_goNickPossible") || NickMark("_goNickImpossible")), "no nickname popup\n" + Log);
+		Input("PopupNickWorld._inputNick", nick);
+		Click("PopupNickWorld.OnClickWorld1");
+		Click("PopupNickWorld.OnClickOK");
+		Assert.True(TickUntil(LobbyRuns), "the lobby did not start\n" + Log);
+	}
+
+	/// <summary>Whether the nickname popup shows that mark of the server's check (_goNickPossible, _goNickImpossible).</summary>
+	public static bool NickMark(string mark)
+	{
+		PopupNickWorld popup = Find<PopupNickWorld>();
+		return popup != null && popup.transform.Find(mark).gameObject.activeSelf;
+	}
+
+	/// <summary>The lobby scene is loaded, started and its loading is over.</summary>
+	public static bool LobbyRuns()
+	{
+		return Find<LobbyScene>() != null && Global.Inst.SceneControl.m_CurScene == SCENE.LobbyScene
+			&& Global.Inst.SceneControl.SceneChange == SCENE.NONE;
+	}
+
 	/// <summary>The active component of T (the newest), or null.</summary>
 	public static T Find<T>() where T : Component
 	{

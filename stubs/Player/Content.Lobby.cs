@@ -1,0 +1,123 @@
+// Part of the start that stands in for the Unity player: the lobby scene (profile, currencies, race buttons, the game carousel).
+using UnityEngine;
+
+namespace Player
+{
+	public static partial class Content
+	{
+		static partial void RegisterLobby()
+		{
+			// an entry of the carousel (LobbyItemListView._prefabLobbyItem): icon, name (localized from the Lobby table), carrot count, selection mark
+			Engine.RegisterPrefab("Prefabs/Lobby/LobbyItem", () =>
+			{
+				GameObject root = Build.Object("LobbyItem");
+				root.AddComponent<UIWidget>();
+				LobbyItem item = root.AddComponent<LobbyItem>();
+				item._labelItemName = Build.Object<UILabel>("Name", root);
+				item._labelItemName.gameObject.AddComponent<UILocalize>();
+				return root;
+			});
+
+			// the mark the rookie mission puts on a lobby button (LobbyScene.objRookieIndicator)
+			Engine.RegisterPrefab("Prefabs/Lobby/RookieIndicator", () => Build.Object("RookieIndicator"));
+
+			// the first-run tutorial PanelTutorial opens in the lobby (characters with their text, touch regions, skip)
+			Engine.RegisterPrefab("Prefabs/Tutorial", () =>
+			{
+				GameObject root = Build.Object("Tutorial");
+				root.AddComponent<UIPanel>();
+				root.AddComponent<Tutorial>();
+				return root;
+			});
+
+			// the tutorial's skip question (Tutorial.OnClickSkip): Yes goes on with the tutorial, No ends it
+			Engine.RegisterPrefab("Prefabs/Popups/PopupTutorialSkip", () =>
+			{
+				GameObject root = Build.Object("PopupTutorialSkip");
+				root.AddComponent<UIPanel>();
+				root.AddComponent<PopupTutorialSkip>();
+				return root;
+			});
+
+			Engine.RegisterScene("LobbyScene", () =>
+			{
+				Build.Launcher();
+				GameObject ui = Build.UIRoot();
+
+				// the quick-menu root kept across scenes, made once
+				Build.Object<QuickMenuResourceLauncher>("QuickMenuResourceLauncher").m_goQuickMenuRootPrefab = Resources.Load<GameObject>("Prefabs/QuickMenuRoot");
+
+				LobbyScene lobby = Build.Controller<LobbyScene>(ui);
+				lobby.objRookieIndicator = Resources.Load<GameObject>("Prefabs/Lobby/RookieIndicator");
+				// the buttons a rookie-mission indicator can sit on, in the order of LobbyScene's names
+				// (event, notice, shop, timebonus, race, carrotbox, collection, quickmenu)
+				lobby.objRookieIndicatorParents = Build.Objects(lobby.gameObject, "RookieIndicatorParent", 8);
+				lobby._promotionOn = Build.Object("PromotionOn", lobby.gameObject);
+				lobby._promotionOn.SetActive(false);
+				// the debug label TestFontTexture writes the font's size to, not shown
+				lobby._label = Build.Object<UILabel>("FontTextureLabel", lobby.gameObject);
+				lobby._label.gameObject.SetActive(false);
+				lobby._tempPopupForShowLanaguage = LanguageShowingSettings(ui);
+
+				// the player's header: nickname, level, club badge, experience
+				Build.Object<LobbyProfile>("LobbyProfile", ui);
+
+				// the currencies: gem, carrot, horse tickets, G coins
+				LobbyTitle title = Build.Object<LobbyTitle>("LobbyTitle", ui);
+				title.gameObject.AddComponent<UIWidget>();
+
+				// the race buttons: betting, race info, my bets, booking
+				Build.Object<LobbyRaceInfo>("LobbyRaceInfo", ui);
+
+				// the carousel of game areas from the Lobby table
+				LobbyItemListView list = Build.Object<LobbyItemListView>("LobbyItemListView", ui);
+				GameObject scrollView = Build.Object("ScrollView", list.gameObject);
+				scrollView.AddComponent<UIPanel>();
+				scrollView.AddComponent<UIScrollView>();
+				GameObject grid = Build.Object("Grid", scrollView);
+				PrefabFields.Set(list, "_goScrollView", scrollView);
+				PrefabFields.Set(list, "_grid", grid);
+				PrefabFields.Set(list, "_prefabLobbyItem", Resources.Load<GameObject>("Prefabs/Lobby/LobbyItem"));
+			});
+		}
+
+		/// <summary>
+		/// The settings popup the lobby holds only so that its language page is drawn once (LobbyScene.TestFontTexture
+		/// turns it off and on): opened on that page, and invisible (its panel's alpha is 0).
+		/// </summary>
+		static PopupSetting LanguageShowingSettings(GameObject parent)
+		{
+			PopupSetting popup = Build.Object<PopupSetting>("PopupSettingForShowLanguage", parent);
+			popup.gameObject.AddComponent<UIPanel>().alpha = 0f;
+			// each option is an on/off pair of toggles in a group of its own; then the tabs, then the languages
+			int group = 100;
+			popup._finishingNoticeForBooking = TogglePair(popup.gameObject, "FinishingNoticeForBooking", ++group);
+			popup._noticeWhenCarrotIsDone = TogglePair(popup.gameObject, "NoticeWhenCarrotIsDone", ++group);
+			popup._eventNotification = TogglePair(popup.gameObject, "EventNotification", ++group);
+			popup._soundBGM = TogglePair(popup.gameObject, "SoundBGM", ++group);
+			popup._soundEffect = TogglePair(popup.gameObject, "SoundEffect", ++group);
+			popup._showChatBalloon = TogglePair(popup.gameObject, "ShowChatBalloon", ++group);
+			popup._soundComment = TogglePair(popup.gameObject, "SoundComment", ++group);
+			popup._tabBtn = Build.Array<UIToggle>(popup.gameObject, "Tab", 4);
+			++group;
+			foreach (UIToggle tab in popup._tabBtn) tab.group = group;
+			popup._ChangeLanguage = Build.Object("ChangeLanguage", popup.gameObject);
+			popup._languageSelect = Build.Array<UIToggle>(popup._ChangeLanguage, "Language", 6);
+			++group;
+			foreach (UIToggle language in popup._languageSelect)
+			{
+				language.group = group;
+				Build.Object<UILabel>("Label", language.gameObject);
+			}
+			PrefabFields.Set(popup, "_defLanguageOpen", true);
+			return popup;
+		}
+
+		static UIToggle[] TogglePair(GameObject parent, string name, int group)
+		{
+			UIToggle[] pair = Build.Array<UIToggle>(parent, name, 2);
+			foreach (UIToggle toggle in pair) toggle.group = group;
+			return pair;
+		}
+	}
+}
