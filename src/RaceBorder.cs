@@ -228,6 +228,8 @@ public class RaceBorder : MonoBehaviour
 		streamData = new HorseStreamData[nHorseCount];
 		listFinish.Clear();
 		listGrade.Clear();
+		// The result screens (ResultBestWinner, RaceEndUI) read the grades from GlobalData.
+		Singleton<GlobalData>.Inst.listGrade = listGrade;
 
 		for (int i = 0; i < nHorseCount; ++i)
 		{
@@ -253,6 +255,8 @@ public class RaceBorder : MonoBehaviour
 			data.remainLength = raceHorse.RemainLength;
 			data.strategy = STRATEGY_TRACK.NONE;
 
+			// Before the start the lanes are the grades.
+			raceHorse.CurGrade = i + 1;
 			horses[i] = raceHorse;
 			streamData[i] = data;
 			listGrade.Add(i);

@@ -243,9 +243,10 @@ namespace GameServer
 			return new Cmd_HorseRace_Master_Banner_Sig { nVersion = Version, strDownloadURL = "" };
 		}
 
-		public static readonly int[] LevelRewardLevels = { 3, 5, 10, 15, 20 };
-		public static readonly int[] LevelRewardTypes = { RewardCarrot, RewardTicket, RewardGem, RewardCarrot, RewardGem };
-		public static readonly int[] LevelRewardValues = { 10, 30, 5, 30, 10 };
+		/// <summary>The level-up event's 8 rewards (the event page shows 8, in the order of its item pictures: carrot, ticket, gem, carrot, ticket, gem, gem, gem).</summary>
+		public static readonly int[] LevelRewardLevels = { 3, 5, 10, 15, 20, 25, 30, 40 };
+		public static readonly int[] LevelRewardTypes = { RewardCarrot, RewardTicket, RewardGem, RewardCarrot, RewardTicket, RewardGem, RewardGem, RewardGem };
+		public static readonly int[] LevelRewardValues = { 10, 30, 5, 30, 50, 10, 20, 50 };
 
 		public static Cmd_HorseRace_Master_LevelRewardEvent_Sig LevelRewardEventMaster()
 		{
@@ -536,10 +537,19 @@ namespace GameServer
 		public const int AttendanceClubKType = RewardGem;
 		public static readonly int[] AttendanceClubKCounts = { 5, 5, 10, 10, 30 };
 
-		/// <summary>Connection-time event: hours of play today and their rewards.</summary>
-		public static readonly int[] ConnectionHours = { 1, 2, 3 };
-		public static readonly int[] ConnectionTypes = { RewardCarrot, RewardTicket, RewardGem };
-		public static readonly int[] ConnectionValues = { 5, 10, 2 };
+		/// <summary>
+		/// Connection-time event: its 4 stages of play today (the client's _nTimeEventRewardTime: 30 minutes, then 1, 2
+		/// and 3 hours; the stage "hour" 30 stands for 30 minutes, as the event page shows it) and their rewards.
+		/// </summary>
+		public static readonly int[] ConnectionHours = { 30, 1, 2, 3 };
+		public static readonly int[] ConnectionTypes = { RewardCarrot, RewardTicket, RewardMoney, RewardGem };
+		public static readonly int[] ConnectionValues = { 5, 10, 10000, 2 };
+
+		/// <summary>Seconds of play a connection-time stage needs.</summary>
+		public static long ConnectionSeconds(int hour)
+		{
+			return hour == 30 ? 30 * 60L : hour * 3600L;
+		}
 
 		/// <summary>Rewards a member can get once for sharing on a social network (SNS type → ticket count).</summary>
 		public const int SnsRewardTickets = 10;

@@ -518,7 +518,7 @@ namespace GameServer
 			{
 				tmBeginDate = new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds(),
 				tmEndDate = new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeSeconds() - 1,
-				nTodayConnectionTime = (int)(secs / 60),
+				nTodayConnectionTime = (int)secs,
 			};
 			for (int i = 0; i < Masters.ConnectionHours.Length; i++)
 			{
@@ -538,7 +538,7 @@ namespace GameServer
 			var ans = new Cmd_HorseRace_ConnectionTimeReward_Ans { nRewardHour = req.nRewardHour };
 			if (i < 0) ans.nErrorCode = 3;
 			else if (m.ConnectionRewardHours.Contains(req.nRewardHour)) ans.nErrorCode = 2;
-			else if (PlaySecondsToday(s) < req.nRewardHour * 3600L) ans.nErrorCode = 1;
+			else if (PlaySecondsToday(s) < Masters.ConnectionSeconds(req.nRewardHour)) ans.nErrorCode = 1;
 			else
 			{
 				m.ConnectionRewardHours.Add(req.nRewardHour);

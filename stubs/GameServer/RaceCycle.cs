@@ -25,6 +25,23 @@ namespace GameServer
 		public int CurrentRaceOrder { get { lock (_sync) return _race != null ? _race.Order : 0; } }
 		public string CurrentPhase { get { lock (_sync) return _race != null ? _phase.ToString() : ""; } }
 
+		/// <summary>The running race's odds of a bet (type 1-5, horse numbers or the group), as the syncs carry them (for tests).</summary>
+		public float CurrentOdds(int type, int horse1, int horse2 = 0)
+		{
+			lock (_sync)
+			{
+				switch (type)
+				{
+					case 1: return _race.OddsWin(horse1);
+					case 2: return _race.OddsPlace(horse1);
+					case 3: return _race.OddsQuinella(horse1, horse2);
+					case 4: return _race.OddsOddEven(horse1);
+					case 5: return _race.OddsHighLow(horse1);
+				}
+				return 0;
+			}
+		}
+
 		double CycleSeconds
 		{
 			get { return Settings.BettingSeconds + (Settings.RaceSeconds > 0 ? Settings.RaceSeconds : 120) + Settings.ResultSeconds; }

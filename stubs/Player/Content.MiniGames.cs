@@ -14,6 +14,8 @@ namespace Player
 			MiniGames.RegisterLuckyDraw();
 			MiniGames.RegisterRoulette();
 			MiniGames.RegisterCollection();
+			MiniGames.RegisterEvents();
+			MiniGames.RegisterGacha();
 		}
 	}
 
@@ -81,6 +83,15 @@ namespace Player
 
 		static GameObject Inactive(GameObject go) { go.SetActive(false); return go; }
 
+		/// <summary>A popup the scene holds (hidden until shown; PopupManager layers it by its panel).</summary>
+		static T ScenePopup<T>(Component owner, string field) where T : PopupBase
+		{
+			T popup = Part<T>(owner, field);
+			popup.gameObject.AddComponent<UIPanel>();
+			popup.gameObject.SetActive(false);
+			return popup;
+		}
+
 		/// <summary>A prefab asset a field refers to (built once as a template, never awakened).</summary>
 		static GameObject Asset(string path) { return Resources.Load<GameObject>(path); }
 
@@ -109,7 +120,6 @@ namespace Player
 				Build.Object<CarrotBoxProfile>("CarrotBoxProfile", ui);
 				CarrotBoxMiniGame games = Build.Object<CarrotBoxMiniGame>("CarrotBoxMiniGame", ui);
 				games._prefabCarrotBoxItem = Asset("Prefabs/CarrotBox/CarrotBoxItem");
-				Build.Object<PanelTutorial>("PanelTutorial", ui);
 			});
 		}
 
@@ -197,8 +207,6 @@ namespace Player
 				shop.carrotFarmShopSlot = Asset("Prefabs/CarrotFarm/CarrotFarmShopSlot").GetComponent<CarrotFarmShopSlot>();
 				shop.slotTerm = new Vector2(230f, -150f);
 				Set(scene, "carrotFarmShop", shop);
-
-				Build.Object<PanelTutorial>("PanelTutorial", ui);
 			});
 		}
 
@@ -233,7 +241,7 @@ namespace Player
 				rows.itemPrefab = Asset("Prefabs/LuckyDraw/DrawnItem");
 				rows.cellHeight = 80f;
 
-				Part<NotEnoughGoodsPopup>(scene, "_NotEnoughGoodsPopup").gameObject.SetActive(false);
+				ScenePopup<NotEnoughGoodsPopup>(scene, "_NotEnoughGoodsPopup");
 				Part<LuckyDrawTutorial>(scene, "_LuckyDrawTutorial").gameObject.SetActive(false);
 			});
 		}
@@ -339,12 +347,13 @@ namespace Player
 						"selectActive", Build.Object("selectActive", toggle.gameObject),
 						"btnTweenColor", Build.Object<TweenColor>("btnTweenColor", toggle.gameObject));
 				}
+				// (a currency's button tells the board once its toggle has switched)
 				foreach (string goodsField in new[] { "bettingSelectCarrot", "bettingSelectG" })
 				{
 					UIToggle toggle = Build.Object<UIToggle>(goodsField, ui);
 					toggle.group = 2;
 					toggle.optionCanBeNone = true;
-					toggle.onChange.Add(new EventDelegate(board, "OnSelectedGoods"));
+					toggle.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(board, "OnSelectedGoods"));
 					UILabelChange exchange = LabelLook(toggle.gameObject, "exchange");
 					UILabelChange count = LabelLook(toggle.gameObject, "count");
 					SetStruct(board, goodsField,
@@ -419,7 +428,7 @@ namespace Player
 				scene.labelSetCancelLast = LabelLook(Build.Object("btnCancelLast", ui), "label");
 				scene.btnCancelLast = scene.labelSetCancelLast.transform.parent.gameObject.AddComponent<UIButton>();
 
-				Part<RoulettePopup>(scene, "roulettePopup").gameObject.SetActive(false);
+				ScenePopup<RoulettePopup>(scene, "roulettePopup");
 			});
 		}
 
@@ -571,6 +580,125 @@ namespace Player
 			Collection.BenefitInfo benefit = Part<Collection.BenefitInfo>(clubK, "_BenefitInfo");
 			Parts<UISprite>(Part<Collection.Navigation>(benefit, "_Navigation"), "_arrSpriteNavi", 10);
 			clubK._uiPanel = clubK.gameObject.AddComponent<UIPanel>();
+		}
+
+		//--------------------------------------------------------------------------------------------
+		// events: the event scene's banner lists and its four event pages, and the event popups of the lobby
+
+		/// <summary>The attendance calendar: its day items are made from two item prefabs.</summary>
+		static void AttendParts(PopupAttendEventCtrl calendar)
+		{
+			Set(calendar, "dayItemPrefab", Asset("Prefabs/Event/AttendEventDayItem").GetComponent<AttendEventDayItem>());
+			Set(calendar, "day7ItemPrefab", Asset("Prefabs/Event/AttendEvent7thDayItem").GetComponent<AttendEvent7thDayItem>());
+		}
+
+		public static void RegisterEvents()
+		{
+			Engine.RegisterPrefab("Prefabs/Event/AttendEventDayItem", () => Build.Object<AttendEventDayItem>("AttendEventDayItem").gameObject);
+			Engine.RegisterPrefab("Prefabs/Event/AttendEvent7thDayItem", () => Build.Object<AttendEvent7thDayItem>("AttendEvent7thDayItem").gameObject);
+			Engine.RegisterPrefab("Prefabs/Event/LevelUpEventItem", () => Build.Object<LevelUpEventItem>("LevelUpEventItem").gameObject);
+			Engine.RegisterPrefab("Prefabs/Event/BannerItemING", () => Build.Object<BannerItemING>("BannerItemING").gameObject);
+			Engine.RegisterPrefab("Prefabs/Event/BannerItemConstant", () => Build.Object<BannerItemConstant>("BannerItemConstant").gameObject);
+			Engine.RegisterPrefab("Prefabs/Event/InviteFriendItem", () => Build.Object<InviteFriendItemBehavior>("InviteFriendItem").gameObject);
+
+			// the attendance calendar opened at the first lobby entry of a day (outside the event scene: no page list)
+			Engine.RegisterPrefab("Prefabs/Popups/PopupAttendEventCtrl", () =>
+			{
+				GameObject root = Build.Object("PopupAttendEventCtrl");
+				root.AddComponent<UIPanel>();
+				PopupAttendEventCtrl calendar = root.AddComponent<PopupAttendEventCtrl>();
+				Engine.LeaveEmpty(calendar, "_EventListView");
+				AttendParts(calendar);
+				return root;
+			});
+
+			// the login popups of the connection-time and invitation events, and the image event popups
+			Build.Popup<PopupEvent>("Prefabs/Popups/PopupEvent", popup => popup.labelPeopleCount = Build.Array<UILabel>(popup.gameObject, "labelPeopleCount", 4));
+			Build.Popup<ImageURLEventPopup>("Prefabs/Popups/ImageURLEventPopup");
+
+			Engine.RegisterScene("EventScene", () =>
+			{
+				Build.Launcher();
+				GameObject ui = Build.UIRoot();
+				EventScene scene = Build.Controller<EventScene>(ui);
+
+				// the event pages, side by side, shown one at a time over the banners
+				EventListView pages = Build.Object<EventListView>("EventListView", ui);
+				GameObject events = Build.Object("_goEvents", pages.gameObject);
+				Set(pages, "_goEvents", events);
+				Navigation dots = Part<Navigation>(pages, "_Navigation");
+				Set(dots, "spDot", Inactive(Build.Object<UISprite>("spDot", dots.gameObject).gameObject).GetComponent<UISprite>());
+
+				PopupAttendEventCtrl attend = Build.Object<PopupAttendEventCtrl>("PopupAttendEventCtrl", events);
+				Set(attend, "_EventListView", pages);
+				AttendParts(attend);
+
+				TimeonlineEventPopup timeOnline = Receiving<TimeonlineEventPopup>("TimeonlineEventPopup", events);
+				Parts<UISprite>(timeOnline, "spMyHourDot", 4);
+				Parts<UISprite>(timeOnline, "spAddItemBubble", 4);
+				Parts<TimeonlineEventItem>(timeOnline, "RewardItem", 4);
+
+				InviteFriendEventPopup invite = Receiving<InviteFriendEventPopup>("InviteFriendEventPopup", events);
+				Set(invite, "_EventListView", pages);
+				FriendListView friends = Part<FriendListView>(invite, "_FriendListView");
+				Set(friends, "_InviteFriendEventPopup", invite);
+				Part<DerbyInfiniteListPopulator>(friends, "_DerbyInfiniteListPopulator").itemPrefab = Asset("Prefabs/Event/InviteFriendItem");
+				Set(scene, "_InviteFriendEventPopup", invite);
+
+				LevelUpEventPopup levelUp = Receiving<LevelUpEventPopup>("LevelUpEventPopup", events);
+				Set(levelUp, "levelUpItemPrefab", Asset("Prefabs/Event/LevelUpEventItem").GetComponent<LevelUpEventItem>());
+				Part<LevelUpEventRewardPopup>(levelUp, "rewardPopup").gameObject.SetActive(false);
+
+				Set(pages, "_arrGoEvent", new[] { attend.gameObject, timeOnline.gameObject, invite.gameObject, levelUp.gameObject });
+				pages.gameObject.SetActive(false);
+
+				// the banners: a rotating list and a fixed grid; a banner opens its event page
+				EventSceneBannerListING rotating = Build.Object<EventSceneBannerListING>("EventSceneBannerListING", ui);
+				Set(rotating, "bannerItemINGPrefab", Asset("Prefabs/Event/BannerItemING").GetComponent<BannerItemING>());
+				Set(rotating, "_EventListView", pages);
+				Set(scene, "bannerList1", rotating);
+				EventSceneBannerListConstant grid = Build.Object<EventSceneBannerListConstant>("EventSceneBannerListConstant", ui);
+				Set(grid, "bannerItemConstantPrefab", Asset("Prefabs/Event/BannerItemConstant").GetComponent<BannerItemConstant>());
+				Set(grid, "_EventListView", pages);
+				Set(scene, "bannerList2", grid);
+			});
+		}
+
+		//--------------------------------------------------------------------------------------------
+		// the gacha slot machine (opened from the lobby's gacha button and the shop)
+
+		/// <summary>Labels a button of the slot shows in three states, each under its own object.</summary>
+		static void ButtonLabels(GachaSlot slot, string field, GameObject parent)
+		{
+			var labels = new UILabel[3];
+			for (int i = 0; i < labels.Length; i++) labels[i] = Build.Object<UILabel>("label", Build.Object(field + i, parent));
+			Set(slot, field, labels);
+		}
+
+		public static void RegisterGacha()
+		{
+			Engine.RegisterPrefab("Prefabs/Gacha/GachaHistoryItem", () => Build.Object<GachaHistoryItem>("GachaHistoryItem").gameObject);
+
+			Build.Popup<GachaSlot>("Prefabs/GachaSlot", slot =>
+			{
+				GameObject buttons = Build.Object("Buttons", slot.gameObject);
+				foreach (string field in new[] { "m_labelSpinA", "m_labelSpinB", "m_labelSpinC", "m_labelPriceA", "m_labelPriceB", "m_labelPriceC" })
+					ButtonLabels(slot, field, buttons);
+				// the reward table (a label per reward type), the gold counter (9 digits and their separators)
+				slot.m_rewards = Build.Array<UILabel>(slot.gameObject, "m_rewards", 8);
+				var digits = new RouletteOutcomeNum[11];
+				for (int i = 0; i < digits.Length; i++) digits[i] = Digit(slot.gameObject, "m_numbers" + i);
+				slot.m_numbers = digits;
+				// three reels of three symbols; a reel turns with its own clip
+				foreach (string reel in new[] { "m_symbols1", "m_symbols2", "m_symbols3" })
+				{
+					GameObject strip = Build.Object(reel, slot.gameObject);
+					strip.AddComponent<Animation>();
+					Set(slot, reel, Build.Array<GachaSymbol>(strip, "symbol", 3));
+				}
+				Build.Object<UIGrid>("Grid", slot.m_historyScroll.gameObject);
+				slot.m_historyItem = Asset("Prefabs/Gacha/GachaHistoryItem");
+			});
 		}
 
 		/// <summary>What a carrot field and a gem mine both hold: the upgrade sign and the done mark pointing back at the plot.</summary>

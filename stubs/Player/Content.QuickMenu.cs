@@ -57,7 +57,8 @@ namespace Player
 				// the panels Global shows and hides
 				PanelShop shop = SocialData.Panel<PanelShop>(manager.gameObject, "PanelShop", 100, false);
 				SocialData.Set(shop, "_goShop", BuildShop(shop.gameObject));
-				SocialData.Panel<PanelRaceInfo>(manager.gameObject, "PanelRaceInfo", 40, false);
+				PanelRaceInfo raceInfoPanel = SocialData.Panel<PanelRaceInfo>(manager.gameObject, "PanelRaceInfo", 40, false);
+				raceInfoPanel._raceInfo = BuildRaceInfo(raceInfoPanel.gameObject);
 				SocialData.Panel<PanelBettingResult>(manager.gameObject, "PanelBettingResult", 40, false);
 				SocialData.Panel<PanelBettingHowTo>(manager.gameObject, "PanelBettingHowTo", 40, false);
 				SocialData.Panel<PanelMyBetingInfoWnd>(manager.gameObject, "PanelMyBetingInfoWnd", 40, true);
@@ -71,6 +72,27 @@ namespace Player
 				SocialData.Get<GameObject>(SocialData.Get<QuickMenuTitle>(title, "_quickMenu"), "_goBtnPrev").SetActive(false);
 				return root;
 			});
+		}
+
+		/// <summary>
+		/// The race info window: a view with its tab and toggle for past races and one for the current and coming
+		/// ones, a mark per cup (RaceInfo.RACECUP_TYPE) and the record columns' choice.
+		/// </summary>
+		static RaceInfo BuildRaceInfo(GameObject parent)
+		{
+			RaceInfo info = Build.Object<RaceInfo>("RaceInfo", parent);
+			info._beforeView = Build.Objects(info.gameObject, "BeforeView", 1);
+			info._beforeDefaultToggle = Build.Array<UIToggle>(info.gameObject, "BeforeToggle", 1);
+			info._beforeDefaultTab = Build.Array<RaceInfoTab>(info.gameObject, "BeforeTab", 1);
+			info._currentComingView = Build.Objects(info.gameObject, "CurrentComingView", 1);
+			info._currentComingDefaultToggle = Build.Array<UIToggle>(info.gameObject, "CurrentComingToggle", 1);
+			info._currentComingDefaultTab = Build.Array<RaceInfoTab>(info.gameObject, "CurrentComingTab", 1);
+			SocialData.Set(info, "_goRaceCup", Build.Objects(info.gameObject, "RaceCup", 4));
+			// the choice of record columns: a button for each column after the first (GlobalData._bCustomSelect)
+			RaceRecordCustomPopup custom = Build.Object<RaceRecordCustomPopup>("RaceRecordCustomPopup", info.gameObject);
+			SocialData.Set(custom, "_customSelectBtn", Build.Array<CustomSelectBtn>(custom.gameObject, "CustomSelectBtn", 17));
+			SocialData.Set(info, "_raceRecordCustomPopup", custom);
+			return info;
 		}
 
 		/// <summary>The shop the shop panel holds (ShopManager and its tabs, the coupon popup).</summary>
@@ -90,15 +112,17 @@ namespace Player
 			SocialData.Set(manager, "_shopCarrot", carrot);
 
 			// one slot per product the market sells in each tab (3 gem packs, 2 G packs, 2 ticket packs, 2 carrot packs for gems)
-			SocialData.Set(gem, "_itemGem", SocialData.Items<ItemGem>(gem.gameObject, "ItemGem", 3));
-			SocialData.Set(gTicket, "_itemGCoin", SocialData.Items<ItemGold>(gTicket.gameObject, "ItemGold", 2));
-			SocialData.Set(gTicket, "_itemTicket", SocialData.Items<ItemTicket>(gTicket.gameObject, "ItemTicket", 2));
-			SocialData.Set(carrot, "_itemCarrotLeft", SocialData.Items<ItemCarrot>(carrot.gameObject, "ItemCarrotGem", 2));
+			SocialData.Set(gem, "_itemGem", Build.Array<ItemGem>(gem.gameObject, "ItemGem", 3));
+			SocialData.Set(gTicket, "_itemGCoin", Build.Array<ItemGold>(gTicket.gameObject, "ItemGold", 2));
+			SocialData.Set(gTicket, "_itemTicket", Build.Array<ItemTicket>(gTicket.gameObject, "ItemTicket", 2));
+			SocialData.Set(carrot, "_itemCarrotLeft", Build.Array<ItemCarrot>(carrot.gameObject, "ItemCarrotGem", 2));
 			SocialData.Set(carrot, "_itemCarrotRight", new ItemCarrot[0]);
 			SocialData.Set(clubK, "_itemClubK", new ItemClubK[0]);
 
 			PopupCoupon coupon = SocialData.Panel<PopupCoupon>(go, "PopupCoupon", 0, false);
 			SocialData.Set(manager, "_coupon", coupon);
+			// the shop shows when a shop button opens it
+			go.SetActive(false);
 			return go;
 		}
 
@@ -122,9 +146,9 @@ namespace Player
 				info._recommend = recommend.gameObject;
 				info._accept = accept.gameObject;
 				SocialData.Set(info, "objRookieIndicatorParents", Build.Object("RookieIndicatorParent", info.gameObject));
-				SocialData.Set(info, "_tabMyFriend", SocialData.Tab(info.gameObject, "TabMyFriend", 1, myFriend.gameObject));
-				SocialData.Set(info, "_tabRecommend", SocialData.Tab(info.gameObject, "TabRecommend", 1, recommend.gameObject));
-				SocialData.Set(info, "_tabAccept", SocialData.Tab(info.gameObject, "TabAccept", 1, accept.gameObject));
+				SocialData.Set(info, "_tabMyFriend", SocialData.Tab(info.gameObject, "TabMyFriend", 31, myFriend.gameObject));
+				SocialData.Set(info, "_tabRecommend", SocialData.Tab(info.gameObject, "TabRecommend", 31, recommend.gameObject));
+				SocialData.Set(info, "_tabAccept", SocialData.Tab(info.gameObject, "TabAccept", 31, accept.gameObject));
 
 				// the search result row above the recommendations: a friend row of its own
 				ItemSearchFriend search = Build.Object<ItemSearchFriend>("ItemSearchFriend", recommend.gameObject);
@@ -149,10 +173,10 @@ namespace Player
 				MyInfo_HorseKeepingBook book = Build.Object<MyInfo_HorseKeepingBook>("HorseKeepingBook", info.gameObject);
 				SocialData.Set(book, "_infiniteListPanel", SocialData.List(book.gameObject, "Prefabs/QuickMenu/ItemHorseKeepingBookList"));
 				MyInfo_Result result = Build.Object<MyInfo_Result>("Result", info.gameObject);
-				result._infiniteListPanel = SocialData.List(result.gameObject, "Prefabs/QuickMenu/ItemHorseKeepingBookList");
-				SocialData.Set(info, "_tabTotalInfo", SocialData.Tab(info.gameObject, "TabTotalInfo", 1, total));
-				SocialData.Set(info, "_tabHouseKeepingBook", SocialData.Tab(info.gameObject, "TabHouseKeepingBook", 1, book.gameObject));
-				SocialData.Set(info, "_tabResult", SocialData.Tab(info.gameObject, "TabResult", 1, result.gameObject));
+				result._infiniteListPanel = SocialData.List(result.gameObject, "Prefabs/QuickMenu/ItemBettingResultList");
+				SocialData.Set(info, "_tabTotalInfo", SocialData.Tab(info.gameObject, "TabTotalInfo", 32, total));
+				SocialData.Set(info, "_tabHouseKeepingBook", SocialData.Tab(info.gameObject, "TabHouseKeepingBook", 32, book.gameObject));
+				SocialData.Set(info, "_tabResult", SocialData.Tab(info.gameObject, "TabResult", 32, result.gameObject));
 				Engine.FillFields(info.gameObject);
 				return info.gameObject;
 			});
@@ -172,9 +196,9 @@ namespace Player
 				announce._inputAnnounce = SocialData.Input(announce.gameObject, "InputAnnounce");
 				SocialData.Set(chatting, "_goChatting", new[] { all.gameObject, whisper.gameObject, announce.gameObject });
 				SocialData.Set(chatting, "_input", new[] { allInput, whisper._inputMsg, announce._inputAnnounce });
-				SocialData.Set(chatting, "_tabAll", SocialData.Tab(chatting.gameObject, "TabAll", 2, all.gameObject));
-				SocialData.Set(chatting, "_tabWhisper", SocialData.Tab(chatting.gameObject, "TabWhisper", 2, whisper.gameObject));
-				SocialData.Set(chatting, "_tabAnnounce", SocialData.Tab(chatting.gameObject, "TabAnnounce", 2, announce.gameObject));
+				SocialData.Set(chatting, "_tabAll", SocialData.Tab(chatting.gameObject, "TabAll", 33, all.gameObject));
+				SocialData.Set(chatting, "_tabWhisper", SocialData.Tab(chatting.gameObject, "TabWhisper", 33, whisper.gameObject));
+				SocialData.Set(chatting, "_tabAnnounce", SocialData.Tab(chatting.gameObject, "TabAnnounce", 33, announce.gameObject));
 				// the channel number field: the label Chatting reads is the input's own label
 				UIInput channelNum = SocialData.Input(chatting.gameObject, "InputChannelNum");
 				SocialData.Set(chatting, "_inputChannelNum", channelNum);
@@ -259,9 +283,18 @@ namespace Player
 				Engine.FillFields(item.gameObject);
 				return item.gameObject;
 			});
+			// the rows of my bets and of my winning bets, with their column lines
 			Engine.RegisterPrefab("Prefabs/QuickMenu/ItemHorseKeepingBookList", () =>
 			{
 				ItemHorseKeepingBookList item = Build.Object<ItemHorseKeepingBookList>("ItemHorseKeepingBookList");
+				item.spriteLineV = Build.Objects(item.gameObject, "LineV", 5);
+				Engine.FillFields(item.gameObject);
+				return item.gameObject;
+			});
+			Engine.RegisterPrefab("Prefabs/QuickMenu/ItemBettingResultList", () =>
+			{
+				ItemBettingResultList item = Build.Object<ItemBettingResultList>("ItemBettingResultList");
+				item.spriteLineV = Build.Objects(item.gameObject, "LineV", 4);
 				Engine.FillFields(item.gameObject);
 				return item.gameObject;
 			});
@@ -312,7 +345,7 @@ namespace Player
 			return go.AddComponent<T>();
 		}
 
-		/// <summary>A tab: a grouped toggle whose UIToggledObjects shows its page while it is on.</summary>
+		/// <summary>A tab: a toggle of the window's group whose UIToggledObjects shows its page while it is on.</summary>
 		public static UIToggle Tab(GameObject parent, string name, int group, GameObject page)
 		{
 			UIToggle toggle = Build.Object<UIToggle>(name, parent);
@@ -327,12 +360,6 @@ namespace Player
 			UIInput input = Build.Object<UIInput>(name, parent);
 			input.label = Build.Object<UILabel>("Label", input.gameObject);
 			return input;
-		}
-
-		/// <summary>count slots named prefix0.. for a shop tab, each a product row.</summary>
-		public static T[] Items<T>(GameObject parent, string prefix, int count) where T : Component
-		{
-			return Build.Array<T>(parent, prefix, count);
 		}
 
 		/// <summary>A friend row's scripts on go: ItemFriend, with the parents of its rookie-mission marks.</summary>

@@ -37,6 +37,8 @@ namespace Player
 				race.replayLength = 50f;
 				return race.gameObject;
 			});
+			RegisterBetting();
+			Engine.RegisterPrefab("Prefabs/RaceTrack/RookieIndicator", () => Build.Object("RookieIndicator"));
 			Engine.RegisterPrefab("Paddock", () =>
 			{
 				Paddock paddock = Build.Object<Paddock>("Paddock");
@@ -133,12 +135,16 @@ namespace Player
 			return group;
 		}
 
+		/// <summary>The layer the race cameras draw (the course and the horses).</summary>
+		const int RaceLayer = 9;
+
 		static readonly int[] RaceDistances = { 1000, 1200, 1400, 1700, 1900, 2000 };
 
 		/// <summary>
-		/// Track01 / TrackStraight: the splines of the course (SimSplineData) — a race track per distance
-		/// (SPLINE_1000 ... SPLINE_2000, each with its camera triggers), the way out past the finish
-		/// (SPLINE_OUT, where finished horses run on) and the paddock ring (SPLINE_PADDOCK).
+		/// Track01 / TrackStraight: the splines of the course (SimSplineData) — the way in, the way out past
+		/// the finish (SPLINE_OUT, where finished horses run on) and the paddock ring (SPLINE_PADDOCK) — and
+		/// beside them a race track per distance (SPLINE_1000 ... SPLINE_2000) with its camera triggers and
+		/// course features (the paddock switches the SimSplineData object off once it has its ring).
 		/// </summary>
 		static void BuildTracks(ADDITIVE_SCENE scene)
 		{
@@ -146,11 +152,12 @@ namespace Player
 			SimSplineData data = Build.Object<SimSplineData>("SimSplineData", root);
 			data.splineGroup = new CurvySplineBase[(int)SPLINE_TYPE.MAX];
 			data.splineTrack = new SimSplineTrack[(int)SPLINE_TYPE.MAX];
+			GameObject tracks = Build.Object("Tracks", root);
 			for (int i = 0; i < RaceDistances.Length; i++)
 			{
 				int distance = RaceDistances[i];
 				int slot = (int)SPLINE_TYPE.SPLINE_1000 + i;
-				CurvySplineGroup group = SplineGroup(data.gameObject, "Track" + distance, CourseSpline(data.gameObject, "Course", distance, 0f, distance, 0f));
+				CurvySplineGroup group = SplineGroup(tracks, "Track" + distance, CourseSpline(tracks, "Course", distance, 0f, distance, 0f));
 				SimSplineTrack track = group.gameObject.AddComponent<SimSplineTrack>();
 				track.length = distance;
 				track.camDataList = CameraTriggers(group.gameObject, distance);
@@ -198,6 +205,9 @@ namespace Player
 			data.transform.position = position;
 			data.camType = type;
 			data.camMoveType = move;
+			// testCam (an editor test camera) is empty in the scene data: the blank one is kept off
+			data.testCam = Build.Object<Camera>("testCam", data.gameObject);
+			data.testCam.enabled = false;
 			data.gameObject.SetActive(false);
 			return data;
 		}
@@ -214,7 +224,11 @@ namespace Player
 			Vector3 finish = Course.Point(0f, 0f, 0f);
 			for (int place = 1; place < 4; place++)
 			{
-				control.raceEvent[place].raceEnd = CameraData(control.gameObject, "End" + place, CAM_TYPE.RaceEnd, CAM_MOVE_TYPE.Fixed, finish + new Vector3(30f, 10f, -20f));
+				// the end shot travels along its own spline beside the last 100 m
+				RaceCameraData end = CameraData(control.gameObject, "End" + place, CAM_TYPE.RaceEnd, CAM_MOVE_TYPE.Spline, finish + new Vector3(30f, 10f, -100f));
+				end.camSpline = CourseSpline(end.gameObject, "CamSpline", 100f, 0f, 100f, 30f);
+				end.runLength = 100f;
+				control.raceEvent[place].raceEnd = end;
 				control.raceEvent[place].raceReplay = CameraData(control.gameObject, "Replay" + place, CAM_TYPE.RaceReplay, CAM_MOVE_TYPE.Fixed, finish + new Vector3(30f, 5f, 0f));
 				control.raceEvent[place].raceCeremony = new[] { CameraData(control.gameObject, "Ceremony" + place, CAM_TYPE.Ceremony, CAM_MOVE_TYPE.Fixed, finish + new Vector3(20f, 5f, 40f)) };
 			}
@@ -223,6 +237,7 @@ namespace Player
 		static Camera RaceCamera(GameObject parent, string name)
 		{
 			Camera camera = Build.Object<Camera>(name, parent);
+			camera.cullingMask = 1 << RaceLayer;
 			camera.gameObject.AddComponent<CameraBody>();
 			camera.gameObject.AddComponent<Colorful.GaussianBlur>();
 			return camera;
@@ -253,8 +268,9 @@ namespace Player
 			Build.Launcher();
 			GameObject ui = Build.UIRoot();
 			RaceTrackScene scene = Build.Controller<RaceTrackScene>(ui);
+			// the UI camera draws the UI layer only (the race cameras draw the race layer)
 			GameObject camera = Build.Object("Camera", ui);
-			camera.AddComponent<Camera>();
+			camera.AddComponent<Camera>().cullingMask = 1 << ui.layer;
 			camera.AddComponent<UICamera>();
 			RaceSet(scene, "_goBG", Build.Object("BG", camera));
 
@@ -265,10 +281,18 @@ namespace Player
 			RaceSet(scene, "_resultWnd", BuildResultWnd(camera));
 			BuildRaceEndUI(camera);
 
+			// the race buttons: betting, race info, my bets, booking (with its label)
 			LobbyRaceInfo raceInfo = Build.Object<LobbyRaceInfo>("LobbyRaceInfo", camera);
-			raceInfo._labelBooking = Build.Object<UILabel>("Label", Build.Object("_goButtonBooking", raceInfo.gameObject));
-			raceInfo._goButtonBooking = raceInfo._labelBooking.transform.parent.gameObject;
-			RaceSet(Build.Object<RaceRookieMissionIndicator>("RaceRookieMissionIndicator", camera), "objRookieIndicatorParents", new GameObject[0]);
+			raceInfo._goButtonBooking = Build.Object("BtnBooking", raceInfo.gameObject);
+			raceInfo._labelBooking = Build.Object<UILabel>("Label", raceInfo._goButtonBooking);
+			raceInfo._goButtonBetting = Build.Object("BtnBetting", raceInfo.gameObject);
+
+			// the rookie-mission marks on the race buttons, in the order of its names (betting, quick betting,
+			// auto betting and booking on the betting board, time bonus, booking)
+			RaceRookieMissionIndicator indicator = Build.Object<RaceRookieMissionIndicator>("RaceRookieMissionIndicator", camera);
+			RaceSet(indicator, "objRookieIndicator", Resources.Load<GameObject>("Prefabs/RaceTrack/RookieIndicator"));
+			RaceSet(indicator, "objRookieIndicatorParents", new[] { raceInfo._goButtonBetting, Build.Object("QuickBettingMark", camera), null, null,
+				Build.Object("TimeBonusMark", camera), raceInfo._goButtonBooking });
 		}
 
 		static void BuildSimUI(GameObject camera)
@@ -302,10 +326,31 @@ namespace Player
 			rank.trLocation = Build.Array<Transform>(rank.gameObject, "Location", 9);
 			rank.numCollection = Build.Objects(rank.gameObject, "NumCollection", 9);
 			race.simUIRank = rank;
-			race.simCharacterBroadcast = Build.Object<CharacterBroadcast>("CharacterBroadcast", race.gameObject);
-			race.simMyBettingInfoWnd = Build.Object<MyBettingInfoWnd>("MyBettingInfoWnd", race.gameObject);
+			CharacterBroadcast broadcast = Build.Object<CharacterBroadcast>("CharacterBroadcast", race.gameObject);
+			broadcast.m_LabelContent = Build.Object<UILabel>("Content", broadcast.gameObject);
+			broadcast.m_LabelContent.gameObject.AddComponent<UITextList>();
+			broadcast.m_LabelContent.gameObject.AddComponent<TypewriterEffect>();
+			race.simCharacterBroadcast = broadcast;
+			race.simMyBettingInfoWnd = BuildMyBettingInfoWnd(race.gameObject);
 			race.horseJcokeyInfo = horseJockeyInfo;
 			sim.raceUI = race;
+		}
+
+		/// <summary>My bets during the race: the totals of my tickets standing to win by bet type, and the list of my bets.</summary>
+		static MyBettingInfoWnd BuildMyBettingInfoWnd(GameObject parent)
+		{
+			MyBettingInfoWnd wnd = Build.Object<MyBettingInfoWnd>("MyBettingInfoWnd", parent);
+			MyBettingInfoWndTotal total = Build.Object<MyBettingInfoWndTotal>("Total", wnd.gameObject);
+			// lanes shown per group: odd or even up to 5, high/low up to 3, the quinella pair
+			foreach (var lanes in new[] { Tuple.Create("ExoticOE", 5), Tuple.Create("ExoticHL", 3), Tuple.Create("Quinella", 2) })
+			{
+				RaceSet(total, "_sprite" + lanes.Item1 + "LaneNum", Build.Array<UISprite>(total.gameObject, lanes.Item1 + "Lane", lanes.Item2));
+				RaceSet(total, "_sprite" + lanes.Item1 + "LaneNumCollection", Build.Array<UISprite>(total.gameObject, lanes.Item1 + "Collection", lanes.Item2));
+			}
+			foreach (string kind in new[] { "ExoticOE", "ExoticHL", "Win", "Show1", "Show2", "Show3", "Quinella" })
+				RaceSet(total, "_label" + kind + "Odds", Build.Array<UILabel>(total.gameObject, kind + "Odds", 1));
+			RaceSet(wnd, "_myBettingInfoWndTotal", total);
+			return wnd;
 		}
 
 		static SimCommonUIFade Fade(GameObject parent, string name)
@@ -354,6 +399,7 @@ namespace Player
 			}
 			RaceSet(quick, "labelQuinellaHorseNum", Build.Object<UILabel>("HorseNum", buttons[4]));
 			RaceSet(quick, "objBetButtons", buttons);
+			RaceSet(quick, "aniEffect", BetAnimation(quick.gameObject));
 			return quick;
 		}
 
@@ -361,6 +407,27 @@ namespace Player
 		{
 			ResultWnd wnd = Build.Object<ResultWnd>("ResultWnd", parent);
 			wnd.gameObject.AddComponent<UIPanel>();
+			// the best-winner window: a row per bet type (odd/even, high/low, win, place 1-3, quinella) with its odds, my
+			// winnings and the top earner; the winning lanes of each type; the frame and mark of my channel
+			ResultBestWinner best = Build.Object<ResultBestWinner>("ResultBestWinner", wnd.gameObject);
+			GameObject go = best.gameObject;
+			RaceSet(best, "_labelOdds", Build.Array<UILabel>(go, "Odds", 7));
+			RaceSet(best, "_labelWinningG", Build.Array<UILabel>(go, "WinningG", 7));
+			RaceSet(best, "_labelBestWinnerNick", Build.Array<UILabel>(go, "BestWinnerNick", 7));
+			RaceSet(best, "_labelBestWinnerG", Build.Array<UILabel>(go, "BestWinnerG", 7));
+			RaceSet(best, "_spriteMyWinner", Build.Array<UISprite>(go, "MyWinner", 7));
+			RaceSet(best, "_spriteHorseIdxNumExoticOvsE", Build.Array<UISprite>(go, "LaneOvsE", 5));
+			RaceSet(best, "_spriteHorseCollecExoticOvsE", Build.Array<UISprite>(go, "CollecOvsE", 5));
+			RaceSet(best, "_spriteHorseIdxNumExoticHvsL", Build.Array<UISprite>(go, "LaneHvsL", 3));
+			RaceSet(best, "_spriteHorseCollecExoticHvsL", Build.Array<UISprite>(go, "CollecHvsL", 3));
+			RaceSet(best, "_horseIdxNumQuinella", Build.Array<UISprite>(go, "LaneQuinella", 2));
+			RaceSet(best, "_horseCollecQuinella", Build.Array<UISprite>(go, "CollecQuinella", 2));
+			RaceSet(best, "_spriteFrame", Build.Array<UISprite>(go, "Frame", 1));
+			RaceSet(best, "_goIconChannelLevel", Build.Objects(go, "IconChannelLevel", 3));
+			RaceSet(best, "_animCoin1", Build.Array<Animator>(go, "Coin1_", 1));
+			RaceSet(best, "_animCoin2", Build.Array<Animator>(go, "Coin2_", 1));
+			RaceSet(best, "_animCoin3", Build.Array<Animator>(go, "Coin3_", 1));
+			RaceSet(wnd, "_ResultBestWinner", best);
 			RaceSet(wnd, "_goBGGrassland", new GameObject[0]);
 			RaceSet(wnd, "_goBGWater", new GameObject[0]);
 			wnd.gameObject.SetActive(false);
@@ -372,6 +439,105 @@ namespace Player
 			RaceEndUI end = Build.Object<RaceEndUI>("RaceEndUI", parent);
 			end._reply = Build.Object<Replay>("Replay", end.gameObject);
 			end._ceremony = Build.Object<Ceremony>("Ceremony", end.gameObject);
+		}
+
+		//------------------------------------------------------------------
+		// betting
+
+		static void RegisterBetting()
+		{
+			Engine.RegisterPrefab("Prefabs/Betting/BetWinShowButton", () => BetButtonPrefab<BetWinShowButton>("BetWinShowButton", 1).gameObject);
+			Engine.RegisterPrefab("Prefabs/Betting/BetQuinellaButton", () =>
+			{
+				BetQuinellaButton button = BetButtonPrefab<BetQuinellaButton>("BetQuinellaButton", 2);
+				RaceSet(button, "labelHorseNumber", Build.Object<UILabel>("HorseNumber", button.gameObject));
+				return button.gameObject;
+			});
+			Engine.RegisterPrefab("Prefabs/Betting/BetHighLowButton", () => BetButtonPrefab<BetHighLowButton>("BetHighLowButton", 3).gameObject);
+			Engine.RegisterPrefab("Prefabs/Betting/BetOneHorseNumberToggle", () =>
+			{
+				BetOneHorseNumberToggle toggle = Build.Object<BetOneHorseNumberToggle>("BetOneHorseNumberToggle");
+				toggle.gameObject.AddComponent<UIEventTrigger>();
+				return toggle.gameObject;
+			});
+			Engine.RegisterPrefab("Prefabs/Betting/BetHorseNumbersToggle", () =>
+			{
+				BetHorseNumbersToggle toggle = Build.Object<BetHorseNumbersToggle>("BetHorseNumbersToggle");
+				toggle.gameObject.AddComponent<UIEventTrigger>();
+				toggle.gameObject.AddComponent<BoxCollider>();
+				RaceSet(toggle, "spHorseNumber", Build.Array<UISprite>(toggle.gameObject, "Number", 5));
+				RaceSet(toggle, "spCollection", Build.Array<UISprite>(toggle.gameObject, "Collection", 5));
+				RaceSet(toggle, "spHorseNumberBack", Build.Array<UISprite>(toggle.gameObject, "NumberBack", 5));
+				return toggle.gameObject;
+			});
+
+			// the betting board: odds buttons of every bet type (made from the button prefabs), my bets, ticket limits
+			Build.Popup<BettingMain>("Prefabs/BettingMainBB", main =>
+			{
+				GameObject board = main.gameObject;
+				RaceSet(main, "betWinShowButtonPrefab", Resources.Load<BetWinShowButton>("Prefabs/Betting/BetWinShowButton"));
+				RaceSet(main, "betQuinellaButtonPrefab", Resources.Load<BetQuinellaButton>("Prefabs/Betting/BetQuinellaButton"));
+				RaceSet(main, "betHighLowButtonPrefab", Resources.Load<BetHighLowButton>("Prefabs/Betting/BetHighLowButton"));
+				PrefabFieldOf<GameObject>(main, "objQuinellaButtonParent").AddComponent<UIWidget>();
+				BetOddEvenButton odd = BetButtonPrefab<BetOddEvenButton>("BetOddButton", 5, board);
+				BetOddEvenButton even = BetButtonPrefab<BetOddEvenButton>("BetEvenButton", 5, board);
+				RaceSet(main, "betOddButton", odd);
+				RaceSet(main, "betEvenButton", even);
+				RaceSet(main, "toggleBetType", Build.Array<UIToggle>(board, "BetTypeTab", 3));
+				RaceSet(main, "aniEffect", BetAnimation(board));
+				BetQuinellaCollection collection = PrefabFieldOf<BetQuinellaCollection>(main, "_quinellaCollection");
+				RaceSet(collection, "spHorseNumber", Build.Array<UISprite>(collection.gameObject, "Number", 9));
+			});
+
+			// the first-run help over the betting board (dismissed with OnTutorialClicked)
+			Build.Popup<BettingTutorial>("Prefabs/BettingTutorial", tutorial => { });
+
+			// the bet popup: bet type list, horse toggles, ticket buttons per channel, odds and expected G
+			Build.Popup<BettingPopup>("Prefabs/Popups/BettingPopup", popup =>
+			{
+				GameObject root = popup.gameObject;
+				BetHorseNumberToggleManager toggles = PrefabFieldOf<BetHorseNumberToggleManager>(popup, "toggleManger");
+				RaceSet(toggles, "toggleOneHorsePrefab", Resources.Load<BetOneHorseNumberToggle>("Prefabs/Betting/BetOneHorseNumberToggle"));
+				RaceSet(toggles, "toggleHorseNumbersPrefab", Resources.Load<BetHorseNumbersToggle>("Prefabs/Betting/BetHorseNumbersToggle"));
+				UIBettingPopupList types = PrefabFieldOf<UIBettingPopupList>(popup, "PopupListBetType");
+				types.onChange.Add(new EventDelegate(popup, "OnChangeBetType"));
+				RaceSet(popup, "_aniTicket", Build.Array<Animation>(root, "AniTicket", 3));
+				UIButton[] tickets = Build.Array<UIButton>(root, "BetTicketButton", 4);
+				UILabel[] texts = new UILabel[tickets.Length];
+				for (int i = 0; i < tickets.Length; i++)
+				{
+					texts[i] = Build.Object<UILabel>("Label", tickets[i].gameObject);
+					tickets[i].onClick.Add(Call(popup, "OnClickBetTickets", texts[i]));
+				}
+				RaceSet(popup, "betTicketButton", tickets);
+				RaceSet(popup, "betTicketButtonText", texts);
+			});
+		}
+
+		/// <summary>The ticket animation played on a bet button once the bet is placed.</summary>
+		static BetAniEffect BetAnimation(GameObject parent)
+		{
+			BetAniEffect effect = Build.Object<BetAniEffect>("BetAniEffect", parent);
+			effect.gameObject.AddComponent<Animation>();
+			return effect;
+		}
+
+		/// <summary>A call of target's method with arg, as the inspector wires a button to it.</summary>
+		static EventDelegate Call(MonoBehaviour target, string method, UnityEngine.Object arg)
+		{
+			EventDelegate call = new EventDelegate(target, method);
+			call.parameters[0] = new EventDelegate.Parameter { obj = arg, expectedType = arg.GetType() };
+			return call;
+		}
+
+		/// <summary>An odds button of the betting board: odds, my tickets, the horse numbers (count of them) with their collection marks.</summary>
+		static T BetButtonPrefab<T>(string name, int horses, GameObject parent = null) where T : BetButton
+		{
+			T button = Build.Object<T>(name, parent);
+			RaceSet(button, "eventTrigger", button.gameObject.AddComponent<UIEventTrigger>());
+			RaceSet(button, "spHorseNumber", Build.Array<UISprite>(button.gameObject, "Number", horses));
+			RaceSet(button, "spCollection", Build.Array<UISprite>(button.gameObject, "Collection", horses));
+			return button;
 		}
 
 		//------------------------------------------------------------------

@@ -14,7 +14,7 @@ namespace Player
 			RegisterSettingPopups();
 		}
 
-		/// <summary>The daily and world missions (reached from the lobby's list of places).</summary>
+		/// <summary>The daily and world missions, a scene of their own (SCENE.AchievementScene).</summary>
 		static void RegisterAchievementScene()
 		{
 			Engine.RegisterPrefab("Prefabs/Achievement/AchievementItem", () =>
@@ -40,7 +40,7 @@ namespace Player
 				SocialData.Set(ctrl, "_AchievementListViewDaily", AchievementList(ctrl.gameObject, "AchievementListViewDaily"));
 				SocialData.Set(ctrl, "_AchievementListViewWorld", AchievementList(ctrl.gameObject, "AchievementListViewWorld"));
 				UIToggle[] tabs = Build.Array<UIToggle>(ctrl.gameObject, "TabAchieveType", 2);
-				tabs[0].group = tabs[1].group = 1;
+				tabs[0].group = tabs[1].group = 34;
 				SocialData.Set(ctrl, "UITgAchieveTypes", tabs);
 				SocialData.Set(ctrl, "objReceiveAllButton", Build.Object<UIWidget>("BtnReceiveAll", ctrl.gameObject).gameObject);
 			});
@@ -146,7 +146,7 @@ namespace Player
 			});
 		}
 
-		/// <summary>The settings popup (also what a scene's popup list holds as an instance of it).</summary>
+		/// <summary>The settings popup.</summary>
 		static void RegisterSettingPopups()
 		{
 			Build.Popup<PopupSetting>("Prefabs/Popups/PopupSetting", SetupPopupSetting);
@@ -154,7 +154,8 @@ namespace Player
 
 		/// <summary>
 		/// What the settings prefab holds beyond its plain fields: the on/off pair of each option (exclusive), the
-		/// language choices (one per known language, each with the label naming it) and the four tabs.
+		/// language choices (the six languages the game offers, as SelectLanguage lists them, each with the label
+		/// naming it) and the four tabs; each pair, the languages and the tabs are a toggle group of their own.
 		/// </summary>
 		static void SetupPopupSetting(PopupSetting p)
 		{
@@ -166,7 +167,7 @@ namespace Player
 			p._soundEffect = SettingPair(go, "SoundEffect", 15);
 			p._showChatBalloon = SettingPair(go, "ShowChatBalloon", 16);
 			p._soundComment = SettingPair(go, "SoundComment", 17);
-			p._languageSelect = new UIToggle[Localization.knownLanguages.Length];
+			p._languageSelect = new UIToggle[6];
 			for (int i = 0; i < p._languageSelect.Length; i++)
 			{
 				p._languageSelect[i] = Build.Object<UIToggle>("Language" + i, p._ChangeLanguage);

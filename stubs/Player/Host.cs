@@ -2,6 +2,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using GameServer;
 using NE.Hsp;
@@ -47,6 +48,7 @@ namespace Player
 		/// <summary>Sets the paths and settings, starts the server unless one is named, registers the content and loads the first scene.</summary>
 		public void Start()
 		{
+			ForgetEarlierRun();
 			string data = Options.DataPath ?? DefaultDataPath();
 			Directory.CreateDirectory(data);
 			Engine.PersistentDataPath = data;
@@ -69,6 +71,17 @@ namespace Player
 
 			Content.Register();
 			Engine.LoadScene("LoginScene");
+		}
+
+		/// <summary>
+		/// A start is a new process for the game: the plain singletons (GlobalData, Storage, ...) of an earlier start in
+		/// this process (a test's) are forgotten, as a new process would not have them.
+		/// </summary>
+		static void ForgetEarlierRun()
+		{
+			foreach (Type t in typeof(GlobalData).Assembly.GetTypes())
+				if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>))
+					t.BaseType.GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		}
 
 		/// <summary>One frame.</summary>

@@ -62,7 +62,7 @@ public class CurvySplineSegment : MonoBehaviour
 /// <summary>
 /// A Catmull-Rom spline through the objects below it that carry a CurvySplineSegment, in
 /// hierarchy order. With n control points it has n - 1 segments, each taking an equal share of TF, so TF is
-/// not proportional to distance. The curve is re-measured whenever a control point has moved.
+/// not proportional to distance. The curve is re-measured when a control point has moved (looked at once a frame).
 /// </summary>
 public class CurvySpline : CurvySplineBase
 {
@@ -72,6 +72,8 @@ public class CurvySpline : CurvySplineBase
 	private Vector3[] _points = new Vector3[0];
 	private Vector3[] _samples = new Vector3[0];
 	private float[] _distances = new float[0];
+	// the frame the control points were last looked at: a spline is measured at most once a frame
+	private int _checkedFrame = -1;
 
 	public override float Length
 	{
@@ -80,8 +82,15 @@ public class CurvySpline : CurvySplineBase
 
 	private void Refresh()
 	{
+		if (_checkedFrame == Time.frameCount && _points.Length > 0)
+		{
+			return;
+		}
+		_checkedFrame = Time.frameCount;
+
 		List<Vector3> points = new List<Vector3>();
-		foreach (CurvySplineSegment segment in GetComponentsInChildren<CurvySplineSegment>())
+		// the control points count whether active or not (Curvy keeps a spline's data when it is switched off)
+		foreach (CurvySplineSegment segment in GetComponentsInChildren<CurvySplineSegment>(true))
 		{
 			points.Add(segment.transform.position);
 		}

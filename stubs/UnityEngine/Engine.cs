@@ -132,7 +132,7 @@ namespace UnityEngine
 			foreach (GameObject go in s_Objects.ToArray()) MarkDestroyed(go);
 			s_Objects.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_Invokes.Clear();
 			s_PendingDestroys.Clear(); s_PendingLoads.Clear(); s_FailingRequests.Clear(); s_BuildStack.Clear();
-			s_PlayingClips.Clear();
+			s_PlayingClips.Clear(); s_EmptyFields.Clear();
 			s_SceneBuilders.Clear(); s_PrefabBuilders.Clear(); s_PrefabTemplates.Clear();
 			ClearResourceCache();
 			s_LoadedScenes.Clear(); s_ActiveScene = "";

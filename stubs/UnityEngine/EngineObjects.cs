@@ -244,6 +244,19 @@ namespace UnityEngine
 			FillInspectorFields(list);
 		}
 
+		static readonly Dictionary<Component, HashSet<string>> s_EmptyFields = new Dictionary<Component, HashSet<string>>(ReferenceEqualityComparer.Instance);
+
+		/// <summary>
+		/// Keeps an inspector field of a component a builder makes empty (null), as a prefab or scene that refers to
+		/// nothing there holds it; the filling after the builder passes it by (driver call, not Unity API).
+		/// </summary>
+		public static void LeaveEmpty(Component owner, string field)
+		{
+			HashSet<string> fields;
+			if (!s_EmptyFields.TryGetValue(owner, out fields)) s_EmptyFields[owner] = fields = new HashSet<string>();
+			fields.Add(field);
+		}
+
 		static void FillInspectorFields(List<GameObject> created)
 		{
 			foreach (GameObject go in created.ToArray())
@@ -262,6 +275,8 @@ namespace UnityEngine
 			{
 				Type ft = f.FieldType;
 				if (!ReferenceEquals(f.GetValue(owner), null)) continue;
+				HashSet<string> empty;
+				if (s_EmptyFields.TryGetValue(owner, out empty) && empty.Contains(f.Name)) continue;
 				// Unity deserializes an array or list the scene data leaves unset as an empty one, never null
 				if (ft.IsArray) { f.SetValue(owner, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 				if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(owner, Activator.CreateInstance(ft)); continue; }

@@ -1,123 +1,481 @@
 using System;
-using System.IO;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;
 using GameServer;
-using XDR;
 using Player;
+using XDR;
 using Xunit;
 
+/// <summary>
+/// The social and meta jobs from the lobby, as a user does them: chat, friends, mail, missions, the shop, coupons,
+/// settings and the profile. A second member, where a job needs one, acts through a connection of its own.
+/// </summary>
 [Collection("Game")]
 public class SocialTests
 {
-	static StringWriter s_serverLog;
+	/// <summary>A new member whose tutorials are done (the 10^17..10^14 digits of the option), with a coupon at the server.</summary>
 	static GameSession Lobby()
 	{
 		ServerSettings settings = GameSession.FastServer();
 		settings.StartOptionInfo = 9111100000000000000;
-		settings.Log = Environment.GetEnvironmentVariable("SOCIAL_SLOG") != null;
-		var w = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(w));
+		settings.Coupons["FREE100"] = new Dictionary<int, int> { { 1, 100 } };
 		GameSession s = GameSession.Start(settings);
-		s_serverLog = w;
 		s.EnterLobby("Tester");
+		// the lobby's first answers (market, chat channel, mail, friends) before the user acts
+		Assert.True(s.TickUntil(() => GlobalData.Inst.IsReceiveMarketInfo() && GlobalData.Inst.IsJoinedChatChannel()
+			&& GlobalData.Inst.IsReceiveMemoList() && GlobalData.Inst.IsReceiveFriendList()), s.Log.ToString());
 		return s;
 	}
 
-	static void Script(GameSession s, string name)
+	static Member Me(GameSession s) { return s.Server.Members[s.Host.Options.MemberNo]; }
+
+	static bool Shows(string text) { return Commands.Screen().Contains(text); }
+
+	/// <summary>Ticks until the screen shows the text; fails with the screen and the log otherwise.</summary>
+	static void See(GameSession s, string text)
 	{
-		string[] lines = File.ReadAllLines("/tmp/social/" + name + ".txt");
-		foreach (string line in lines)
-		{
-			s.Log.WriteLine("> " + line);
-			if (line.StartsWith("server ")) { Server(s, line.Substring(7)); continue; }
-			Commands.Execute(s.Host, line, s.Log, true);
-		}
-		File.WriteAllText("/tmp/social/" + name + ".out", s.Log.ToString());
-		File.WriteAllText("/tmp/social/" + name + ".slog", s_serverLog.ToString());
+		Assert.True(s.TickUntil(() => Shows(text), 20), "not shown: " + text + "\n" + s.Screen() + s.Log);
 	}
 
-	static void Server(GameSession s, string what)
+	/// <summary>Opens a quick-menu window; the user taps its tabs a moment later, once they are up.</summary>
+	static void Open(GameSession s, string window)
 	{
-		Member me = s.Server.Members[s.Host.Options.MemberNo];
-		s.Log.WriteLine("me: gem " + me.Gem + " money " + me.Money + " tickets " + me.HorseTicket + " carrot " + me.Carrot + " friends " + me.Friends.Count + " memos " + me.RecvMemos.Count);
+		s.Click("Global.ShowQuickMenuWnd", window);
+		s.Wait(0.1f);
 	}
 
-	static void Do(GameSession s, params string[] lines)
+	static void NoException(GameSession s) { Assert.DoesNotContain("Exception: ", s.Log.ToString()); }
+
+	/// <summary>The other member (Buddy) asks to be my friend and I accept it on the window's requests tab.</summary>
+	static OtherMember BecomeFriends(GameSession s)
 	{
-		foreach (string line in lines)
+		var buddy = new OtherMember(s.Server, 2002, "Buddy");
+		buddy.Send(new Cmd_HorseRace_Add_Friend_Req { llTargetUserNo = GlobalData.Inst.GetMyUserNo(), strTargetNickName = "Tester" });
+		buddy.Receive<Cmd_HorseRace_Add_Friend_Ans>();
+		Open(s, "FRIEND");
+		s.Input("FriendInfo._tabAccept", "true");
+		See(s, "_labelNick: Buddy");
+		s.Click("ItemFriend.OnClickAcceptFriend");
+		See(s, "Friend request accepted.");
+		s.Click("MsgBox.OnMsgBoxOKClicked");
+		return buddy;
+	}
+
+	// ---- chat
+
+	[Fact]
+	public void ChatLineSentInTheChannelShowsInTheChatList()
+	{
+		using (GameSession s = Lobby())
 		{
-			s.Log.WriteLine("> " + line);
-			Commands.Execute(s.Host, line, s.Log, true);
+			Open(s, "CHAT");
+			s.Input("ChattingAll._inputMsg", "hello everyone");
+			s.Click("ChattingAll.OnClickSend");
+			See(s, "_label: [FFFFFF]Tester : hello everyone[-]");
+			NoException(s);
 		}
 	}
 
 	[Fact]
-	public void ScratchFriends()
+	public void WhisperReachesTheOtherMemberAndOneToAnUnknownNicknameIsRefused()
 	{
 		using (GameSession s = Lobby())
 		using (var buddy = new OtherMember(s.Server, 2002, "Buddy"))
 		{
-			s.Wait(2);
-			long me = GlobalData.Inst.GetMyUserNo();
-			buddy.Send(new Cmd_HorseRace_Add_Friend_Req { llTargetUserNo = me, strTargetNickName = "Tester" });
-			buddy.Receive<Cmd_HorseRace_Add_Friend_Ans>();
-			s.Wait(1);
-			Do(s, "click Global.ShowQuickMenuWnd FRIEND", "wait 1", "screen", "input FriendInfo._tabAccept true", "wait 1", "screen",
-				"click ItemFriend.OnClickAcceptFriend", "wait 1", "screen", "click MsgBox.OnMsgBoxYesClicked", "input FriendInfo._tabMyFriend true", "wait 1", "screen");
-			buddy.Send(new Cmd_HorseRace_Send_Carrot_Req { llTargetUserNo = me });
-			buddy.Receive<Cmd_HorseRace_Send_Carrot_Ans>();
-			Do(s, "input FriendInfo._tabRecommend true", "input FriendInfo._tabMyFriend true", "wait 1", "screen", "click ItemFriend.OnReceive", "wait 1", "screen",
-				"click ItemFriend.OnSend", "wait 1", "screen", "click ItemFriend.OnClick", "wait 1", "screen",
-				"click ItemFriend.OnClickDelete", "wait 1", "click MsgBox.OnMsgBoxYesClicked", "wait 1", "screen",
-				"input FriendInfo._tabRecommend true", "wait 1", "screen", "input FriendInfo_Recommend._inputNick Buddy", "click FriendInfo_Recommend.OnClickSearch", "wait 1", "screen",
-				"click ItemFriend.OnClickAdd", "wait 1", "screen");
-			s.Log.WriteLine("buddy got " + buddy.Receive<Cmd_HorseRace_Add_Friend_Confirm_Sig>().strSourceNickName);
-			File.WriteAllText("/tmp/social/friends.out", s.Log.ToString());
+			Open(s, "CHAT");
+			s.Input("Chatting._tabWhisper", "true");
+			s.Input("ChattingWhisper._inputNickname", "Buddy");
+			s.Input("ChattingWhisper._inputMsg", "psst");
+			s.Click("ChattingWhisper.OnClickSend");
+			HorseRace_ChatMsgInfo line = buddy.Receive<Cmd_HorseRace_Chat_Sig>().vecChatMsgInfo[0];
+			Assert.Equal((1, "Tester", "psst"), (line.nChatType, line.strNickName, line.strChatMsg));
+			See(s, "_label: [FF6969]To Buddy : psst[-]");
+
+			s.Input("ChattingWhisper._inputNickname", "Nobody");
+			s.Input("ChattingWhisper._inputMsg", "hello?");
+			s.Click("ChattingWhisper.OnClickSend");
+			See(s, "No player has that nickname.");
+			NoException(s);
 		}
 	}
 
 	[Fact]
-	public void ScratchMail()
+	public void AnnouncementNeedsATicketBoughtWithGems()
+	{
+		using (GameSession s = Lobby())
+		{
+			Open(s, "CHAT");
+			s.Input("Chatting._tabAnnounce", "true");
+			s.Input("ChattingAnnounce._inputAnnounce", "big news");
+			s.Click("ChattingAnnounce.OnClickSend");
+			See(s, "You have no announcement ticket.");
+			s.Click("MsgBox.OnMsgBoxOKClicked");
+
+			s.Click("ChattingAnnounce.OnClickAnnounceByGem");
+			s.Click("MsgBox.OnMsgBoxYesClicked");
+			See(s, "Announcement tickets : 1");
+			Assert.Equal((18, 1), (Me(s).Gem, Me(s).AnnouncementTicket));
+			s.Input("ChattingAnnounce._inputAnnounce", "big news");
+			s.Click("ChattingAnnounce.OnClickSend");
+			See(s, "_label: #C2[23DFD4]Announcement from Tester : big news[-]");
+			Assert.Equal(0, Me(s).AnnouncementTicket);
+			NoException(s);
+		}
+	}
+
+	[Fact]
+	public void ChangingTheChannelShowsItsNumber()
+	{
+		using (GameSession s = Lobby())
+		{
+			Open(s, "CHAT");
+			See(s, "_labelChattingChannel: Group 1 1");
+			s.Input("Chatting._inputChannelNum", "3");
+			s.Click("Chatting.OnClickChangeChannelNum");
+			See(s, "_labelChattingChannel: Group 1 3");
+			NoException(s);
+		}
+	}
+
+	// ---- friends
+
+	[Fact]
+	public void FriendRequestAcceptedShowsTheFriendInTheList()
+	{
+		using (GameSession s = Lobby())
+		using (OtherMember buddy = BecomeFriends(s))
+		{
+			s.Input("FriendInfo._tabMyFriend", "true");
+			See(s, "_labelNick: Buddy");
+			Assert.Equal(2, Me(s).Friends.Single().State);
+			Assert.Equal(2, s.Server.Members[2002].Friends.Single().State);
+			NoException(s);
+		}
+	}
+
+	[Fact]
+	public void SearchFindsANicknameToAskAndRefusesOnesOwn()
 	{
 		using (GameSession s = Lobby())
 		using (var buddy = new OtherMember(s.Server, 2002, "Buddy"))
 		{
-			s.Wait(2);
-			long me = GlobalData.Inst.GetMyUserNo();
-			buddy.Send(new Cmd_HorseRace_PurchaseInGameItemForPresent_Req { strItemId = "gcoin_1", nPayType = 3, llReceiverUserNo = me });
-			s.Log.WriteLine("present: " + buddy.Receive<Cmd_HorseRace_PurchaseInGameItemForPresent_Ans>().nResult);
+			Open(s, "FRIEND");
+			s.Input("FriendInfo._tabRecommend", "true");
+			s.Input("FriendInfo_Recommend._inputNick", "Tester");
+			s.Click("FriendInfo_Recommend.OnClickSearch");
+			See(s, "You can't search for yourself.");
+			s.Click("MsgBox.OnMsgBoxOKClicked");
+
+			s.Input("FriendInfo_Recommend._inputNick", "Buddy");
+			s.Click("FriendInfo_Recommend.OnClickSearch");
+			Assert.True(s.TickUntil(() => GameSession.Find<ItemSearchFriend>() != null));
+			GameSession.Find<ItemSearchFriend>().GetComponent<ItemFriend>().OnClickAdd();
+			See(s, "Friend request sent.");
+			Assert.Equal("Tester", buddy.Receive<Cmd_HorseRace_Add_Friend_Confirm_Sig>().strSourceNickName);
+			Assert.Equal(1, s.Server.Members[2002].Friends.Single().State);
+			NoException(s);
+		}
+	}
+
+	[Fact]
+	public void CarrotsGoBetweenFriends()
+	{
+		using (GameSession s = Lobby())
+		using (OtherMember buddy = BecomeFriends(s))
+		{
+			buddy.Send(new Cmd_HorseRace_Send_Carrot_Req { llTargetUserNo = GlobalData.Inst.GetMyUserNo() });
+			Assert.Equal(0, buddy.Receive<Cmd_HorseRace_Send_Carrot_Ans>().nErrorCode);
+			int carrots = Me(s).Carrot;
+			s.Input("FriendInfo._tabMyFriend", "true");
+			See(s, "_labelNick: Buddy");
+			s.Click("ItemFriend.OnReceive");
+			See(s, "_labelCarrot: " + (carrots + 1));
+
+			// the send button gives way to the day's countdown
+			s.Click("ItemFriend.OnSend");
+			See(s, "_labelTime: 23h");
+			Assert.Equal(carrots, Me(s).Carrot);
+			Assert.NotEqual(0, s.Server.Members[2002].Friends.Single().RecvCarrotDate);
+			NoException(s);
+		}
+	}
+
+	[Fact]
+	public void DeletingAFriendTakesItOutOfBothLists()
+	{
+		using (GameSession s = Lobby())
+		using (OtherMember buddy = BecomeFriends(s))
+		{
+			s.Input("FriendInfo._tabMyFriend", "true");
+			See(s, "_labelNick: Buddy");
+			s.Click("ItemFriend.OnClickDelete");
+			s.Click("MsgBox.OnMsgBoxYesClicked");
+			See(s, "Friend removed.");
+			Assert.Empty(Me(s).Friends);
+			Assert.Empty(s.Server.Members[2002].Friends);
+			Assert.False(Shows("_labelNick: Buddy"));
+			NoException(s);
+		}
+	}
+
+	[Fact]
+	public void FriendInfoShowsTheProfileAndALikeGivesACarrot()
+	{
+		using (GameSession s = Lobby())
+		using (OtherMember buddy = BecomeFriends(s))
+		{
+			s.Input("FriendInfo._tabMyFriend", "true");
+			See(s, "_labelNick: Buddy");
+			s.Click("ItemFriend.OnClick");
+			See(s, "Buddy's info");
+			int carrots = Me(s).Carrot;
+			s.Wait(0.1f);
+			s.Input("PopupFriendInfo._tabLike", "true");
+			// the likes of the player come in before the slots take a tap
+			Assert.True(s.TickUntil(() => GlobalData.Inst._vecLikeInfo1 != null));
+			s.Click("ItemLikeFriend.OnClickItem");
+			See(s, "_labelNick: Tester");
+			Assert.Equal(GlobalData.Inst.GetMyUserNo(), s.Server.Members[2002].Likes.Single().UserNo);
+			Assert.Equal(carrots + 1, Me(s).Carrot);
+			NoException(s);
+		}
+	}
+
+	// ---- mail
+
+	[Fact]
+	public void GiftMailReceivedAddsToTheCurrencies()
+	{
+		using (GameSession s = Lobby())
+		using (var buddy = new OtherMember(s.Server, 2002, "Buddy"))
+		{
+			buddy.Send(new Cmd_HorseRace_PurchaseInGameItemForPresent_Req { strItemId = "gcoin_1", nPayType = 3, llReceiverUserNo = GlobalData.Inst.GetMyUserNo() });
+			Assert.Equal(0, buddy.Receive<Cmd_HorseRace_PurchaseInGameItemForPresent_Ans>().nResult);
+			long money = Me(s).Money;
+			Open(s, "MAIL");
+			See(s, "A gift: 50,000 G");
+			s.Click("ItemMail.OnClickAcceptGiftBox");
+			See(s, "_labelGCoin: " + (money + 50000).ToString("#,##0"));
+			Assert.Equal(money + 50000, Me(s).Money);
+			Assert.Empty(Me(s).RecvMemos);
+			NoException(s);
+		}
+	}
+
+	[Fact]
+	public void MemoIsReadAndDeletedAndANewOneGoesToTheNicknameFound()
+	{
+		using (GameSession s = Lobby())
+		using (var buddy = new OtherMember(s.Server, 2002, "Buddy"))
+		{
 			buddy.Send(new Cmd_HorseRace_Write_Memo_Req { strRecvUserNick = "Tester", strContent = "hi from buddy" });
 			buddy.Receive<Cmd_HorseRace_Write_Memo_Ans>();
-			s.Wait(1);
-			Server(s, "");
-			Do(s, "click Global.ShowQuickMenuWnd MAIL", "wait 1", "screen", "click ItemMail.OnClickAcceptGiftBox", "wait 1", "screen");
-			Server(s, "");
-			Do(s, "click ItemMail.OnClickOK", "wait 1", "screen", "click ItemMail.OnClickDelete", "wait 1", "screen");
-			Server(s, "");
-			Do(s, "click MailBox.OnClickNewMessage", "wait 1", "screen", "click PopupFriendList.OnClickTypeDirectly", "wait 1",
-				"input PopupTypeDirectly._inputNick Buddy", "wait 0.1", "click PopupTypeDirectly.OnClickSearch", "wait 1", "screen",
-				"click PopupTypeDirectly.OnClickOK", "wait 1", "input PopupNewMessage._inputMsg hello buddy", "click PopupNewMessage.OnClickSend", "wait 1", "screen");
-			s.Log.WriteLine("buddy memo: " + s.Server.Members[2002].RecvMemos.Count);
-			File.WriteAllText("/tmp/social/mail.out", s.Log.ToString());
+			Open(s, "MAIL");
+			See(s, "_labelMsg1: hi from buddy");
+			s.Click("ItemMail.OnClickOK");
+			Assert.True(s.TickUntil(() => Me(s).RecvMemos.Single().Read));
+			s.Click("ItemMail.OnClickDelete");
+			Assert.True(s.TickUntil(() => Me(s).RecvMemos.Count == 0));
+
+			s.Click("MailBox.OnClickNewMessage");
+			s.Click("PopupFriendList.OnClickTypeDirectly");
+			s.Input("PopupTypeDirectly._inputNick", "Buddy");
+			s.Click("PopupTypeDirectly.OnClickSearch");
+			Assert.True(s.TickUntil(() => GameSession.Find<PopupTypeDirectly>()._bSearchComplete));
+			s.Click("PopupTypeDirectly.OnClickOK");
+			s.Input("PopupNewMessage._inputMsg", "hello buddy");
+			s.Click("PopupNewMessage.OnClickSend");
+			See(s, "Memo sent.");
+			Assert.Equal("hello buddy", s.Server.Members[2002].RecvMemos.Single().Title);
+			NoException(s);
+		}
+	}
+
+	// ---- missions
+
+	[Fact]
+	public void MissionRewardGoesToTheMailboxAndFromThereToTheCurrencies()
+	{
+		using (GameSession s = Lobby())
+		{
+			long money = Me(s).Money;
+			s.Click("GlobalSceneControl.GoToScene", "AchievementScene");
+			See(s, "lbTitleText: Daily login");
+			s.Click("AchievementCtrl.OnClickReceiveAll");
+			See(s, "All rewards were sent to your mailbox.");
+			s.Click("MsgBox.OnMsgBoxYesClicked");
+			See(s, "Mission reward: Daily login");
+			s.Click("ItemMail.OnClickAcceptGiftBox");
+			Assert.True(s.TickUntil(() => Me(s).Money == money + 5000));
+			Assert.Equal(99, Me(s).DailyMissions.Single(m => m.MissionNo == 1001).State);
+			NoException(s);
 		}
 	}
 
 	[Fact]
-	public void Scratch()
+	public void RookieZoneShowsTheCurrentRookieMission()
 	{
-		using (GameSession session = Lobby())
+		using (GameSession s = Lobby())
 		{
-			Script(session, Environment.GetEnvironmentVariable("SOCIAL_SCRIPT") ?? "s1");
+			Assert.True(s.TickUntil(() => RookieMissionManager.Inst._rmMission != null));
+			s.Click("LobbyScene.OnClickRookieMission");
+			See(s, "lbRookieMissionContent: Place a bet");
+			See(s, "lbRookieMissionState: In progress");
+			NoException(s);
+		}
+	}
+
+	// ---- shop
+
+	[Fact]
+	public void ShopPurchaseWithGAddsTickets()
+	{
+		using (GameSession s = Lobby())
+		{
+			(long money, long tickets) = (Me(s).Money, Me(s).HorseTicket);
+			s.Click("LobbyTitle.OnClickTicketShop");
+			s.Click("ItemTicket.OnClickBuy");
+			See(s, "Buy 100 tickets for 100000 G?");
+			s.Click("MsgBox.OnMsgBoxYesClicked");
+			See(s, "_labelTicket: " + (tickets + 100));
+			Assert.Equal((money - 100000, tickets + 100), (Me(s).Money, Me(s).HorseTicket));
+			NoException(s);
+		}
+	}
+
+	[Fact]
+	public void PaidPurchaseAndGiftAnswerUnpaidAndGrantNothing()
+	{
+		using (GameSession s = Lobby())
+		using (OtherMember buddy = BecomeFriends(s))
+		{
+			s.Input("FriendInfo._tabMyFriend", "true");
+			See(s, "_labelNick: Buddy");
+			(int gems, long clubKExp, int buddyGems) = (Me(s).Gem, Me(s).ClubKExp, s.Server.Members[2002].Gem);
+			s.Click("LobbyTitle.OnClickGemShop");
+			s.Click("ItemGem.OnClickBuy");
+			See(s, "for $9.99?");
+			s.Click("MsgBox.OnMsgBoxYesClicked");
+
+			s.Click("ItemGem.OnClickGift");
+			Assert.True(s.TickUntil(() => GameSession.Find<ItemFriendInPopup>() != null));
+			s.Click("ItemFriendInPopup.OnClickSelect");
+			s.Click("PopupGiftFriendListScrollView.OnClickSend");
+			See(s, "to Buddy?");
+			s.Click("MsgBox.OnMsgBoxYesClicked");
+			s.Wait(1);
+			Assert.False(Shows("Purchase complete.") || Shows("Gift sent."));
+			Assert.Equal((gems, clubKExp, buddyGems), (Me(s).Gem, Me(s).ClubKExp, s.Server.Members[2002].Gem));
+			Assert.Equal(gems, GlobalData.Inst.GetMyGemCount());
+			NoException(s);
+		}
+	}
+
+	[Fact]
+	public void TooFewGemsOpenTheLackOfGoodsPopupThatLeadsToTheGemShop()
+	{
+		using (GameSession s = Lobby())
+		{
+			s.Click("LobbyTitle.OnClickGCoinShop");
+			s.Click("ItemGold.OnClickBuy");
+			s.Click("MsgBox.OnMsgBoxYesClicked");
+			Assert.True(s.TickUntil(() => Me(s).Gem == 0 && GlobalData.Inst.GetMyGemCount() == 0));
+			s.Click("ItemGold.OnClickBuy");
+			See(s, "Not enough gems. You have 0 gems.");
+			s.Click("PopupLackOfGoods.OnClickShop");
+			See(s, "Gem shop");
+			NoException(s);
+		}
+	}
+
+	[Fact]
+	public void CouponGivesItsRewardOnce()
+	{
+		using (GameSession s = Lobby())
+		{
+			long tickets = Me(s).HorseTicket;
+			s.Click("LobbyTitle.OnClickTicketShop");
+			s.Click("ShopManager.OnClickCoupon");
+			s.Click("PopupCoupon.OnClickOK");
+			See(s, "Please enter a coupon code.");
+			s.Click("MsgBox.OnMsgBoxOKClicked");
+			s.Input("PopupCoupon._input", "FREE100");
+			s.Click("PopupCoupon.OnClickOK");
+			See(s, "Coupon used. You got 100 tickets.");
+			Assert.Equal(tickets + 100, Me(s).HorseTicket);
+
+			s.Click("MsgBox.OnMsgBoxOKClicked");
+			s.Click("ShopManager.OnClickCoupon");
+			s.Input("PopupCoupon._input", "FREE100");
+			s.Click("PopupCoupon.OnClickOK");
+			See(s, "This coupon was already used.");
+			Assert.Equal(tickets + 100, Me(s).HorseTicket);
+			NoException(s);
+		}
+	}
+
+	// ---- settings and profile
+
+	[Fact]
+	public void SettingsSendTheSoundAndNoticeOptionsAndLinkTheGuestAccount()
+	{
+		using (GameSession s = Lobby())
+		{
+			PopupSetting.Create().InstantShow();
+			s.Wait(0.1f);
+			PopupSetting.Inst._soundBGM[1].value = true;
+			PopupSetting.Inst._eventNotification[0].value = true;
+			s.Click("PopupSetting.OnOK");
+			Assert.True(s.TickUntil(() => Me(s).OptionInfo % 100000 / 10000 == 0));
+			Assert.Equal(1, Me(s).OptionInfo % 10000000 / 1000000);
+			Assert.False(Global.Inst.Option._bSoundBGM);
+
+			PopupSetting.Create().InstantShow();
+			s.Click("PopupSetting.OnLoginGooglePlus");
+			See(s, "Link your guest account to GOOGLE");
+			s.Click("MsgBox.OnMsgBoxYesClicked");
+			See(s, "Your account is now linked to GOOGLE.");
+			Assert.NotEqual(0, Me(s).IDPType);
+			NoException(s);
+		}
+	}
+
+	[Fact]
+	public void SigningInAsTheSameMemberElsewhereEndsThisGame()
+	{
+		using (GameSession s = Lobby())
+		using (var other = new OtherMember(s.Server, s.Host.Options.MemberNo, "Tester"))
+		{
+			See(s, "Overlap_Connection");
+			s.Click("MsgBox.OnMsgBoxOKClicked");
+			Assert.True(UnityEngine.Engine.QuitRequested);
+			NoException(s);
+		}
+	}
+
+	[Fact]
+	public void MyInfoShowsTheMembersNicknameWorldAndLevel()
+	{
+		using (GameSession s = Lobby())
+		{
+			Open(s, "MYINFO");
+			See(s, "Tester's info");
+			See(s, "_labelWorld: World 1");
+			See(s, "_labelLevel: 1");
+			NoException(s);
 		}
 	}
 }
 
+/// <summary>
+/// Another member at the server, acting through a connection of its own that speaks the game's messages: it enters
+/// the race course, takes its nickname and world, and then sends what a test has it send.
+/// </summary>
 sealed class OtherMember : IDisposable
 {
 	readonly TcpClient _client;
 	readonly NetworkStream _stream;
-	public readonly long UserNo;
 
 	public OtherMember(Server server, long memberNo, string nick)
 	{
@@ -129,7 +487,7 @@ sealed class OtherMember : IDisposable
 		Send(new Cmd_HorseRace_Update_NickAndWorld_Req { strNickName = nick, nWorld = 1 });
 		Receive<Cmd_HorseRace_Update_NickAndWorld_Ans>();
 		Send(enter);
-		UserNo = Receive<Cmd_HorseRace_EnterRaceCourse_Ans>().UserDetailInfo.llUserNo;
+		Receive<Cmd_HorseRace_EnterRaceCourse_Ans>();
 	}
 
 	public void Send(IMessage msg)
@@ -138,8 +496,10 @@ sealed class OtherMember : IDisposable
 		_stream.Write(frame, 0, frame.Length);
 	}
 
+	/// <summary>The next message of type T the server sends it (the others are passed over).</summary>
 	public T Receive<T>() where T : IMessage
 	{
+		_stream.ReadTimeout = 10000;
 		while (true)
 		{
 			byte[] body = Wire.ReadExactly(_stream, Wire.ReadInt32BE(Wire.ReadExactly(_stream, 4), 0));
