@@ -258,21 +258,29 @@ public partial class Global
 	private int _nPaddockTarget = 0;
 
 	/// <summary>
-	/// The horse the paddock camera follows (1-based lane, 0 for all). While betting is open the
-	/// quick betting panel takes that horse.
+	/// The horse the paddock camera follows (1-based lane, 0 for all). The horse's card shows it
+	/// with its ranks in the field; while betting is open the quick betting panel takes it too.
 	/// </summary>
 	public void ChangePaddockTarget(int nTarget, SimPaddockUISelect paddockUISelect)
 	{
 		_nPaddockTarget = nTarget;
 		_paddockUISelect = paddockUISelect;
 
-		if (nTarget <= 0 || !IsPaddock())
+		HorseRace_NewRaceInfo raceInfo = RaceInfo.GetCurrentMainRaceInfo();
+		if (nTarget <= 0 || raceInfo == null)
 		{
 			return;
 		}
 
-		HorseRace_NewRaceInfo raceInfo = RaceInfo.GetCurrentMainRaceInfo();
-		if (raceInfo == null)
+		GlobalData data = Singleton<GlobalData>.Inst;
+		GlobalData.Rank average = data._rankAverageRecord.Find(r => r.id == nTarget);
+		GlobalData.Rank win = data._rankWWinRatio.Find(r => r.id == nTarget);
+		GlobalData.Rank quinella = data._rankQWinRatio.Find(r => r.id == nTarget);
+		paddockUISelect.horseJockeyInfo.SetHorseJockeyInfo(raceInfo.clRaceInfo, raceInfo.clHorseInfo[nTarget - 1], raceInfo.clJockeyInfo[nTarget - 1],
+			raceInfo.clBestRecord[nTarget - 1], average.nRank, win.nRank, quinella.nRank, raceInfo.nRaceType, raceInfo.nRaceOrder, win.fValue, quinella.fValue,
+			raceInfo.nRaceSeason, data._rankFrontRunnerPower.Find(r => r.id == nTarget).nRank, data._rankCloserRunnerPower.Find(r => r.id == nTarget).nRank);
+
+		if (!IsPaddock())
 		{
 			return;
 		}

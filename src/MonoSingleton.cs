@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the components that exist once. Inst finds the live component, or makes one on a new
-/// GameObject when there is none; GetInstance only returns the one already found, so it can be
+/// GameObject when there is none; GetInstance finds the live one but never makes one, so it can be
 /// tested in OnDestroy without making a new one during teardown.
 /// Subclasses keep their own private Awake and OnDestroy, so nothing here depends on them: a
 /// destroyed instance reads as null through Unity's overloaded ==, and Inst then looks again.
@@ -30,13 +30,13 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T>
 	}
 
 	/// <summary>
-	/// The instance Inst found or made, or null when there is none or it was destroyed.
+	/// The live instance, or null when there is none.
 	/// </summary>
 	public static T GetInstance()
 	{
 		if (s_instance == null)
 		{
-			return null;
+			s_instance = FindObjectOfType<T>();
 		}
 
 		return s_instance;

@@ -320,11 +320,12 @@ public class RaceBorder : MonoBehaviour
 
 	/// <summary>
 	/// The server's race clock in seconds (RaceSyncInfo while racing). A client behind it skips
-	/// ahead to it; one at or ahead of it carries on.
+	/// ahead to it; one at or ahead of it carries on, and so does one whose race is over.
 	/// </summary>
 	public void SetSkipTime(float fSkipTime)
 	{
-		if (Global.Inst.Timer.playTime < fSkipTime)
+		RACE_STATE raceState = Global.Inst.RaceInfo.RaceState;
+		if ((raceState == RACE_STATE.RACE_INTRO || raceState == RACE_STATE.RACE) && Global.Inst.Timer.playTime < fSkipTime)
 		{
 			Global.Inst.RaceInfo.SkipTime = fSkipTime;
 		}

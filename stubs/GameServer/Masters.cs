@@ -554,8 +554,8 @@ namespace GameServer
 		/// <summary>Rewards a member can get once for sharing on a social network (SNS type → ticket count).</summary>
 		public const int SnsRewardTickets = 10;
 
-		/// <summary>Announcement ticket price in gems; all-in and auto recharge amounts.</summary>
-		public const int AnnouncementTicketGem = 2;
+		/// <summary>Announcement ticket price in gems: the price the client shows; all-in and auto recharge amounts.</summary>
+		public const int AnnouncementTicketGem = (int)eAnnounceTicketInfo.E_ANNOUNCE_BUY_TICKET_REQUIRE_GEM;
 		public const int AllinRechargeTickets = 20, AllinRechargeMax = 3;
 		public const int AutoRechargeSeconds = 1800, AutoRechargeTickets = 10, AutoRechargeMaxTickets = 50;
 		public const int SendCarrotCost = 1, RecvCarrotGain = 1, CarrotMax = 999;

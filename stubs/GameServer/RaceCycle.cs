@@ -248,6 +248,7 @@ namespace GameServer
 		/// </summary>
 		void StartRace()
 		{
+			PlaceBookedBets();
 			_race.FixDividends();
 			foreach (Bet b in _race.Bets)
 				b.Earn = (long)Math.Round(b.Count * Masters.MoneyPerTicket * _race.Payout(b.Type, b.Horse1, b.Horse2));
@@ -263,6 +264,49 @@ namespace GameServer
 				SendRaceRun(s, all);
 			}
 			BroadcastSync();
+		}
+
+		/// <summary>
+		/// The bets members booked for the coming races (EditReserveBetting_Req) go in as betting closes, one a race
+		/// while the member has the tickets, on the horse the condition picks: 1 the most popular (lowest win odds),
+		/// 2 the best last record, 3 the best average of the last five, 4 the collection horse (when it runs). Odd/even
+		/// and high/low take that horse's side or group; a quinella adds the next most popular.
+		/// </summary>
+		void PlaceBookedBets()
+		{
+			foreach (Member m in _members.Values)
+			{
+				ReserveRecord r = m.Reserve;
+				if (!r.Exist || r.UsedBetCount >= r.ReservedCount || m.HorseTicket < r.BetCount) continue;
+				var lanes = new List<int>();
+				for (int lane = 1; lane <= _race.HorseCount; lane++) lanes.Add(lane);
+				lanes.Sort((a, b) => _race.OddsWin(a).CompareTo(_race.OddsWin(b)));
+				int horse = lanes[0];
+				HorseStats st;
+				if (r.BettingCondition == 2 || r.BettingCondition == 3)
+				{
+					float best = float.MaxValue;
+					foreach (int lane in lanes)
+						if (_horseStats.TryGetValue(_race.Horses[lane - 1].No, out st) && st.LastRecords.Count > 0)
+						{
+							float record = r.BettingCondition == 2 ? st.LastRecords[st.LastRecords.Count - 1] : st.AverageRecord();
+							if (record < best) { best = record; horse = lane; }
+						}
+				}
+				else if (r.BettingCondition == 4)
+				{
+					horse = lanes.Find(lane => _race.Horses[lane - 1].No == r.DogamNo);
+					if (horse == 0) continue;
+				}
+				int h1 = horse, h2 = 0;
+				if (r.BettingType == 3) h2 = lanes[0] != horse ? lanes[0] : lanes[1];
+				else if (r.BettingType == 4) h1 = horse % 2 == 1 ? 1 : 2;
+				else if (r.BettingType == 5) h1 = _race.GroupOf(horse);
+				m.HorseTicket -= r.BetCount;
+				_race.Bets.Add(new Bet { MemberNo = m.MemberNo, Type = r.BettingType, Horse1 = h1, Horse2 = h2, Count = r.BetCount });
+				_race.AddToPool(r.BettingType, h1, h2, r.BetCount);
+				if (++r.UsedBetCount >= r.ReservedCount) r.Exist = false;
+			}
 		}
 
 		Dictionary<long, List<Bet>> BetsByMember(Race r)

@@ -26,7 +26,9 @@ namespace Player
 			{
 				GameObject root = Build.Object("Tutorial");
 				root.AddComponent<UIPanel>();
-				root.AddComponent<Tutorial>();
+				Tutorial tutorial = root.AddComponent<Tutorial>();
+				// the touch region's arrow keeps its animations one level further down than the blank fields reach
+				tutorial._tutoTouchRegion = Build.Object<TutorialTouchRegion>("_tutoTouchRegion", root);
 				return root;
 			});
 
@@ -75,9 +77,9 @@ namespace Player
 				scrollView.AddComponent<UIPanel>();
 				scrollView.AddComponent<UIScrollView>();
 				GameObject grid = Build.Object("Grid", scrollView);
-				PrefabFields.Set(list, "_goScrollView", scrollView);
-				PrefabFields.Set(list, "_grid", grid);
-				PrefabFields.Set(list, "_prefabLobbyItem", Resources.Load<GameObject>("Prefabs/Lobby/LobbyItem"));
+				Build.Set(list, "_goScrollView", scrollView);
+				Build.Set(list, "_grid", grid);
+				Build.Set(list, "_prefabLobbyItem", Resources.Load<GameObject>("Prefabs/Lobby/LobbyItem"));
 			});
 		}
 
@@ -109,7 +111,7 @@ namespace Player
 				language.group = group;
 				Build.Object<UILabel>("Label", language.gameObject);
 			}
-			PrefabFields.Set(popup, "_defLanguageOpen", true);
+			Build.Set(popup, "_defLanguageOpen", true);
 			return popup;
 		}
 

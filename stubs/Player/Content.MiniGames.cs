@@ -29,32 +29,11 @@ namespace Player
 	{
 		const string Receiver = "NetworkReceiveLayer";
 
-		/// <summary>Sets a field the inspector would hold, public or [SerializeField], declared on the type or a base.</summary>
-		static void Set(object target, string field, object value)
-		{
-			for (Type t = target.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (f != null) { f.SetValue(target, value); return; }
-			}
-			throw new ArgumentException("no field " + field + " on " + target.GetType().Name);
-		}
-
-		static T Get<T>(object target, string field)
-		{
-			for (Type t = target.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (f != null) return (T)f.GetValue(target);
-			}
-			throw new ArgumentException("no field " + field + " on " + target.GetType().Name);
-		}
-
 		/// <summary>A child carrying T, set into the owner's field.</summary>
 		static T Part<T>(Component owner, string field) where T : Component
 		{
 			T part = Build.Object<T>(field, owner.gameObject);
-			Set(owner, field, part);
+			Build.Set(owner, field, part);
 			return part;
 		}
 
@@ -62,14 +41,14 @@ namespace Player
 		static T[] Parts<T>(Component owner, string field, int count) where T : Component
 		{
 			T[] parts = Build.Array<T>(owner.gameObject, field, count);
-			Set(owner, field, parts);
+			Build.Set(owner, field, parts);
 			return parts;
 		}
 
 		static GameObject[] Objects(Component owner, string field, int count)
 		{
 			GameObject[] parts = Build.Objects(owner.gameObject, field, count);
-			Set(owner, field, parts);
+			Build.Set(owner, field, parts);
 			return parts;
 		}
 
@@ -132,8 +111,8 @@ namespace Player
 			Engine.RegisterPrefab("Prefabs/CarrotFarm/CarrotFarmShopSlot", () =>
 			{
 				CarrotFarmShopSlot slot = Build.Object<CarrotFarmShopSlot>("CarrotFarmShopSlot");
-				Set(slot, "mAtlas", new UIAtlas[4]);
-				Set(slot, "mSpriteName", new[] { "btn_carrotfarm_ShopOrganic_Seed01", "btn_carrotfarm_ShopOrganic_Seed02", "btn_carrotfarm_ShopRare_Seed01", "btn_carrotfarm_ShopRare_Seed02" });
+				Build.Set(slot, "mAtlas", new UIAtlas[4]);
+				Build.Set(slot, "mSpriteName", new[] { "btn_carrotfarm_ShopOrganic_Seed01", "btn_carrotfarm_ShopOrganic_Seed02", "btn_carrotfarm_ShopRare_Seed01", "btn_carrotfarm_ShopRare_Seed02" });
 				return slot.gameObject;
 			});
 
@@ -141,21 +120,21 @@ namespace Player
 			Engine.RegisterPrefab("Prefabs/CarrotFarm/CarrotMsgIcon", () =>
 			{
 				CarrotMsgIcon icon = Build.Object<CarrotMsgIcon>("CarrotMsgIcon");
-				Set(icon, "labelX", Build.Label(icon.gameObject, "labelX", "x"));
+				Build.Set(icon, "labelX", Build.Label(icon.gameObject, "labelX", "x"));
 				return icon.gameObject;
 			});
 
 			// the message box PopupManager uses in the farm: two lines of three text pieces, a sub line of three
 			Build.Popup<CarrotFarmMsgBox>("Prefabs/Popups/CarrotFarmMsgBox", box =>
 			{
-				GameObject line1 = Get<GameObject>(box, "objMsgIconParent1");
-				GameObject line2 = Get<GameObject>(box, "objMsgIconParent2");
+				GameObject line1 = Build.Get<GameObject>(box, "objMsgIconParent1");
+				GameObject line2 = Build.Get<GameObject>(box, "objMsgIconParent2");
 				var pieces = new UILabel[6];
 				for (int i = 0; i < 6; i++) pieces[i] = Build.Object<UILabel>("labelTextCarrot" + i, i < 3 ? line1 : line2);
-				Set(box, "labelTextCarrot", pieces);
-				GameObject sub = Get<GameObject>(box, "objSubMsg");
-				Set(box, "labelSubIconText", Build.Array<UILabel>(sub, "labelSubIconText", 3));
-				Set(box, "carrotMsgIconPrefab", Asset("Prefabs/CarrotFarm/CarrotMsgIcon").GetComponent<CarrotMsgIcon>());
+				Build.Set(box, "labelTextCarrot", pieces);
+				GameObject sub = Build.Get<GameObject>(box, "objSubMsg");
+				Build.Set(box, "labelSubIconText", Build.Array<UILabel>(sub, "labelSubIconText", 3));
+				Build.Set(box, "carrotMsgIconPrefab", Asset("Prefabs/CarrotFarm/CarrotMsgIcon").GetComponent<CarrotMsgIcon>());
 			});
 
 			Engine.RegisterScene("CarrotFarmScene", () =>
@@ -174,7 +153,7 @@ namespace Player
 				{
 					CarrotFarm farm = Receiving<CarrotFarm>("CarrotFarm" + i, ui);
 					FarmParts(farm);
-					Set(farm, "SelectSeedsPanel", seeds);
+					Build.Set(farm, "SelectSeedsPanel", seeds);
 					Parts<UISprite>(Part<PlantEffect>(farm, "plantEffect"), "spSprite", 9);
 					FarmLevelEffect level = Part<FarmLevelEffect>(farm, "farmLevelEffect");
 					Parts<UISprite>(level, "spFence", 4);
@@ -182,7 +161,7 @@ namespace Player
 					Parts<Animation>(level, "aniFenceEffect", 4);
 					farms[i] = farm;
 				}
-				Set(scene, "farms", farms);
+				Build.Set(scene, "farms", farms);
 
 				var mines = new GemMine[2];
 				for (int i = 0; i < mines.Length; i++)
@@ -192,21 +171,21 @@ namespace Player
 					Objects(mine, "objEffect", 5);
 					mines[i] = mine;
 				}
-				Set(scene, "mines", mines);
+				Build.Set(scene, "mines", mines);
 
 				GameObject mySeedPanel = Build.Object("MySeed", ui);
-				Set(scene, "objMySeed", mySeedPanel);
+				Build.Set(scene, "objMySeed", mySeedPanel);
 				MySeedCtrl mySeed = Receiving<MySeedCtrl>("MySeedCtrl", mySeedPanel);
 				Parts<UILabel>(mySeed, "labelSeedCount", 4);
 				Objects(mySeed, "objNormalSeed", 3);
-				Set(scene, "mySeed", mySeed);
+				Build.Set(scene, "mySeed", mySeed);
 
 				GameObject shopPanel = Build.Object("ShopPanel", ui);
-				Set(scene, "objShopPanel", shopPanel);
+				Build.Set(scene, "objShopPanel", shopPanel);
 				CarrotFarmShop shop = Build.Object<CarrotFarmShop>("CarrotFarmShop", shopPanel);
 				shop.carrotFarmShopSlot = Asset("Prefabs/CarrotFarm/CarrotFarmShopSlot").GetComponent<CarrotFarmShopSlot>();
 				shop.slotTerm = new Vector2(230f, -150f);
-				Set(scene, "carrotFarmShop", shop);
+				Build.Set(scene, "carrotFarmShop", shop);
 			});
 		}
 
@@ -231,9 +210,9 @@ namespace Player
 				LuckyDrawCheckBox right = Part<LuckyDrawCheckBox>(scene, "_LuckyDrawCheckBox_Right");
 				left.m_nIndex = 1;
 				right.m_nIndex = 2;
-				Set(left, "_LuckyDrawScene", scene);
-				Set(right, "_LuckyDrawScene", scene);
-				Set(Part<LuckyDrawStartButton>(scene, "_LuckyDrawStartButton"), "_LuckyDrawScene", scene);
+				Build.Set(left, "_LuckyDrawScene", scene);
+				Build.Set(right, "_LuckyDrawScene", scene);
+				Build.Set(Part<LuckyDrawStartButton>(scene, "_LuckyDrawStartButton"), "_LuckyDrawScene", scene);
 
 				DrawnItemListView list = Part<DrawnItemListView>(scene, "_DrawnItemListView");
 				DerbyInfiniteListPopulator rows = Part<DerbyInfiniteListPopulator>(list, "_DerbyInfiniteListPopulator");
@@ -306,11 +285,11 @@ namespace Player
 		static RouletteChip Chip(GameObject parent)
 		{
 			RouletteChip chip = Build.Object<RouletteChip>("chip", parent);
-			Set(chip, "mAtlas", new UIAtlas[4]);
-			Set(chip, "mSpriteName", new[] { "", "chip_gold", "chip_silver", "chip_bronze" });
+			Build.Set(chip, "mAtlas", new UIAtlas[4]);
+			Build.Set(chip, "mSpriteName", new[] { "", "chip_gold", "chip_silver", "chip_bronze" });
 			UILabelChange count = LabelLook(chip.gameObject, "count");
-			Set(chip, "count", count.GetComponent<UILabel>());
-			Set(chip, "countAtt", count);
+			Build.Set(chip, "count", count.GetComponent<UILabel>());
+			Build.Set(chip, "countAtt", count);
 			return chip;
 		}
 
@@ -320,7 +299,7 @@ namespace Player
 			RouletteOutcomeNum digit = Build.Object<RouletteOutcomeNum>(name, parent);
 			Animation anim = digit.gameObject.AddComponent<Animation>();
 			anim.clip = Clip("OutcomeNum", 0.4f, 0.4f, "OnAnimEnd");
-			Set(digit, "anim", anim);
+			Build.Set(digit, "anim", anim);
 			return digit;
 		}
 
@@ -407,12 +386,12 @@ namespace Player
 				{
 					GameObject go = Build.Object(banner, outcome.gameObject);
 					go.AddComponent<Animation>();
-					Set(outcome, banner, go);
+					Build.Set(outcome, banner, go);
 				}
 				var digits = new RouletteOutcomeNum[11];
 				for (int i = 0; i < digits.Length; i++) digits[i] = Digit(outcome.gameObject, "gainG" + i);
-				Set(outcome, "gainG", digits);
-				Set(outcome, "initDeactiveObjects", new GameObject[0]);
+				Build.Set(outcome, "gainG", digits);
+				Build.Set(outcome, "initDeactiveObjects", new GameObject[0]);
 				scene.outcome = outcome;
 
 				// the notice: four messages, the last ten results and the result text's clip
@@ -464,7 +443,7 @@ namespace Player
 				Collection.BasicCardControl row = Build.Object<Collection.BasicCardControl>("BasicCardControl");
 				ChallengeParts(Part<Collection.Challenge>(row, "_Challenge"));
 				foreach (string content in new[] { "_goChallenge", "_goBeforeReward", "_goAfterReward" })
-					Set(row, content, Inactive(Build.Object(content, row.gameObject)));
+					Build.Set(row, content, Inactive(Build.Object(content, row.gameObject)));
 				return row.gameObject;
 			});
 
@@ -476,7 +455,7 @@ namespace Player
 			// the Club K page the lobby's and the carrot box's profile open; it shows a copy of its Club K panel
 			Build.Popup<PopupClubK>("Prefabs/Popups/PopupClubK", popup =>
 			{
-				Collection.ClubK clubK = Get<Collection.ClubK>(popup, "_clubK");
+				Collection.ClubK clubK = Build.Get<Collection.ClubK>(popup, "_clubK");
 				ClubKParts(clubK);
 				clubK.gameObject.SetActive(false);
 			});
@@ -493,25 +472,25 @@ namespace Player
 				for (int i = 0; i < gates.Length; i++)
 				{
 					Collection.Gate gate = Build.Object<Collection.Gate>("Gate" + (i + 1), gacha.gameObject);
-					Set(gate, "_GateGacha", gacha);
+					Build.Set(gate, "_GateGacha", gacha);
 					var doors = new GameObject[2];
 					for (int d = 0; d < doors.Length; d++) doors[d] = Build.Object<UISprite>("door" + d, gate.gameObject).gameObject;
-					Set(gate, "_arrGateObject", doors);
+					Build.Set(gate, "_arrGateObject", doors);
 					// the waiting loop and the flickering of the gates not picked
 					GameObject wait = Build.Object("_goWaitForGacha", gate.gameObject);
 					Build.Object<Animation>("aniWait", wait).clip = Clip("GateWait", 1f);
-					Set(gate, "_goWaitForGacha", wait);
+					Build.Set(gate, "_goWaitForGacha", wait);
 					foreach (string flicker in new[] { "_goFlickeringHorseCard", "_goFlickeringGold" })
 					{
 						GameObject go = Build.Object(flicker, gate.gameObject);
 						Animation anim = go.AddComponent<Animation>();
 						anim.clip = Clip("GateFlickering", 1f);
 						anim.playAutomatically = true;
-						Set(gate, flicker, go);
+						Build.Set(gate, flicker, go);
 					}
 					gates[i] = gate;
 				}
-				Set(gacha, "_arrGate", gates);
+				Build.Set(gacha, "_arrGate", gates);
 				gacha.gameObject.SetActive(false);
 				scene._gateGacha = gacha;
 
@@ -520,46 +499,46 @@ namespace Player
 				Collection.UltimateCardControl ultimate = Part<Collection.UltimateCardControl>(chapter, "_UltimateCardControl");
 				ChallengeParts(Part<Collection.Challenge>(ultimate, "_Challenge"));
 				foreach (string content in new[] { "_goDescription", "_goChallenge", "_goBeforeReward", "_goAfterReward" })
-					Set(ultimate, content, Inactive(Build.Object(content, ultimate.gameObject)));
+					Build.Set(ultimate, content, Inactive(Build.Object(content, ultimate.gameObject)));
 				Collection.BasicCardControlView rows = Part<Collection.BasicCardControlView>(chapter, "_BasicCardControlView");
-				Set(rows, "_goBasicCardControl", Asset("Prefabs/Collection/BasicCardControl"));
+				Build.Set(rows, "_goBasicCardControl", Asset("Prefabs/Collection/BasicCardControl"));
 				chapter.gameObject.SetActive(false);
-				Set(scene, "_Chapter", chapter);
+				Build.Set(scene, "_Chapter", chapter);
 
 				GameObject comingSoon = Build.Object<Collection.ComingSoon>("ComingSoon", ui).gameObject;
 				comingSoon.SetActive(false);
-				Set(scene, "_goComingSoon", comingSoon);
+				Build.Set(scene, "_goComingSoon", comingSoon);
 				GameObject help = Build.Object<Collection.Help>("Help", ui).gameObject;
 				help.SetActive(false);
-				Set(scene, "_goHelp", help);
+				Build.Set(scene, "_goHelp", help);
 
 				Collection.ClubKAndCombiBonus clubKTab = Build.Object<Collection.ClubKAndCombiBonus>("ClubKAndCombiBonus", ui);
 				Collection.ClubK clubK = Receiving<Collection.ClubK>("ClubK", clubKTab.gameObject);
 				ClubKParts(clubK);
-				Set(clubKTab, "_ClubK", clubK);
+				Build.Set(clubKTab, "_ClubK", clubK);
 				Collection.CombiBonus combi = Part<Collection.CombiBonus>(clubKTab, "_CombiBonus");
 				combi.gameObject.SetActive(false);
 				clubKTab.gameObject.SetActive(false);
-				Set(scene, "_goClubK", clubKTab.gameObject);
+				Build.Set(scene, "_goClubK", clubKTab.gameObject);
 
 				Collection.UltimateGallery gallery = Build.Object<Collection.UltimateGallery>("UltimateGallery", ui);
 				Collection.UltimateGalleryBigCard bigCard = Build.Object<Collection.UltimateGalleryBigCard>("UltimateGalleryBigCard", gallery.gameObject);
 				Collection.UltimateGalleryCardView ultimates = Part<Collection.UltimateGalleryCardView>(gallery, "_UltimateGalleryCardView");
-				Set(ultimates, "_UltimateGallery", gallery);
-				Set(ultimates, "_UltimateGalleryBigCard", bigCard);
+				Build.Set(ultimates, "_UltimateGallery", gallery);
+				Build.Set(ultimates, "_UltimateGalleryBigCard", bigCard);
 				Parts<Collection.UltimateGalleryCard>(ultimates, "_arrUltimateGalleryCard", 5);
 				Collection.HiddenGalleryCardView hidden = Part<Collection.HiddenGalleryCardView>(gallery, "_HiddenGalleryCardView");
-				Set(hidden, "_UltimateGallery", gallery);
-				Set(hidden, "_UltimateGalleryBigCard", bigCard);
+				Build.Set(hidden, "_UltimateGallery", gallery);
+				Build.Set(hidden, "_UltimateGalleryBigCard", bigCard);
 				Parts<Collection.HiddenGalleryCard>(hidden, "_arrHiddenGalleryCard", 5);
 				gallery.gameObject.SetActive(false);
-				Set(scene, "_UltimateGallery", gallery);
+				Build.Set(scene, "_UltimateGallery", gallery);
 
 				// the tabs: five chapters, coming soon, help, Club K and combi bonus, the gallery
 				Collection.CollectionTab tabs = Build.Object<Collection.CollectionTab>("CollectionTab", ui);
 				Collection.ChapterButton[] chapters = Parts<Collection.ChapterButton>(tabs, "_arrChapterBtn", 5);
 				foreach (Collection.ChapterButton button in chapters) button.gameObject.AddComponent<BoxCollider>();
-				Set(scene, "_CollectionTab", tabs);
+				Build.Set(scene, "_CollectionTab", tabs);
 
 				// the tutorial of the first visit and its steps (each shown while it plays)
 				Collection.TutorialCollection tutorial = Receiving<Collection.TutorialCollection>("TutorialCollection", ui);
@@ -567,7 +546,7 @@ namespace Player
 				{
 					FieldInfo f = typeof(Collection.TutorialCollection).GetField(step, BindingFlags.Instance | BindingFlags.NonPublic);
 					Component c = Build.Object(step, tutorial.gameObject).AddComponent(f.FieldType);
-					if (c is Collection.StepGachaWithGem || c is Collection.StepGachaWithCarrot) Set(c, "_GateGacha", gacha);
+					if (c is Collection.StepGachaWithGem || c is Collection.StepGachaWithCarrot) Build.Set(c, "_GateGacha", gacha);
 					c.gameObject.SetActive(false);
 					f.SetValue(tutorial, c);
 				}
@@ -588,8 +567,8 @@ namespace Player
 		/// <summary>The attendance calendar: its day items are made from two item prefabs.</summary>
 		static void AttendParts(PopupAttendEventCtrl calendar)
 		{
-			Set(calendar, "dayItemPrefab", Asset("Prefabs/Event/AttendEventDayItem").GetComponent<AttendEventDayItem>());
-			Set(calendar, "day7ItemPrefab", Asset("Prefabs/Event/AttendEvent7thDayItem").GetComponent<AttendEvent7thDayItem>());
+			Build.Set(calendar, "dayItemPrefab", Asset("Prefabs/Event/AttendEventDayItem").GetComponent<AttendEventDayItem>());
+			Build.Set(calendar, "day7ItemPrefab", Asset("Prefabs/Event/AttendEvent7thDayItem").GetComponent<AttendEvent7thDayItem>());
 		}
 
 		public static void RegisterEvents()
@@ -625,12 +604,12 @@ namespace Player
 				// the event pages, side by side, shown one at a time over the banners
 				EventListView pages = Build.Object<EventListView>("EventListView", ui);
 				GameObject events = Build.Object("_goEvents", pages.gameObject);
-				Set(pages, "_goEvents", events);
+				Build.Set(pages, "_goEvents", events);
 				Navigation dots = Part<Navigation>(pages, "_Navigation");
-				Set(dots, "spDot", Inactive(Build.Object<UISprite>("spDot", dots.gameObject).gameObject).GetComponent<UISprite>());
+				Build.Set(dots, "spDot", Inactive(Build.Object<UISprite>("spDot", dots.gameObject).gameObject).GetComponent<UISprite>());
 
 				PopupAttendEventCtrl attend = Build.Object<PopupAttendEventCtrl>("PopupAttendEventCtrl", events);
-				Set(attend, "_EventListView", pages);
+				Build.Set(attend, "_EventListView", pages);
 				AttendParts(attend);
 
 				TimeonlineEventPopup timeOnline = Receiving<TimeonlineEventPopup>("TimeonlineEventPopup", events);
@@ -639,28 +618,28 @@ namespace Player
 				Parts<TimeonlineEventItem>(timeOnline, "RewardItem", 4);
 
 				InviteFriendEventPopup invite = Receiving<InviteFriendEventPopup>("InviteFriendEventPopup", events);
-				Set(invite, "_EventListView", pages);
+				Build.Set(invite, "_EventListView", pages);
 				FriendListView friends = Part<FriendListView>(invite, "_FriendListView");
-				Set(friends, "_InviteFriendEventPopup", invite);
+				Build.Set(friends, "_InviteFriendEventPopup", invite);
 				Part<DerbyInfiniteListPopulator>(friends, "_DerbyInfiniteListPopulator").itemPrefab = Asset("Prefabs/Event/InviteFriendItem");
-				Set(scene, "_InviteFriendEventPopup", invite);
+				Build.Set(scene, "_InviteFriendEventPopup", invite);
 
 				LevelUpEventPopup levelUp = Receiving<LevelUpEventPopup>("LevelUpEventPopup", events);
-				Set(levelUp, "levelUpItemPrefab", Asset("Prefabs/Event/LevelUpEventItem").GetComponent<LevelUpEventItem>());
+				Build.Set(levelUp, "levelUpItemPrefab", Asset("Prefabs/Event/LevelUpEventItem").GetComponent<LevelUpEventItem>());
 				Part<LevelUpEventRewardPopup>(levelUp, "rewardPopup").gameObject.SetActive(false);
 
-				Set(pages, "_arrGoEvent", new[] { attend.gameObject, timeOnline.gameObject, invite.gameObject, levelUp.gameObject });
+				Build.Set(pages, "_arrGoEvent", new[] { attend.gameObject, timeOnline.gameObject, invite.gameObject, levelUp.gameObject });
 				pages.gameObject.SetActive(false);
 
 				// the banners: a rotating list and a fixed grid; a banner opens its event page
 				EventSceneBannerListING rotating = Build.Object<EventSceneBannerListING>("EventSceneBannerListING", ui);
-				Set(rotating, "bannerItemINGPrefab", Asset("Prefabs/Event/BannerItemING").GetComponent<BannerItemING>());
-				Set(rotating, "_EventListView", pages);
-				Set(scene, "bannerList1", rotating);
+				Build.Set(rotating, "bannerItemINGPrefab", Asset("Prefabs/Event/BannerItemING").GetComponent<BannerItemING>());
+				Build.Set(rotating, "_EventListView", pages);
+				Build.Set(scene, "bannerList1", rotating);
 				EventSceneBannerListConstant grid = Build.Object<EventSceneBannerListConstant>("EventSceneBannerListConstant", ui);
-				Set(grid, "bannerItemConstantPrefab", Asset("Prefabs/Event/BannerItemConstant").GetComponent<BannerItemConstant>());
-				Set(grid, "_EventListView", pages);
-				Set(scene, "bannerList2", grid);
+				Build.Set(grid, "bannerItemConstantPrefab", Asset("Prefabs/Event/BannerItemConstant").GetComponent<BannerItemConstant>());
+				Build.Set(grid, "_EventListView", pages);
+				Build.Set(scene, "bannerList2", grid);
 			});
 		}
 
@@ -672,7 +651,7 @@ namespace Player
 		{
 			var labels = new UILabel[3];
 			for (int i = 0; i < labels.Length; i++) labels[i] = Build.Object<UILabel>("label", Build.Object(field + i, parent));
-			Set(slot, field, labels);
+			Build.Set(slot, field, labels);
 		}
 
 		public static void RegisterGacha()
@@ -694,7 +673,7 @@ namespace Player
 				{
 					GameObject strip = Build.Object(reel, slot.gameObject);
 					strip.AddComponent<Animation>();
-					Set(slot, reel, Build.Array<GachaSymbol>(strip, "symbol", 3));
+					Build.Set(slot, reel, Build.Array<GachaSymbol>(strip, "symbol", 3));
 				}
 				Build.Object<UIGrid>("Grid", slot.m_historyScroll.gameObject);
 				slot.m_historyItem = Asset("Prefabs/Gacha/GachaHistoryItem");
@@ -707,7 +686,7 @@ namespace Player
 			UIButton sign = Part<UIButton>(plot, "btnUpgradeSign");
 			sign.gameObject.AddComponent<UpgradeSignCtrl>();
 			DoneMark done = Part<DoneMark>(plot, plot is CarrotFarm ? "FarmDoneMark" : "MineDoneMark");
-			Set(done, "objFarm", plot);
+			Build.Set(done, "objFarm", plot);
 		}
 	}
 }

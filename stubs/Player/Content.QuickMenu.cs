@@ -1,5 +1,4 @@
 // Part of the start that stands in for the Unity player: the quick-menu root (menu bar and its window panels) kept across scenes.
-using System.Reflection;
 using UnityEngine;
 
 namespace Player
@@ -27,36 +26,36 @@ namespace Player
 				UIRootQuickMenu uiRoot = root.AddComponent<UIRootQuickMenu>();
 
 				QuickMenuManager manager = Build.Object<QuickMenuManager>("QuickMenuManager", root);
-				SocialData.Set(uiRoot, "_quickMenuManager", manager);
+				Build.Set(uiRoot, "_quickMenuManager", manager);
 				GameObject[] prefabs = new GameObject[windows.Length];
 				for (int i = 0; i < windows.Length; i++) prefabs[i] = Resources.Load<GameObject>(windows[i]);
-				SocialData.Set(manager, "_goPrefab", prefabs);
+				Build.Set(manager, "_goPrefab", prefabs);
 
 				// the menu bar: one toggle per window
 				QuickMenu bar = SocialData.Panel<QuickMenu>(manager.gameObject, "QuickMenu", 10, true);
-				SocialData.Set(bar, "_toggleMenu", Build.Array<UIToggle>(bar.gameObject, "BtnMenu", windows.Length));
+				Build.Set(bar, "_toggleMenu", Build.Array<UIToggle>(bar.gameObject, "BtnMenu", windows.Length));
 
 				// the background and the title bar shown behind and above an open window
 				PanelBG bg = SocialData.Panel<PanelBG>(manager.gameObject, "PanelBG", 1, false);
 				manager._panelBG = bg;
 				PanelQuickMenuTitle title = SocialData.Panel<PanelQuickMenuTitle>(manager.gameObject, "PanelQuickMenuTitle", 20, false);
-				SocialData.Set(title, "_quickMenu", Build.Object<QuickMenuTitle>("QuickMenuTitle", title.gameObject));
+				Build.Set(title, "_quickMenu", Build.Object<QuickMenuTitle>("QuickMenuTitle", title.gameObject));
 				manager._quickMenuTitle = title;
 
 				// the chat balloon: the panel itself is what ShowChattingNoti switches on
 				PanelChattingNoti noti = SocialData.Panel<PanelChattingNoti>(manager.gameObject, "PanelChattingNoti", 30, false);
 				ChattingNoti chattingNoti = Build.Object<ChattingNoti>("ChattingNoti", noti.gameObject);
-				SocialData.Set(noti, "_goChattingNoti", noti.gameObject);
-				SocialData.Set(noti, "_chattingNoti", chattingNoti);
+				Build.Set(noti, "_goChattingNoti", noti.gameObject);
+				Build.Set(noti, "_chattingNoti", chattingNoti);
 				GameObject chatMsg = Build.Object("ChatMsg", chattingNoti.gameObject);
-				SocialData.Set(chattingNoti, "_goChattingNoti", noti.gameObject);
-				SocialData.Set(chattingNoti, "_goChatMsg", chatMsg);
-				SocialData.Set(chattingNoti, "_labelMsg", Build.Object<UILabel>("LabelMsg", chatMsg));
+				Build.Set(chattingNoti, "_goChattingNoti", noti.gameObject);
+				Build.Set(chattingNoti, "_goChatMsg", chatMsg);
+				Build.Set(chattingNoti, "_labelMsg", Build.Object<UILabel>("LabelMsg", chatMsg));
 				manager._panelChattingNoti = noti;
 
 				// the panels Global shows and hides
 				PanelShop shop = SocialData.Panel<PanelShop>(manager.gameObject, "PanelShop", 100, false);
-				SocialData.Set(shop, "_goShop", BuildShop(shop.gameObject));
+				Build.Set(shop, "_goShop", BuildShop(shop.gameObject));
 				PanelRaceInfo raceInfoPanel = SocialData.Panel<PanelRaceInfo>(manager.gameObject, "PanelRaceInfo", 40, false);
 				raceInfoPanel._raceInfo = BuildRaceInfo(raceInfoPanel.gameObject);
 				SocialData.Panel<PanelBettingResult>(manager.gameObject, "PanelBettingResult", 40, false);
@@ -68,8 +67,8 @@ namespace Player
 				Engine.FillFields(root);
 				foreach (Transform t in root.GetComponentsInChildren<Transform>(true)) t.gameObject.layer = QuickMenuLayer;
 				// what starts hidden in the prefab
-				SocialData.Get<GameObject>(bg, "_bg").SetActive(false);
-				SocialData.Get<GameObject>(SocialData.Get<QuickMenuTitle>(title, "_quickMenu"), "_goBtnPrev").SetActive(false);
+				Build.Get<GameObject>(bg, "_bg").SetActive(false);
+				Build.Get<GameObject>(Build.Get<QuickMenuTitle>(title, "_quickMenu"), "_goBtnPrev").SetActive(false);
 				return root;
 			});
 		}
@@ -87,11 +86,11 @@ namespace Player
 			info._currentComingView = Build.Objects(info.gameObject, "CurrentComingView", 1);
 			info._currentComingDefaultToggle = Build.Array<UIToggle>(info.gameObject, "CurrentComingToggle", 1);
 			info._currentComingDefaultTab = Build.Array<RaceInfoTab>(info.gameObject, "CurrentComingTab", 1);
-			SocialData.Set(info, "_goRaceCup", Build.Objects(info.gameObject, "RaceCup", 4));
+			Build.Set(info, "_goRaceCup", Build.Objects(info.gameObject, "RaceCup", 4));
 			// the choice of record columns: a button for each column after the first (GlobalData._bCustomSelect)
 			RaceRecordCustomPopup custom = Build.Object<RaceRecordCustomPopup>("RaceRecordCustomPopup", info.gameObject);
-			SocialData.Set(custom, "_customSelectBtn", Build.Array<CustomSelectBtn>(custom.gameObject, "CustomSelectBtn", 17));
-			SocialData.Set(info, "_raceRecordCustomPopup", custom);
+			Build.Set(custom, "_customSelectBtn", Build.Array<CustomSelectBtn>(custom.gameObject, "CustomSelectBtn", 17));
+			Build.Set(info, "_raceRecordCustomPopup", custom);
 			return info;
 		}
 
@@ -105,22 +104,22 @@ namespace Player
 			ShopGem gem = Build.Object<ShopGem>("ShopGem", go);
 			ShopGTicket gTicket = Build.Object<ShopGTicket>("ShopGTicket", go);
 			ShopCarrot carrot = Build.Object<ShopCarrot>("ShopCarrot", go);
-			SocialData.Set(manager, "_shopMain", main);
-			SocialData.Set(manager, "_shopClubK", clubK);
-			SocialData.Set(manager, "_shopGem", gem);
-			SocialData.Set(manager, "_shopGTicket", gTicket);
-			SocialData.Set(manager, "_shopCarrot", carrot);
+			Build.Set(manager, "_shopMain", main);
+			Build.Set(manager, "_shopClubK", clubK);
+			Build.Set(manager, "_shopGem", gem);
+			Build.Set(manager, "_shopGTicket", gTicket);
+			Build.Set(manager, "_shopCarrot", carrot);
 
 			// one slot per product the market sells in each tab (3 gem packs, 2 G packs, 2 ticket packs, 2 carrot packs for gems)
-			SocialData.Set(gem, "_itemGem", Build.Array<ItemGem>(gem.gameObject, "ItemGem", 3));
-			SocialData.Set(gTicket, "_itemGCoin", Build.Array<ItemGold>(gTicket.gameObject, "ItemGold", 2));
-			SocialData.Set(gTicket, "_itemTicket", Build.Array<ItemTicket>(gTicket.gameObject, "ItemTicket", 2));
-			SocialData.Set(carrot, "_itemCarrotLeft", Build.Array<ItemCarrot>(carrot.gameObject, "ItemCarrotGem", 2));
-			SocialData.Set(carrot, "_itemCarrotRight", new ItemCarrot[0]);
-			SocialData.Set(clubK, "_itemClubK", new ItemClubK[0]);
+			Build.Set(gem, "_itemGem", Build.Array<ItemGem>(gem.gameObject, "ItemGem", 3));
+			Build.Set(gTicket, "_itemGCoin", Build.Array<ItemGold>(gTicket.gameObject, "ItemGold", 2));
+			Build.Set(gTicket, "_itemTicket", Build.Array<ItemTicket>(gTicket.gameObject, "ItemTicket", 2));
+			Build.Set(carrot, "_itemCarrotLeft", Build.Array<ItemCarrot>(carrot.gameObject, "ItemCarrotGem", 2));
+			Build.Set(carrot, "_itemCarrotRight", new ItemCarrot[0]);
+			Build.Set(clubK, "_itemClubK", new ItemClubK[0]);
 
 			PopupCoupon coupon = SocialData.Panel<PopupCoupon>(go, "PopupCoupon", 0, false);
-			SocialData.Set(manager, "_coupon", coupon);
+			Build.Set(manager, "_coupon", coupon);
 			// the shop shows when a shop button opens it
 			go.SetActive(false);
 			return go;
@@ -135,9 +134,9 @@ namespace Player
 				FriendInfo info = Build.Object<FriendInfo>("FriendInfo", panel.gameObject);
 				FriendTutorial tutorial = Build.Object<FriendTutorial>("FriendTutorial", panel.gameObject);
 				tutorial.gameObject.SetActive(false);
-				SocialData.Set(tutorial, "_friendInfo", info);
-				SocialData.Set(panel, "_friendInfo", info.gameObject);
-				SocialData.Set(panel, "_friendTutorial", tutorial);
+				Build.Set(tutorial, "_friendInfo", info);
+				Build.Set(panel, "_friendInfo", info.gameObject);
+				Build.Set(panel, "_friendTutorial", tutorial);
 
 				FriendInfo_MyFriend myFriend = SocialData.FriendList<FriendInfo_MyFriend>(info.gameObject, "MyFriend");
 				FriendInfo_Recommend recommend = SocialData.FriendList<FriendInfo_Recommend>(info.gameObject, "Recommend");
@@ -145,10 +144,10 @@ namespace Player
 				info._myFriend = myFriend.gameObject;
 				info._recommend = recommend.gameObject;
 				info._accept = accept.gameObject;
-				SocialData.Set(info, "objRookieIndicatorParents", Build.Object("RookieIndicatorParent", info.gameObject));
-				SocialData.Set(info, "_tabMyFriend", SocialData.Tab(info.gameObject, "TabMyFriend", 31, myFriend.gameObject));
-				SocialData.Set(info, "_tabRecommend", SocialData.Tab(info.gameObject, "TabRecommend", 31, recommend.gameObject));
-				SocialData.Set(info, "_tabAccept", SocialData.Tab(info.gameObject, "TabAccept", 31, accept.gameObject));
+				Build.Set(info, "objRookieIndicatorParents", Build.Object("RookieIndicatorParent", info.gameObject));
+				Build.Set(info, "_tabMyFriend", SocialData.Tab(info.gameObject, "TabMyFriend", 31, myFriend.gameObject));
+				Build.Set(info, "_tabRecommend", SocialData.Tab(info.gameObject, "TabRecommend", 31, recommend.gameObject));
+				Build.Set(info, "_tabAccept", SocialData.Tab(info.gameObject, "TabAccept", 31, accept.gameObject));
 
 				// the search result row above the recommendations: a friend row of its own
 				ItemSearchFriend search = Build.Object<ItemSearchFriend>("ItemSearchFriend", recommend.gameObject);
@@ -169,14 +168,14 @@ namespace Player
 				Build.Object<MyInfo_ResourceInfo>("MyInfo_ResourceInfo", total);
 				Build.Object<MyInfo_DetailInfo>("MyInfo_DetailInfo", total);
 				MyInfo_Like like = Build.Object<MyInfo_Like>("MyInfo_Like", total);
-				SocialData.Set(like, "_prefabItemFriendLike", Resources.Load<GameObject>("Prefabs/QuickMenu/ItemLikeFriend"));
+				Build.Set(like, "_prefabItemFriendLike", Resources.Load<GameObject>("Prefabs/QuickMenu/ItemLikeFriend"));
 				MyInfo_HorseKeepingBook book = Build.Object<MyInfo_HorseKeepingBook>("HorseKeepingBook", info.gameObject);
-				SocialData.Set(book, "_infiniteListPanel", SocialData.List(book.gameObject, "Prefabs/QuickMenu/ItemHorseKeepingBookList"));
+				Build.Set(book, "_infiniteListPanel", SocialData.List(book.gameObject, "Prefabs/QuickMenu/ItemHorseKeepingBookList"));
 				MyInfo_Result result = Build.Object<MyInfo_Result>("Result", info.gameObject);
 				result._infiniteListPanel = SocialData.List(result.gameObject, "Prefabs/QuickMenu/ItemBettingResultList");
-				SocialData.Set(info, "_tabTotalInfo", SocialData.Tab(info.gameObject, "TabTotalInfo", 32, total));
-				SocialData.Set(info, "_tabHouseKeepingBook", SocialData.Tab(info.gameObject, "TabHouseKeepingBook", 32, book.gameObject));
-				SocialData.Set(info, "_tabResult", SocialData.Tab(info.gameObject, "TabResult", 32, result.gameObject));
+				Build.Set(info, "_tabTotalInfo", SocialData.Tab(info.gameObject, "TabTotalInfo", 32, total));
+				Build.Set(info, "_tabHouseKeepingBook", SocialData.Tab(info.gameObject, "TabHouseKeepingBook", 32, book.gameObject));
+				Build.Set(info, "_tabResult", SocialData.Tab(info.gameObject, "TabResult", 32, result.gameObject));
 				Engine.FillFields(info.gameObject);
 				return info.gameObject;
 			});
@@ -185,35 +184,35 @@ namespace Player
 			{
 				PanelChat panel = SocialData.Window<PanelChat>("PanelChat");
 				Chatting chatting = Build.Object<Chatting>("Chatting", panel.gameObject);
-				SocialData.Set(panel, "_chatting", chatting.gameObject);
+				Build.Set(panel, "_chatting", chatting.gameObject);
 				ChattingAll all = SocialData.ChatList<ChattingAll>(chatting.gameObject, "ChattingAll");
 				ChattingWhisper whisper = SocialData.ChatList<ChattingWhisper>(chatting.gameObject, "ChattingWhisper");
 				ChattingAnnounce announce = SocialData.ChatList<ChattingAnnounce>(chatting.gameObject, "ChattingAnnounce");
 				UIInput allInput = SocialData.Input(all.gameObject, "InputMsg");
-				SocialData.Set(all, "_inputMsg", allInput);
+				Build.Set(all, "_inputMsg", allInput);
 				whisper._inputMsg = SocialData.Input(whisper.gameObject, "InputMsg");
 				whisper._inputNickname = SocialData.Input(whisper.gameObject, "InputNickname");
 				announce._inputAnnounce = SocialData.Input(announce.gameObject, "InputAnnounce");
-				SocialData.Set(chatting, "_goChatting", new[] { all.gameObject, whisper.gameObject, announce.gameObject });
-				SocialData.Set(chatting, "_input", new[] { allInput, whisper._inputMsg, announce._inputAnnounce });
-				SocialData.Set(chatting, "_tabAll", SocialData.Tab(chatting.gameObject, "TabAll", 33, all.gameObject));
-				SocialData.Set(chatting, "_tabWhisper", SocialData.Tab(chatting.gameObject, "TabWhisper", 33, whisper.gameObject));
-				SocialData.Set(chatting, "_tabAnnounce", SocialData.Tab(chatting.gameObject, "TabAnnounce", 33, announce.gameObject));
+				Build.Set(chatting, "_goChatting", new[] { all.gameObject, whisper.gameObject, announce.gameObject });
+				Build.Set(chatting, "_input", new[] { allInput, whisper._inputMsg, announce._inputAnnounce });
+				Build.Set(chatting, "_tabAll", SocialData.Tab(chatting.gameObject, "TabAll", 33, all.gameObject));
+				Build.Set(chatting, "_tabWhisper", SocialData.Tab(chatting.gameObject, "TabWhisper", 33, whisper.gameObject));
+				Build.Set(chatting, "_tabAnnounce", SocialData.Tab(chatting.gameObject, "TabAnnounce", 33, announce.gameObject));
 				// the channel number field: the label Chatting reads is the input's own label
 				UIInput channelNum = SocialData.Input(chatting.gameObject, "InputChannelNum");
-				SocialData.Set(chatting, "_inputChannelNum", channelNum);
-				SocialData.Set(chatting, "_labelChannelNum", channelNum.label);
+				Build.Set(chatting, "_inputChannelNum", channelNum);
+				Build.Set(chatting, "_labelChannelNum", channelNum.label);
 
 				// the channel drop-down: one item per chat category
 				DropDownListChannel dropDown = Build.Object<DropDownListChannel>("DropDownListChannel", chatting.gameObject);
-				SocialData.Set(chatting, "_dropDownListChannel", dropDown);
+				Build.Set(chatting, "_dropDownListChannel", dropDown);
 				GameObject[] channelItems = Build.Objects(dropDown.gameObject, "ChannelItem", 4);
 				UILabel[] channelNames = new UILabel[channelItems.Length];
 				for (int i = 0; i < channelItems.Length; i++) channelNames[i] = Build.Object<UILabel>("LabelChannelName", channelItems[i]);
-				SocialData.Set(dropDown, "_goChannelItem", channelItems);
-				SocialData.Set(dropDown, "_labelChannelName", channelNames);
+				Build.Set(dropDown, "_goChannelItem", channelItems);
+				Build.Set(dropDown, "_labelChannelName", channelNames);
 				Engine.FillFields(panel.gameObject);
-				SocialData.Get<GameObject>(chatting, "_goEmoticonContainer").SetActive(false);
+				Build.Get<GameObject>(chatting, "_goEmoticonContainer").SetActive(false);
 				return panel.gameObject;
 			});
 
@@ -233,14 +232,14 @@ namespace Player
 				AniMailIconReceive ani = Build.Object<AniMailIconReceive>("AniMailIconReceive", panel.gameObject);
 				GameObject receiveAll = Build.Object("ReceiveAllGift", panel.gameObject);
 				receiveAll.SetActive(false);
-				SocialData.Set(panel, "_mailBox", mailBox.gameObject);
-				SocialData.Set(panel, "_aniMailIconReceive", ani);
-				SocialData.Set(panel, "_receiveAllGift", receiveAll);
-				SocialData.Set(mailBox, "_aniMailIconReceive", ani);
+				Build.Set(panel, "_mailBox", mailBox.gameObject);
+				Build.Set(panel, "_aniMailIconReceive", ani);
+				Build.Set(panel, "_receiveAllGift", receiveAll);
+				Build.Set(mailBox, "_aniMailIconReceive", ani);
 				mailBox._ItemHeight = 120;
 				mailBox.ItemPrefab = Resources.Load<GameObject>("Prefabs/QuickMenu/ItemMail");
 				UITable table = Build.Object<UITable>("Table", mailBox.gameObject);
-				SocialData.Set(mailBox, "_table", table);
+				Build.Set(mailBox, "_table", table);
 				mailBox.ItemCloneParent = table.gameObject;
 				Engine.FillFields(panel.gameObject);
 				return panel.gameObject;
@@ -261,20 +260,20 @@ namespace Player
 			{
 				ItemMail item = Build.Object<ItemMail>("ItemMail");
 				Engine.FillFields(item.gameObject);
-				GameObject tween = SocialData.Get<GameObject>(item, "_goTween");
+				GameObject tween = Build.Get<GameObject>(item, "_goTween");
 				TweenScale open = tween.AddComponent<TweenScale>();
 				open.duration = 0.3f;
 				open.enabled = false;
 				open.onFinished.Add(new EventDelegate(item, "OnItemMailOpenAniFinished"));
-				SocialData.Get<UIPlayTween>(item, "_playTween").tweenTarget = tween;
-				SocialData.Get<GameObject>(item, "_goTweenSpriteBG").AddComponent<UISprite>();
+				Build.Get<UIPlayTween>(item, "_playTween").tweenTarget = tween;
+				Build.Get<GameObject>(item, "_goTweenSpriteBG").AddComponent<UISprite>();
 				return item.gameObject;
 			});
 			Engine.RegisterPrefab("Prefabs/QuickMenu/ChatContent", () =>
 			{
 				ChatContent item = Build.Object<ChatContent>("ChatContent");
 				Engine.FillFields(item.gameObject);
-				SocialData.Get<UILabel>(item, "_label").fontSize = 24;
+				Build.Get<UILabel>(item, "_label").fontSize = 24;
 				return item.gameObject;
 			});
 			Engine.RegisterPrefab("Prefabs/QuickMenu/ItemLikeFriend", () =>
@@ -310,23 +309,6 @@ namespace Player
 	/// <summary>Helpers for the social and quick-menu builders: what the inspector would set on the scripts' fields.</summary>
 	static class SocialData
 	{
-		const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-		static FieldInfo Field(object owner, string name)
-		{
-			for (System.Type t = owner.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(name, AnyInstance | BindingFlags.DeclaredOnly);
-				if (f != null) return f;
-			}
-			throw new System.ArgumentException("no field " + name + " on " + owner.GetType().Name);
-		}
-
-		/// <summary>Sets an inspector field (public or [SerializeField]) of a script.</summary>
-		public static void Set(object owner, string name, object value) { Field(owner, name).SetValue(owner, value); }
-
-		public static T Get<T>(object owner, string name) { return (T)Field(owner, name).GetValue(owner); }
-
 		/// <summary>A panel under the parent (a UIPanel of that depth carrying T), shown or hidden as the prefab leaves it.</summary>
 		public static T Panel<T>(GameObject parent, string name, int depth, bool active) where T : Component
 		{
@@ -366,7 +348,7 @@ namespace Player
 		public static void FriendRow(GameObject go)
 		{
 			ItemFriend item = go.AddComponent<ItemFriend>();
-			Set(item, "objRookieIndicatorParents", Build.Objects(go, "RookieIndicatorParent", 4));
+			Build.Set(item, "objRookieIndicatorParents", Build.Objects(go, "RookieIndicatorParent", 4));
 			Engine.FillFields(go);
 		}
 
@@ -374,8 +356,8 @@ namespace Player
 		public static T FriendList<T>(GameObject parent, string name) where T : ScrollViewBasic
 		{
 			T list = Build.Object<T>(name, parent);
-			Set(list, "_nItemHeight", 120);
-			Set(list, "_prefab", Resources.Load<GameObject>("Prefabs/QuickMenu/ItemFriend"));
+			Build.Set(list, "_nItemHeight", 120);
+			Build.Set(list, "_prefab", Resources.Load<GameObject>("Prefabs/QuickMenu/ItemFriend"));
 			return list;
 		}
 
@@ -383,9 +365,9 @@ namespace Player
 		public static T ChatList<T>(GameObject parent, string name) where T : ChatScrollViewBasic
 		{
 			T list = Build.Object<T>(name, parent);
-			Set(list, "_nItemHeight", 30);
-			Set(list, "_prefab", Resources.Load<GameObject>("Prefabs/QuickMenu/ChatContent"));
-			Set(list, "_panelScrollView", Build.Object<UIPanel>("PanelScrollView", list.gameObject));
+			Build.Set(list, "_nItemHeight", 30);
+			Build.Set(list, "_prefab", Resources.Load<GameObject>("Prefabs/QuickMenu/ChatContent"));
+			Build.Set(list, "_panelScrollView", Build.Object<UIPanel>("PanelScrollView", list.gameObject));
 			return list;
 		}
 

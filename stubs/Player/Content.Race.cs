@@ -47,27 +47,6 @@ namespace Player
 			});
 		}
 
-		/// <summary>Sets a private inspector field, as the scene or prefab file would hold it.</summary>
-		static void RaceSet(object owner, string name, object value)
-		{
-			for (Type t = owner.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (f != null) { f.SetValue(owner, value); return; }
-			}
-			throw new ArgumentException("no field " + name + " on " + owner.GetType().Name);
-		}
-
-		static T PrefabFieldOf<T>(object owner, string name)
-		{
-			for (Type t = owner.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (f != null) return (T)f.GetValue(owner);
-			}
-			throw new ArgumentException("no field " + name + " on " + owner.GetType().Name);
-		}
-
 		/// <summary>The root of an additive scene, marked with the scene it belongs to.</summary>
 		static GameObject Additive(string name, ADDITIVE_SCENE scene)
 		{
@@ -272,13 +251,16 @@ namespace Player
 			GameObject camera = Build.Object("Camera", ui);
 			camera.AddComponent<Camera>().cullingMask = 1 << ui.layer;
 			camera.AddComponent<UICamera>();
-			RaceSet(scene, "_goBG", Build.Object("BG", camera));
+			Build.Set(scene, "_goBG", Build.Object("BG", camera));
+
+			// the title bar: my currencies, the betting countdown, the race clock, the channel's jackpot
+			Build.Object<Title>("Title", camera);
 
 			// where the race or the paddock is put (GlobalRaceInfo.SimulatorUILoadComplete)
 			Build.Object("Simulator");
 
 			BuildSimUI(camera);
-			RaceSet(scene, "_resultWnd", BuildResultWnd(camera));
+			Build.Set(scene, "_resultWnd", BuildResultWnd(camera));
 			BuildRaceEndUI(camera);
 
 			// the race buttons: betting, race info, my bets, booking (with its label)
@@ -290,8 +272,8 @@ namespace Player
 			// the rookie-mission marks on the race buttons, in the order of its names (betting, quick betting,
 			// auto betting and booking on the betting board, time bonus, booking)
 			RaceRookieMissionIndicator indicator = Build.Object<RaceRookieMissionIndicator>("RaceRookieMissionIndicator", camera);
-			RaceSet(indicator, "objRookieIndicator", Resources.Load<GameObject>("Prefabs/RaceTrack/RookieIndicator"));
-			RaceSet(indicator, "objRookieIndicatorParents", new[] { raceInfo._goButtonBetting, Build.Object("QuickBettingMark", camera), null, null,
+			Build.Set(indicator, "objRookieIndicator", Resources.Load<GameObject>("Prefabs/RaceTrack/RookieIndicator"));
+			Build.Set(indicator, "objRookieIndicatorParents", new[] { raceInfo._goButtonBetting, Build.Object("QuickBettingMark", camera), null, null,
 				Build.Object("TimeBonusMark", camera), raceInfo._goButtonBooking });
 		}
 
@@ -307,18 +289,21 @@ namespace Player
 			SimPaddockUI paddock = Build.Object<SimPaddockUI>("PaddockUI", sim.gameObject);
 			paddock.frameFade = Fade(paddock.gameObject, "FrameFade");
 			SimPaddockUISelect select = Build.Object<SimPaddockUISelect>("PaddockUISelect", paddock.gameObject);
-			RaceSet(select, "num", Build.Array<UISprite>(select.gameObject, "Num", 9));
-			RaceSet(select, "numCollection", Build.Array<UISprite>(select.gameObject, "NumCollection", 9));
+			// the lane numbers, each a button picking its horse
+			UISprite[] numbers = Build.Array<UISprite>(select.gameObject, "Num", 9);
+			foreach (UISprite number in numbers) number.gameObject.AddComponent<UIButton>().onClick.Add(Call(select, "OnSelectNum", number.gameObject));
+			Build.Set(select, "num", numbers);
+			Build.Set(select, "numCollection", Build.Array<UISprite>(select.gameObject, "NumCollection", 9));
 			paddock.paddockUISelect = select;
 			HorseJockeyInfo horseJockeyInfo = BuildHorseJockeyInfo(paddock.gameObject);
 			select.horseJockeyInfo = horseJockeyInfo;
-			RaceSet(select, "_quickBetting", PrefabFieldOf<QuickBetting>(horseJockeyInfo, "_quickBetting"));
-			RaceSet(paddock, "_horseJockeyInfo", horseJockeyInfo);
+			Build.Set(select, "_quickBetting", Build.Get<QuickBetting>(horseJockeyInfo, "_quickBetting"));
+			Build.Set(paddock, "_horseJockeyInfo", horseJockeyInfo);
 			ChannelAlarm alarm = Build.Object<ChannelAlarm>("ChannelAlarm", paddock.gameObject);
-			RaceSet(alarm, "_goChannelAlarm", Build.Objects(alarm.gameObject, "Alarm", 3));
-			RaceSet(alarm, "_labelChannelEnter", Build.Array<UILabel>(alarm.gameObject, "Enter", 3));
-			RaceSet(paddock, "_channelAlaram", alarm);
-			RaceSet(paddock, "_paddockTutorial", Build.Object<PaddockTutorial>("PaddockTutorial", paddock.gameObject));
+			Build.Set(alarm, "_goChannelAlarm", Build.Objects(alarm.gameObject, "Alarm", 3));
+			Build.Set(alarm, "_labelChannelEnter", Build.Array<UILabel>(alarm.gameObject, "Enter", 3));
+			Build.Set(paddock, "_channelAlaram", alarm);
+			Build.Set(paddock, "_paddockTutorial", Build.Object<PaddockTutorial>("PaddockTutorial", paddock.gameObject));
 			sim.paddockUI = paddock;
 
 			SimRaceUI race = Build.Object<SimRaceUI>("RaceUI", sim.gameObject);
@@ -344,12 +329,12 @@ namespace Player
 			// lanes shown per group: odd or even up to 5, high/low up to 3, the quinella pair
 			foreach (var lanes in new[] { Tuple.Create("ExoticOE", 5), Tuple.Create("ExoticHL", 3), Tuple.Create("Quinella", 2) })
 			{
-				RaceSet(total, "_sprite" + lanes.Item1 + "LaneNum", Build.Array<UISprite>(total.gameObject, lanes.Item1 + "Lane", lanes.Item2));
-				RaceSet(total, "_sprite" + lanes.Item1 + "LaneNumCollection", Build.Array<UISprite>(total.gameObject, lanes.Item1 + "Collection", lanes.Item2));
+				Build.Set(total, "_sprite" + lanes.Item1 + "LaneNum", Build.Array<UISprite>(total.gameObject, lanes.Item1 + "Lane", lanes.Item2));
+				Build.Set(total, "_sprite" + lanes.Item1 + "LaneNumCollection", Build.Array<UISprite>(total.gameObject, lanes.Item1 + "Collection", lanes.Item2));
 			}
 			foreach (string kind in new[] { "ExoticOE", "ExoticHL", "Win", "Show1", "Show2", "Show3", "Quinella" })
-				RaceSet(total, "_label" + kind + "Odds", Build.Array<UILabel>(total.gameObject, kind + "Odds", 1));
-			RaceSet(wnd, "_myBettingInfoWndTotal", total);
+				Build.Set(total, "_label" + kind + "Odds", Build.Array<UILabel>(total.gameObject, kind + "Odds", 1));
+			Build.Set(wnd, "_myBettingInfoWndTotal", total);
 			return wnd;
 		}
 
@@ -364,10 +349,10 @@ namespace Player
 		static HorseJockeyInfo BuildHorseJockeyInfo(GameObject parent)
 		{
 			HorseJockeyInfo info = Build.Object<HorseJockeyInfo>("HorseJockeyInfo", parent);
-			RaceSet(info, "_spriteLast5MatchRank", Build.Array<UISprite>(info.gameObject, "Last5", 5));
-			RaceSet(info, "_goTabRaceInfo", Build.Objects(info.gameObject, "Tab", 2));
-			RaceSet(info, "_spriteCollect", Build.Array<UISprite>(info.gameObject, "Collect", 9));
-			RaceSet(info, "_quickBetting", BuildQuickBetting(info.gameObject));
+			Build.Set(info, "_spriteLast5MatchRank", Build.Array<UISprite>(info.gameObject, "Last5", 5));
+			Build.Set(info, "_goTabRaceInfo", Build.Objects(info.gameObject, "Tab", 2));
+			Build.Set(info, "_spriteCollect", Build.Array<UISprite>(info.gameObject, "Collect", 9));
+			Build.Set(info, "_quickBetting", BuildQuickBetting(info.gameObject));
 			return info;
 		}
 
@@ -392,14 +377,20 @@ namespace Player
 			for (int i = 0; i < kinds.Length; i++)
 			{
 				buttons[i] = Build.Object("Btn" + kinds[i], quick.gameObject);
-				LocalizedLabel(buttons[i], "Type", keys[i]);
-				RaceSet(quick, "label" + kinds[i] + "_Odds", new[] { Build.Object<UILabel>("Odds", buttons[i]) });
-				RaceSet(quick, "label" + kinds[i] + "_Tickets", Build.Object<UILabel>("Tickets", buttons[i]));
-				RaceSet(quick, "goBetting_" + kinds[i], Build.Object("Betting", buttons[i]));
+				UILabel type = LocalizedLabel(buttons[i], "Type", keys[i]);
+				buttons[i].AddComponent<UIButton>().onClick.Add(Call(quick, "OnClickQuickBetting", type));
+				Build.Set(quick, "label" + kinds[i] + "_Odds", new[] { Build.Object<UILabel>("Odds", buttons[i]) });
+				Build.Set(quick, "label" + kinds[i] + "_Tickets", Build.Object<UILabel>("Tickets", buttons[i]));
+				Build.Set(quick, "goBetting_" + kinds[i], Build.Object("Betting", buttons[i]));
 			}
-			RaceSet(quick, "labelQuinellaHorseNum", Build.Object<UILabel>("HorseNum", buttons[4]));
-			RaceSet(quick, "objBetButtons", buttons);
-			RaceSet(quick, "aniEffect", BetAnimation(quick.gameObject));
+			// the quinella button bets on the pair it shows
+			UILabel pair = Build.Object<UILabel>("HorseNum", buttons[4]);
+			Build.Set(quick, "labelQuinellaHorseNum", pair);
+			UIButton quinella = buttons[4].GetComponent<UIButton>();
+			quinella.onClick.Clear();
+			quinella.onClick.Add(Call(quick, "OnClickQuickBettingQuinella", pair));
+			Build.Set(quick, "objBetButtons", buttons);
+			Build.Set(quick, "aniEffect", BetAnimation(quick.gameObject));
 			return quick;
 		}
 
@@ -411,25 +402,25 @@ namespace Player
 			// winnings and the top earner; the winning lanes of each type; the frame and mark of my channel
 			ResultBestWinner best = Build.Object<ResultBestWinner>("ResultBestWinner", wnd.gameObject);
 			GameObject go = best.gameObject;
-			RaceSet(best, "_labelOdds", Build.Array<UILabel>(go, "Odds", 7));
-			RaceSet(best, "_labelWinningG", Build.Array<UILabel>(go, "WinningG", 7));
-			RaceSet(best, "_labelBestWinnerNick", Build.Array<UILabel>(go, "BestWinnerNick", 7));
-			RaceSet(best, "_labelBestWinnerG", Build.Array<UILabel>(go, "BestWinnerG", 7));
-			RaceSet(best, "_spriteMyWinner", Build.Array<UISprite>(go, "MyWinner", 7));
-			RaceSet(best, "_spriteHorseIdxNumExoticOvsE", Build.Array<UISprite>(go, "LaneOvsE", 5));
-			RaceSet(best, "_spriteHorseCollecExoticOvsE", Build.Array<UISprite>(go, "CollecOvsE", 5));
-			RaceSet(best, "_spriteHorseIdxNumExoticHvsL", Build.Array<UISprite>(go, "LaneHvsL", 3));
-			RaceSet(best, "_spriteHorseCollecExoticHvsL", Build.Array<UISprite>(go, "CollecHvsL", 3));
-			RaceSet(best, "_horseIdxNumQuinella", Build.Array<UISprite>(go, "LaneQuinella", 2));
-			RaceSet(best, "_horseCollecQuinella", Build.Array<UISprite>(go, "CollecQuinella", 2));
-			RaceSet(best, "_spriteFrame", Build.Array<UISprite>(go, "Frame", 1));
-			RaceSet(best, "_goIconChannelLevel", Build.Objects(go, "IconChannelLevel", 3));
-			RaceSet(best, "_animCoin1", Build.Array<Animator>(go, "Coin1_", 1));
-			RaceSet(best, "_animCoin2", Build.Array<Animator>(go, "Coin2_", 1));
-			RaceSet(best, "_animCoin3", Build.Array<Animator>(go, "Coin3_", 1));
-			RaceSet(wnd, "_ResultBestWinner", best);
-			RaceSet(wnd, "_goBGGrassland", new GameObject[0]);
-			RaceSet(wnd, "_goBGWater", new GameObject[0]);
+			Build.Set(best, "_labelOdds", Build.Array<UILabel>(go, "Odds", 7));
+			Build.Set(best, "_labelWinningG", Build.Array<UILabel>(go, "WinningG", 7));
+			Build.Set(best, "_labelBestWinnerNick", Build.Array<UILabel>(go, "BestWinnerNick", 7));
+			Build.Set(best, "_labelBestWinnerG", Build.Array<UILabel>(go, "BestWinnerG", 7));
+			Build.Set(best, "_spriteMyWinner", Build.Array<UISprite>(go, "MyWinner", 7));
+			Build.Set(best, "_spriteHorseIdxNumExoticOvsE", Build.Array<UISprite>(go, "LaneOvsE", 5));
+			Build.Set(best, "_spriteHorseCollecExoticOvsE", Build.Array<UISprite>(go, "CollecOvsE", 5));
+			Build.Set(best, "_spriteHorseIdxNumExoticHvsL", Build.Array<UISprite>(go, "LaneHvsL", 3));
+			Build.Set(best, "_spriteHorseCollecExoticHvsL", Build.Array<UISprite>(go, "CollecHvsL", 3));
+			Build.Set(best, "_horseIdxNumQuinella", Build.Array<UISprite>(go, "LaneQuinella", 2));
+			Build.Set(best, "_horseCollecQuinella", Build.Array<UISprite>(go, "CollecQuinella", 2));
+			Build.Set(best, "_spriteFrame", Build.Array<UISprite>(go, "Frame", 1));
+			Build.Set(best, "_goIconChannelLevel", Build.Objects(go, "IconChannelLevel", 3));
+			Build.Set(best, "_animCoin1", Build.Array<Animator>(go, "Coin1_", 1));
+			Build.Set(best, "_animCoin2", Build.Array<Animator>(go, "Coin2_", 1));
+			Build.Set(best, "_animCoin3", Build.Array<Animator>(go, "Coin3_", 1));
+			Build.Set(wnd, "_ResultBestWinner", best);
+			Build.Set(wnd, "_goBGGrassland", new GameObject[0]);
+			Build.Set(wnd, "_goBGWater", new GameObject[0]);
 			wnd.gameObject.SetActive(false);
 			return wnd;
 		}
@@ -446,11 +437,13 @@ namespace Player
 
 		static void RegisterBetting()
 		{
+			// the sprite atlas of the race course's UI
+			Engine.RegisterPrefab("Atlases/RaceTrackSceneAtlas", () => Build.Object<UIAtlas>("RaceTrackSceneAtlas").gameObject);
 			Engine.RegisterPrefab("Prefabs/Betting/BetWinShowButton", () => BetButtonPrefab<BetWinShowButton>("BetWinShowButton", 1).gameObject);
 			Engine.RegisterPrefab("Prefabs/Betting/BetQuinellaButton", () =>
 			{
 				BetQuinellaButton button = BetButtonPrefab<BetQuinellaButton>("BetQuinellaButton", 2);
-				RaceSet(button, "labelHorseNumber", Build.Object<UILabel>("HorseNumber", button.gameObject));
+				Build.Set(button, "labelHorseNumber", Build.Object<UILabel>("HorseNumber", button.gameObject));
 				return button.gameObject;
 			});
 			Engine.RegisterPrefab("Prefabs/Betting/BetHighLowButton", () => BetButtonPrefab<BetHighLowButton>("BetHighLowButton", 3).gameObject);
@@ -465,43 +458,91 @@ namespace Player
 				BetHorseNumbersToggle toggle = Build.Object<BetHorseNumbersToggle>("BetHorseNumbersToggle");
 				toggle.gameObject.AddComponent<UIEventTrigger>();
 				toggle.gameObject.AddComponent<BoxCollider>();
-				RaceSet(toggle, "spHorseNumber", Build.Array<UISprite>(toggle.gameObject, "Number", 5));
-				RaceSet(toggle, "spCollection", Build.Array<UISprite>(toggle.gameObject, "Collection", 5));
-				RaceSet(toggle, "spHorseNumberBack", Build.Array<UISprite>(toggle.gameObject, "NumberBack", 5));
+				UISprite[] numbers = Build.Array<UISprite>(toggle.gameObject, "Number", 5);
+				foreach (UISprite number in numbers) number.atlas = Resources.Load<UIAtlas>("Atlases/RaceTrackSceneAtlas");
+				Build.Set(toggle, "spHorseNumber", numbers);
+				Build.Set(toggle, "spCollection", Build.Array<UISprite>(toggle.gameObject, "Collection", 5));
+				Build.Set(toggle, "spHorseNumberBack", Build.Array<UISprite>(toggle.gameObject, "NumberBack", 5));
 				return toggle.gameObject;
 			});
 
 			// the betting board: odds buttons of every bet type (made from the button prefabs), my bets, ticket limits
-			Build.Popup<BettingMain>("Prefabs/BettingMainBB", main =>
+			RacePopup<BettingMain>("Prefabs/BettingMainBB", main =>
+			{
+				Build.Set(main, "betWinShowButtonPrefab", Resources.Load<BetWinShowButton>("Prefabs/Betting/BetWinShowButton"));
+				Build.Set(main, "betQuinellaButtonPrefab", Resources.Load<BetQuinellaButton>("Prefabs/Betting/BetQuinellaButton"));
+				Build.Set(main, "betHighLowButtonPrefab", Resources.Load<BetHighLowButton>("Prefabs/Betting/BetHighLowButton"));
+			}, main =>
 			{
 				GameObject board = main.gameObject;
-				RaceSet(main, "betWinShowButtonPrefab", Resources.Load<BetWinShowButton>("Prefabs/Betting/BetWinShowButton"));
-				RaceSet(main, "betQuinellaButtonPrefab", Resources.Load<BetQuinellaButton>("Prefabs/Betting/BetQuinellaButton"));
-				RaceSet(main, "betHighLowButtonPrefab", Resources.Load<BetHighLowButton>("Prefabs/Betting/BetHighLowButton"));
-				PrefabFieldOf<GameObject>(main, "objQuinellaButtonParent").AddComponent<UIWidget>();
+				Build.Get<GameObject>(main, "objQuinellaButtonParent").AddComponent<UIWidget>();
 				BetOddEvenButton odd = BetButtonPrefab<BetOddEvenButton>("BetOddButton", 5, board);
 				BetOddEvenButton even = BetButtonPrefab<BetOddEvenButton>("BetEvenButton", 5, board);
-				RaceSet(main, "betOddButton", odd);
-				RaceSet(main, "betEvenButton", even);
-				RaceSet(main, "toggleBetType", Build.Array<UIToggle>(board, "BetTypeTab", 3));
-				RaceSet(main, "aniEffect", BetAnimation(board));
-				BetQuinellaCollection collection = PrefabFieldOf<BetQuinellaCollection>(main, "_quinellaCollection");
-				RaceSet(collection, "spHorseNumber", Build.Array<UISprite>(collection.gameObject, "Number", 9));
+				Build.Set(main, "betOddButton", odd);
+				Build.Set(main, "betEvenButton", even);
+				Build.Set(main, "toggleBetType", Build.Array<UIToggle>(board, "BetTypeTab", 3));
+				Build.Set(main, "aniEffect", BetAnimation(board));
+				BetQuinellaCollection collection = Build.Get<BetQuinellaCollection>(main, "_quinellaCollection");
+				Build.Set(collection, "spHorseNumber", Build.Array<UISprite>(collection.gameObject, "Number", 9));
 			});
 
 			// the first-run help over the betting board (dismissed with OnTutorialClicked)
 			Build.Popup<BettingTutorial>("Prefabs/BettingTutorial", tutorial => { });
 
+			// booking bets for the coming races: stake, number of races, condition, bet type
+			RacePopup<BookingBettingPopup>("Prefabs/Popups/BookingBettingPopup", popup => { }, popup =>
+			{
+				Build.Set(popup, "toggleBetCount", Choices(popup, "BetCount", "OnClickBetTicketCount", 41, new[] { "3", "10", "50", "100", "1000" }, false));
+				Build.Set(popup, "toggleBookingCount", Choices(popup, "BookingCount", "OnClickBookingCount", 42, new[] { "5", "10", "20", "30" }, false));
+				Build.Set(popup, "toggleCondition", Choices(popup, "Condition", "OnClickConditionCount", 43, new[] { "BookBetting_Condition_TopPerference",
+					"BookBetting_Condition_TopLastRec", "BookBetting_Condition_TopAvgRec", "BookBetting_Condition_TopCollection" }, true));
+				Build.Get<UIBettingPopupList>(popup, "PopupListBetType").onChange.Add(new EventDelegate(popup, "OnChangeBetType"));
+			});
+
+			// the collection horses a booking can be on: a card per horse (the card atlases are the collection's)
+			Engine.RegisterPrefab("Prefabs/Betting/BettingCollectionCard", () =>
+			{
+				BettingCollectionCardCtrl card = Build.Object<BettingCollectionCardCtrl>("BettingCollectionCard");
+				card.atBasic = Resources.Load<UIAtlas>("Atlases/CollectionBasicAtlas");
+				card.atUltimate = Resources.Load<UIAtlas>("Atlases/CollectionUltimateAtlas");
+				return card.gameObject;
+			});
+			Engine.RegisterPrefab("Atlases/CollectionBasicAtlas", () => Build.Object<UIAtlas>("CollectionBasicAtlas").gameObject);
+			Engine.RegisterPrefab("Atlases/CollectionUltimateAtlas", () => Build.Object<UIAtlas>("CollectionUltimateAtlas").gameObject);
+			RacePopup<BettingCollectionListPopup>("Prefabs/Popups/BettingCollectionListPopup", popup =>
+				Build.Set(popup, "collectionCardPrefab", Resources.Load<BettingCollectionCardCtrl>("Prefabs/Betting/BettingCollectionCard")), popup => { });
+
+			// all horses side by side: a card each in a list, the picked one apart
+			Engine.RegisterPrefab("Prefabs/Popups/PopupAllHorseInfo", () => HorseInfoCard("PopupAll_HorseInfo", null).gameObject);
+			RacePopup<PopupAll>("Prefabs/Popups/PopupAll", popup =>
+			{
+				PopupAll_HorseInfoList list = Build.Object<PopupAll_HorseInfoList>("HorseInfoList", popup.gameObject);
+				Build.Set(list, "_prefab", Resources.Load<GameObject>("Prefabs/Popups/PopupAllHorseInfo"));
+				Build.Set(list, "_listHorseInfo", list);
+				Build.Set(list, "_panelHorseInfoList", list.gameObject.AddComponent<UIPanel>());
+				Transform grid = Build.Object("Grid", list.gameObject).transform;
+				Build.Set(list, "_grid", grid);
+				Build.Set(list, "_parent", grid);
+				Build.Set(list, "_selHorseInfo", HorseInfoCard("SelHorseInfo", list.gameObject));
+			}, popup => { });
+
 			// the bet popup: bet type list, horse toggles, ticket buttons per channel, odds and expected G
-			Build.Popup<BettingPopup>("Prefabs/Popups/BettingPopup", popup =>
+			RacePopup<BettingPopup>("Prefabs/Popups/BettingPopup", popup =>
+			{
+				BetHorseNumberToggleManager toggles = Build.Object<BetHorseNumberToggleManager>("toggleManger", popup.gameObject);
+				Build.Set(toggles, "toggleOneHorsePrefab", Resources.Load<BetOneHorseNumberToggle>("Prefabs/Betting/BetOneHorseNumberToggle"));
+				Build.Set(toggles, "toggleHorseNumbersPrefab", Resources.Load<BetHorseNumbersToggle>("Prefabs/Betting/BetHorseNumbersToggle"));
+				Build.Set(popup, "toggleManger", toggles);
+				// the side menu with the shop button and the betting countdown
+				BetSideMenu side = Build.Object<BetSideMenu>("betSideButtons", popup.gameObject);
+				Build.Set(side, "objBetTimer", Build.Object<BetPopupTimer>("BetTimer", side.gameObject).gameObject);
+				Build.Set(popup, "betSideButtons", side);
+			}, popup =>
 			{
 				GameObject root = popup.gameObject;
-				BetHorseNumberToggleManager toggles = PrefabFieldOf<BetHorseNumberToggleManager>(popup, "toggleManger");
-				RaceSet(toggles, "toggleOneHorsePrefab", Resources.Load<BetOneHorseNumberToggle>("Prefabs/Betting/BetOneHorseNumberToggle"));
-				RaceSet(toggles, "toggleHorseNumbersPrefab", Resources.Load<BetHorseNumbersToggle>("Prefabs/Betting/BetHorseNumbersToggle"));
-				UIBettingPopupList types = PrefabFieldOf<UIBettingPopupList>(popup, "PopupListBetType");
+				UIBettingPopupList types = Build.Get<UIBettingPopupList>(popup, "PopupListBetType");
 				types.onChange.Add(new EventDelegate(popup, "OnChangeBetType"));
-				RaceSet(popup, "_aniTicket", Build.Array<Animation>(root, "AniTicket", 3));
+				Build.Set(popup, "_aniTicket", Build.Array<Animation>(root, "AniTicket", 3));
 				UIButton[] tickets = Build.Array<UIButton>(root, "BetTicketButton", 4);
 				UILabel[] texts = new UILabel[tickets.Length];
 				for (int i = 0; i < tickets.Length; i++)
@@ -509,8 +550,8 @@ namespace Player
 					texts[i] = Build.Object<UILabel>("Label", tickets[i].gameObject);
 					tickets[i].onClick.Add(Call(popup, "OnClickBetTickets", texts[i]));
 				}
-				RaceSet(popup, "betTicketButton", tickets);
-				RaceSet(popup, "betTicketButtonText", texts);
+				Build.Set(popup, "betTicketButton", tickets);
+				Build.Set(popup, "betTicketButtonText", texts);
 			});
 		}
 
@@ -522,6 +563,24 @@ namespace Player
 			return effect;
 		}
 
+		/// <summary>
+		/// A popup prefab (a root with a UIPanel and T): before sets the references to other prefabs, the engine then
+		/// fills the other fields, and after sets up what it got.
+		/// </summary>
+		static void RacePopup<T>(string path, Action<T> before, Action<T> after) where T : Component
+		{
+			Engine.RegisterPrefab(path, () =>
+			{
+				GameObject root = Build.Object(path.Substring(path.LastIndexOf('/') + 1));
+				root.AddComponent<UIPanel>();
+				T popup = root.AddComponent<T>();
+				before(popup);
+				Engine.FillFields(root);
+				after(popup);
+				return root;
+			});
+		}
+
 		/// <summary>A call of target's method with arg, as the inspector wires a button to it.</summary>
 		static EventDelegate Call(MonoBehaviour target, string method, UnityEngine.Object arg)
 		{
@@ -530,13 +589,37 @@ namespace Player
 			return call;
 		}
 
+		/// <summary>
+		/// Choice toggles of a popup, one a text, each a button calling method with its label (fixed text, or the
+		/// localized text of a key when localized), in a group of their own.
+		/// </summary>
+		static UIToggle[] Choices(MonoBehaviour popup, string name, string method, int group, string[] texts, bool localized)
+		{
+			UIToggle[] toggles = Build.Array<UIToggle>(popup.gameObject, name, texts.Length);
+			for (int i = 0; i < texts.Length; i++)
+			{
+				toggles[i].group = group;
+				UILabel label = localized ? LocalizedLabel(toggles[i].gameObject, "Label", texts[i]) : Build.Label(toggles[i].gameObject, "Label", texts[i]);
+				toggles[i].gameObject.AddComponent<UIButton>().onClick.Add(Call(popup, method, label));
+			}
+			return toggles;
+		}
+
+		/// <summary>A horse's card of the all-horses popup, with its last five finishes.</summary>
+		static PopupAll_HorseInfo HorseInfoCard(string name, GameObject parent)
+		{
+			PopupAll_HorseInfo card = Build.Object<PopupAll_HorseInfo>(name, parent);
+			Build.Set(card, "_spriteLast5MatchRank", Build.Array<UISprite>(card.gameObject, "Last5", 5));
+			return card;
+		}
+
 		/// <summary>An odds button of the betting board: odds, my tickets, the horse numbers (count of them) with their collection marks.</summary>
 		static T BetButtonPrefab<T>(string name, int horses, GameObject parent = null) where T : BetButton
 		{
 			T button = Build.Object<T>(name, parent);
-			RaceSet(button, "eventTrigger", button.gameObject.AddComponent<UIEventTrigger>());
-			RaceSet(button, "spHorseNumber", Build.Array<UISprite>(button.gameObject, "Number", horses));
-			RaceSet(button, "spCollection", Build.Array<UISprite>(button.gameObject, "Collection", horses));
+			Build.Set(button, "eventTrigger", button.gameObject.AddComponent<UIEventTrigger>());
+			Build.Set(button, "spHorseNumber", Build.Array<UISprite>(button.gameObject, "Number", horses));
+			Build.Set(button, "spCollection", Build.Array<UISprite>(button.gameObject, "Collection", horses));
 			return button;
 		}
 
@@ -552,9 +635,9 @@ namespace Player
 			GameObject model = Build.Object("HorseModel");
 			model.AddComponent<HorseModel>();
 			HorseAnimEventReceiver receiver = model.AddComponent<HorseAnimEventReceiver>();
-			RaceSet(receiver, "charistmasObject", new[] { Build.Object("ChristmasHat", model) });
-			RaceSet(receiver, "baseParticles", new HorseParticle[0]);
-			RaceSet(receiver, "addParticles", new HorseParticle[0]);
+			Build.Set(receiver, "charistmasObject", new[] { Build.Object("ChristmasHat", model) });
+			Build.Set(receiver, "baseParticles", new HorseParticle[0]);
+			Build.Set(receiver, "addParticles", new HorseParticle[0]);
 			Build.Object<Animator>("Rig", model);
 			Build.Object("Point_Saddle_Horse", model);
 			foreach (string part in HorseParts)

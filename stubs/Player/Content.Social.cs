@@ -25,7 +25,7 @@ namespace Player
 				item.spAcceptButton.gameObject.AddComponent<UIButton>();
 				Animation ani = Build.Object<Animation>("AniComplete", item.gameObject);
 				ani.clip = new AnimationClip { name = "Complete", length = 1f };
-				SocialData.Set(item, "aniComplete", ani);
+				Build.Set(item, "aniComplete", ani);
 				Engine.FillFields(item.gameObject);
 				return item.gameObject;
 			});
@@ -37,19 +37,19 @@ namespace Player
 				GameObject ui = Build.UIRoot();
 				Build.Object<AchievementScene>("AchievementScene", ui);
 				AchievementCtrl ctrl = Build.Controller<AchievementCtrl>(ui);
-				SocialData.Set(ctrl, "_AchievementListViewDaily", AchievementList(ctrl.gameObject, "AchievementListViewDaily"));
-				SocialData.Set(ctrl, "_AchievementListViewWorld", AchievementList(ctrl.gameObject, "AchievementListViewWorld"));
+				Build.Set(ctrl, "_AchievementListViewDaily", AchievementList(ctrl.gameObject, "AchievementListViewDaily"));
+				Build.Set(ctrl, "_AchievementListViewWorld", AchievementList(ctrl.gameObject, "AchievementListViewWorld"));
 				UIToggle[] tabs = Build.Array<UIToggle>(ctrl.gameObject, "TabAchieveType", 2);
 				tabs[0].group = tabs[1].group = 34;
-				SocialData.Set(ctrl, "UITgAchieveTypes", tabs);
-				SocialData.Set(ctrl, "objReceiveAllButton", Build.Object<UIWidget>("BtnReceiveAll", ctrl.gameObject).gameObject);
+				Build.Set(ctrl, "UITgAchieveTypes", tabs);
+				Build.Set(ctrl, "objReceiveAllButton", Build.Object<UIWidget>("BtnReceiveAll", ctrl.gameObject).gameObject);
 			});
 		}
 
 		static AchievementListView AchievementList(GameObject parent, string name)
 		{
 			AchievementListView view = Build.Object<AchievementListView>(name, parent);
-			SocialData.Set(view, "_DerbyInfiniteListPopulator", SocialData.List(view.gameObject, "Prefabs/Achievement/AchievementItem"));
+			Build.Set(view, "_DerbyInfiniteListPopulator", SocialData.List(view.gameObject, "Prefabs/Achievement/AchievementItem"));
 			return view;
 		}
 
@@ -60,12 +60,12 @@ namespace Player
 			RegisterPopupFriendInfo("Prefabs/Popups/PopupFriendInfo2");
 			Build.Popup<PopupNewMessage>("Prefabs/Popups/PopupNewMessage", p =>
 			{
-				SocialData.Set(p, "_inputMsg", SocialData.Input(p.gameObject, "InputMsg"));
+				Build.Set(p, "_inputMsg", SocialData.Input(p.gameObject, "InputMsg"));
 			});
 			Build.Popup<PopupTypeDirectly>("Prefabs/Popups/PopupTypeDirectly", p =>
 			{
 				p._inputNick = SocialData.Input(p.gameObject, "InputNick");
-				SocialData.Get<UIButton>(p, "_btnOK").gameObject.SetActive(false);
+				Build.Get<UIButton>(p, "_btnOK").gameObject.SetActive(false);
 			});
 
 			Engine.RegisterPrefab("Prefabs/Popups/ItemFriendInPopup", () =>
@@ -91,16 +91,16 @@ namespace Player
 				PopupFriendInfo p = root.AddComponent<PopupFriendInfo>();
 				User_DetailInfo detail = Build.Object<User_DetailInfo>("Info", root);
 				User_Like likes = Build.Object<User_Like>("Like", root);
-				SocialData.Set(likes, "_prefabItemFriendLike", Resources.Load<GameObject>("Prefabs/QuickMenu/ItemLikeFriend"));
-				SocialData.Set(p, "_goInfo", detail.gameObject);
-				SocialData.Set(p, "_goLike", likes.gameObject);
-				SocialData.Set(p, "_info", detail);
-				SocialData.Set(p, "_detailinfo", detail);
-				SocialData.Set(p, "_like", likes);
-				SocialData.Set(p, "_userlike", likes);
-				SocialData.Set(p, "_tabInfo", SocialData.Tab(root, "TabInfo", 0, detail.gameObject));
-				SocialData.Set(p, "_tabLike", SocialData.Tab(root, "TabLike", 0, likes.gameObject));
-				SocialData.Set(p, "_labelColorAddFriend", Build.Object<UILabel>("LabelAddFriend", root).gameObject.AddComponent<UILabelColor>());
+				Build.Set(likes, "_prefabItemFriendLike", Resources.Load<GameObject>("Prefabs/QuickMenu/ItemLikeFriend"));
+				Build.Set(p, "_goInfo", detail.gameObject);
+				Build.Set(p, "_goLike", likes.gameObject);
+				Build.Set(p, "_info", detail);
+				Build.Set(p, "_detailinfo", detail);
+				Build.Set(p, "_like", likes);
+				Build.Set(p, "_userlike", likes);
+				Build.Set(p, "_tabInfo", SocialData.Tab(root, "TabInfo", 0, detail.gameObject));
+				Build.Set(p, "_tabLike", SocialData.Tab(root, "TabLike", 0, likes.gameObject));
+				Build.Set(p, "_labelColorAddFriend", Build.Object<UILabel>("LabelAddFriend", root).gameObject.AddComponent<UILabelColor>());
 				return root;
 			});
 		}
@@ -109,8 +109,8 @@ namespace Player
 		static void FriendPickList<T>(GameObject popup) where T : PopupFriendListScrollView
 		{
 			T list = popup.AddComponent<T>();
-			SocialData.Set(list, "_nItemHeight", 110);
-			SocialData.Set(list, "_prefab", Resources.Load<GameObject>("Prefabs/Popups/ItemFriendInPopup"));
+			Build.Set(list, "_nItemHeight", 110);
+			Build.Set(list, "_prefab", Resources.Load<GameObject>("Prefabs/Popups/ItemFriendInPopup"));
 			Engine.FillFields(popup);
 		}
 
@@ -120,7 +120,7 @@ namespace Player
 			Build.Popup<PopupLackOfGoods>("Prefabs/Popups/PopupLackOfGoods");
 			Build.Popup<PopupPackagePopup>("Prefabs/Popups/PopupPackagePopup", p =>
 			{
-				SocialData.Set(p, "_goPackage", Build.Objects(p.gameObject, "Package", 3));
+				Build.Set(p, "_goPackage", Build.Objects(p.gameObject, "Package", 3));
 			});
 		}
 
@@ -129,20 +129,20 @@ namespace Player
 		{
 			Build.Popup<RookieZonePopup>("Prefabs/Popups/RookieZonePopup", p =>
 			{
-				SocialData.Set(p, "riRookieMissionIcons", Build.Array<RookieMissionIcon>(p.gameObject, "RookieMissionIcon", 5));
-				SocialData.Set(p, "gaugeDots", Build.Array<GaugeDot>(p.gameObject, "GaugeDot", 5));
-				SocialData.Set(p, "spStarCount", Build.Array<UISprite>(p.gameObject, "Star", 3));
+				Build.Set(p, "riRookieMissionIcons", Build.Array<RookieMissionIcon>(p.gameObject, "RookieMissionIcon", 5));
+				Build.Set(p, "gaugeDots", Build.Array<GaugeDot>(p.gameObject, "GaugeDot", 5));
+				Build.Set(p, "spStarCount", Build.Array<UISprite>(p.gameObject, "Star", 3));
 			});
 			Build.Popup<RookieCompletePopup>("Prefabs/Popups/RookieCompletePopup", p =>
 			{
-				SocialData.Set(p, "spCompleteStar", Build.Array<UISprite>(p.gameObject, "CompleteStar", 3));
-				SocialData.Set(p, "spNextStar", Build.Array<UISprite>(p.gameObject, "NextStar", 3));
-				SocialData.Set(p, "lbRookieContent", Build.Array<UILabel>(p.gameObject, "Content", 2));
-				SocialData.Set(p, "lbRookieLocation", Build.Array<UILabel>(p.gameObject, "Location", 2));
-				SocialData.Set(p, "objStageReward", Build.Objects(p.gameObject, "StageReward", 2));
-				SocialData.Set(p, "objReward", Build.Objects(p.gameObject, "Reward", 2));
-				SocialData.Set(p, "lbRewardCount", Build.Array<UILabel>(p.gameObject, "RewardCount", 2));
-				SocialData.Set(p, "lbStageRewardCount", Build.Array<UILabel>(p.gameObject, "StageRewardCount", 2));
+				Build.Set(p, "spCompleteStar", Build.Array<UISprite>(p.gameObject, "CompleteStar", 3));
+				Build.Set(p, "spNextStar", Build.Array<UISprite>(p.gameObject, "NextStar", 3));
+				Build.Set(p, "lbRookieContent", Build.Array<UILabel>(p.gameObject, "Content", 2));
+				Build.Set(p, "lbRookieLocation", Build.Array<UILabel>(p.gameObject, "Location", 2));
+				Build.Set(p, "objStageReward", Build.Objects(p.gameObject, "StageReward", 2));
+				Build.Set(p, "objReward", Build.Objects(p.gameObject, "Reward", 2));
+				Build.Set(p, "lbRewardCount", Build.Array<UILabel>(p.gameObject, "RewardCount", 2));
+				Build.Set(p, "lbStageRewardCount", Build.Array<UILabel>(p.gameObject, "StageRewardCount", 2));
 			});
 		}
 

@@ -115,7 +115,8 @@ public class SocialTests
 			s.Click("ChattingAnnounce.OnClickAnnounceByGem");
 			s.Click("MsgBox.OnMsgBoxYesClicked");
 			See(s, "Announcement tickets : 1");
-			Assert.Equal((18, 1), (Me(s).Gem, Me(s).AnnouncementTicket));
+			// the price charged is the one the page shows
+			Assert.Equal((20 - (int)eAnnounceTicketInfo.E_ANNOUNCE_BUY_TICKET_REQUIRE_GEM, 1), (Me(s).Gem, Me(s).AnnouncementTicket));
 			s.Input("ChattingAnnounce._inputAnnounce", "big news");
 			s.Click("ChattingAnnounce.OnClickSend");
 			See(s, "_label: #C2[23DFD4]Announcement from Tester : big news[-]");
