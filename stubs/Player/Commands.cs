@@ -73,13 +73,18 @@ namespace Player
 			throw new ArgumentException("no type " + name);
 		}
 
-		/// <summary>The active component of that type; of several, the newest (the popup on top).</summary>
+		/// <summary>
+		/// The active component of that type; of several, the one a touch reaches first, as NGUI picks it: the highest
+		/// panel depth, then the highest widget depth, then the newest.
+		/// </summary>
 		public static Component Find(string typeName)
 		{
 			Type type = FindType(typeName);
 			Component found = UnityEngine.Object.FindObjectsOfType(type).Cast<Component>()
 				.Where(c => c.gameObject.activeInHierarchy)
-				.OrderBy(c => c.GetInstanceID()).LastOrDefault();
+				.OrderBy(c => { UIPanel p = c.GetComponentInParent<UIPanel>(); return p == null ? int.MinValue : p.depth; })
+				.ThenBy(c => { UIWidget w = c.GetComponentInParent<UIWidget>(); return w == null ? int.MinValue : w.depth; })
+				.ThenBy(c => c.GetInstanceID()).LastOrDefault();
 			if (found == null) throw new InvalidOperationException("no active " + typeName);
 			return found;
 		}

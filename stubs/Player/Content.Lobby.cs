@@ -15,6 +15,10 @@ namespace Player
 				LobbyItem item = root.AddComponent<LobbyItem>();
 				item._labelItemName = Build.Object<UILabel>("Name", root);
 				item._labelItemName.gameObject.AddComponent<UILocalize>();
+				// the mark of the tile in the middle; a click on a tile centers the carousel on it
+				item._spriteSel = Build.Object<UISprite>("Selected", root);
+				item._spriteSel.gameObject.SetActive(false);
+				root.AddComponent<UICenterOnClick>();
 				return root;
 			});
 
@@ -74,9 +78,12 @@ namespace Player
 				// the carousel of game areas from the Lobby table
 				LobbyItemListView list = Build.Object<LobbyItemListView>("LobbyItemListView", ui);
 				GameObject scrollView = Build.Object("ScrollView", list.gameObject);
-				scrollView.AddComponent<UIPanel>();
+				UIPanel clip = scrollView.AddComponent<UIPanel>();
+				clip.clipping = UIDrawCall.Clipping.SoftClip;
+				clip.baseClipRegion = new Vector4(0f, 0f, 780f, 300f);
 				scrollView.AddComponent<UIScrollView>();
 				GameObject grid = Build.Object("Grid", scrollView);
+				grid.AddComponent<UICenterOnChild>();
 				Build.Set(list, "_goScrollView", scrollView);
 				Build.Set(list, "_grid", grid);
 				Build.Set(list, "_prefabLobbyItem", Resources.Load<GameObject>("Prefabs/Lobby/LobbyItem"));

@@ -49,7 +49,7 @@ public class BettingTests
 
 			// one ticket on odd and one on even: one of them wins whatever the result
 			Tap<BetOddEvenButton>("BetOddButton");
-			Assert.Equal("x " + game.Server.CurrentOdds(4, 1).ToString("N1"), RaceTests.Field<UILabel>(BettingPopup.Inst, "labelOdds").text);
+			Assert.Equal("x " + game.Server.CurrentOdds(4, 1).ToString("N1"), Build.Get<UILabel>(BettingPopup.Inst, "labelOdds").text);
 			BetOneTicket(game);
 			Tap<BetOddEvenButton>("BetEvenButton");
 			BetOneTicket(game);
@@ -92,7 +92,7 @@ public class BettingTests
 			Tap<BetWinShowButton>(type == ENUM_BETTING_TYPE.BT_SHOW ? "betWinButton(1)" : "betShowButton(1)");
 			game.Wait(0.1f);
 			string[] names = { "BT_ODDEVEN", "BT_HIGHLOW", "BT_WIN", "BT_SHOW", "BT_QUINELLA" };
-			UIBettingPopupList list = RaceTests.Field<UIBettingPopupList>(BettingPopup.Inst, "PopupListBetType");
+			UIBettingPopupList list = Build.Get<UIBettingPopupList>(BettingPopup.Inst, "PopupListBetType");
 			list.Show();
 			list.value = list.items[Array.IndexOf(names, type.ToString())];
 			Tap<UIEventTrigger>(toggle);
@@ -176,7 +176,7 @@ public class BettingTests
 				int a = 0, b = 0;
 				ENUM_BETTING_TYPE type = ENUM_BETTING_TYPE.BT_UNKNOWN;
 				button.GetBettingInfo(ref a, ref b, ref type);
-				Assert.Equal("x " + game.Server.CurrentOdds(3, a, b).ToString("N1"), RaceTests.Field<UILabel>(button, "labelBetOdds").text);
+				Assert.Equal("x " + game.Server.CurrentOdds(3, a, b).ToString("N1"), Build.Get<UILabel>(button, "labelBetOdds").text);
 			}
 
 			// auto betting opens the popup on a bet of the lowest odds of every type
@@ -189,8 +189,8 @@ public class BettingTests
 			for (int g = 1; g <= (horses == 9 ? 3 : 4); g++) lowest = Math.Min(lowest, game.Server.CurrentOdds(5, g));
 			lowest = Math.Min(lowest, Math.Min(game.Server.CurrentOdds(4, 1), game.Server.CurrentOdds(4, 2)));
 			game.Click("BettingMain.OnClickAutoBetting");
-			Assert.Equal("x " + lowest.ToString("N1"), RaceTests.Field<UILabel>(BettingPopup.Inst, "labelOdds").text);
-			Assert.Equal(Global.Inst.GetLocalizationValue("AutomaticBetting"), RaceTests.Field<UILabel>(BettingPopup.Inst, "labelTitle").text);
+			Assert.Equal("x " + lowest.ToString("N1"), Build.Get<UILabel>(BettingPopup.Inst, "labelOdds").text);
+			Assert.Equal(Global.Inst.GetLocalizationValue("AutomaticBetting"), Build.Get<UILabel>(BettingPopup.Inst, "labelTitle").text);
 
 			// the board's race info names the race by season and order
 			game.Click("BettingPopup.OnClickCancel");

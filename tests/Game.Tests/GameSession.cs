@@ -109,6 +109,28 @@ public sealed class GameSession : IDisposable
 		return null;
 	}
 
+	/// <summary>
+	/// From the lobby to the scene of one of its tiles, as the user does: the carousel is turned with its arrow until
+	/// that tile is in the middle, then the tile is tapped.
+	/// </summary>
+	public void EnterFromLobby(string scene)
+	{
+		for (int turn = 0; SelectedTile() != scene; turn++)
+		{
+			Assert.True(turn < 10, "no lobby tile for " + scene);
+			Click("LobbyItemListView.OnClickRightArrow");
+			Wait(1);
+		}
+		Click("LobbyItem.OnClickEnter");
+	}
+
+	static string SelectedTile()
+	{
+		foreach (LobbyItem item in UnityEngine.Object.FindObjectsOfType<LobbyItem>())
+			if (item._spriteSel.gameObject.activeSelf) return Singleton<Storage>.Inst.Lobby.listData[item._index].strLinkedScene;
+		return null;
+	}
+
 	public void Dispose()
 	{
 		Host.Dispose();

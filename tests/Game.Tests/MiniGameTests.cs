@@ -32,14 +32,7 @@ public class MiniGameTests
 	/// <summary>From the lobby's carousel to a scene of the lobby table: turned until its entry is in the middle, then entered.</summary>
 	static void Open(GameSession s, SCENE scene)
 	{
-		LobbyItem item = All<LobbyItem>().First(i => Storage.Inst.Lobby.listData[i._index].strLinkedScene == scene.ToString());
-		for (int turn = 0; !item._spriteSel.gameObject.activeSelf; turn++)
-		{
-			Assert.True(turn < 10);
-			s.Click("LobbyItemListView.OnClickRightArrow");
-			s.Wait(1);
-		}
-		item.OnClickEnter();
+		s.EnterFromLobby(scene.ToString());
 		Loaded(s, scene);
 	}
 
@@ -210,18 +203,15 @@ public class MiniGameTests
 	}
 
 	[Fact]
-	public void AttendanceStampsTheDayOnTheNextLobbyEntryAfterTheFirstTutorial()
+	public void AttendanceStampsTheDayWhenTheFirstTutorialEnds()
 	{
 		using (GameSession s = GameSession.Start())
 		{
-			// a new member skips the tutorial of the first lobby entry; the next entry stamps the attendance calendar
+			// a new member skips the tutorial of the first lobby entry; its end stamps the attendance calendar
 			s.EnterLobby();
 			Assert.True(s.TickUntil(() => GameSession.Find<Tutorial>() != null));
 			s.Click("Tutorial.OnClickSkip");
 			s.Click("PopupTutorialSkip.OnMsgBoxNoClicked");
-			Open(s, SCENE.CarrotBoxScene);
-			s.Click("CarrotBoxUI.OnClickGoHome");
-			Loaded(s, SCENE.LobbyScene);
 			// the calendar waits behind the rookie zone when that opens first
 			PopupAttendEventCtrl calendar = null;
 			Assert.True(s.TickUntil(() => (calendar = GameSession.Find<PopupAttendEventCtrl>()) != null || GameSession.Find<RookieZonePopup>() != null), s.Log.ToString());

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -30,21 +29,9 @@ public class RaceTests
 
 	static void EnterFromLobby(GameSession game)
 	{
-		LobbyItem tile = UnityEngine.Object.FindObjectsOfType<LobbyItem>().First(item =>
-			Singleton<Storage>.Inst.Lobby.listData[Field<int>(item, "_index")].strLinkedScene == "RaceTrackScene");
-		tile.SendMessage("OnClickEnter");
+		game.EnterFromLobby("RaceTrackScene");
 		Assert.True(game.TickUntil(() => Global.Inst.SceneControl.m_CurScene == SCENE.RaceTrackScene
 			&& (Global.Inst.RaceInfo.Paddock != null || Global.Inst.RaceInfo.RaceBorder != null) && !Global.Inst.RaceInfo.IsLoading), game.Log.ToString());
-	}
-
-	public static T Field<T>(object owner, string name)
-	{
-		for (Type t = owner.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null) return (T)f.GetValue(owner);
-		}
-		throw new ArgumentException(name);
 	}
 
 	/// <summary>No game callback threw (the engine logs each as a line starting "Exception: ").</summary>
