@@ -514,8 +514,9 @@ namespace GameServer
 			hi.nCondition = 1 + (h.No + Order) % 5;
 			hi.fImpost = 53 + (h.No + JockeyNos[i]) % 6;
 			hi.nLaneNumber = i + 1;
-			hi.fFrontRunnerPower = h.Style <= 1 ? 80 : h.Style == 2 ? 60 : 40;
-			hi.fCloserRunnerPower = h.Style == 3 ? 80 : h.Style == 2 ? 60 : 40;
+			// powers are fractions of 1 (the client shows them as percent and charts them against 0..1 bands)
+			hi.fFrontRunnerPower = h.Style <= 1 ? 0.8f : h.Style == 2 ? 0.6f : 0.4f;
+			hi.fCloserRunnerPower = h.Style == 3 ? 0.8f : h.Style == 2 ? 0.6f : 0.4f;
 			HorseStats st;
 			if (stats != null && stats.TryGetValue(h.No, out st))
 			{

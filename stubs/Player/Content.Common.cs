@@ -62,6 +62,8 @@ namespace Player
 
 			Engine.RegisterPrefab("Prefabs/Popups/MsgBox", () => MsgBoxPrefab<MsgBox>("MsgBox").gameObject);
 			Engine.RegisterPrefab("Prefabs/Popups/ErrorMsgBox", () => MsgBoxPrefab<ErrorMsgBox>("ErrorMsgBox").gameObject);
+			// the box a socket error opens (PopupManager.CreateDebugQuitPopup)
+			Build.Popup<PopupError>("Prefabs/Popups/PopupError");
 		}
 
 		/// <summary>A message box: title, message, and each button with its label on it.</summary>

@@ -36,6 +36,11 @@ namespace Player
 				return root;
 			});
 
+			// the tutorial's start question and its rewards
+			Build.Popup<PopupTutorialStart>("Prefabs/Popups/PopupTutorialStart");
+			Build.Popup<PopupTutorialBasicReward>("Prefabs/Popups/PopupTutorialBasicReward");
+			Build.Popup<PopupTutorialCompleteReward>("Prefabs/Popups/PopupTutorialCompleteReward");
+
 			// the tutorial's skip question (Tutorial.OnClickSkip): Yes goes on with the tutorial, No ends it
 			Engine.RegisterPrefab("Prefabs/Popups/PopupTutorialSkip", () =>
 			{

@@ -46,6 +46,8 @@ namespace Player
 				Build.Set(scene, "_selectLanaguage", language);
 			});
 
+			// the world change a member asks for (PopupSelectWorld.Create)
+			Build.Popup<PopupSelectWorld>("Prefabs/Popups/PopupSelectWorld");
 			Build.Popup<LoginPopup>("Prefabs/Popups/PopupLogin");
 
 			Build.Popup<PopupNickWorld>("Prefabs/Popups/PopupNickWorld", popup =>

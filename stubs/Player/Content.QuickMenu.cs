@@ -1,4 +1,6 @@
 // Part of the start that stands in for the Unity player: the quick-menu root (menu bar and its window panels) kept across scenes.
+using System;
+using System.Reflection;
 using UnityEngine;
 
 namespace Player
@@ -73,25 +75,152 @@ namespace Player
 			});
 		}
 
+		/// <summary>The most horses a race has (lanes 1-9): the rows of each race-info list.</summary>
+		const int RaceInfoRows = 9;
+
 		/// <summary>
-		/// The race info window: a view with its tab and toggle for past races and one for the current and coming
-		/// ones, a mark per cup (RaceInfo.RACECUP_TYPE) and the record columns' choice.
+		/// The race info window: the tabs and views for a past race (its result and its dividends) and for the live
+		/// and coming races (the chosen record columns, the overview, the records, the recent form, the jockeys), each
+		/// tab a toggle of its bar showing its view; a mark per cup (RaceInfo.RACECUP_TYPE), the record columns'
+		/// choice and the first-time help.
 		/// </summary>
 		static RaceInfo BuildRaceInfo(GameObject parent)
 		{
 			RaceInfo info = Build.Object<RaceInfo>("RaceInfo", parent);
-			info._beforeView = Build.Objects(info.gameObject, "BeforeView", 1);
-			info._beforeDefaultToggle = Build.Array<UIToggle>(info.gameObject, "BeforeToggle", 1);
-			info._beforeDefaultTab = Build.Array<RaceInfoTab>(info.gameObject, "BeforeTab", 1);
-			info._currentComingView = Build.Objects(info.gameObject, "CurrentComingView", 1);
-			info._currentComingDefaultToggle = Build.Array<UIToggle>(info.gameObject, "CurrentComingToggle", 1);
-			info._currentComingDefaultTab = Build.Array<RaceInfoTab>(info.gameObject, "CurrentComingTab", 1);
-			Build.Set(info, "_goRaceCup", Build.Objects(info.gameObject, "RaceCup", 4));
-			// the choice of record columns: a button for each column after the first (GlobalData._bCustomSelect)
-			RaceRecordCustomPopup custom = Build.Object<RaceRecordCustomPopup>("RaceRecordCustomPopup", info.gameObject);
-			Build.Set(custom, "_customSelectBtn", Build.Array<CustomSelectBtn>(custom.gameObject, "CustomSelectBtn", 17));
-			Build.Set(info, "_raceRecordCustomPopup", custom);
+			GameObject go = info.gameObject;
+			GameObject tabPrev = Build.Object("TabPrev", go);
+			GameObject tabLiveNext = Build.Object("TabLiveNext", go);
+			Build.Set(info, "_goTabPrev", tabPrev);
+			Build.Set(info, "_goTabLiveNext", tabLiveNext);
+
+			// the views (each starts hidden: the window shows one at a time)
+			RaceRecordCustom custom = RaceInfoView<RaceRecordCustom>(go, CustomRecordItem, CustomRecordRow);
+			Build.Set(custom, "_raceInfo", info);
+			Build.Set(custom, "_customHorseLaneNum", Build.Array<CustomHorseLaneNum>(Build.Get<UIScrollView>(custom, "_scrollView").gameObject, "LaneNum", RaceInfoRows));
+			// the title bar's columns, one per record column (GlobalData._bCustomSelect)
+			Build.Set(custom, "_goItems", Build.Objects(custom.gameObject, "Column", CustomColumns.Length));
+			Build.Set(custom, "_spriteColumns", Build.Array<UISprite>(custom.gameObject, "ColumnBG", CustomColumns.Length));
+			info._beforeView = new[]
+			{
+				RaceInfoView<RaceRecord>(go, typeof(RaceRecordItem)).gameObject,
+				RaceInfoView<RaceBettingRatio>(go, typeof(RaceBettingRatioItem), row =>
+				{
+					RaceBettingRatioItem item = (RaceBettingRatioItem)row;
+					item._spriteHorseShowNum = Build.Array<UISprite>(item.gameObject, "HorseShowNum", 5);
+					item._spriteHorseShowCollec = Build.Array<UISprite>(item.gameObject, "HorseShowCollec", 5);
+				}).gameObject,
+			};
+			info._currentComingView = new[]
+			{
+				custom.gameObject,
+				RaceInfoView<RaceTotalInfo>(go, typeof(RaceTotalInfoItem)).gameObject,
+				RaceInfoView<RaceTotalRecord>(go, typeof(RaceTotalRecordItem)).gameObject,
+				RaceInfoView<RaceLastRecord>(go, typeof(RaceLastRecordItem)).gameObject,
+				RaceInfoView<RaceJockeyInfo>(go, typeof(RaceJockeyInfoItem)).gameObject,
+			};
+			info._beforeDefaultTab = RaceInfoTabs(tabPrev, "BeforeTab", 51, info._beforeView);
+			info._beforeDefaultToggle = System.Array.ConvertAll(info._beforeDefaultTab, tab => tab.GetComponent<UIToggle>());
+			info._currentComingDefaultTab = RaceInfoTabs(tabLiveNext, "CurrentComingTab", 52, info._currentComingView);
+			info._currentComingDefaultToggle = System.Array.ConvertAll(info._currentComingDefaultTab, tab => tab.GetComponent<UIToggle>());
+
+			Transform cupInfo = Build.Object("RaceCupInfo", go).transform;
+			Build.Set(info, "_trRaceCupInfo", cupInfo);
+			Build.Set(info, "_goRaceCup", Build.Objects(cupInfo.gameObject, "RaceCup", 4));
+
+			// the choice of record columns: a button for each column after the first (GlobalData._bCustomSelect), each a
+			// toggle (its script before the toggle, so that a tap marks the change as the user's before it happens)
+			RaceRecordCustomPopup popup = Build.Object<RaceRecordCustomPopup>("RaceRecordCustomPopup", go);
+			CustomSelectBtn[] buttons = new CustomSelectBtn[CustomColumns.Length - 1];
+			for (int i = 0; i < buttons.Length; i++)
+			{
+				buttons[i] = Build.Object<CustomSelectBtn>("CustomSelectBtn" + i, popup.gameObject);
+				UIToggle toggle = buttons[i].gameObject.AddComponent<UIToggle>();
+				toggle.onChange.Add(new EventDelegate(buttons[i], "OnValueChange"));
+				Build.Set(buttons[i], "_toggle", toggle);
+			}
+			Build.Set(popup, "_customSelectBtn", buttons);
+			UIToggle basic = Build.Object<UIToggle>("ToggleBasicSelect", popup.gameObject);
+			basic.onChange.Add(new EventDelegate(popup, "OnValueChangeBasicSelect"));
+			Build.Set(popup, "_toggleBasicSelect", basic);
+			Build.Set(info, "_raceRecordCustomPopup", popup);
+			popup.gameObject.SetActive(false);
+
+			RaceInfoTutorial tutorial = Build.Object<RaceInfoTutorial>("RaceInfoTutorial", go);
+			Build.Set(info, "_raceInfoTutorial", tutorial);
+			tutorial.gameObject.SetActive(false);
 			return info;
+		}
+
+		/// <summary>
+		/// A race-info tab view: T with a scroll view holding a row per horse, each a row script of itemType with its
+		/// background (set up further by row); hidden.
+		/// </summary>
+		static T RaceInfoView<T>(GameObject parent, Type itemType, Action<Component> row = null) where T : MonoBehaviour
+		{
+			T view = Build.Object<T>(typeof(T).Name, parent);
+			UIScrollView scroll = Build.Object<UIScrollView>("ScrollView", view.gameObject);
+			scroll.gameObject.AddComponent<UIPanel>();
+			Build.Set(view, "_scrollView", scroll);
+			GameObject[] rows = Build.Objects(scroll.gameObject, "Row", RaceInfoRows);
+			foreach (GameObject go in rows)
+			{
+				Component item = go.AddComponent(itemType);
+				Build.Set(item, "_spriteBG", Build.Array<UISprite>(go, "BG", 1));
+				if (row != null) row(item);
+			}
+			Build.Set(view, "_itemInfoList", rows);
+			view.gameObject.SetActive(false);
+			return view;
+		}
+
+		/// <summary>A bar of tabs, one per view: a toggle of the bar's group with its RaceInfoTab, showing its view while on.</summary>
+		static RaceInfoTab[] RaceInfoTabs(GameObject bar, string prefix, int group, GameObject[] views)
+		{
+			RaceInfoTab[] tabs = new RaceInfoTab[views.Length];
+			for (int i = 0; i < views.Length; i++)
+			{
+				UIToggle toggle = SocialData.Tab(bar, prefix + i, group, views[i]);
+				tabs[i] = toggle.gameObject.AddComponent<RaceInfoTab>();
+				Build.Set(tabs[i], "_toggle", toggle);
+				toggle.onChange.Add(new EventDelegate(tabs[i], "OnValueChanged"));
+			}
+			return tabs;
+		}
+
+		/// <summary>
+		/// The fields of RaceRecordCustomItem shown in each record column (RACEINFO_SORTTYPE order: lane number, horse
+		/// name, style, impost, front/closer power, condition, bad habit, total record, win rate, quinella rate, recent
+		/// five races, trend, average record, best record, jockey, jockey win rate, jockey quinella rate, jockey
+		/// condition); the lane number has a column of its own (CustomHorseLaneNum).
+		/// </summary>
+		static readonly string[][] CustomColumns =
+		{
+			new string[0], new[] { "_labelHorseName", "_spriteWorld" }, new[] { "_labelHorseRunningStyle" }, new[] { "_labelImpost" },
+			new[] { "_spriteFrontRunnerPower", "_spriteCloserPower", "_labelFrontRunnerPower", "_labelCloserPower" }, new[] { "_spriteCondition" },
+			new[] { "_labelBadHabbit" }, new[] { "_labelTotalRecordCount" }, new[] { "_labelWWinRatio" }, new[] { "_labelQWinRatio" },
+			new[] { "_spriteRank" }, new[] { "_spriteRecentRace" }, new[] { "_labelAverageRecRecord", "_labelAverageRecS1F", "_labelAverageRecG3F", "_spriteAvgRecRank" },
+			new[] { "_labelBestRecRecord", "_labelBestRecWaterContain", "_spriteBestRecRank", "_spriteWeather" }, new[] { "_labelJockeyName" },
+			new[] { "_labelJockeyWinningRate", "_spriteJockeyWinningRate" }, new[] { "_labelJockeyQuinellaRate", "_spriteJockeyQuinellaRate" },
+			new[] { "_spriteJockeyCondition" },
+		};
+
+		/// <summary>The row script of the chosen record columns (internal to the game).</summary>
+		static readonly Type CustomRecordItem = typeof(RaceRecordCustom).Assembly.GetType("RaceRecordCustomItem");
+
+		/// <summary>A row of the chosen record columns: each column's widgets under its column object (shown only when chosen).</summary>
+		static void CustomRecordRow(Component row)
+		{
+			GameObject[] columns = Build.Objects(row.gameObject, "Column", CustomColumns.Length);
+			Build.Set(row, "_goItems", columns);
+			Build.Set(row, "_spriteColumns", Build.Array<UISprite>(row.gameObject, "ColumnBG", CustomColumns.Length));
+			for (int i = 0; i < CustomColumns.Length; i++)
+				foreach (string field in CustomColumns[i])
+				{
+					Type type = CustomRecordItem.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FieldType;
+					// the last five races: a medal each
+					if (type.IsArray) Build.Set(row, field, Build.Array<UISprite>(columns[i], "Rank", 5));
+					else Build.Set(row, field, Build.Object(field, columns[i]).AddComponent(type));
+				}
 		}
 
 		/// <summary>The shop the shop panel holds (ShopManager and its tabs, the coupon popup).</summary>

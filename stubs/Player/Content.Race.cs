@@ -415,9 +415,9 @@ namespace Player
 			Build.Set(best, "_horseCollecQuinella", Build.Array<UISprite>(go, "CollecQuinella", 2));
 			Build.Set(best, "_spriteFrame", Build.Array<UISprite>(go, "Frame", 1));
 			Build.Set(best, "_goIconChannelLevel", Build.Objects(go, "IconChannelLevel", 3));
-			Build.Set(best, "_animCoin1", Build.Array<Animator>(go, "Coin1_", 1));
-			Build.Set(best, "_animCoin2", Build.Array<Animator>(go, "Coin2_", 1));
-			Build.Set(best, "_animCoin3", Build.Array<Animator>(go, "Coin3_", 1));
+			Build.Set(best, "_animCoin1", Build.Array<Animator>(go, "Coin1_", 3));
+			Build.Set(best, "_animCoin2", Build.Array<Animator>(go, "Coin2_", 3));
+			Build.Set(best, "_animCoin3", Build.Array<Animator>(go, "Coin3_", 3));
 			Build.Set(wnd, "_ResultBestWinner", best);
 			Build.Set(wnd, "_goBGGrassland", new GameObject[0]);
 			Build.Set(wnd, "_goBGWater", new GameObject[0]);

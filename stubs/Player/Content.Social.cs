@@ -118,6 +118,9 @@ namespace Player
 		static void RegisterShopPopups()
 		{
 			Build.Popup<PopupLackOfGoods>("Prefabs/Popups/PopupLackOfGoods");
+			// the sale offers the lobby shows once a day when the market has them
+			Build.Popup<PopupSale1Pack>("Prefabs/Popups/PopupSale1Pack");
+			Build.Popup<PopupSale3Pack>("Prefabs/Popups/PopupSale3Pack");
 			Build.Popup<PopupPackagePopup>("Prefabs/Popups/PopupPackagePopup", p =>
 			{
 				Build.Set(p, "_goPackage", Build.Objects(p.gameObject, "Package", 3));

@@ -79,6 +79,8 @@ namespace UnityEngine
 			s_InTick = true;
 			try
 			{
+				// what the host asked to destroy between two frames goes at the end of the frame it acted in, before any Start
+				DestroyDue(s_Time);
 				s_Frame++;
 				s_UnscaledDeltaTime = seconds;
 				s_UnscaledTime += seconds;
@@ -482,17 +484,23 @@ namespace UnityEngine
 
 		internal static void AddFailingRequest(WWW www) { s_FailingRequests.Add(www); }
 
-		static void EndOfFrame()
+		/// <summary>Destroys what was asked to go by the given time (and what those destroys ask to go in turn).</summary>
+		static void DestroyDue(double until)
 		{
-			RunCoroutines(WaitKind.EndOfFrame);
 			for (int pass = 0; pass < 10; pass++)
 			{
 				List<Object> due = new List<Object>();
 				for (int i = 0; i < s_PendingDestroys.Count; i++)
-					if (s_PendingDestroys[i].Time <= s_Time) { due.Add(s_PendingDestroys[i].Obj); s_PendingDestroys.RemoveAt(i); i--; }
+					if (s_PendingDestroys[i].Time <= until) { due.Add(s_PendingDestroys[i].Obj); s_PendingDestroys.RemoveAt(i); i--; }
 				if (due.Count == 0) break;
 				foreach (Object o in due) DestroyNow(o);
 			}
+		}
+
+		static void EndOfFrame()
+		{
+			RunCoroutines(WaitKind.EndOfFrame);
+			DestroyDue(s_Time);
 			if (s_PendingLoads.Count > 0)
 			{
 				PendingLoad[] loads = s_PendingLoads.ToArray();

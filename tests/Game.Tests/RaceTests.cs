@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using GameServer;
 using UnityEngine;
+using XDR;
 using Xunit;
 
-/// <summary>The race course: joining it from the lobby, the paddock, the race played from the server's frames, the result.</summary>
+/// <summary>The race course: joining it from the lobby, the paddock, the race played from the server's frames, the result, the race info.</summary>
 [Collection("Game")]
 public class RaceTests
 {
@@ -144,6 +146,52 @@ public class RaceTests
 			Assert.True(game.TickUntil(() => race.horses.All(h => h.GameEnd), 600), game.Log.ToString());
 			Assert.Equal(FrameFinishOrder(), Grades());
 			Assert.Equal(GlobalData.Inst._raceResult.WinnerHorseInfo.Take(Race.nHorseCount).Select(w => w.nLaneNumber), Grades());
+			NoExceptions(game);
+		}
+	}
+
+	/// <summary>A name as the server writes it into a packet (UTF-8, ended by 0).</summary>
+	static string Text(sbyte[] name) { return Encoding.UTF8.GetString(name.TakeWhile(b => b != 0).Select(b => (byte)b).ToArray()); }
+
+	/// <summary>The rows of the race info tab shown now, each as text.</summary>
+	static string[] Rows<T>(Func<T, string> text) where T : Component
+	{
+		return GameSession.Find<RaceInfo>().GetComponentsInChildren<T>().Select(text).ToArray();
+	}
+
+	[Fact]
+	public void RaceInfoFromTheBettingBoardListsTheLiveRacesHorsesAndAPastRacesFinishersAsTheServerSentThem()
+	{
+		using (GameSession game = GameSession.Start(Settings()))
+		{
+			Enter(game);
+			Assert.True(game.TickUntil(() => State == RACE_STATE.PADDOCK, 30), game.Log.ToString());
+			game.Click("LobbyRaceInfo.ShowBettingInfo");
+			Assert.True(game.TickUntil(() => BettingMain.Inst != null && game.Screen().Contains("lbMaxTicket: / "), 5), game.Log.ToString());
+
+			// the board's race info button: the window opens on the live race with its help shown the first time
+			game.Click("BettingMain.OnClickRaceInfo");
+			game.Wait(1);
+			Assert.NotNull(GameSession.Find<RaceInfoTutorial>());
+			game.Click("RaceInfoTutorial.OnTutorialClicked");
+
+			// the jockeys' tab: each horse with its jockey, in lane order
+			UnityEngine.Object.FindObjectsOfType<UIToggle>().First(t => t.name == "CurrentComingTab4").SendMessage("OnClick");
+			HorseRace_NewRaceInfo live = Race;
+			Assert.Equal(Enumerable.Range(0, live.nHorseCount).Select(i => Text(live.clHorseInfo[i].strName) + " / " + Text(live.clJockeyInfo[i].szName)),
+				Rows<RaceJockeyInfoItem>(r => r._labelHorseName.text + " / " + r._labelJockeyName.text));
+
+			// a race back (asked of the server): its result tab, the finishers in order with their times
+			game.Click("RaceInfo.OnClickRaceInfo_ArrowLeft");
+			Assert.True(game.TickUntil(() => GameSession.Find<RaceRecord>() != null, 5), game.Log.ToString());
+			HorseRace_NewRaceInfo past = Global.Inst.RaceInfo.GetCurrentViewRaceInfo();
+			Assert.Equal(live.nRaceOrder - 1, past.nRaceOrder);
+			Assert.Equal(past.clRaceInfo.nRanking.Take(past.nHorseCount).Select(lane =>
+			{
+				HorseRace_SIM_HorseInfo horse = past.clHorseInfo[lane - 1];
+				long ms = (long)(horse.fRecord * 1000);
+				return Text(horse.strName) + " " + string.Format("{0:00}:{1:00}.{2}", ms / 60000, ms / 1000 % 60, ms / 100 % 10);
+			}), Rows<RaceRecordItem>(r => r._labelHorseName.text + " " + r._labelResultRecord.text));
 			NoExceptions(game);
 		}
 	}
