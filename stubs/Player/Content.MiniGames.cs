@@ -517,6 +517,9 @@ namespace Player
 				ClubKParts(clubK);
 				Build.Set(clubKTab, "_ClubK", clubK);
 				Collection.CombiBonus combi = Part<Collection.CombiBonus>(clubKTab, "_CombiBonus");
+				// its two items hold their cards' sprites deeper than the blank fields reach
+				Part<Collection.CombiBonusItem>(combi, "_CombiBonusItem_1");
+				Part<Collection.CombiBonusItem>(combi, "_CombiBonusItem_2");
 				combi.gameObject.SetActive(false);
 				clubKTab.gameObject.SetActive(false);
 				Build.Set(scene, "_goClubK", clubKTab.gameObject);
