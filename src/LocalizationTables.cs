@@ -172,12 +172,12 @@ internal class LocalizationTable
 }
 
 /// <summary>
-/// Error and result messages, keyed "&lt;name&gt;_Err&lt;code&gt;" (Global.ErrorMsgBox) or by their own
-/// key (Network_Err1, System_Err7, ...).
+/// Base of the game's own text tables: each table class reads Resources/&lt;its class name&gt;.txt and
+/// switches its language apart from the others.
 /// </summary>
-public static class LocalizationError
+public abstract class LocalizationTable<T>
 {
-	private static readonly LocalizationTable s_table = new LocalizationTable("LocalizationError");
+	private static readonly LocalizationTable s_table = new LocalizationTable(typeof(T).Name);
 	private static string s_language = null;
 
 	public static string language
@@ -191,146 +191,47 @@ public static class LocalizationError
 		return s_table.Get(key, language);
 	}
 }
+
+/// <summary>
+/// Error and result messages, keyed "&lt;name&gt;_Err&lt;code&gt;" (Global.ErrorMsgBox) or by their own
+/// key (Network_Err1, System_Err7, ...).
+/// </summary>
+public sealed class LocalizationError : LocalizationTable<LocalizationError> { }
 
 /// <summary>
 /// Texts of the tutorials (Tutorial_Text...).
 /// </summary>
-public static class LocalizationTutorial
-{
-	private static readonly LocalizationTable s_table = new LocalizationTable("LocalizationTutorial");
-	private static string s_language = null;
-
-	public static string language
-	{
-		get { return s_language ?? LocalizationTable.DefaultLanguage(); }
-		set { s_language = value; }
-	}
-
-	public static string Get(string key)
-	{
-		return s_table.Get(key, language);
-	}
-}
+public sealed class LocalizationTutorial : LocalizationTable<LocalizationTutorial> { }
 
 /// <summary>
 /// Event and system message formats: chat notices by message number, memo titles.
 /// </summary>
-public static class LocalizationEvent
-{
-	private static readonly LocalizationTable s_table = new LocalizationTable("LocalizationEvent");
-	private static string s_language = null;
-
-	public static string language
-	{
-		get { return s_language ?? LocalizationTable.DefaultLanguage(); }
-		set { s_language = value; }
-	}
-
-	public static string Get(string key)
-	{
-		return s_table.Get(key, language);
-	}
-}
+public sealed class LocalizationEvent : LocalizationTable<LocalizationEvent> { }
 
 /// <summary>
 /// Names of horses and jockeys, keyed by their sequence number.
 /// </summary>
-public static class LocalizationDataName
-{
-	private static readonly LocalizationTable s_table = new LocalizationTable("LocalizationDataName");
-	private static string s_language = null;
-
-	public static string language
-	{
-		get { return s_language ?? LocalizationTable.DefaultLanguage(); }
-		set { s_language = value; }
-	}
-
-	public static string Get(string key)
-	{
-		return s_table.Get(key, language);
-	}
-}
+public sealed class LocalizationDataName : LocalizationTable<LocalizationDataName> { }
 
 /// <summary>
 /// Texts of the roulette mini game (BetNotice_...).
 /// </summary>
-public static class LocalizationRouletteGame
-{
-	private static readonly LocalizationTable s_table = new LocalizationTable("LocalizationRouletteGame");
-	private static string s_language = null;
-
-	public static string language
-	{
-		get { return s_language ?? LocalizationTable.DefaultLanguage(); }
-		set { s_language = value; }
-	}
-
-	public static string Get(string key)
-	{
-		return s_table.Get(key, language);
-	}
-}
+public sealed class LocalizationRouletteGame : LocalizationTable<LocalizationRouletteGame> { }
 
 /// <summary>
 /// Rookie mission texts, keyed by mission number and "&lt;number&gt;_Location".
 /// </summary>
-public static class LocalizationRookieMission
-{
-	private static readonly LocalizationTable s_table = new LocalizationTable("LocalizationRookieMission");
-	private static string s_language = null;
-
-	public static string language
-	{
-		get { return s_language ?? LocalizationTable.DefaultLanguage(); }
-		set { s_language = value; }
-	}
-
-	public static string Get(string key)
-	{
-		return s_table.Get(key, language);
-	}
-}
+public sealed class LocalizationRookieMission : LocalizationTable<LocalizationRookieMission> { }
 
 /// <summary>
 /// Daily and world mission texts, keyed "name_&lt;number&gt;" and "desc_&lt;number&gt;".
 /// </summary>
-public static class LocalizationMission
-{
-	private static readonly LocalizationTable s_table = new LocalizationTable("LocalizationMission");
-	private static string s_language = null;
-
-	public static string language
-	{
-		get { return s_language ?? LocalizationTable.DefaultLanguage(); }
-		set { s_language = value; }
-	}
-
-	public static string Get(string key)
-	{
-		return s_table.Get(key, language);
-	}
-}
+public sealed class LocalizationMission : LocalizationTable<LocalizationMission> { }
 
 /// <summary>
 /// Race commentary lines, keyed by SOUNDFILE_KEY names and number words.
 /// </summary>
-public static class LocalizationComment
-{
-	private static readonly LocalizationTable s_table = new LocalizationTable("LocalizationComment");
-	private static string s_language = null;
-
-	public static string language
-	{
-		get { return s_language ?? LocalizationTable.DefaultLanguage(); }
-		set { s_language = value; }
-	}
-
-	public static string Get(string key)
-	{
-		return s_table.Get(key, language);
-	}
-}
+public sealed class LocalizationComment : LocalizationTable<LocalizationComment> { }
 
 /// <summary>
 /// The betting guide's table. Only its language is switched with the others; no code reads a text

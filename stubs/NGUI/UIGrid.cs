@@ -3,24 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-/// <summary>Places its children in cells of a fixed size, left to right (or top to bottom), in child order (by name when sorted).</summary>
-public class UIGrid : MonoBehaviour
+/// <summary>What UIGrid and UITable share: which children they lay out, and laying them out at start or when asked.</summary>
+public abstract class UILayout : MonoBehaviour
 {
-	public enum Arrangement
-	{
-		Horizontal,
-		Vertical,
-	}
-
-	public Arrangement arrangement = Arrangement.Horizontal;
-
-	/// <summary>Cells per row (per column when vertical); 0 puts them all in one line.</summary>
-	public int maxPerLine = 0;
-
-	public float cellWidth = 200f;
-	public float cellHeight = 200f;
-
-	/// <summary>Order the children by name instead of by their place under the grid.</summary>
+	/// <summary>Order the children by name instead of by their place under the grid or table.</summary>
 	public bool sorted = false;
 
 	/// <summary>Leave inactive children out.</summary>
@@ -44,7 +30,28 @@ public class UIGrid : MonoBehaviour
 	}
 
 	/// <summary>Lays the children out now.</summary>
-	public virtual void Reposition()
+	public abstract void Reposition();
+}
+
+/// <summary>Places its children in cells of a fixed size, left to right (or top to bottom), in child order (by name when sorted).</summary>
+public class UIGrid : UILayout
+{
+	public enum Arrangement
+	{
+		Horizontal,
+		Vertical,
+	}
+
+	public Arrangement arrangement = Arrangement.Horizontal;
+
+	/// <summary>Cells per row (per column when vertical); 0 puts them all in one line.</summary>
+	public int maxPerLine = 0;
+
+	public float cellWidth = 200f;
+	public float cellHeight = 200f;
+
+	/// <summary>Lays the children out now.</summary>
+	public override void Reposition()
 	{
 		List<Transform> children = UITable.GetChildren(transform, sorted, hideInactive);
 		for (int i = 0; i < children.Count; ++i)
@@ -62,7 +69,7 @@ public class UIGrid : MonoBehaviour
 }
 
 /// <summary>Places its children in a table whose cells fit each child's widgets, left to right then down.</summary>
-public class UITable : MonoBehaviour
+public class UITable : UILayout
 {
 	/// <summary>Cells per row; 0 puts them all in one row.</summary>
 	public int columns = 0;
@@ -70,31 +77,8 @@ public class UITable : MonoBehaviour
 	/// <summary>Space around each cell.</summary>
 	public Vector2 padding = Vector2.zero;
 
-	/// <summary>Order the children by name instead of by their place under the table.</summary>
-	public bool sorted = false;
-
-	/// <summary>Leave inactive children out.</summary>
-	public bool hideInactive = true;
-
-	/// <summary>Set to lay the children out on the next frame.</summary>
-	public bool repositionNow = false;
-
-	void Start()
-	{
-		Reposition();
-	}
-
-	void Update()
-	{
-		if (repositionNow)
-		{
-			repositionNow = false;
-			Reposition();
-		}
-	}
-
 	/// <summary>Lays the children out now.</summary>
-	public virtual void Reposition()
+	public override void Reposition()
 	{
 		List<Transform> children = GetChildren(transform, sorted, hideInactive);
 		int count = children.Count;
