@@ -109,6 +109,8 @@ public partial class Global : MonoSingleton<Global>
 
 		Starter.OnAwake(this);
 		RaceInfo.OnAwake();
+		// The race-info columns chosen last time (saved by RaceInfo when the choice closes).
+		Singleton<GlobalData>.Inst.GetCustomSelectValue();
 
 		RegisterProtocols();
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using XDR;
@@ -34,7 +35,8 @@ public abstract class RaceInfoTemplate<T> : MonoBehaviour where T : RaceInfoTemp
 	protected int[]					_nRanking;
 	/// <summary>
 	/// The lane number shown on each row: finishing order for a past race that has a result,
-	/// lane order otherwise.
+	/// otherwise lane order, or the order of the column pressed (GlobalData.raceInfoSortType,
+	/// ascending while bSortTypeValue).
 	/// </summary>
 	protected int[]					_nRaceInfoSort;
 
@@ -154,6 +156,12 @@ public abstract class RaceInfoTemplate<T> : MonoBehaviour where T : RaceInfoTemp
 		_HorseQWinRatio		= MakeRank(fQWin, false);
 		_FrontRunnerPower	= MakeRank(fFront, false);
 		_CloserPower		= MakeRank(fCloser, false);
+		if (!bResult && Singleton<GlobalData>.Inst.raceInfoSortType != RACEINFO_SORTTYPE.NONE)
+		{
+			Func<int, IComparable> value = nLane => SortValue(raceInfo, nLane, fAverage[nLane - 1], fBest[nLane - 1], fWWin[nLane - 1], fQWin[nLane - 1], fJockeyWWin[nLane - 1], fJockeyQWin[nLane - 1]);
+			_nRaceInfoSort = Singleton<GlobalData>.Inst.bSortTypeValue ? _nRaceInfoSort.OrderBy(value).ToArray() : _nRaceInfoSort.OrderByDescending(value).ToArray();
+		}
+
 		_JockeyWWinRatio	= MakeRecordRank(MakeRank(fJockeyWWin, false));
 		_JockeyQWinRatio	= MakeRecordRank(MakeRank(fJockeyQWin, false));
 
@@ -195,6 +203,38 @@ public abstract class RaceInfoTemplate<T> : MonoBehaviour where T : RaceInfoTemp
 			ranks[i].nRank = nRank;
 		}
 		return ranks;
+	}
+
+	/// <summary>
+	/// What the sort column shows for lane nLane: names by their text, the recent form by its
+	/// places in turn, the jockey's fit by his style, records and rates as ranked above; the lane
+	/// number for the lane column and any other.
+	/// </summary>
+	private static IComparable SortValue(HorseRace_NewRaceInfo raceInfo, int nLane, float fAverage, float fBest, float fWWin, float fQWin, float fJockeyWWin, float fJockeyQWin)
+	{
+		HorseRace_SIM_HorseInfo horseInfo = raceInfo.clHorseInfo[nLane - 1];
+		HorseRace_SIM_JockeyInfo jockeyInfo = raceInfo.clJockeyInfo[nLane - 1];
+		switch (Singleton<GlobalData>.Inst.raceInfoSortType)
+		{
+			case RACEINFO_SORTTYPE.HORSE_NAME:			return MonoSingleton<Global>.Inst.GetLocalizationDataName(horseInfo.nHorseSeq.ToString());
+			case RACEINFO_SORTTYPE.STYLE:				return horseInfo.nStyle;
+			case RACEINFO_SORTTYPE.IMPOST:				return horseInfo.fImpost;
+			case RACEINFO_SORTTYPE.FRONTCLOSER:			return horseInfo.fFrontRunnerPower;
+			case RACEINFO_SORTTYPE.CONDITION:			return horseInfo.nCondition;
+			case RACEINFO_SORTTYPE.BADHABBIT:			return horseInfo.nBadAct;
+			case RACEINFO_SORTTYPE.TOTALRECORD:			return horseInfo.nRaceApplyCount;
+			case RACEINFO_SORTTYPE.WINNINGRATE:			return fWWin;
+			case RACEINFO_SORTTYPE.QUINELLARATE:		return fQWin;
+			case RACEINFO_SORTTYPE.RECENT5RACE:
+			case RACEINFO_SORTTYPE.TREND:				return string.Concat(horseInfo.szLast5Record.Select(c => (char)c));
+			case RACEINFO_SORTTYPE.AVERAGERECORD:		return fAverage;
+			case RACEINFO_SORTTYPE.BESTRECORD:			return fBest;
+			case RACEINFO_SORTTYPE.JOCKEY:				return MonoSingleton<Global>.Inst.GetLocalizationDataName(jockeyInfo.nJockeySeq.ToString());
+			case RACEINFO_SORTTYPE.JOCKEYWINRATE:		return fJockeyWWin;
+			case RACEINFO_SORTTYPE.JOCKEYQUINELLARATE:	return fJockeyQWin;
+			case RACEINFO_SORTTYPE.JOCKEYCONDITION:		return jockeyInfo.nStyle;
+		}
+		return nLane;
 	}
 
 	private static RecordRank[] MakeRecordRank(GlobalData.Rank[] ranks)

@@ -23,12 +23,15 @@ public class UIBettingPopupList : MonoBehaviour
 	private UILabel _labelValue;
 
 	/// <summary>
-	/// The dropped-down part, one line per item.
+	/// The dropped-down part, one line per item: _labelItems is the first line, each further one a
+	/// copy of it below the one before.
 	/// </summary>
 	[SerializeField]
 	private GameObject _goDropDown;
 	[SerializeField]
 	private UILabel _labelItems;
+
+	private List<UILabel> _listItemLabel = new List<UILabel>();
 
 	private string _strValue;
 	private bool _bOpen = false;
@@ -61,8 +64,25 @@ public class UIBettingPopupList : MonoBehaviour
 	public void Show()
 	{
 		_bOpen = true;
-		_labelItems.text = string.Join("\n", items.ToArray());
+		for (int i = 0; i < items.Count; ++i)
+		{
+			if (i == _listItemLabel.Count)
+				_listItemLabel.Add(i == 0 ? _labelItems : Instantiate(_labelItems, _labelItems.transform.parent));
+			_listItemLabel[i].transform.localPosition = _labelItems.transform.localPosition + new Vector3(0f, -i * _labelItems.height, 0f);
+			_listItemLabel[i].text = items[i];
+			_listItemLabel[i].gameObject.SetActive(true);
+		}
+		for (int i = items.Count; i < _listItemLabel.Count; ++i)
+			_listItemLabel[i].gameObject.SetActive(false);
 		_goDropDown.SetActive(true);
+	}
+
+	/// <summary>
+	/// A press on a line of the open list: its item becomes the value.
+	/// </summary>
+	public void OnClickItem(UILabel label)
+	{
+		value = label.text;
 	}
 
 	private void Close()

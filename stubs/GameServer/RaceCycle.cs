@@ -16,6 +16,7 @@ namespace GameServer
 		readonly List<Race> _pastRaces = new List<Race>();
 		readonly List<Race> _nextRaces = new List<Race>();
 		readonly Dictionary<int, HorseStats> _horseStats = new Dictionary<int, HorseStats>();
+		readonly Dictionary<int, HorseStats> _jockeyStats = new Dictionary<int, HorseStats>();
 		Phase _phase;
 		double _phaseStart, _lastSync;
 		bool _alarmSent;
@@ -101,6 +102,7 @@ namespace GameServer
 			_pastRaces.Clear();
 			_nextRaces.Clear();
 			_horseStats.Clear();
+			_jockeyStats.Clear();
 			for (int i = 0; i < 10; i++)
 			{
 				Race r = NewRace(-(10 - i) * CycleSeconds);
@@ -118,6 +120,8 @@ namespace GameServer
 			{
 				HorseStats st;
 				if (!_horseStats.TryGetValue(r.Horses[i].No, out st)) _horseStats[r.Horses[i].No] = st = new HorseStats();
+				st.Add(r, i);
+				if (!_jockeyStats.TryGetValue(r.JockeyNos[i], out st)) _jockeyStats[r.JockeyNos[i]] = st = new HorseStats();
 				st.Add(r, i);
 			}
 		}
@@ -216,7 +220,7 @@ namespace GameServer
 			_phaseStart = Clock;
 			_alarmSent = false;
 			Log("race " + r.RaceNo + " (order " + r.Order + "): betting open");
-			HorseRace_NewRaceInfo info = r.Info(_horseStats);
+			HorseRace_NewRaceInfo info = r.Info(_horseStats, _jockeyStats);
 			foreach (Session s in RaceSessions())
 			{
 				var sig = new Cmd_HorseRace_NextRaceInfo_Sig
@@ -557,7 +561,7 @@ namespace GameServer
 				nErrorCode = 0,
 				strErrorMessage = "",
 				nCurRaceOrder = _race.Order,
-				RaceInfo = _race.Info(_horseStats),
+				RaceInfo = _race.Info(_horseStats, _jockeyStats),
 				RaceSyncInfo = SyncNow(),
 				nChannelLevel = ChannelLevel(m),
 				nOEConsecutiveWinCnt = m.OEWinStreak,
@@ -627,7 +631,7 @@ namespace GameServer
 				Log("race index " + req.nRaceIndex + " has no race");
 				return;
 			}
-			Send(s, new Cmd_HorseRace_RaceInfo_Ans { nCurMainRaceOrder = _race.Order, RaceInfo = r.Info(_horseStats) });
+			Send(s, new Cmd_HorseRace_RaceInfo_Ans { nCurMainRaceOrder = _race.Order, RaceInfo = r.Info(_horseStats, _jockeyStats) });
 		}
 
 		void Cmd_HorseRace_JackpotInfo_Req(Session s, Cmd_HorseRace_JackpotInfo_Req req)

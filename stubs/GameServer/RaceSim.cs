@@ -428,8 +428,12 @@ namespace GameServer
 			for (int i = 0; i < dst.Length; i++) dst[i] = i < b.Length && i < dst.Length - 1 ? (sbyte)b[i] : (sbyte)0;
 		}
 
-		/// <summary>The race as HorseRace_NewRaceInfo; finished races carry ranks, records and dividends.</summary>
-		public HorseRace_NewRaceInfo Info(Dictionary<int, HorseStats> stats)
+		/// <summary>
+		/// The race as HorseRace_NewRaceInfo; finished races carry ranks, records and dividends. The race type is the
+		/// cup (hundreds: 1 Derby, 2 Queens, 3 Kings, 4 Royal, each ten races in turn) and the round (the last two
+		/// digits: 1 the final, the tenth race of its cup; 0 the others), as the client reads it (RACETYPE).
+		/// </summary>
+		public HorseRace_NewRaceInfo Info(Dictionary<int, HorseStats> stats, Dictionary<int, HorseStats> jockeyStats = null)
 		{
 			var info = new HorseRace_NewRaceInfo
 			{
@@ -437,7 +441,7 @@ namespace GameServer
 				nRaceSeason = Season,
 				nRaceOrder = Order,
 				nHorseCount = HorseCount,
-				nRaceType = 1,
+				nRaceType = (1 + (Order - 1) / 10 % 4) * 100 + (Order % 10 == 0 ? 1 : 0),
 			};
 			HorseRace_SIM_RaceInfo ri = info.clRaceInfo;
 			ri.i64RaceSeq = RaceNo;
@@ -473,7 +477,7 @@ namespace GameServer
 			for (int i = 0; i < HorseCount; i++)
 			{
 				FillHorse(info.clHorseInfo[i], i, stats);
-				FillJockey(info.clJockeyInfo[i], JockeyNos[i]);
+				FillJockey(info.clJockeyInfo[i], JockeyNos[i], jockeyStats);
 				HorseStats st;
 				HorseRace_SIM_RaceBestRecord best = info.clBestRecord[i];
 				if (stats != null && stats.TryGetValue(Horses[i].No, out st) && st.BestRecord.ContainsKey(Distance))
@@ -528,6 +532,9 @@ namespace GameServer
 				hi.i64LastRaceNo = st.LastRaceNo;
 				hi.nLastRaceDistance = st.LastDistance;
 				hi.fLast5GameAveRecord = st.AverageRecord();
+				hi.fS1FLast5GameAveRecord = HorseStats.Last5Average(st.LastS1F);
+				hi.fG1FLast5GameAveRecord = HorseStats.Last5Average(st.LastG1F);
+				hi.fG3FLast5GameAveRecord = HorseStats.Last5Average(st.LastG3F);
 				string last = st.Last5();
 				for (int k = 0; k < hi.szLast5Record.Length - 1 && k < last.Length; k++) hi.szLast5Record[k] = (sbyte)last[k];
 				BestRecord b;
@@ -553,7 +560,8 @@ namespace GameServer
 			}
 		}
 
-		static void FillJockey(HorseRace_SIM_JockeyInfo ji, int j)
+		/// <summary>Jockey j (0-based) as HorseRace_SIM_JockeyInfo, with the places of its past rides (kept as a horse's are).</summary>
+		static void FillJockey(HorseRace_SIM_JockeyInfo ji, int j, Dictionary<int, HorseStats> jockeyStats)
 		{
 			ji.nJockeySeq = j + 1;
 			PutName(ji.szName, Jockeys[j]);
@@ -564,6 +572,14 @@ namespace GameServer
 			ji.nAbility = 60 + (j * 11) % 40;
 			ji.bUseRightHand = j % 3 != 0;
 			ji.strDressCode = "";
+			HorseStats st;
+			if (jockeyStats != null && jockeyStats.TryGetValue(j, out st))
+			{
+				ji.nRank1Count = st.Rank1;
+				ji.nRank2Count = st.Rank2;
+				ji.nRank3Count = st.Rank3;
+				ji.nRaceApplyCount = st.Races;
+			}
 		}
 	}
 
@@ -574,13 +590,15 @@ namespace GameServer
 		public float Water, Record, S1F, G3F;
 	}
 
-	/// <summary>What the server remembers of a horse's past races (shown in the race info panels).</summary>
+	/// <summary>What the server remembers of a horse's (or a jockey's) past races (shown in the race info panels).</summary>
 	class HorseStats
 	{
 		public int Races, Rank1, Rank2, Rank3, LastDistance;
 		public long Prize, LastRaceNo;
 		public readonly List<int> LastRanks = new List<int>();
 		public readonly List<float> LastRecords = new List<float>();
+		/// <summary>The first 200 m, the last 200 m and the last 600 m of each race run.</summary>
+		public readonly List<float> LastS1F = new List<float>(), LastG1F = new List<float>(), LastG3F = new List<float>();
 		public readonly Dictionary<int, BestRecord> BestRecord = new Dictionary<int, BestRecord>();
 
 		public string Last5()
@@ -592,10 +610,16 @@ namespace GameServer
 
 		public float AverageRecord()
 		{
-			if (LastRecords.Count == 0) return 0;
+			return Last5Average(LastRecords);
+		}
+
+		/// <summary>The average of the last five values of a list (0 when empty).</summary>
+		public static float Last5Average(List<float> values)
+		{
+			if (values.Count == 0) return 0;
 			float sum = 0;
 			int n = 0;
-			for (int i = Math.Max(0, LastRecords.Count - 5); i < LastRecords.Count; i++) { sum += LastRecords[i]; n++; }
+			for (int i = Math.Max(0, values.Count - 5); i < values.Count; i++) { sum += values[i]; n++; }
 			return sum / n;
 		}
 
@@ -611,6 +635,9 @@ namespace GameServer
 			LastDistance = r.Distance;
 			LastRanks.Add(rank);
 			LastRecords.Add(r.FinishTime[lane]);
+			LastS1F.Add(r.S1F[lane]);
+			LastG1F.Add(r.G1F[lane]);
+			LastG3F.Add(r.G3F[lane]);
 			BestRecord b;
 			if (!BestRecord.TryGetValue(r.Distance, out b) || r.FinishTime[lane] < b.Record)
 			{

@@ -98,7 +98,12 @@ namespace Player
 			Build.Set(custom, "_raceInfo", info);
 			Build.Set(custom, "_customHorseLaneNum", Build.Array<CustomHorseLaneNum>(Build.Get<UIScrollView>(custom, "_scrollView").gameObject, "LaneNum", RaceInfoRows));
 			// the title bar's columns, one per record column (GlobalData._bCustomSelect)
-			Build.Set(custom, "_goItems", Build.Objects(custom.gameObject, "Column", CustomColumns.Length));
+			GameObject[] columns = Build.Objects(custom.gameObject, "Column", CustomColumns.Length);
+			Build.Set(custom, "_goItems", columns);
+			// a title a column, of its sort type (the columns are in RACEINFO_SORTTYPE order)
+			RACEINFO_SORTTYPE[] types = new RACEINFO_SORTTYPE[columns.Length];
+			for (int i = 0; i < types.Length; i++) types[i] = (RACEINFO_SORTTYPE)i;
+			RaceInfoTitles(custom, types, columns);
 			Build.Set(custom, "_spriteColumns", Build.Array<UISprite>(custom.gameObject, "ColumnBG", CustomColumns.Length));
 			info._beforeView = new[]
 			{
@@ -113,9 +118,12 @@ namespace Player
 			info._currentComingView = new[]
 			{
 				custom.gameObject,
-				RaceInfoView<RaceTotalInfo>(go, typeof(RaceTotalInfoItem)).gameObject,
-				RaceInfoView<RaceTotalRecord>(go, typeof(RaceTotalRecordItem)).gameObject,
-				RaceInfoView<RaceLastRecord>(go, typeof(RaceLastRecordItem)).gameObject,
+				RaceInfoTitles(RaceInfoView<RaceTotalInfo>(go, typeof(RaceTotalInfoItem)), new[] { RACEINFO_SORTTYPE.HORSE_NO, RACEINFO_SORTTYPE.STYLE, RACEINFO_SORTTYPE.IMPOST,
+					RACEINFO_SORTTYPE.FRONTCLOSER, RACEINFO_SORTTYPE.CONDITION, RACEINFO_SORTTYPE.TREND, RACEINFO_SORTTYPE.JOCKEY, RACEINFO_SORTTYPE.JOCKEYWINRATE, RACEINFO_SORTTYPE.JOCKEYCONDITION }).gameObject,
+				RaceInfoTitles(RaceInfoView<RaceTotalRecord>(go, typeof(RaceTotalRecordItem)), new[] { RACEINFO_SORTTYPE.HORSE_NO, RACEINFO_SORTTYPE.HORSE_NAME,
+					RACEINFO_SORTTYPE.WINNINGRATE, RACEINFO_SORTTYPE.QUINELLARATE }).gameObject,
+				RaceInfoTitles(RaceInfoView<RaceLastRecord>(go, typeof(RaceLastRecordItem)), new[] { RACEINFO_SORTTYPE.HORSE_NO, RACEINFO_SORTTYPE.STYLE,
+					RACEINFO_SORTTYPE.AVERAGERECORD, RACEINFO_SORTTYPE.BESTRECORD }).gameObject,
 				RaceInfoView<RaceJockeyInfo>(go, typeof(RaceJockeyInfoItem)).gameObject,
 			};
 			info._beforeDefaultTab = RaceInfoTabs(tabPrev, "BeforeTab", 51, info._beforeView);
@@ -170,6 +178,24 @@ namespace Player
 			}
 			Build.Set(view, "_itemInfoList", rows);
 			view.gameObject.SetActive(false);
+			return view;
+		}
+
+		/// <summary>
+		/// The column titles of a race-info view, one a column (named by its sort type, under its column object when
+		/// given), each heading the view and pressed to sort its rows by that column.
+		/// </summary>
+		static T RaceInfoTitles<T>(T view, RACEINFO_SORTTYPE[] types, GameObject[] columns = null) where T : MonoBehaviour
+		{
+			RaceInfoTitle[] titles = new RaceInfoTitle[types.Length];
+			for (int i = 0; i < types.Length; i++)
+			{
+				titles[i] = Build.Object<RaceInfoTitle>(types[i].ToString(), columns != null ? columns[i] : view.gameObject);
+				Build.Set(titles[i], "_sortType", types[i]);
+				Build.Set(titles[i], "_goView", view.gameObject);
+			}
+			Build.Set(view, "_raceInfoTitle", titles);
+			Build.Set(view, "sortType", types);
 			return view;
 		}
 

@@ -39,6 +39,17 @@ namespace Player
 			});
 			RegisterBetting();
 			Engine.RegisterPrefab("Prefabs/RaceTrack/RookieIndicator", () => Build.Object("RookieIndicator"));
+			// a row of my bets while betting is open (its type and horses, its tickets)
+			Engine.RegisterPrefab("Prefabs/Race/ItemBettingResult", () => Build.Object<ItemBettingResult>("ItemBettingResult").gameObject);
+			// a row of my bets' MY tab: the bet type, its odds, up to five lanes with their collection marks, my tickets
+			Engine.RegisterPrefab("Prefabs/Race/ItemMyBetting", () =>
+			{
+				ItemMyBetting item = Build.Object<ItemMyBetting>("ItemMyBetting");
+				Build.Set(item, "_labelOdds", Build.Array<UILabel>(item.gameObject, "Odds", 1));
+				Build.Set(item, "_spriteHorseIdxNum", Build.Array<UISprite>(item.gameObject, "Lane", 5));
+				Build.Set(item, "_spriteHorseCollection", Build.Array<UISprite>(item.gameObject, "Collection", 5));
+				return item.gameObject;
+			});
 			Engine.RegisterPrefab("Paddock", () =>
 			{
 				Paddock paddock = Build.Object<Paddock>("Paddock");
@@ -254,7 +265,8 @@ namespace Player
 			Build.Set(scene, "_goBG", Build.Object("BG", camera));
 
 			// the title bar: my currencies, the betting countdown, the race clock, the channel's jackpot
-			Build.Object<Title>("Title", camera);
+			Title title = Build.Object<Title>("Title", camera);
+			RaceTimeWidget(title);
 
 			// where the race or the paddock is put (GlobalRaceInfo.SimulatorUILoadComplete)
 			Build.Object("Simulator");
@@ -268,6 +280,7 @@ namespace Player
 			raceInfo._goButtonBooking = Build.Object("BtnBooking", raceInfo.gameObject);
 			raceInfo._labelBooking = Build.Object<UILabel>("Label", raceInfo._goButtonBooking);
 			raceInfo._goButtonBetting = Build.Object("BtnBetting", raceInfo.gameObject);
+			raceInfo._goButtonMyBettingInfo = BuildMyBettingInfo(raceInfo.gameObject);
 
 			// the rookie-mission marks on the race buttons, in the order of its names (betting, quick betting,
 			// auto betting and booking on the betting board, time bonus, booking)
@@ -275,6 +288,16 @@ namespace Player
 			Build.Set(indicator, "objRookieIndicator", Resources.Load<GameObject>("Prefabs/RaceTrack/RookieIndicator"));
 			Build.Set(indicator, "objRookieIndicatorParents", new[] { raceInfo._goButtonBetting, Build.Object("QuickBettingMark", camera), null, null,
 				Build.Object("TimeBonusMark", camera), raceInfo._goButtonBooking });
+		}
+
+		/// <summary>The title's race clock: its digits, its clock mark and the race state ("Result") beside them, all in one widget that the betting countdown hides.</summary>
+		static void RaceTimeWidget(Title title)
+		{
+			UIWidget widget = Build.Object<UIWidget>("RaceTime", title.gameObject);
+			Build.Set(title, "_widgetRaceTime", widget);
+			foreach (string label in new[] { "_labelRaceTimeMin", "_labelRaceTimeColon", "_labelRaceTimeSec", "_labelRaceTimeMs", "_labelRaceState" })
+				Build.Set(title, label, Build.Object<UILabel>(label, widget.gameObject));
+			Build.Set(title, "_spriteTime", Build.Object<UISprite>("_spriteTime", widget.gameObject));
 		}
 
 		static void BuildSimUI(GameObject camera)
@@ -335,7 +358,32 @@ namespace Player
 			foreach (string kind in new[] { "ExoticOE", "ExoticHL", "Win", "Show1", "Show2", "Show3", "Quinella" })
 				Build.Set(total, "_label" + kind + "Odds", Build.Array<UILabel>(total.gameObject, kind + "Odds", 1));
 			Build.Set(wnd, "_myBettingInfoWndTotal", total);
+
+			// the MY tab: a row per bet of mine (ItemMyBetting) in a scroll view (its note when there is none and its outline are blank)
+			MyBettingInfoWndMy my = Build.Object<MyBettingInfoWndMy>("My", wnd.gameObject);
+			UIScrollView scroll = Build.Object<UIScrollView>("ScrollView", my.gameObject);
+			scroll.gameObject.AddComponent<UIPanel>();
+			Build.Set(my, "_scrollView", scroll);
+			Build.Set(my, "_parent", Build.Object("Grid", scroll.gameObject).transform);
+			Build.Set(my, "_nItemHeight", 60);
+			Build.Set(my, "_prefab", Resources.Load<GameObject>("Prefabs/Race/ItemMyBetting"));
+			Build.Set(wnd, "_myBettingInfoWndMy", my);
 			return wnd;
+		}
+
+		/// <summary>My bets on the race while betting is open: a row a bet (its type, horses and tickets) side by side, and my tickets in all.</summary>
+		static GameObject BuildMyBettingInfo(GameObject parent)
+		{
+			MyBettingInfo info = Build.Object<MyBettingInfo>("MyBettingInfo", parent);
+			GameObject list = Build.Object("BettingInfoListView", info.gameObject);
+			UIScrollView scroll = Build.Object<UIScrollView>("ScrollView", list);
+			scroll.gameObject.AddComponent<UIPanel>();
+			Build.Set(info, "_bettingInfoListView", list);
+			Build.Set(info, "_scrollView", scroll);
+			Build.Set(info, "_parent", Build.Object("Grid", scroll.gameObject).transform);
+			Build.Set(info, "_itemWidth", 200);
+			Build.Set(info, "_prefab", Resources.Load<GameObject>("Prefabs/Race/ItemBettingResult"));
+			return info.gameObject;
 		}
 
 		static SimCommonUIFade Fade(GameObject parent, string name)
@@ -353,6 +401,16 @@ namespace Player
 			Build.Set(info, "_goTabRaceInfo", Build.Objects(info.gameObject, "Tab", 2));
 			Build.Set(info, "_spriteCollect", Build.Array<UISprite>(info.gameObject, "Collect", 9));
 			Build.Set(info, "_quickBetting", BuildQuickBetting(info.gameObject));
+			// the help panel slides up onto the card and back (hidden below y -200), its tween still until pressed
+			GameObject help = Build.Object("RaceInfoHelp", info.gameObject);
+			TweenPosition tween = help.AddComponent<TweenPosition>();
+			tween.from = help.transform.localPosition = new Vector3(0f, -400f, 0f);
+			tween.to = Vector3.zero;
+			tween.duration = 0.3f;
+			tween.enabled = false;
+			tween.onFinished.Add(new EventDelegate(info, "OnFinishTween"));
+			Build.Set(info, "_goRaceInfoHelp", help);
+			Build.Set(info, "_tweenPos", tween);
 			return info;
 		}
 
@@ -497,6 +555,7 @@ namespace Player
 				Build.Set(popup, "toggleCondition", Choices(popup, "Condition", "OnClickConditionCount", 43, new[] { "BookBetting_Condition_TopPerference",
 					"BookBetting_Condition_TopLastRec", "BookBetting_Condition_TopAvgRec", "BookBetting_Condition_TopCollection" }, true));
 				Build.Get<UIBettingPopupList>(popup, "PopupListBetType").onChange.Add(new EventDelegate(popup, "OnChangeBetType"));
+				BetTypeList(Build.Get<UIBettingPopupList>(popup, "PopupListBetType"));
 			});
 
 			// the collection horses a booking can be on: a card per horse (the card atlases are the collection's)
@@ -542,6 +601,7 @@ namespace Player
 				GameObject root = popup.gameObject;
 				UIBettingPopupList types = Build.Get<UIBettingPopupList>(popup, "PopupListBetType");
 				types.onChange.Add(new EventDelegate(popup, "OnChangeBetType"));
+				BetTypeList(types);
 				Build.Set(popup, "_aniTicket", Build.Array<Animation>(root, "AniTicket", 3));
 				UIButton[] tickets = Build.Array<UIButton>(root, "BetTicketButton", 4);
 				UILabel[] texts = new UILabel[tickets.Length];
@@ -553,6 +613,14 @@ namespace Player
 				Build.Set(popup, "betTicketButton", tickets);
 				Build.Set(popup, "betTicketButtonText", texts);
 			});
+		}
+
+		/// <summary>A popup's list of bet types: its lines sit in its drop-down part, closed until the list is pressed.</summary>
+		static void BetTypeList(UIBettingPopupList list)
+		{
+			GameObject dropDown = Build.Get<GameObject>(list, "_goDropDown");
+			Build.Get<UILabel>(list, "_labelItems").transform.parent = dropDown.transform;
+			dropDown.SetActive(false);
 		}
 
 		/// <summary>The ticket animation played on a bet button once the bet is placed.</summary>
