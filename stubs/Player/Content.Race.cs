@@ -39,7 +39,7 @@ namespace Player
 			});
 			RegisterBetting();
 			Engine.RegisterPrefab("Prefabs/RaceTrack/RookieIndicator", () => Build.Object("RookieIndicator"));
-			// a row of my bets while betting is open (its type and horses, its tickets)
+			// a row of my bets on the betting board (its type and horses, its tickets)
 			Engine.RegisterPrefab("Prefabs/Race/ItemBettingResult", () => Build.Object<ItemBettingResult>("ItemBettingResult").gameObject);
 			// a row of my bets' MY tab: the bet type, its odds, up to five lanes with their collection marks, my tickets
 			Engine.RegisterPrefab("Prefabs/Race/ItemMyBetting", () =>
@@ -280,7 +280,6 @@ namespace Player
 			raceInfo._goButtonBooking = Build.Object("BtnBooking", raceInfo.gameObject);
 			raceInfo._labelBooking = Build.Object<UILabel>("Label", raceInfo._goButtonBooking);
 			raceInfo._goButtonBetting = Build.Object("BtnBetting", raceInfo.gameObject);
-			raceInfo._goButtonMyBettingInfo = BuildMyBettingInfo(raceInfo.gameObject);
 
 			// the rookie-mission marks on the race buttons, in the order of its names (betting, quick betting,
 			// auto betting and booking on the betting board, time bonus, booking)
@@ -371,8 +370,8 @@ namespace Player
 			return wnd;
 		}
 
-		/// <summary>My bets on the race while betting is open: a row a bet (its type, horses and tickets) side by side, and my tickets in all.</summary>
-		static GameObject BuildMyBettingInfo(GameObject parent)
+		/// <summary>My bets on the race on the betting board: a row a bet (its type, horses and tickets) side by side, and my tickets in all.</summary>
+		static void BuildMyBettingInfo(GameObject parent)
 		{
 			MyBettingInfo info = Build.Object<MyBettingInfo>("MyBettingInfo", parent);
 			GameObject list = Build.Object("BettingInfoListView", info.gameObject);
@@ -383,7 +382,6 @@ namespace Player
 			Build.Set(info, "_parent", Build.Object("Grid", scroll.gameObject).transform);
 			Build.Set(info, "_itemWidth", 200);
 			Build.Set(info, "_prefab", Resources.Load<GameObject>("Prefabs/Race/ItemBettingResult"));
-			return info.gameObject;
 		}
 
 		static SimCommonUIFade Fade(GameObject parent, string name)
@@ -542,6 +540,7 @@ namespace Player
 				Build.Set(main, "aniEffect", BetAnimation(board));
 				BetQuinellaCollection collection = Build.Get<BetQuinellaCollection>(main, "_quinellaCollection");
 				Build.Set(collection, "spHorseNumber", Build.Array<UISprite>(collection.gameObject, "Number", 9));
+				BuildMyBettingInfo(board);
 			});
 
 			// the first-run help over the betting board (dismissed with OnTutorialClicked)
