@@ -6,16 +6,18 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace Player
 {
 	/// <summary>
-	/// click Type.Method [arg]  calls that method on the active component of that type, as an inspector-wired button does
-	/// input Type.field text    sets the UIInput (or UIToggle / UISlider value) in that field, as typing does
-	/// screen                   prints the active UI: each active panel's labels (name: text), in order
+	/// click Type[@Pick].Method [arg]  calls that method on the visible component of that type, as an inspector-wired button does
+	/// input Type[@Pick].field[[i]] text  sets the UIInput (or UIToggle / UISlider value) in that field, as typing does
+	/// screen                   prints the active UI: each active panel's labels (name: text), in order, then the picks
 	/// wait seconds             lets time pass
 	/// quit
+	/// Pick names one object of several: its name, or the text of a label under it.
 	/// </summary>
 	public static class Commands
 	{
@@ -24,17 +26,18 @@ namespace Player
 		/// <summary>Runs one command line; false when it is quit.</summary>
 		public static bool Execute(Host host, string line, TextWriter output, bool realTime)
 		{
-			string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0) return true;
+			Match target = Target.Match(words.Length > 1 ? words[1] : "");
 			try
 			{
 				switch (words[0])
 				{
 					case "click":
-						Click(Member(words, out string method), method, words.Length > 2 ? words[2] : null);
+						Click(Member(target), target.Groups["member"].Value, target.Groups["arg"].Success ? target.Groups["arg"].Value : null);
 						break;
 					case "input":
-						Input(Member(words, out string field), field, words.Length > 2 ? words[2] : "");
+						Input(Member(target), target.Groups["member"].Value + target.Groups["index"].Value, target.Groups["arg"].Value);
 						break;
 					case "screen":
 						output.Write(Screen());
@@ -56,12 +59,13 @@ namespace Player
 			return true;
 		}
 
-		static string Member(string[] words, out string member)
+		/// <summary>Type[@Pick].Member[[index]] [arg]; the pick may hold spaces and dots.</summary>
+		static readonly Regex Target = new Regex(@"^(?<type>[\w.]+?(?:@.+?)?)\.(?<member>\w+)(?<index>\[\d+\])?(?:\s+(?<arg>.*))?$");
+
+		static string Member(Match target)
 		{
-			int dot = words.Length > 1 ? words[1].LastIndexOf('.') : -1;
-			if (dot <= 0) throw new ArgumentException("expected Type.Member");
-			member = words[1].Substring(dot + 1);
-			return words[1].Substring(0, dot);
+			if (!target.Success) throw new ArgumentException("expected Type.Member or Type@Pick.Member");
+			return target.Groups["type"].Value;
 		}
 
 		/// <summary>The type of that name (or full name) in the game or its stand-ins.</summary>
@@ -74,19 +78,70 @@ namespace Player
 		}
 
 		/// <summary>
-		/// The active component of that type; of several, the one a touch reaches first, as NGUI picks it: the highest
-		/// panel depth, then the highest widget depth, then the newest.
+		/// The visible component of that type ("Type" or "Type@Pick"); of several, the one a touch reaches first, as NGUI
+		/// picks it: the highest panel depth, then the highest widget depth, then the newest. With a pick, only the objects
+		/// of that name, or with a label of that text under them (else a label holding it). When none is visible, one that
+		/// a visible component holds in an inspector field (a popup the scene keeps inactive, as a wired button reaches it).
 		/// </summary>
-		public static Component Find(string typeName)
+		public static Component Find(string typeSpec)
 		{
-			Type type = FindType(typeName);
-			Component found = UnityEngine.Object.FindObjectsOfType(type).Cast<Component>()
-				.Where(c => c.gameObject.activeInHierarchy)
+			Component found = Pick(Visible(typeSpec), typeSpec) ?? Pick(Held(typeSpec), typeSpec);
+			if (found == null) throw new InvalidOperationException("no active " + typeSpec);
+			return found;
+		}
+
+		static IEnumerable<Component> Visible(string typeSpec) { return Visible(FindType(typeSpec.Split('@')[0])); }
+
+		static IEnumerable<Component> Visible(Type type)
+		{
+			return UnityEngine.Object.FindObjectsOfType(type).Cast<Component>().Where(c => c.gameObject.activeInHierarchy && !Transparent(c));
+		}
+
+		/// <summary>Inactive components of the type that a visible component holds in a field (or an array field).</summary>
+		static IEnumerable<Component> Held(string typeSpec)
+		{
+			Type type = FindType(typeSpec.Split('@')[0]);
+			var held = new HashSet<object>(Resources.FindObjectsOfTypeAll(type).Cast<Component>().Where(c => !c.gameObject.activeInHierarchy));
+			if (held.Count == 0) return held.Cast<Component>();
+			var reached = new List<Component>();
+			foreach (MonoBehaviour owner in Visible(typeof(MonoBehaviour)))
+				for (Type t = owner.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+					foreach (FieldInfo f in t.GetFields(AnyInstance | BindingFlags.DeclaredOnly))
+					{
+						object value = f.GetValue(owner);
+						IEnumerable<object> values = value is System.Collections.IList list && !(value is string) ? list.Cast<object>() : new[] { value };
+						foreach (object v in values)
+						{
+							object c = v is GameObject go && go != null ? go.GetComponent(type) : v;
+							if (c != null && held.Contains(c) && !reached.Contains((Component)c)) reached.Add((Component)c);
+						}
+					}
+			return reached;
+		}
+
+		/// <summary>Of the candidates, those the pick (after '@') names, and of those the one a touch reaches first.</summary>
+		static Component Pick(IEnumerable<Component> candidates, string typeSpec)
+		{
+			int at = typeSpec.IndexOf('@');
+			IEnumerable<Component> chosen = candidates;
+			if (at >= 0)
+			{
+				string pick = typeSpec.Substring(at + 1).Trim();
+				List<Component> all = candidates.ToList();
+				chosen = all.Where(c => string.Equals(c.name, pick, StringComparison.OrdinalIgnoreCase) || Labels(c).Any(l => string.Equals(l, pick, StringComparison.OrdinalIgnoreCase))).ToList();
+				if (!chosen.Any()) chosen = all.Where(c => Labels(c).Any(l => l.IndexOf(pick, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+			}
+			return chosen
 				.OrderBy(c => { UIPanel p = c.GetComponentInParent<UIPanel>(); return p == null ? int.MinValue : p.depth; })
 				.ThenBy(c => { UIWidget w = c.GetComponentInParent<UIWidget>(); return w == null ? int.MinValue : w.depth; })
 				.ThenBy(c => c.GetInstanceID()).LastOrDefault();
-			if (found == null) throw new InvalidOperationException("no active " + typeName);
-			return found;
+		}
+
+		/// <summary>The texts of the shown labels on and under the component's object, with NGUI's colour codes left out.</summary>
+		static IEnumerable<string> Labels(Component c)
+		{
+			return c.GetComponentsInChildren<UILabel>().Where(l => l.enabled && !string.IsNullOrEmpty(l.text))
+				.Select(l => Regex.Replace(l.text, @"\[(?:[0-9A-Fa-f]{6}|-)\]", "").Trim());
 		}
 
 		/// <summary>Calls the method as a button's EventDelegate would; an argument is converted to its parameter's type.</summary>
@@ -98,7 +153,7 @@ namespace Player
 				m = t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly)
 					.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
 			if (m == null) throw new ArgumentException("no method " + method + " on " + typeName);
-			object[] args = arg == null ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
+			object[] args = arg == null ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType, target) };
 			try { return m.Invoke(target, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
 		}
@@ -107,11 +162,15 @@ namespace Player
 		public static void Input(string typeName, string field, string text)
 		{
 			Component owner = Find(typeName);
+			Match element = Regex.Match(field, @"^(\w+)\[(\d+)\]$");
+			if (element.Success) field = element.Groups[1].Value;
 			FieldInfo f = null;
 			for (Type t = owner.GetType(); t != null && f == null; t = t.BaseType)
 				f = t.GetField(field, AnyInstance | BindingFlags.DeclaredOnly);
 			if (f == null) throw new ArgumentException("no field " + field + " on " + typeName);
 			object widget = f.GetValue(owner);
+			if (element.Success && widget is Array array) widget = array.GetValue(int.Parse(element.Groups[2].Value));
+			if (widget is GameObject go && go != null) widget = (object)go.GetComponent<UIInput>() ?? (object)go.GetComponent<UIToggle>() ?? go.GetComponent<UIProgressBar>();
 			if (widget is UIInput input) input.value = text;
 			else if (widget is UIToggle toggle) toggle.value = bool.Parse(text);
 			else if (widget is UIProgressBar bar) bar.value = float.Parse(text, CultureInfo.InvariantCulture);
@@ -143,11 +202,28 @@ namespace Player
 				foreach (string text in groups[key]) sb.Append("  ").Append(text.Replace("\n", " | ")).Append('\n');
 			}
 			if (sb.Length == 0) sb.Append("(nothing shown)\n");
+			sb.Append(Picks());
 			return sb.ToString();
 		}
 
-		/// <summary>Whether a panel the label sits in has alpha 0 (NGUI draws nothing of it).</summary>
-		static bool Transparent(UILabel label)
+		/// <summary>For each game type with several visible objects, the picks that click accepts: names, or labels where names repeat.</summary>
+		static string Picks()
+		{
+			var sb = new StringBuilder();
+			foreach (var type in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
+				.Where(c => c.GetType().Assembly == typeof(Global).Assembly && c.gameObject.activeInHierarchy && !Transparent(c))
+				.GroupBy(c => c.GetType()).Where(g => g.Count() > 1).OrderBy(g => g.Key.Name))
+			{
+				bool namesRepeat = type.Select(c => c.name).Distinct().Count() < type.Count();
+				sb.Append("  ").Append(type.Key.Name).Append('@').Append(string.Join(" | ", type.OrderBy(c => c.GetInstanceID())
+					.Select(c => namesRepeat ? Labels(c).FirstOrDefault() ?? c.name : c.name).Select(p => p.Replace("\n", " "))))
+					.Append('\n');
+			}
+			return sb.Length == 0 ? "" : "[picks]\n" + sb;
+		}
+
+		/// <summary>Whether a panel the object sits in has alpha 0 (NGUI draws nothing of it).</summary>
+		static bool Transparent(Component label)
 		{
 			for (Transform t = label.transform; t != null; t = t.parent)
 			{
@@ -157,13 +233,23 @@ namespace Player
 			return false;
 		}
 
-		static object Convert(string text, Type type)
+		/// <summary>
+		/// The argument as the parameter's type. A component ("Type" or "Type@Pick") is the pressed object's own, as NGUI's
+		/// UIButton passes itself: on the pressed object first, then under it, else on the screen.
+		/// </summary>
+		static object Convert(string text, Type type, Component pressed)
 		{
 			if (type == typeof(string)) return text;
 			if (type.IsEnum) return Enum.Parse(type, text);
 			if (type == typeof(bool)) return bool.Parse(text);
-			if (type == typeof(GameObject)) return Find(text).gameObject;
-			if (typeof(Component).IsAssignableFrom(type)) return Find(text);
+			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				Type wanted = FindType(text.Split('@')[0]);
+				Component[] under = pressed.GetComponentsInChildren(wanted);
+				Component own = text.Contains('@') ? Pick(under, text) : pressed.GetComponent(wanted) ?? under.FirstOrDefault();
+				own = own ?? Find(text);
+				return type == typeof(GameObject) ? (object)own.gameObject : own;
+			}
 			return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 		}
 	}

@@ -92,7 +92,29 @@ namespace Player
 				Build.Set(list, "_goScrollView", scrollView);
 				Build.Set(list, "_grid", grid);
 				Build.Set(list, "_prefabLobbyItem", Resources.Load<GameObject>("Prefabs/Lobby/LobbyItem"));
+
+				PopupList(ui);
 			});
+		}
+
+		/// <summary>
+		/// The scene's CommonPopupList: each popup it names, held inactive under the UI root until a wired button or the
+		/// code shows it (the prefab of that popup where one is registered, e.g. _popupSetting is the settings window).
+		/// </summary>
+		static void PopupList(GameObject ui)
+		{
+			CommonPopupList list = Build.Object<CommonPopupList>("CommonPopupList", ui);
+			foreach (System.Reflection.FieldInfo field in typeof(CommonPopupList).GetFields())
+			{
+				string name = field.FieldType == typeof(PopupFriendInfo) ? "PopupFriendInfo" + field.Name.Substring(field.Name.Length - 1) : field.FieldType.Name;
+				GameObject prefab = Resources.Load<GameObject>("Prefabs/Popups/" + name);
+				GameObject popup = prefab != null ? Object.Instantiate(prefab) : Build.Object(name).AddComponent<UIPanel>().gameObject;
+				popup.name = name;
+				popup.transform.parent = list.transform;
+				if (prefab == null) popup.AddComponent(field.FieldType);
+				popup.SetActive(false);
+				field.SetValue(list, popup.GetComponent(field.FieldType));
+			}
 		}
 
 		/// <summary>
