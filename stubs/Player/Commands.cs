@@ -206,12 +206,12 @@ namespace Player
 			return sb.ToString();
 		}
 
-		/// <summary>For each game type with several visible objects, the picks that click accepts: names, or labels where names repeat.</summary>
+		/// <summary>For each game type with several visible objects on the UI, the picks that click accepts: names, or labels where names repeat.</summary>
 		static string Picks()
 		{
 			var sb = new StringBuilder();
 			foreach (var type in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
-				.Where(c => c.GetType().Assembly == typeof(Global).Assembly && c.gameObject.activeInHierarchy && !Transparent(c))
+				.Where(c => c.GetType().Assembly == typeof(Global).Assembly && c.gameObject.activeInHierarchy && !Transparent(c) && c.GetComponentInParent<UIPanel>() != null)
 				.GroupBy(c => c.GetType()).Where(g => g.Count() > 1).OrderBy(g => g.Key.Name))
 			{
 				bool namesRepeat = type.Select(c => c.name).Distinct().Count() < type.Count();
