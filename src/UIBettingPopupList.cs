@@ -61,6 +61,17 @@ public class UIBettingPopupList : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// As NGUI's list does at its start, the value (the first item when none is set yet) is set
+	/// again, so onChange runs once for it; the popups holding the list skip that first change.
+	/// </summary>
+	private void Start()
+	{
+		string strValue = string.IsNullOrEmpty(_strValue) && items.Count > 0 ? items[0] : _strValue;
+		_strValue = null;
+		value = strValue;
+	}
+
 	public void Show()
 	{
 		_bOpen = true;

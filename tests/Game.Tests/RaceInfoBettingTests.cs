@@ -62,14 +62,14 @@ public class RaceInfoBettingTests
 			Assert.Equal(names, Rows<RaceTotalRecordItem>("_labelHorseName"));
 
 			// the horse names' title: first in that column's basic order (names from the last), marked so
-			GameSession.Find<RaceTotalRecord>().GetComponentsInChildren<RaceInfoTitle>().First(t => t.name == "HORSE_NAME").OnClickSort(); // TEMP
+			game.Click("RaceInfoTitle@HORSE_NAME.OnClickSort");
 			Assert.Equal(names.OrderByDescending(n => n), Rows<RaceTotalRecordItem>("_labelHorseName"));
 			RaceInfoTitle title = GameSession.Find<RaceTotalRecord>().GetComponentsInChildren<RaceInfoTitle>().First(t => t.name == "HORSE_NAME");
 			Assert.True(Build.Get<GameObject>(title, "_goSortDescending").activeSelf);
 			Assert.False(Build.Get<GameObject>(title, "_goSortAscending").activeSelf);
 
 			// the same title again: the other way
-			GameSession.Find<RaceTotalRecord>().GetComponentsInChildren<RaceInfoTitle>().First(t => t.name == "HORSE_NAME").OnClickSort(); // TEMP
+			game.Click("RaceInfoTitle@HORSE_NAME.OnClickSort");
 			Assert.Equal(names.OrderBy(n => n), Rows<RaceTotalRecordItem>("_labelHorseName"));
 			Assert.True(Build.Get<GameObject>(title, "_goSortAscending").activeSelf);
 			RaceTests.NoExceptions(game);
