@@ -156,12 +156,6 @@ public abstract class RaceInfoTemplate<T> : MonoBehaviour where T : RaceInfoTemp
 		_HorseQWinRatio		= MakeRank(fQWin, false);
 		_FrontRunnerPower	= MakeRank(fFront, false);
 		_CloserPower		= MakeRank(fCloser, false);
-		if (!bResult && Singleton<GlobalData>.Inst.raceInfoSortType != RACEINFO_SORTTYPE.NONE)
-		{
-			Func<int, IComparable> value = nLane => SortValue(raceInfo, nLane, fAverage[nLane - 1], fBest[nLane - 1], fWWin[nLane - 1], fQWin[nLane - 1], fJockeyWWin[nLane - 1], fJockeyQWin[nLane - 1]);
-			_nRaceInfoSort = Singleton<GlobalData>.Inst.bSortTypeValue ? _nRaceInfoSort.OrderBy(value).ToArray() : _nRaceInfoSort.OrderByDescending(value).ToArray();
-		}
-
 		_JockeyWWinRatio	= MakeRecordRank(MakeRank(fJockeyWWin, false));
 		_JockeyQWinRatio	= MakeRecordRank(MakeRank(fJockeyQWin, false));
 
@@ -173,6 +167,12 @@ public abstract class RaceInfoTemplate<T> : MonoBehaviour where T : RaceInfoTemp
 		_closerPowerCount		= _CloserPower.Length;
 		_jockeyWWinRatioCount	= _JockeyWWinRatio.Length;
 		_jockeyQWinRatioCount	= _JockeyQWinRatio.Length;
+
+		if (!bResult && Singleton<GlobalData>.Inst.raceInfoSortType != RACEINFO_SORTTYPE.NONE)
+		{
+			Func<int, IComparable> value = nLane => SortValue(raceInfo, nLane, fAverage[nLane - 1], fBest[nLane - 1], fWWin[nLane - 1], fQWin[nLane - 1], fJockeyWWin[nLane - 1], fJockeyQWin[nLane - 1]);
+			_nRaceInfoSort = Singleton<GlobalData>.Inst.bSortTypeValue ? _nRaceInfoSort.OrderBy(value).ToArray() : _nRaceInfoSort.OrderByDescending(value).ToArray();
+		}
 	}
 
 	/// <summary>
