@@ -91,7 +91,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Opens a locked pot for gems (open type 1, the farm tutorial, opens the first carrot field
+		/// Opens a locked pot for gems (open type 1, the farm tutorial, opens the first two carrot fields
 		/// free once). 1 = bad position or already open, 3 = not enough gems.
 		/// </summary>
 		void Cmd_HorseRace_Open_FlowerPot_Req(Session s, Cmd_HorseRace_Open_FlowerPot_Req req)
@@ -100,7 +100,7 @@ namespace GameServer
 			int count = req.nFlowerPotType == 0 ? Masters.FieldCount : req.nFlowerPotType == 1 ? Masters.MineCount : 0;
 			var ans = new Cmd_HorseRace_Open_FlowerPot_Ans();
 			PotRecord pot = m.Pots.Find(p => p.Type == req.nFlowerPotType && p.Pos == req.nFlowerPotPos);
-			bool free = req.nOpenType == 1 && req.nFlowerPotType == 0 && m.Pots.Count == 0;
+			bool free = req.nOpenType == 1 && req.nFlowerPotType == 0 && req.nFlowerPotPos < 2;
 			int cost = free || req.nFlowerPotType < 0 || req.nFlowerPotType > 1 ? 0 : Masters.OpenPotGem[req.nFlowerPotType];
 			if (req.nFlowerPotPos < 0 || req.nFlowerPotPos >= count || pot != null) ans.nErrorCode = 1;
 			else if (m.Gem < cost) ans.nErrorCode = 3;
@@ -245,7 +245,7 @@ namespace GameServer
 			{
 				m.Gem -= Masters.UpgradeGem[pot.Type, pot.Grade - 1];
 				pot.Grade++;
-				if (pot.Type == 1) ans.nIncreasedGemCount = Masters.MineGems[pot.Grade - 1] - Masters.MineGems[pot.Grade - 2];
+				if (pot.Type == 1) m.Gem += ans.nIncreasedGemCount = Masters.MineGems[pot.Grade - 1] - Masters.MineGems[pot.Grade - 2];
 			}
 			ans.nGem = m.Gem;
 			ans.FlowerPotInfo = pot != null ? PotInfo(pot, Now()) : new HorseRace_FlowerPot { llFlowerPotNo = req.llFlowerPotNo };

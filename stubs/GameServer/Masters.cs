@@ -329,8 +329,8 @@ namespace GameServer
 			new Item { Id = "package_2",   ProductCode = "package_2",   Category = 7, Order = 2, PayType = 12, Price = 4.99f, RewardType = RewardGem, RewardCount = 60, RewardType2 = RewardTicket, RewardCount2 = 150 },
 			new Item { Id = "package_3",   ProductCode = "package_3",   Category = 7, Order = 3, PayType = 12, Price = 9.99f, RewardType = RewardGem, RewardCount = 130, RewardType2 = RewardTicket, RewardCount2 = 300 },
 			new Item { Id = "spin_1",      ProductCode = "spin_1",      Category = 9, Order = 1, PayType = 12, Price = 0.99f, RewardType = 0, RewardCount = 1 },
-			new Item { Id = "spin_5",      ProductCode = "spin_5",      Category = 9, Order = 2, PayType = 12, Price = 4.99f, RewardType = 0, RewardCount = 6 },
-			new Item { Id = "spin_10",     ProductCode = "spin_10",     Category = 9, Order = 3, PayType = 12, Price = 9.99f, RewardType = 0, RewardCount = 13 },
+			new Item { Id = "spin_5",      ProductCode = "spin_5",      Category = 9, Order = 2, PayType = 12, Price = 4.99f, RewardType = 0, RewardCount = 5 },
+			new Item { Id = "spin_10",     ProductCode = "spin_10",     Category = 9, Order = 3, PayType = 12, Price = 9.99f, RewardType = 0, RewardCount = 10 },
 		};
 
 		public static Item FindItem(string idOrProduct)
@@ -382,7 +382,7 @@ namespace GameServer
 		public static readonly int[,] FinishNowCost = { { 1000, 500, 250 }, { 2000, 1000, 500 }, { 4000, 2000, 1000 }, { 3, 2, 1 } };
 		public static readonly int[] FinishNowGoods = { RewardMoney, RewardMoney, RewardMoney, RewardGem };
 		/// <summary>Seconds between two free normal seeds, and their cap.</summary>
-		public const int NormalSeedSeconds = 3600, NormalSeedMax = 5;
+		public const int NormalSeedSeconds = 3600, NormalSeedMax = 3;
 		/// <summary>Seed shop rows in the shop's slot order (seed type, count per buy, G price, bonus seeds): organic and rare, 1 and 10.</summary>
 		public static readonly int[,] SeedShop = { { 1, 1, 5000, 0 }, { 1, 10, 45000, 1 }, { 2, 1, 15000, 0 }, { 2, 10, 135000, 1 } };
 		/// <summary>Carrot exchange rows (carrots paid, G received), setting type 10.</summary>
