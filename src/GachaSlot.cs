@@ -178,6 +178,9 @@ public class GachaSlot : MonoBehaviourDalberen
 		MonoSingleton<Global>.Inst.onRestoreNetwork						+= OnNetRestoreNetwork;
 		Global.AddDelegateEx( UPDATE_TYPE_EX.Cmd_HorseRace_Gacha_Result_Sig, OnNet_Cmd_HorseRace_Gacha_Result_Sig );
 		Global.AddDelegateEx( UPDATE_TYPE_EX.Cmd_HorseRace_Reward_Gacha_Ans, Cmd_HorseRace_Reward_Gacha_Ans );
+		// The relays of the animated parts (lever, reels, symbols, line, result effect) pass their animation events here.
+		foreach ( MonoBehaviourDalberen relay in GetComponentsInChildren<MonoBehaviourDalberen>( true ) )
+			if ( relay != this ) relay.m_receiver = this;
 		Init();
 		SetButtonReady();
 		NumbersReset();

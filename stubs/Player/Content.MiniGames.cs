@@ -74,6 +74,35 @@ namespace Player
 		/// <summary>A prefab asset a field refers to (built once as a template, never awakened).</summary>
 		static GameObject Asset(string path) { return Resources.Load<GameObject>(path); }
 
+		/// <summary>A label showing the localized text of key (UILocalize), as a prefab's fixed texts are.</summary>
+		static UILabel LocalizedLabel(GameObject parent, string name, string key)
+		{
+			UILabel label = Build.Object<UILabel>(name, parent);
+			label.gameObject.AddComponent<UILocalize>().key = key;
+			return label;
+		}
+
+		/// <summary>A button whose click the inspector points at the target's method, with its localized label.</summary>
+		static UIButton Button(MonoBehaviour target, string name, string method, string key)
+		{
+			UIButton button = Build.Object<UIButton>(name, target.gameObject);
+			button.onClick.Add(new EventDelegate(target, method));
+			LocalizedLabel(button.gameObject, "Label", key);
+			return button;
+		}
+
+		/// <summary>
+		/// The title bar the farm, lucky-draw and roulette scenes hold (CommonTitle, skinned by the scene): the balances
+		/// of gems, carrots, tickets and G, and the back button to the scene before.
+		/// </summary>
+		static void Title(GameObject ui)
+		{
+			CommonTitle title = Build.Object<CommonTitle>("CommonTitle", ui);
+			foreach (string label in new[] { "_labelGem", "_labelCarrot", "_labelTicket", "_labelGCoin" })
+				Part<UILabel>(title, label);
+			Build.Object<UIButton>("BtnPrev", title.gameObject).onClick.Add(new EventDelegate(title, "OnClickPrev"));
+		}
+
 		//--------------------------------------------------------------------------------------------
 		// carrot box: the hub of the mini-games
 
@@ -142,6 +171,7 @@ namespace Player
 				Build.Launcher();
 				GameObject ui = Build.UIRoot();
 				CarrotFarmScene scene = Build.Controller<CarrotFarmScene>(ui);
+				Title(ui);
 
 				// the seed panel the fields share; a slot per seed type
 				PlantSeedPanel seeds = Build.Object<PlantSeedPanel>("PlantSeedPanel", ui);
@@ -202,6 +232,7 @@ namespace Player
 				Build.Launcher();
 				GameObject ui = Build.UIRoot();
 				LuckyDrawScene scene = Build.Controller<LuckyDrawScene>(ui);
+				Title(ui);
 
 				LuckyDrawBoard board = Part<LuckyDrawBoard>(scene, "_LuckyDrawBoard");
 				Parts<BlockItem>(board, "_arrBlockItem", 14);
@@ -220,7 +251,11 @@ namespace Player
 				rows.itemPrefab = Asset("Prefabs/LuckyDraw/DrawnItem");
 				rows.cellHeight = 80f;
 
-				ScenePopup<NotEnoughGoodsPopup>(scene, "_NotEnoughGoodsPopup");
+				// too few carrots or free tickets: the message, the shop and cancel buttons
+				NotEnoughGoodsPopup notEnough = ScenePopup<NotEnoughGoodsPopup>(scene, "_NotEnoughGoodsPopup");
+				LocalizedLabel(notEnough.gameObject, "Message", "LuckyDraw_NotEnoughCarrot");
+				Button(notEnough, "BtnShop", "OnShopBtnClicked", "Shop");
+				Button(notEnough, "BtnCancel", "OnCancelBtnClicked", "BtnMsg_Cancel");
 				Part<LuckyDrawTutorial>(scene, "_LuckyDrawTutorial").gameObject.SetActive(false);
 			});
 		}
@@ -310,6 +345,7 @@ namespace Player
 				Build.Launcher();
 				GameObject ui = Build.UIRoot();
 				RouletteGameScene scene = Build.Controller<RouletteGameScene>(ui);
+				Title(ui);
 
 				// the chip and currency selectors: toggles whose onChange the inspector points at the board
 				RouletteBoard board = Build.Object<RouletteBoard>("board", ui);
@@ -657,6 +693,20 @@ namespace Player
 			Build.Set(slot, field, labels);
 		}
 
+		/// <summary>
+		/// An animated part of the slot that reports to GachaSlot.OnAnimation by its name: a relay (MonoBehaviourDalberen,
+		/// linked by the slot when it starts) on the animated object, whose clip of the given length ends with the event
+		/// passing that object on. Without a report the clip has no event.
+		/// </summary>
+		static Animation Reporting(Animation anim, string name, float length, bool report = true)
+		{
+			anim.gameObject.name = name;
+			anim.gameObject.AddComponent<MonoBehaviourDalberen>();
+			anim.clip = Clip(name, length);
+			if (report) anim.clip.AddEvent(new AnimationEvent { time = length, functionName = "OnAnimation", objectReferenceParameter = anim.gameObject });
+			return anim;
+		}
+
 		public static void RegisterGacha()
 		{
 			Engine.RegisterPrefab("Prefabs/Gacha/GachaHistoryItem", () => Build.Object<GachaHistoryItem>("GachaHistoryItem").gameObject);
@@ -671,12 +721,25 @@ namespace Player
 				var digits = new RouletteOutcomeNum[11];
 				for (int i = 0; i < digits.Length; i++) digits[i] = Digit(slot.gameObject, "m_numbers" + i);
 				slot.m_numbers = digits;
-				// three reels of three symbols; a reel turns with its own clip
-				foreach (string reel in new[] { "m_symbols1", "m_symbols2", "m_symbols3" })
+				// the lever pulled (the reels start), the winning line shown, the result's effect (the next spin)
+				Reporting(slot.m_aniLever, "Lever", 0.5f);
+				Reporting(slot.m_aniLine, "Line", 1f);
+				Reporting(slot.m_aniNew, "ResultEffect", 1.5f);
+				// three reels of three symbols, a gap apart (the middle one shows): a stopped reel bounces with its clip; a
+				// symbol (its sprite on its own object, as SpinStart moves both) glows on a jackpot, and the last reel's
+				// symbols report when the glow is over
+				string[] reels = { "m_symbols1", "m_symbols2", "m_symbols3" };
+				for (int r = 0; r < reels.Length; r++)
 				{
-					GameObject strip = Build.Object(reel, slot.gameObject);
-					strip.AddComponent<Animation>();
-					Build.Set(slot, reel, Build.Array<GachaSymbol>(strip, "symbol", 3));
+					Animation strip = Reporting(Build.Object<Animation>(reels[r], slot.gameObject), "Rolling", 0.3f);
+					GachaSymbol[] symbols = Build.Array<GachaSymbol>(strip.gameObject, "symbol", 3);
+					for (int i = 0; i < symbols.Length; i++)
+					{
+						symbols[i].transform.localPosition = new Vector3(0f, i == 2 ? -100f : i * 100f, 0f);
+						symbols[i].m_sprite = symbols[i].gameObject.AddComponent<UISprite>();
+						symbols[i].m_ani = Reporting(Build.Object<Animation>("m_ani", symbols[i].gameObject), "Symbol", 2f, r == reels.Length - 1);
+					}
+					Build.Set(slot, reels[r], symbols);
 				}
 				Build.Object<UIGrid>("Grid", slot.m_historyScroll.gameObject);
 				slot.m_historyItem = Asset("Prefabs/Gacha/GachaHistoryItem");
