@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The gacha slot behind a store purchase, and the carrot farm's upgrade.</summary>
+[Collection("Game")]
+public class GachaFarmTests
+{
+	/// <summary>A member past the tutorials (main, friends, carrot box, carrot farm and the collection's), with gems to spend.</summary>
+	static GameSession Lobby(int gems)
+	{
+		ServerSettings settings = GameSession.FastServer();
+		settings.StartOptionInfo = 9111100000000000000;
+		settings.StartTutorialStatusFlag = 0x06;
+		settings.StartGem = gems;
+		GameSession s = GameSession.Start(settings);
+		s.EnterLobby();
+		return s;
+	}
+
+	static Member Me(GameSession s) { return s.Server.Members[s.Host.Options.MemberNo]; }
+
+	static void NoException(GameSession s) { Assert.DoesNotContain("Exception: ", s.Log.ToString()); }
+
+	/// <summary>The symbol in the middle of each reel.</summary>
+	static int[] Middle(GachaSlot slot)
+	{
+		return new[] { slot.m_symbols1, slot.m_symbols2, slot.m_symbols3 }.Select(reel => reel.Single(x => x.transform.localPosition.y == 0f).m_symbol).ToArray();
+	}
+
+	[Fact]
+	public void GachaSpinsBoughtInTheShopStopOnTheServersResultsAndPayTheirG()
+	{
+		using (GameSession s = Lobby(20))
+		{
+			Assert.True(s.TickUntil(() => GlobalData.Inst._spinItemInfo.Count == 3));
+			s.Click("LobbyTitle.OnClickTicketShop");
+			Assert.True(s.TickUntil(() => GameSession.Find<ShopManager>() != null));
+			s.Click("ShopManager.OnClickGacha");
+			GachaSlot slot = null;
+			Assert.True(s.TickUntil(() => (slot = GameSession.Find<GachaSlot>()) != null));
+			s.Wait(1);
+
+			// the store answers paid for this test alone; the 5-spin pack (4+1) is bought
+			var sent = new List<Cmd_HorseRace_Gacha_Result_Sig>();
+			System.Action<XDR.IMessage> spins = msg => sent.Add((Cmd_HorseRace_Gacha_Result_Sig)msg);
+			Global.AddDelegateEx(UPDATE_TYPE_EX.Cmd_HorseRace_Gacha_Result_Sig, spins);
+			long money = Me(s).Money;
+			HSPPayment.TestAnswersPaid = true;
+			try
+			{
+				s.Server.RecordPaidPurchase(s.Host.Options.MemberNo, "spin_5");
+				s.Click("GachaSlot.OnButtonB");
+				s.Click("MsgBox.OnMsgBoxYesClicked");
+				Assert.True(s.TickUntil(() => GameSession.Find<MsgBox>() != null));
+				s.Click("MsgBox.OnMsgBoxOKClicked");
+			}
+			finally { HSPPayment.TestAnswersPaid = false; }
+			Assert.True(s.TickUntil(() => sent.Count == 1 && slot.IsPlaying), s.Log.ToString());
+			Assert.Equal(5, sent[0].vecSpinResult.Count);
+
+			// each spin: the lever, the reels stopping, the prize shown in the history; the reels show the server's result
+			var shown = new List<int[]>();
+			Assert.True(s.TickUntil(() =>
+			{
+				if (slot.GetComponentsInChildren<GachaHistoryItem>().Length > shown.Count) shown.Add(Middle(slot));
+				return !slot.IsPlaying && !Me(s).GachaPending;
+			}, 120), s.Log.ToString());
+			Global.RemoveDelegateEx(UPDATE_TYPE_EX.Cmd_HorseRace_Gacha_Result_Sig, spins);
+			Assert.Equal(sent[0].vecSpinResult.Select(r => new[] { r.n1stPos, r.n2ndPos, r.n3rdPos }), shown);
+
+			System.Console.WriteLine("SHOWN " + string.Join(" ", shown.Select(x => string.Join(",", x))) + " PAID " + (Me(s).Money - money));
+			// the spins' G is paid
+			long prize = sent[0].vecSpinResult.Sum(r => GachaMaster.Inst.GetReward(GachaMaster.Inst.GetRewardType(r)).reward);
+			Assert.Equal(money + prize, Me(s).Money);
+			Assert.True(s.TickUntil(() => GlobalData.Inst.GetMyGCoinCount() == money + prize));
+			NoException(s);
+		}
+	}
+
+	[Fact]
+	public void FarmUpgradeWithTooFewGemsSaysWhatItCostsAndAsksNothing()
+	{
+		using (GameSession s = Lobby(105))
+		{
+			s.EnterFromLobby("CarrotBoxScene");
+			Assert.True(s.TickUntil(() => GameSession.Find<CarrotBoxItem>() != null));
+			s.Click("CarrotBoxItem@Carrot Farm.OnClickEnter");
+			Assert.True(s.TickUntil(() => GameSession.Find<MySeedCtrl>() != null));
+
+			// the first field for 100 gems leaves 5; its upgrade costs 10
+			s.Click("CarrotFarm@CarrotFarm0.OnClickBuyFarm");
+			s.Click("MsgBox.OnMsgBoxYesClicked");
+			Assert.True(s.TickUntil(() => Me(s).Pots.Count == 1), s.Log.ToString());
+			s.Wait(1);
+			s.Click("CarrotFarm@CarrotFarm0.OnClickUpgrade");
+			Assert.True(s.TickUntil(() => GameSession.Find<CarrotFarmMsgBox>() != null));
+			System.Console.WriteLine(s.Screen());
+			s.Wait(1);
+			Assert.Equal((5, 1), (Me(s).Gem, Me(s).Pots[0].Grade));
+			NoException(s);
+		}
+	}
+}
