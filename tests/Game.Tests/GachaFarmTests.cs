@@ -71,7 +71,6 @@ public class GachaFarmTests
 			Global.RemoveDelegateEx(UPDATE_TYPE_EX.Cmd_HorseRace_Gacha_Result_Sig, spins);
 			Assert.Equal(sent[0].vecSpinResult.Select(r => new[] { r.n1stPos, r.n2ndPos, r.n3rdPos }), shown);
 
-			System.Console.WriteLine("SHOWN " + string.Join(" ", shown.Select(x => string.Join(",", x))) + " PAID " + (Me(s).Money - money));
 			// the spins' G is paid
 			long prize = sent[0].vecSpinResult.Sum(r => GachaMaster.Inst.GetReward(GachaMaster.Inst.GetRewardType(r)).reward);
 			Assert.Equal(money + prize, Me(s).Money);
@@ -81,23 +80,27 @@ public class GachaFarmTests
 	}
 
 	[Fact]
-	public void FarmUpgradeWithTooFewGemsSaysWhatItCostsAndAsksNothing()
+	public void FarmUpgradeWithTooFewGemsShowsItsCostAndOffersTheShop()
 	{
 		using (GameSession s = Lobby(105))
 		{
 			s.EnterFromLobby("CarrotBoxScene");
 			Assert.True(s.TickUntil(() => GameSession.Find<CarrotBoxItem>() != null));
 			s.Click("CarrotBoxItem@Carrot Farm.OnClickEnter");
-			Assert.True(s.TickUntil(() => GameSession.Find<MySeedCtrl>() != null));
-
-			// the first field for 100 gems leaves 5; its upgrade costs 10
+			// once the farm's answer is in (the seeds held are shown): the first field for 100 gems leaves 5; its upgrade costs 10
+			Assert.True(s.TickUntil(() => Object.FindObjectsOfType<UILabel>().Any(l => l.name == "labelSeedCount0" && l.text == "3")));
 			s.Click("CarrotFarm@CarrotFarm0.OnClickBuyFarm");
 			s.Click("MsgBox.OnMsgBoxYesClicked");
 			Assert.True(s.TickUntil(() => Me(s).Pots.Count == 1), s.Log.ToString());
 			s.Wait(1);
 			s.Click("CarrotFarm@CarrotFarm0.OnClickUpgrade");
-			Assert.True(s.TickUntil(() => GameSession.Find<CarrotFarmMsgBox>() != null));
-			System.Console.WriteLine(s.Screen());
+			CarrotFarmMsgBox box = null;
+			Assert.True(s.TickUntil(() => (box = GameSession.Find<CarrotFarmMsgBox>()) != null), s.Log.ToString());
+
+			// the box shows the gems it needs as an icon with its count, and offers the shop; nothing is asked of the server
+			UILabel[] shown = box.GetComponentsInChildren<UILabel>();
+			Assert.Contains(shown, l => l.name == "labelCount" && l.text == "10");
+			Assert.Contains(shown, l => l.text == Global.Inst.GetLocalizationValue("CarrotFarm_GotoShop"));
 			s.Wait(1);
 			Assert.Equal((5, 1), (Me(s).Gem, Me(s).Pots[0].Grade));
 			NoException(s);
