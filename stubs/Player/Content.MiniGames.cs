@@ -731,13 +731,13 @@ namespace Player
 				string[] reels = { "m_symbols1", "m_symbols2", "m_symbols3" };
 				for (int r = 0; r < reels.Length; r++)
 				{
-					Animation strip = Reporting(Build.Object<Animation>(reels[r], slot.gameObject), "Rolling", 0.3f);
+					Animation strip = Reporting(Build.Object<Animation>("Rolling", slot.gameObject), "Rolling", 0.3f);
 					GachaSymbol[] symbols = Build.Array<GachaSymbol>(strip.gameObject, "symbol", 3);
 					for (int i = 0; i < symbols.Length; i++)
 					{
 						symbols[i].transform.localPosition = new Vector3(0f, i == 2 ? -100f : i * 100f, 0f);
 						symbols[i].m_sprite = symbols[i].gameObject.AddComponent<UISprite>();
-						symbols[i].m_ani = Reporting(Build.Object<Animation>("m_ani", symbols[i].gameObject), "Symbol", 2f, r == reels.Length - 1);
+						symbols[i].m_ani = Reporting(Build.Object<Animation>("Symbol", symbols[i].gameObject), "Symbol", 2f, r == reels.Length - 1);
 					}
 					Build.Set(slot, reels[r], symbols);
 				}
