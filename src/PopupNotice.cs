@@ -90,6 +90,8 @@ public class PopupNotice : PopupBase
 		_noticeDetail.gameObject.SetActive(false);
 		// One above this popup's panel, so the list draws over the popup background.
 		_panelChild.depth = GetComponent<UIPanel>().depth + 1;
+		// looking at the notices is the rookie mission's notice check
+		Singleton<RookieMissionManager>.Inst.CheckRookieMissionSend(ENUM_SEND_ACTION_TYPE.RC_CLIENT_ACTION_TYPE_CHECK_NOTICE);
 		StartCoroutine(GetNoticeContents());
 	}
 
@@ -146,8 +148,32 @@ public class PopupNotice : PopupBase
 		SetNoticeContents(response);
 	}
 
+	/// <summary>
+	/// The service answers {"notices":[{"title", "content", "lang", "regDate", ...}, ...]}: one NoticeData a notice,
+	/// in the order of the answer.
+	/// </summary>
 	private void SetNoticeContents(string strContents)
 	{
+		Dictionary<string, object> dicJson = Facebook.MiniJSON.Json.Deserialize(strContents) as Dictionary<string, object>;
+
+		_listNotice.Clear();
+		foreach(object item in (List<object>)dicJson["notices"])
+		{
+			Dictionary<string, object> notice = (Dictionary<string, object>)item;
+			NoticeData data = new NoticeData();
+			data.strTitle = (string)notice["title"];
+			data.strContent = (string)notice["content"];
+			data.strLang = (string)notice["lang"];
+			data.regDate = (string)notice["regDate"];
+			data.registerDate = (string)notice["registerDate"];
+			data.serviceId = (string)notice["serviceId"];
+			data.seq = Convert.ToInt32(notice["seq"]);
+			data.prevNoticeNo = Convert.ToInt32(notice["prevNoticeNo"]);
+			data.nextNoticeNo = Convert.ToInt32(notice["nextNoticeNo"]);
+			_listNotice.Add(data);
+		}
+
+		UpdateNoticeInfo();
 	}
 
 	public void OnClickExit()

@@ -321,9 +321,11 @@ namespace GameServer
 			s.Member.ExtraInfo = req.llExtraInfo;
 		}
 
+		/// <summary>An action the client reports (ENUM_SEND_ACTION_TYPE) counts toward the rookie mission under way.</summary>
 		void Cmd_HorseRace_ClientActionNoti_Req(Session s, Cmd_HorseRace_ClientActionNoti_Req req)
 		{
 			Log("client action " + req.nActionType + " (" + req.llActionValue + ")");
+			ProgressRookie(s.Member, Masters.ClearAction + req.nActionType, 1);
 		}
 
 		void Cmd_HorseRace_Toast_Promotion_Req(Session s, Cmd_HorseRace_Toast_Promotion_Req req)

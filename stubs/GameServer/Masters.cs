@@ -63,7 +63,9 @@ namespace GameServer
 		//------------------------------------------------------------------
 		// missions: clear types the server counts
 
-		public const int ClearBets = 1, ClearTickets = 2, ClearWins = 3, ClearLevel = 4, ClearLogin = 5;
+		public const int ClearBets = 1, ClearTickets = 2, ClearWins = 3, ClearLevel = 4, ClearLogin = 5, ClearEarnMoney = 6;
+		/// <summary>A client action (ENUM_SEND_ACTION_TYPE, reported with ClientActionNoti_Req) counts as clear type ClearAction + its number.</summary>
+		public const int ClearAction = 100;
 
 		public class Mission
 		{
@@ -118,16 +120,52 @@ namespace GameServer
 			return sig;
 		}
 
-		/// <summary>Rookie missions: 5 stages of 5 (the lobby indexes slots 0..24), cleared by the same counts.</summary>
-		public static readonly int[] RookieClearType = { ClearLogin, ClearBets, ClearTickets, ClearWins, ClearLevel };
-		public static readonly int[][] RookieClearPoint =
+		/// <summary>
+		/// Rookie missions: 5 stages of 5, numbered 1000000SO (stage S, order O; the lobby indexes slots 0..24), with the
+		/// meanings the client gives them (RookieZonePopup.OnClickGoTo, RookieMissionManager's indicators and action
+		/// reports). One clears by a count of the server's (Clear*), by the client action it names (ClearAction + n) or
+		/// by the member making the request it names.
+		/// </summary>
+		public class RookieMission
 		{
-			new[] { 1, 1, 10, 1, 2 },
-			new[] { 2, 3, 30, 2, 3 },
-			new[] { 3, 5, 60, 3, 4 },
-			new[] { 4, 8, 100, 5, 5 },
-			new[] { 5, 12, 200, 8, 6 },
+			public int No, ClearType, ClearPoint;
+			public string Request;
+		}
+
+		public static readonly RookieMission[] RookieMissions =
+		{
+			new RookieMission { No = 100000011, ClearType = ClearAction + 4, ClearPoint = 1 },   // the events page (move-scene report)
+			new RookieMission { No = 100000012, ClearType = ClearAction + 1, ClearPoint = 1 },   // the notices (notice check)
+			new RookieMission { No = 100000013, ClearType = ClearAction + 2, ClearPoint = 1, Request = "Cmd_HorseRace_UserRankingList_Req" },
+			new RookieMission { No = 100000014, ClearType = ClearAction + 3, ClearPoint = 1 },   // the shop
+			new RookieMission { No = 100000015, ClearPoint = 1, Request = "Cmd_HorseRace_AutoRecharge_Req" },   // the time bonus
+			new RookieMission { No = 100000021, ClearType = ClearBets, ClearPoint = 1 },
+			new RookieMission { No = 100000022, ClearType = ClearBets, ClearPoint = 2 },
+			new RookieMission { No = 100000023, ClearType = ClearAction + 8, ClearPoint = 1 },   // a quick bet
+			new RookieMission { No = 100000024, ClearPoint = 1, Request = "Cmd_HorseRace_EditReserveBetting_Req" },   // a booked bet
+			new RookieMission { No = 100000025, ClearType = ClearWins, ClearPoint = 1 },
+			new RookieMission { No = 100000031, ClearPoint = 1, Request = "Cmd_HorseRace_LuckyDraw_Draw_Req" },
+			new RookieMission { No = 100000032, ClearPoint = 1, Request = "Cmd_HorseRace_Plant_Seed_Req" },
+			new RookieMission { No = 100000033, ClearPoint = 1, Request = "Cmd_HorseRace_ChooseHorseLane_Req" },   // a card challenge
+			new RookieMission { No = 100000034, ClearPoint = 1, Request = "Cmd_HorseRace_EditReserveBetting_Req" },   // booked from the collection
+			new RookieMission { No = 100000035, ClearPoint = 2, Request = "Cmd_HorseRace_LuckyDraw_Draw_Req" },
+			new RookieMission { No = 100000041, ClearPoint = 1, Request = "Cmd_HorseRace_Add_Friend_Req" },
+			new RookieMission { No = 100000042, ClearPoint = 1, Request = "Cmd_HorseRace_Write_Memo_Req" },
+			new RookieMission { No = 100000043, ClearPoint = 1, Request = "Cmd_HorseRace_Set_Like_Req" },
+			new RookieMission { No = 100000044, ClearPoint = 1, Request = "Cmd_HorseRace_Send_Carrot_Req" },
+			new RookieMission { No = 100000045, ClearPoint = 1, Request = "Cmd_HorseRace_Recv_Carrot_Req" },
+			new RookieMission { No = 100000051, ClearType = ClearBets, ClearPoint = 5 },
+			new RookieMission { No = 100000052, ClearPoint = 3, Request = "Cmd_HorseRace_Plant_Seed_Req" },
+			new RookieMission { No = 100000053, ClearType = ClearTickets, ClearPoint = 100 },
+			new RookieMission { No = 100000054, ClearType = ClearWins, ClearPoint = 3 },
+			new RookieMission { No = 100000055, ClearType = ClearEarnMoney, ClearPoint = 100000 },   // G won at the races in all
 		};
+
+		public static RookieMission FindRookie(int no)
+		{
+			foreach (RookieMission r in RookieMissions) if (r.No == no) return r;
+			return null;
+		}
 
 		//------------------------------------------------------------------
 		// horses: the roster races are drawn from, also the collection cards
@@ -311,6 +349,7 @@ namespace GameServer
 			public float Price;
 			public int RewardType, RewardCount, Bonus;
 			public int RewardType2, RewardCount2;
+			public int RewardType3, RewardCount3;
 		}
 
 		/// <summary>Goods bought with gems or G (PurchaseInGameItem_Req) and, priced in dollars, through the store (billing). A carrot pack sold for gems has "GEM" in its id (GlobalData files it so).</summary>
@@ -325,9 +364,13 @@ namespace GameServer
 			new Item { Id = "ticket_2",    ProductCode = "",            Category = 3, Order = 2, PayType = 2, Price = 100000, RewardType = RewardTicket, RewardCount = 100 },
 			new Item { Id = "carrot_GEM_1", ProductCode = "",            Category = 4, Order = 1, PayType = 3, Price = 2,  RewardType = RewardCarrot, RewardCount = 10 },
 			new Item { Id = "carrot_GEM_2", ProductCode = "",            Category = 4, Order = 2, PayType = 3, Price = 8,  RewardType = RewardCarrot, RewardCount = 45 },
-			new Item { Id = "package_1",   ProductCode = "package_1",   Category = 7, Order = 1, PayType = 12, Price = 1.99f, RewardType = RewardGem, RewardCount = 20, RewardType2 = RewardTicket, RewardCount2 = 50 },
-			new Item { Id = "package_2",   ProductCode = "package_2",   Category = 7, Order = 2, PayType = 12, Price = 4.99f, RewardType = RewardGem, RewardCount = 60, RewardType2 = RewardTicket, RewardCount2 = 150 },
-			new Item { Id = "package_3",   ProductCode = "package_3",   Category = 7, Order = 3, PayType = 12, Price = 9.99f, RewardType = RewardGem, RewardCount = 130, RewardType2 = RewardTicket, RewardCount2 = 300 },
+			new Item { Id = "sale_1",      ProductCode = "sale_1",      Category = 8, Order = 1, PayType = 12, Price = 0.99f, RewardType = RewardTicket, RewardCount = 100 },
+			new Item { Id = "sale_2",      ProductCode = "sale_2",      Category = 8, Order = 2, PayType = 12, Price = 1.99f, RewardType = RewardTicket, RewardCount = 220 },
+			new Item { Id = "sale_3",      ProductCode = "sale_3",      Category = 8, Order = 3, PayType = 12, Price = 4.99f, RewardType = RewardTicket, RewardCount = 600 },
+			new Item { Id = "sale_4",      ProductCode = "sale_4",      Category = 8, Order = 4, PayType = 12, Price = 9.99f, RewardType = RewardTicket, RewardCount = 1300 },
+			new Item { Id = "package_1",   ProductCode = "package_1",   Category = 7, Order = 1, PayType = 12, Price = 1.99f, RewardType = RewardGem, RewardCount = 20, RewardType2 = RewardTicket, RewardCount2 = 50, RewardType3 = RewardCarrot, RewardCount3 = 10 },
+			new Item { Id = "package_2",   ProductCode = "package_2",   Category = 7, Order = 2, PayType = 12, Price = 4.99f, RewardType = RewardGem, RewardCount = 60, RewardType2 = RewardTicket, RewardCount2 = 150, RewardType3 = RewardCarrot, RewardCount3 = 30 },
+			new Item { Id = "package_3",   ProductCode = "package_3",   Category = 7, Order = 3, PayType = 12, Price = 9.99f, RewardType = RewardGem, RewardCount = 130, RewardType2 = RewardTicket, RewardCount2 = 300, RewardType3 = RewardCarrot, RewardCount3 = 70 },
 			new Item { Id = "spin_1",      ProductCode = "spin_1",      Category = 9, Order = 1, PayType = 12, Price = 0.99f, RewardType = 0, RewardCount = 1 },
 			new Item { Id = "spin_5",      ProductCode = "spin_5",      Category = 9, Order = 2, PayType = 12, Price = 4.99f, RewardType = 0, RewardCount = 6 },
 			new Item { Id = "spin_10",     ProductCode = "spin_10",     Category = 9, Order = 3, PayType = 12, Price = 9.99f, RewardType = 0, RewardCount = 13 },
@@ -357,6 +400,8 @@ namespace GameServer
 				info.vecRewardInfo.Add(new HorseRace_ItemPurchaseRewardInfo { nRewardType = it.RewardType, nRewardCount = it.RewardCount, nRewardBonusCount = it.Bonus });
 			if (it.RewardType2 != 0)
 				info.vecRewardInfo.Add(new HorseRace_ItemPurchaseRewardInfo { nRewardType = it.RewardType2, nRewardCount = it.RewardCount2 });
+			if (it.RewardType3 != 0)
+				info.vecRewardInfo.Add(new HorseRace_ItemPurchaseRewardInfo { nRewardType = it.RewardType3, nRewardCount = it.RewardCount3 });
 			return info;
 		}
 

@@ -14,11 +14,6 @@ namespace GameServer
 		/// <summary>Rookie mission states (RookieUI.ENUM_MISSION_STATE on the client): ready, under way, ended.</summary>
 		const int RookieReady = 0, RookieUnderWay = 1, RookieEnded = 2;
 
-		static int RookieNo(int stage, int order)
-		{
-			return 100000000 + stage * 10 + order;
-		}
-
 		/// <summary>Gives a member today's daily missions, a current stage in each world group and the rookie program.</summary>
 		void EnsureMissions(Member m)
 		{
@@ -37,16 +32,15 @@ namespace GameServer
 			}
 			if (m.RookieMissions.Count == 0)
 			{
-				for (int stage = 1; stage <= 5; stage++)
-					for (int order = 1; order <= 5; order++)
-						m.RookieMissions.Add(new MissionRecord { MissionNo = RookieNo(stage, order), State = stage == 1 && order == 1 ? RookieUnderWay : RookieReady });
+				foreach (Masters.RookieMission rm in Masters.RookieMissions)
+					m.RookieMissions.Add(new MissionRecord { MissionNo = rm.No, State = m.RookieMissions.Count == 0 ? RookieUnderWay : RookieReady });
 			}
 		}
 
 		/// <summary>The count behind a clear type, for missions that track a total.</summary>
 		static int Absolute(Member m, int clearType)
 		{
-			return clearType == Masters.ClearLevel ? m.Level : -1;
+			return clearType == Masters.ClearLevel ? m.Level : clearType == Masters.ClearEarnMoney ? (int)Math.Min(int.MaxValue, m.TotalEarnMoney) : -1;
 		}
 
 		/// <summary>Counts an action toward the member's missions; true when a daily or world mission changed.</summary>
@@ -189,7 +183,7 @@ namespace GameServer
 		}
 
 		//------------------------------------------------------------------
-		// rookie missions: 5 stages of 5, one under way at a time, rewarded by the server on completion
+		// rookie missions: 5 stages of 5 (Masters.RookieMissions), one under way at a time, rewarded by the server on completion
 
 		Rookie_Mission_info RookieInfo(MissionRecord r)
 		{
@@ -197,7 +191,7 @@ namespace GameServer
 			return new Rookie_Mission_info
 			{
 				nMissionNo = r.MissionNo, nStage = stage, nOrder = order, nDifficulty = stage,
-				nRequiredCompletePoint = Masters.RookieClearPoint[stage - 1][order - 1], nCurrentClearPoint = r.Point, nMissionState = r.State,
+				nRequiredCompletePoint = Masters.FindRookie(r.MissionNo).ClearPoint, nCurrentClearPoint = r.Point, nMissionState = r.State,
 				nRewardType = Masters.RewardMoney, nRewardCount = 1000 * stage * order,
 			};
 		}
@@ -213,13 +207,26 @@ namespace GameServer
 			Send(s, ans);
 		}
 
+		/// <summary>Counts a request the member made toward the rookie mission under way that names it.</summary>
+		void ProgressRookieRequest(Member m, string request)
+		{
+			MissionRecord cur = m.RookieMissions.Find(r => r.State == RookieUnderWay);
+			if (cur != null && Masters.FindRookie(cur.MissionNo).Request == request) AdvanceRookie(m, cur, 1);
+		}
+
+		/// <summary>Counts toward the rookie mission under way; a mission that tracks a total takes a fresh look at any count.</summary>
 		void ProgressRookie(Member m, int clearType, int amount)
 		{
 			MissionRecord cur = m.RookieMissions.Find(r => r.State == RookieUnderWay);
 			if (cur == null) return;
+			int rookieType = Masters.FindRookie(cur.MissionNo).ClearType;
+			if (rookieType == clearType || Absolute(m, rookieType) >= 0) AdvanceRookie(m, cur, amount);
+		}
+
+		void AdvanceRookie(Member m, MissionRecord cur, int amount)
+		{
 			Rookie_Mission_info info = RookieInfo(cur);
-			if (Masters.RookieClearType[info.nOrder - 1] != clearType) return;
-			int abs = Absolute(m, clearType);
+			int abs = Absolute(m, Masters.FindRookie(cur.MissionNo).ClearType);
 			int before = cur.Point;
 			cur.Point = Math.Min(info.nRequiredCompletePoint, abs >= 0 ? abs : cur.Point + amount);
 			if (cur.Point == before && cur.Point < info.nRequiredCompletePoint) return;
@@ -639,6 +646,8 @@ namespace GameServer
 					Grant(m, kv.Key, kv.Value);
 					ans.vecRewardInfo.Add(new HorseRace_ItemRewardInfo { nRewardType = kv.Key, nRewardCount = kv.Value });
 				}
+				// the answer names the rewards only: the new amounts follow as the client reads them
+				Send(s, new Cmd_HorseRace_GetUserAssetInfo_Ans { llMoney = m.Money, llHorseTicket = m.HorseTicket, nGem = m.Gem, nCarrot = m.Carrot });
 			}
 			Send(s, ans);
 		}

@@ -332,6 +332,7 @@ namespace GameServer
 			try
 			{
 				mi.Invoke(this, new object[] { s, msg });
+				if (s.Member != null) ProgressRookieRequest(s.Member, name);
 			}
 			catch (TargetInvocationException e)
 			{

@@ -68,7 +68,20 @@ namespace GameServer
 		public int ChannelMaxUsers = 3000;
 
 		/// <summary>Coupon numbers the server accepts, each with its rewards (reward type 1 ticket, 2 G, 3 gem, 4 carrot → count).</summary>
-		public Dictionary<string, Dictionary<int, int>> Coupons = new Dictionary<string, Dictionary<int, int>>();
+		public Dictionary<string, Dictionary<int, int>> Coupons = new Dictionary<string, Dictionary<int, int>>
+		{
+			{ "WELCOME2026", new Dictionary<int, int> { { 3, 10 }, { 1, 50 } } },
+		};
+
+		/// <summary>
+		/// The notices the operator has posted to the web notice service (Stubs.NoticeService), which the Player answers
+		/// on its machine with these when it starts this server in its process.
+		/// </summary>
+		public List<Stubs.Notice> Notices = new List<Stubs.Notice>
+		{
+			new Stubs.Notice { Lang = "en", Title = "Welcome to the race course", Content = "Bet on a race every few minutes: pick a horse on the betting board, or let quick and auto betting choose for you." },
+			new Stubs.Notice { Lang = "en", Title = "A coupon for new members", Content = "Enter the coupon WELCOME2026 in the shop for 10 gems and 50 horse tickets." },
+		};
 
 		/// <summary>Writes one line per received message and per notable event to standard output.</summary>
 		public bool Log = false;

@@ -43,6 +43,7 @@ namespace GameServer
 			var list = new List<HorseRace_ItemPurchaseRewardInfo>();
 			if (it.RewardType != 0) list.Add(new HorseRace_ItemPurchaseRewardInfo { nRewardType = it.RewardType, nRewardCount = it.RewardCount, nRewardBonusCount = it.Bonus });
 			if (it.RewardType2 != 0) list.Add(new HorseRace_ItemPurchaseRewardInfo { nRewardType = it.RewardType2, nRewardCount = it.RewardCount2 });
+			if (it.RewardType3 != 0) list.Add(new HorseRace_ItemPurchaseRewardInfo { nRewardType = it.RewardType3, nRewardCount = it.RewardCount3 });
 			return list;
 		}
 
@@ -50,6 +51,7 @@ namespace GameServer
 		{
 			if (it.RewardType != 0) Grant(m, it.RewardType, it.RewardCount + it.Bonus);
 			if (it.RewardType2 != 0) Grant(m, it.RewardType2, it.RewardCount2);
+			if (it.RewardType3 != 0) Grant(m, it.RewardType3, it.RewardCount3);
 		}
 
 		/// <summary>
@@ -118,6 +120,7 @@ namespace GameServer
 			{
 				ans.strPurchaseItemId = it.Id;
 				AddClubKExp(m, it);
+				if (it.Category == 7) m.BoughtPackages.Add(it.Id);
 				if (it.Category != 9)
 				{
 					GrantItem(m, it);
@@ -175,11 +178,17 @@ namespace GameServer
 			Send(s, new Cmd_HorseRace_DeliveryItem_Ans { nErrorCode = 1, strErrorMessage = "" });
 		}
 
-		/// <summary>No package campaign runs: one entry with popup id 0 (the client hides the package button).</summary>
+		/// <summary>
+		/// The package offer: popup id 2, 3 or 4 names the package of display order 1, 2 or 3 that the member has not
+		/// bought yet (the first such); 0 once all are bought (the client hides the package button).
+		/// </summary>
 		void Cmd_HorseRace_PackagePopup_Req(Session s, Cmd_HorseRace_PackagePopup_Req req)
 		{
 			var ans = new Cmd_HorseRace_PackagePopup_Ans();
-			ans.vecPopupInfo.Add(new HorseRace_PackagePopupInfo { nPopupId = 0 });
+			Masters.Item offer = null;
+			foreach (Masters.Item it in Masters.Items)
+				if (it.Category == 7 && !s.Member.BoughtPackages.Contains(it.Id) && (offer == null || it.Order < offer.Order)) offer = it;
+			ans.vecPopupInfo.Add(new HorseRace_PackagePopupInfo { nPopupId = offer == null ? 0 : offer.Order + 1 });
 			Send(s, ans);
 		}
 

@@ -59,6 +59,7 @@ namespace Player
 			{
 				ServerSettings settings = Options.ServerSettings ?? new ServerSettings();
 				if (settings.StateFile == null) settings.StateFile = Path.Combine(data, "server-state.json");
+				Stubs.NoticeService.Notices = settings.Notices;
 				Server = new Server(settings);
 				Server.Start();
 				address = settings.Host + ":" + Server.CdsPort;

@@ -44,8 +44,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// file:// URLs read the file at once; any other URL fails at the end of the frame in which it was made
-	/// (nothing leaves the machine).
+	/// file:// URLs read the file at once, as do the addresses of the web services that have a stand-in on this machine
+	/// (Stubs.NoticeService); any other URL fails at the end of the frame in which it was made (nothing leaves the machine).
 	/// </summary>
 	public class WWW : IDisposable
 	{
@@ -63,6 +63,10 @@ namespace UnityEngine
 				string path = Uri.UnescapeDataString(url.Substring("file://".Length));
 				try { m_Bytes = File.ReadAllBytes(path); }
 				catch (Exception) { m_Error = "Couldn't open file " + path; }
+				m_IsDone = true;
+			}
+			else if ((m_Bytes = Stubs.NoticeService.Answer(url)) != null)
+			{
 				m_IsDone = true;
 			}
 			else
