@@ -94,7 +94,58 @@ namespace Player
 				Build.Set(list, "_prefabLobbyItem", Resources.Load<GameObject>("Prefabs/Lobby/LobbyItem"));
 
 				PopupList(ui);
+
+				// the package button (LobbyScene._buttonEvent): shown while the server offers a package, it buys that package
+				ButtonEvent package = Build.Object<ButtonEvent>("ButtonEvent", ui);
+				UIButton packageButton = package.gameObject.AddComponent<UIButton>();
+				packageButton.onClick.Add(new EventDelegate(lobby, "OnClickBuyShopPackage"));
+				Build.Set(package, "_button", packageButton);
+				package.gameObject.SetActive(false);
+				lobby._buttonEvent = package;
+
+				// the notices: the lobby's notice button (the rookie indicator's notice slot) shows PopupNotice
+				PopupNotice notice = Notices(ui);
+				GameObject noticeButton = lobby.objRookieIndicatorParents[1];
+				noticeButton.name = "NoticeButton";
+				noticeButton.AddComponent<UIButton>().onClick.Add(new EventDelegate(notice, "Show"));
 			});
+
+			// a notice's line in PopupNotice's list: its title; a tap opens the notice
+			Engine.RegisterPrefab("Prefabs/Lobby/NoticeListItem", () =>
+			{
+				GameObject root = Build.Object("NoticeListItem");
+				root.AddComponent<UIWidget>();
+				NoticeListItem item = root.AddComponent<NoticeListItem>();
+				Build.Set(item, "_labelTitle", Build.Object<UILabel>("Title", root));
+				// the popup that lists it sets its _popupNotice
+				Engine.LeaveEmpty(item, "_popupNotice");
+				return root;
+			});
+		}
+
+		/// <summary>
+		/// The notice popup the lobby holds inactive: the list (its own panel, a scroll bar and a grid the notices' lines
+		/// are put in) and the detail of one notice (title and text), which the list gives way to.
+		/// </summary>
+		static PopupNotice Notices(GameObject ui)
+		{
+			GameObject root = Build.Object("PopupNotice", ui);
+			root.AddComponent<UIPanel>();
+			PopupNotice popup = root.AddComponent<PopupNotice>();
+			UIPanel list = Build.Object<UIPanel>("NoticeList", root);
+			UIGrid grid = Build.Object<UIGrid>("Grid", list.gameObject);
+			Build.Set(popup, "_panelChild", list);
+			Build.Set(popup, "_parent", grid.transform);
+			Build.Set(popup, "_grid", grid);
+			Build.Set(popup, "_scrollBar", Build.Object<UIScrollBar>("ScrollBar", list.gameObject));
+			Build.Set(popup, "_prefab", Resources.Load<GameObject>("Prefabs/Lobby/NoticeListItem"));
+			Build.Set(popup, "_nItemHeight", 40);
+			NoticeDetail detail = Build.Object<NoticeDetail>("NoticeDetail", root);
+			Build.Set(detail, "_labelTitle", Build.Object<UILabel>("Title", detail.gameObject));
+			Build.Set(detail, "_labelMsg", Build.Object<UILabel>("Message", detail.gameObject));
+			Build.Set(popup, "_noticeDetail", detail);
+			root.SetActive(false);
+			return popup;
 		}
 
 		/// <summary>

@@ -321,7 +321,7 @@ public class SocialTests
 		{
 			Assert.True(s.TickUntil(() => RookieMissionManager.Inst._rmMission != null));
 			s.Click("LobbyScene.OnClickRookieMission");
-			See(s, "lbRookieMissionContent: Place a bet");
+			See(s, "lbRookieMissionContent: Visit the events page");
 			See(s, "lbRookieMissionState: In progress");
 			NoException(s);
 		}
