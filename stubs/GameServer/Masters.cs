@@ -136,7 +136,7 @@ namespace GameServer
 		{
 			new RookieMission { No = 100000011, ClearType = ClearAction + 4, ClearPoint = 1 },   // the events page (move-scene report)
 			new RookieMission { No = 100000012, ClearType = ClearAction + 1, ClearPoint = 1 },   // the notices (notice check)
-			new RookieMission { No = 100000013, ClearType = ClearAction + 2, ClearPoint = 1, Request = "Cmd_HorseRace_UserRankingList_Req" },
+			new RookieMission { No = 100000013, ClearType = ClearAction + 2, ClearPoint = 1, Request = "Cmd_HorseRace_UserRankingList_Req" },   // the ranking (checked, or its list asked for)
 			new RookieMission { No = 100000014, ClearType = ClearAction + 3, ClearPoint = 1 },   // the shop
 			new RookieMission { No = 100000015, ClearPoint = 1, Request = "Cmd_HorseRace_AutoRecharge_Req" },   // the time bonus
 			new RookieMission { No = 100000021, ClearType = ClearBets, ClearPoint = 1 },

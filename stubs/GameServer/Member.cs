@@ -99,6 +99,7 @@ namespace GameServer
 		public bool GachaPending;
 		/// <summary>Product codes paid through the billing stand-in by a test's own call; delivered by the next PurchaseItem_Req.</summary>
 		public List<string> PaidPurchases = new List<string>();
+		/// <summary>Packages (category 7) the member has bought; the package offer moves on past them.</summary>
 		public List<string> BoughtPackages = new List<string>();
 		public string FreeChargeDay = "";
 		public int FreeChargeCountToday;

@@ -100,6 +100,7 @@ namespace Player
 				UIButton packageButton = package.gameObject.AddComponent<UIButton>();
 				packageButton.onClick.Add(new EventDelegate(lobby, "OnClickBuyShopPackage"));
 				Build.Set(package, "_button", packageButton);
+				Build.Label(package.gameObject, "PackageButtonLabel", "Package");
 				package.gameObject.SetActive(false);
 				lobby._buttonEvent = package;
 
