@@ -664,7 +664,7 @@ namespace GameServer
 			else if (req.llRaceNo != _race.RaceNo || req.nRaceOrder != _race.Order) code = BetWrongRace;
 			else if (req.llCRCValue != (s.CRCCode ^ key)) code = BetBadCheck;
 			else if (!ValidPick(bi)) code = BetBadPick;
-			else if (bi.llBetCount <= 0 || bi.llBetCount > m.HorseTicket) code = BetNoTickets;
+			else if (bi.llBetCount <= 0 || bi.llBetCount > m.HorseTicket + m.Money / Masters.MoneyPerTicket) code = BetNoTickets;
 			else if (used + bi.llBetCount > Settings.LimitBettingTicketPerRace || count >= Settings.LimitBettingCountPerRace) code = BetOverLimit;
 
 			var ans = new Cmd_HorseRace_Betting_Ans { llRaceNo = req.llRaceNo, nRaceOrder = req.nRaceOrder };
@@ -672,7 +672,10 @@ namespace GameServer
 			ans.clBetInfo = new HorseRace_BettingInfo { nBettingType = bi.nBettingType, llBetCount = bi.llBetCount, nHorse1 = bi.nHorse1, nHorse2 = bi.nHorse2 };
 			if (code == 0)
 			{
-				m.HorseTicket -= bi.llBetCount;
+				// tickets first, then 1,000 G a missing ticket (the client counts them so)
+				long fromTickets = Math.Min(bi.llBetCount, m.HorseTicket);
+				m.HorseTicket -= fromTickets;
+				m.Money -= (bi.llBetCount - fromTickets) * Masters.MoneyPerTicket;
 				m.TotalBetCount++;
 				m.TotalBetTickets += bi.llBetCount;
 				_race.Bets.Add(new Bet { MemberNo = m.MemberNo, Type = bi.nBettingType, Horse1 = bi.nHorse1, Horse2 = bi.nHorse2, Count = bi.llBetCount });
