@@ -744,7 +744,7 @@ namespace GameServer
 			Send(s, ans);
 		}
 
-		/// <summary>Winning bets; sort type 0 = newest first, otherwise the largest win first.</summary>
+		/// <summary>Winning bets; sort type 1 = newest first, 2 = oldest first (MyInfo_Result).</summary>
 		void Cmd_HorseRace_UserWinBettingHistory_Req(Session s, Cmd_HorseRace_UserWinBettingHistory_Req req)
 		{
 			const int perPage = 20;
@@ -752,16 +752,16 @@ namespace GameServer
 			var wins = new List<KeyValuePair<int, BetRecord>>();
 			for (int i = 0; i < m.BetHistory.Count; i++)
 				if (m.BetHistory[i].WinMoney > 0) wins.Add(new KeyValuePair<int, BetRecord>(i + 1, m.BetHistory[i]));
-			if (req.nSortType == 0) wins.Reverse();
-			else wins.Sort((a, b) => b.Value.WinMoney.CompareTo(a.Value.WinMoney));
+			if (req.nSortType == 1) wins.Reverse();
 			var ans = new Cmd_HorseRace_UserWinBetingHistory_Ans { nSortType = req.nSortType, nItemCountPerPage = perPage };
 			for (int i = Math.Max(0, req.nPageStartNo - 1), n = 0; i < wins.Count && n < perPage; i++, n++)
 			{
 				BetRecord b = wins[i].Value;
+				// the won type as the client reads it, a bit flag: 1 win, 2 place, 4 quinella, 8 odd/even, 0x10 high/low
 				ans.vecBetHistory.Add(new HorseRace_WinBettingHistory
 				{
 					nSeqNo = wins[i].Key, nRaceSeason = b.RaceSeason, nRaceOrder = b.RaceOrder, nRaceType = 1,
-					nBetCount = (int)b.BetCount, nWinBetType = b.BetType, llWinMoney = b.WinMoney,
+					nBetCount = (int)b.BetCount, nWinBetType = 1 << (b.BetType - 1), llWinMoney = b.WinMoney,
 				});
 			}
 			Send(s, ans);
