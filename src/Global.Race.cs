@@ -437,11 +437,32 @@ public partial class Global
 
 	/// <summary>
 	/// The jackpot prize is shown after the result (GlobalRaceInfo) and taken away at the next
-	/// paddock; GlobalData keeps whether it was shown.
+	/// paddock; GlobalData keeps whether it was shown. The jackpot window shows the win of my
+	/// channel (as GlobalRaceInfo picks it): the race, the winning ticket and the pool paid.
 	/// </summary>
 	public void ShowJackpotInfo(bool bShow)
 	{
 		Singleton<GlobalData>.Inst._bJackpotWndWinShow = bShow;
+		RaceMyJackpotInfoItem jackpotWnd = FindRaceSceneUI<RaceMyJackpotInfoItem>();
+		if (jackpotWnd == null)
+		{
+			return;
+		}
+
+		jackpotWnd.gameObject.SetActive(bShow);
+		if (bShow)
+		{
+			Cmd_HorseRace_User_JackpotPrizeInfo_Sig prizeInfo = Singleton<GlobalData>.Inst._jackpotPrizeInfo;
+			int nChannelLevel = Singleton<GlobalData>.Inst.GetChannelLevel();
+			HorseRace_User_JackpotPrizeInfo prize = nChannelLevel == 2 ? prizeInfo.clProJackpotUserInfo : nChannelLevel == 3 ? prizeInfo.clMasterJackpotUserInfo : prizeInfo.clAmateurJackpotUserInfo;
+			HorseRace_JackpotUserInfo win = new HorseRace_JackpotUserInfo();
+			win.nRaceOrder = prizeInfo.nRaceOrder;
+			win.llRaceDate = RaceInfo.GetCurrentMainRaceInfo().llRaceDateTime;
+			win.nLuckeyMinNumber = prize.nPrizeTicketNo;
+			win.nLuckeyMaxNumber = prize.nPrizeTicketNo;
+			win.llWinningMoney = prize.llPrizeMoney;
+			jackpotWnd.SetInfo(0, RACEINFO_ITEMTYPE.TYPE_LIVE, win);
+		}
 	}
 
 	/// <summary>

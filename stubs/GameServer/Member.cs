@@ -175,6 +175,17 @@ namespace GameServer
 		public long Date;
 	}
 
+	/// <summary>A jackpot won: the race, the winning ticket, the holder and the range of their tickets, the pool paid.</summary>
+	public class JackpotWin
+	{
+		public long MemberNo;
+		public string NickName;
+		public int RaceSeason, RaceOrder;
+		public long Date;
+		public int TicketNo, TicketStartNo, TicketEndNo;
+		public long Money, TotalBetMoney;
+	}
+
 	public class ReserveRecord
 	{
 		public bool Exist;
@@ -195,6 +206,8 @@ namespace GameServer
 		public long NextRaceSeq = 100001;
 		public int RaceOrder;
 		public List<Member> Members = new List<Member>();
+		/// <summary>The jackpots won, oldest first (the last 20), for the jackpot-info answer.</summary>
+		public List<JackpotWin> JackpotWins = new List<JackpotWin>();
 
 		static readonly JsonSerializerOptions s_options = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
 

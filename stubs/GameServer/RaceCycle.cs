@@ -362,6 +362,8 @@ namespace GameServer
 			r.JackpotAmateur += totalBet * Masters.MoneyPerTicket / 100;
 			r.JackpotPro += totalBet * Masters.MoneyPerTicket / 200;
 			r.JackpotMaster += totalBet * Masters.MoneyPerTicket / 400;
+			var ticketRanges = new Dictionary<long, int[]>();
+			HorseRace_User_JackpotPrizeInfo[] jackpots = DrawJackpots(r, ticketRanges);
 
 			var changedMissions = new HashSet<Member>();
 			foreach (KeyValuePair<long, List<Bet>> kv in perMember)
@@ -399,6 +401,13 @@ namespace GameServer
 			{
 				List<Bet> mine;
 				perMember.TryGetValue(s.Member.MemberNo, out mine);
+				int[] range;
+				ticketRanges.TryGetValue(s.Member.MemberNo, out range);
+				Send(s, new Cmd_HorseRace_User_JackpotPrizeInfo_Sig
+				{
+					llRaceNo = r.RaceNo, nRaceOrder = r.Order, nUserTicketStartNo = range != null ? range[0] : 0, nUserTicketEndNo = range != null ? range[1] : 0,
+					clAmateurJackpotUserInfo = jackpots[0], clProJackpotUserInfo = jackpots[1], clMasterJackpotUserInfo = jackpots[2],
+				});
 				Send(s, BettingResultSig(r, s.Member, mine));
 				Send(s, ChangedUserInfoSig(s.Member));
 				if (s.Member.HorseTicket <= 0)
@@ -413,6 +422,57 @@ namespace GameServer
 			_pastRaces.Add(r);
 			if (_pastRaces.Count > 10) _pastRaces.RemoveAt(0);
 			Save();
+		}
+
+		/// <summary>
+		/// The jackpot of each channel (1 amateur, 2 pro, 3 master, by the members' money): the race's tickets of the
+		/// channel's members are numbered from 1 in bet order, each member's one range (members in the order of their
+		/// first bets); a number from 1 to Settings.JackpotNumbers is drawn, and the holder of that ticket (when it was
+		/// bet) takes the channel's pool. The members' ranges go into ranges; the win is kept for the jackpot info.
+		/// </summary>
+		HorseRace_User_JackpotPrizeInfo[] DrawJackpots(Race r, Dictionary<long, int[]> ranges)
+		{
+			var prizes = new HorseRace_User_JackpotPrizeInfo[3];
+			for (int channel = 1; channel <= 3; channel++)
+			{
+				var holders = new List<Member>();
+				var tickets = new Dictionary<Member, int>();
+				foreach (Bet b in r.Bets)
+				{
+					Member m;
+					if (!_members.TryGetValue(b.MemberNo, out m) || ChannelLevel(m) != channel) continue;
+					if (!tickets.ContainsKey(m)) { holders.Add(m); tickets[m] = 0; }
+					tickets[m] += (int)b.Count;
+				}
+				int sold = 0;
+				foreach (Member m in holders)
+				{
+					ranges[m.MemberNo] = new[] { sold + 1, sold + tickets[m] };
+					sold += tickets[m];
+				}
+				var prize = new HorseRace_User_JackpotPrizeInfo { strPrizeUserNickName = "" };
+				prize.nPrizeTicketNo = _rng.Next(1, Settings.JackpotNumbers + 1);
+				Member winner = holders.Find(m => ranges[m.MemberNo][0] <= prize.nPrizeTicketNo && prize.nPrizeTicketNo <= ranges[m.MemberNo][1]);
+				if (winner != null)
+				{
+					prize.llPrizeUserNo = winner.UserNo;
+					prize.strPrizeUserNickName = winner.NickName;
+					prize.llPrizeMoney = channel == 1 ? r.JackpotAmateur : channel == 2 ? r.JackpotPro : r.JackpotMaster;
+					prize.llTotalMoney = sold * Masters.MoneyPerTicket;
+					if (channel == 1) r.JackpotAmateur = 0; else if (channel == 2) r.JackpotPro = 0; else r.JackpotMaster = 0;
+					winner.Money = Math.Min(Masters.MoneyMax, winner.Money + prize.llPrizeMoney);
+					Log("race " + r.RaceNo + ": jackpot of channel " + channel + " (" + prize.llPrizeMoney + " G) won by ticket " + prize.nPrizeTicketNo);
+					_state.JackpotWins.Add(new JackpotWin
+					{
+						MemberNo = winner.MemberNo, NickName = winner.NickName, RaceSeason = r.Season, RaceOrder = r.Order, Date = r.DateTime,
+						TicketNo = prize.nPrizeTicketNo, TicketStartNo = ranges[winner.MemberNo][0], TicketEndNo = ranges[winner.MemberNo][1],
+						Money = prize.llPrizeMoney, TotalBetMoney = prize.llTotalMoney,
+					});
+					if (_state.JackpotWins.Count > 20) _state.JackpotWins.RemoveAt(0);
+				}
+				prizes[channel - 1] = prize;
+			}
+			return prizes;
 		}
 
 		Session SessionOfMember(Member m)
@@ -630,10 +690,25 @@ namespace GameServer
 			Send(s, new Cmd_HorseRace_RaceInfo_Ans { nCurMainRaceOrder = _race.Order, RaceInfo = r.Info(_horseStats) });
 		}
 
+		/// <summary>The jackpots won (newest first), and those the member won with the range of their tickets.</summary>
 		void Cmd_HorseRace_JackpotInfo_Req(Session s, Cmd_HorseRace_JackpotInfo_Req req)
 		{
-			// no jackpot has been drawn yet, so both lists are empty
-			Send(s, new Cmd_HorseRace_JackpotInfo_Ans());
+			var ans = new Cmd_HorseRace_JackpotInfo_Ans();
+			for (int i = _state.JackpotWins.Count - 1; i >= 0; i--)
+			{
+				JackpotWin w = _state.JackpotWins[i];
+				ans.vecJackpotInfo.Add(new HorseRace_JackpotInfo
+				{
+					nRaceSeason = w.RaceSeason, nRaceOrder = w.RaceOrder, llRaceDate = w.Date, nWinningNumber = w.TicketNo,
+					strWinningUserNick = w.NickName, llTotalJackpotMoney = w.Money, llWinningMoney = w.Money,
+				});
+				if (w.MemberNo == s.Member.MemberNo)
+					ans.vecJackpotUserInfo.Add(new HorseRace_JackpotUserInfo
+					{
+						nRaceOrder = w.RaceOrder, llRaceDate = w.Date, nLuckeyMinNumber = w.TicketStartNo, nLuckeyMaxNumber = w.TicketEndNo, llWinningMoney = w.Money,
+					});
+			}
+			Send(s, ans);
 		}
 
 		void Cmd_HorseRace_ChannelJackpotInfo_Req(Session s, Cmd_HorseRace_ChannelJackpotInfo_Req req)

@@ -54,6 +54,13 @@ namespace GameServer
 		public int LimitBettingCountPerRace = 20;
 
 		/// <summary>
+		/// The jackpot draw: after each race every channel draws a ticket number from 1 to this; the holder of that
+		/// ticket of the race (its members' tickets numbered from 1 in bet order), if it was bet, takes the channel's
+		/// pool. 1 = the first ticket of every race wins its channel's jackpot.
+		/// </summary>
+		public int JackpotNumbers = 10000;
+
+		/// <summary>
 		/// File where the per-member state is saved after each change and loaded at Start (JSON);
 		/// null keeps it in memory only.
 		/// </summary>

@@ -262,6 +262,8 @@ namespace Player
 			BuildSimUI(camera);
 			Build.Set(scene, "_resultWnd", BuildResultWnd(camera));
 			BuildRaceEndUI(camera);
+			// the jackpot window: the win of my channel, shown after the result (Global.ShowJackpotInfo)
+			Build.Object<RaceMyJackpotInfoItem>("JackpotWin", camera).gameObject.SetActive(false);
 
 			// the race buttons: betting, race info, my bets, booking (with its label)
 			LobbyRaceInfo raceInfo = Build.Object<LobbyRaceInfo>("LobbyRaceInfo", camera);
