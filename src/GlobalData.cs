@@ -644,6 +644,16 @@ public class GlobalData : Singleton<GlobalData> {
 		_vecMyRankingInfoValue = value;
 		Global.Inst.UpdateDelegate(UPDATE_TYPE.MyRankingInfo);
 	}
+
+	/// <summary>
+	/// The last page of a ranking list the server answered (RankingListPopulator asks for it).
+	/// </summary>
+	public Cmd_HorseRace_UserRankingList_Ans _userRankingList = null;
+	public void SetUserRankingList(Cmd_HorseRace_UserRankingList_Ans value)
+	{
+		_userRankingList = value;
+		Global.Inst.UpdateDelegate(UPDATE_TYPE.UserRankingList);
+	}
 	public int GetBettingTypeIdx(ENUM_BETTING_TYPE enumBettingType)
 	{
 		return (int)enumBettingType;

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// 일반랭킹 리스트
 /// </summary>
-public class RankingItemBehavior : MonoBehaviour
+public class RankingItemBehavior : DerbyInfiniteItemBehavior
 {
 	#region UnityProperty
 	[SerializeField]
@@ -27,19 +27,14 @@ public class RankingItemBehavior : MonoBehaviour
 	#endregion // UnityProperty
 
 	#region Propertys
-	public UIPanel						panel;
+	// panel, itemNumber, itemDataIndex, the collider and the visibility are the list row's (DerbyInfiniteItemBehavior)
 
-	public RankingListPopulator			listPopulator;
+	public new RankingListPopulator		listPopulator { get { return (RankingListPopulator)base.listPopulator; } }
 
-	public int							itemNumber;
-	public int							itemDataIndex;
 	public long							llUserNo;
 
 	private long						_llMemberNo;
 
-	private BoxCollider					thisCollider;
-
-	private bool						isVisible = true; // help prevent constantly updating based on visibility states
 	#endregion // Propertys
 
 	#region Unity API
@@ -49,6 +44,14 @@ public class RankingItemBehavior : MonoBehaviour
 		thisCollider = GetComponentInChildren<BoxCollider>();
 		transform.localScale = new Vector3(1, 1, 1);
 
+	}
+
+	/// <summary>
+	/// A row of the list: a rank of the ranking its list shows (nRankingType).
+	/// </summary>
+	public override void SetData(object data)
+	{
+		SetRankingItem((HorseRace_RankingInfo)data, 0, (ENUM_RANKING_TYPE)listPopulator.nRankingType);
 	}
 
 	public void SetRankingItem(HorseRace_RankingInfo rankInfo, int nMyRank, ENUM_RANKING_TYPE eRankType)
@@ -228,7 +231,7 @@ public class RankingItemBehavior : MonoBehaviour
 	/// Checks whether this item is inside the panel's visible area
 	/// </summary>
 	/// <returns><c>true</c>, if the item is visible, <c>false</c> otherwise.</returns>
-	public bool verifyVisibility()
+	public override bool verifyVisibility()
 	{
 		return panel.IsVisible(this.IdWorldText);
 	}
@@ -256,7 +259,7 @@ public class RankingItemBehavior : MonoBehaviour
 	/// <summary>
 	/// Check visibilty and activate or deactivate item based on current state.
 	/// </summary>
-	private void CheckVisibilty()
+	protected override void CheckVisibilty()
 	{	
 		bool currentValue = panel.IsVisible(this.backgroundSprite);
 

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -18,6 +19,38 @@ public class RankingListPopulator : DerbyInfiniteListPopulator
 	public int GetListCount()
 	{
 		return _dataList.Count;
+	}
+
+	/// <summary>
+	/// Shown (its tab of the ranking window, nRankingType an ENUM_RANKING_TYPE): the first page is
+	/// asked for, and the pages the server answers are listed.
+	/// </summary>
+	void OnEnable()
+	{
+		Global.Inst.AddDelegate(UPDATE_TYPE.UserRankingList, UpdateRankingList);
+		ScrollViewEndItem();
+	}
+
+	void OnDisable()
+	{
+		if (Global.GetInstance() != null)
+		{
+			Global.Inst.RemoveDelegate(UPDATE_TYPE.UserRankingList, UpdateRankingList);
+		}
+	}
+
+	/// <summary>
+	/// A page of this ranking that follows the ranks listed: its rows are added after them.
+	/// </summary>
+	void UpdateRankingList()
+	{
+		Cmd_HorseRace_UserRankingList_Ans rankingList = Singleton<GlobalData>.Inst._userRankingList;
+		if (rankingList.nRankingType != nRankingType || rankingList.nStartRank != GetListCount() + 1)
+			return;
+
+		ArrayList dataList = new ArrayList(_dataList);
+		dataList.AddRange(rankingList.vecRankingInfo);
+		InitTableView(dataList, null, rankingList.nStartRank - 1);
 	}
 
 	/// <summary>

@@ -1644,6 +1644,12 @@ public class ReceivePacketProcessing : MonoSingleton<ReceivePacketProcessing>
 		Cmd_HorseRace_MyRankingInfo_Ans temp = (Cmd_HorseRace_MyRankingInfo_Ans)msg;
 		GlobalData.Inst.SetMyRankingInfo( temp.vecMyRankingInfo );
 	}
+
+	public void Cmd_HorseRace_UserRankingList_Ans( XDR.IMessage msg )
+	{
+		Cmd_HorseRace_UserRankingList_Ans temp = (Cmd_HorseRace_UserRankingList_Ans)msg;
+		GlobalData.Inst.SetUserRankingList( temp );
+	}
 	
 
 	public void Cmd_HorseRace_ChangedUserInfoInRace_Sig( XDR.IMessage msg )

@@ -143,6 +143,7 @@ public enum UPDATE_TYPE
     RookieMission,
     ChangeChannelLevel,
     ChangeJackpotMoney,
+    UserRankingList,
 }
 
 /// <summary>

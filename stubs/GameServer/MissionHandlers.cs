@@ -441,9 +441,10 @@ namespace GameServer
 			};
 		}
 
+		/// <summary>The list's ranking type is the client's ENUM_RANKING_TYPE (RankingListPopulator): 0 race winnings, 1 G held, 2 carrots.</summary>
 		void Cmd_HorseRace_UserRankingList_Req(Session s, Cmd_HorseRace_UserRankingList_Req req)
 		{
-			Func<Member, long> score = req.nRankingType == 2 ? (Func<Member, long>)(x => x.Money) : req.nRankingType == 3 ? (x => x.Carrot) : (x => x.TotalEarnMoney);
+			Func<Member, long> score = req.nRankingType == 1 ? (Func<Member, long>)(x => x.Money) : req.nRankingType == 2 ? (x => x.Carrot) : (x => x.TotalEarnMoney);
 			var list = new List<Member>();
 			foreach (Member o in _members.Values)
 				if (!string.IsNullOrEmpty(o.NickName) && (req.nRankingSubType == 0 || o.World == s.Member.World)) list.Add(o);

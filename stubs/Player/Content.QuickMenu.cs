@@ -345,13 +345,24 @@ namespace Player
 				return panel.gameObject;
 			});
 
+			// the ranking window: a tab a ranking (TabERT_RACE race winnings, TabERT_RESOURCE G held, TabERT_CARROTBOX
+			// carrots), each showing a list of its own that asks for its first page when shown
 			Engine.RegisterPrefab(paths[3], () =>
 			{
-				RankingListPopulator list = SocialData.Window<RankingListPopulator>("PanelRanking");
-				list.itemPrefab = Resources.Load<GameObject>("Prefabs/QuickMenu/RankingItem");
-				list.sectionPrefab = Build.Object("Section", list.gameObject);
-				Engine.FillFields(list.gameObject);
-				return list.gameObject;
+				GameObject panel = Build.Object("PanelRanking");
+				panel.AddComponent<UIPanel>().depth = 50;
+				foreach (ENUM_RANKING_TYPE type in Enum.GetValues(typeof(ENUM_RANKING_TYPE)))
+				{
+					RankingListPopulator list = Build.Object<RankingListPopulator>("Ranking" + type, panel);
+					list.gameObject.AddComponent<UIPanel>();
+					list.nRankingType = (int)type;
+					list.itemPrefab = Resources.Load<GameObject>("Prefabs/QuickMenu/RankingItem");
+					list.sectionPrefab = Build.Object("Section", list.gameObject);
+					SocialData.Tab(panel, "Tab" + type, 35, list.gameObject).value = type == ENUM_RANKING_TYPE.ERT_RACE;
+					list.gameObject.SetActive(type == ENUM_RANKING_TYPE.ERT_RACE);
+				}
+				Engine.FillFields(panel);
+				return panel;
 			});
 
 			Engine.RegisterPrefab(paths[4], () =>
