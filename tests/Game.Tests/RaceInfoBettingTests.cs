@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
 using GameServer;
 using Player;
 using UnityEngine;
@@ -15,8 +14,6 @@ public class RaceInfoBettingTests
 	static Member Me(GameSession game) { return game.Server.Members[game.Host.Options.MemberNo]; }
 
 	static HorseRace_NewRaceInfo Live { get { return Global.Inst.RaceInfo.GetCurrentMainRaceInfo(); } }
-
-	static string Text(sbyte[] name) { return Encoding.UTF8.GetString(name.TakeWhile(b => b != 0).Select(b => (byte)b).ToArray()); }
 
 	/// <summary>Into the paddock of a race and its betting board (on a new install, or in that data folder).</summary>
 	static GameSession Board(string data = null)
@@ -45,18 +42,13 @@ public class RaceInfoBettingTests
 		return GameSession.Find<RaceInfo>().GetComponentsInChildren<T>().Select(row => Build.Get<UILabel>(row, label).text).ToArray();
 	}
 
-	static void Tab(string name)
-	{
-		UnityEngine.Object.FindObjectsOfType<UIToggle>().First(t => t.name == name).SendMessage("OnClick");
-	}
-
 	[Fact]
 	public void PressingAColumnTitleSortsTheHorsesByItAndPressingItAgainTheOtherWay()
 	{
 		using (GameSession game = RaceInfoWindow())
 		{
 			// the records tab, in lane order until a title is pressed
-			Tab("CurrentComingTab2");
+			game.Input("RaceInfo._currentComingDefaultToggle[2]", "true");
 			HorseRace_NewRaceInfo live = Live;
 			string[] names = Enumerable.Range(0, live.nHorseCount).Select(i => Global.Inst.GetLocalizationDataName(live.clHorseInfo[i].nHorseSeq.ToString())).ToArray();
 			Assert.Equal(names, Rows<RaceTotalRecordItem>("_labelHorseName"));
@@ -104,7 +96,7 @@ public class RaceInfoBettingTests
 				}
 			}
 			game.Click("RaceInfo.OnClickCurrentRace");
-			Tab("CurrentComingTab4");
+			game.Input("RaceInfo._currentComingDefaultToggle[4]", "true");
 
 			Func<float, string> rate = r => r == 100f ? "100" : r.ToString("0.0");
 			int[] jockeys = Enumerable.Range(0, live.nHorseCount).Select(i => live.clJockeyInfo[i].nJockeySeq).ToArray();
@@ -176,7 +168,6 @@ public class RaceInfoBettingTests
 			game.Click("UIBettingPopupList.OnClickItem", "UILabel@" + names[3]);
 			Assert.False(list.isOpen);
 			Tap<UIEventTrigger>("betOneHorseToggle(4)");
-			Cmd_HorseRace_Betting_Ans before = GlobalData.Inst._bettingInfo;
 			BetOneTicket(game);
 			Assert.Equal(((int)ENUM_BETTING_TYPE.BT_SHOW, 4), (GlobalData.Inst._bettingInfo.clBetInfo.nBettingType, GlobalData.Inst._bettingInfo.clBetInfo.nHorse1));
 			RaceTests.NoExceptions(game);
