@@ -360,6 +360,10 @@ public partial class Global : MonoSingleton<Global>
 		RCNet._bCheckRcvKeepAlive = true;
 		_fKeepAliveTime = Time.time;
 
+		// The main tutorial still to do, from the option's 10^17 digit as LobbyScene reads it: the lobby sends
+		// the options (GlobalOption.GetOption) before it reads that digit.
+		_bTutorial = ans.llClientOptionInfo % 1000000000000000000 / 100000000000000000 != 1;
+
 		UpdateDelegate(UPDATE_TYPE.LobbyTutorial);
 	}
 

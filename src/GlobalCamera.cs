@@ -93,9 +93,7 @@ public class GlobalCamera : MonoSingleton<GlobalCamera>
             _GlobalCamera.gameObject.SetActive(true);
             _MsgBox.SetButtonType(0);
             _MsgBox.SetTitleText(Global.Inst.GetLocalizationValue("Error"));
-            // The raw key is passed here, unlike the disconnection message, which goes through
-            // GetLocalizationErrorValue.
-            _MsgBox.SetMsg("Overlap_Connection");
+            _MsgBox.SetMsg(Global.Inst.GetLocalizationErrorValue("Overlap_Connection"));
             _MsgBox.InstantShow();
             _MsgBox.OKBtnDelegate = _MsgBox.Hide;
             _MsgBox.OKBtnDelegate += OnOverlapConnection;

@@ -29,6 +29,10 @@ public class GlobalOption : MonoBehaviour
         nValue = (_bNoticeWhenCarrotIsDone == true) ? 1 : 0;
         PlayerPrefs.SetInt(strKey, nValue);
 
+        strKey = OPTION_TYPE.EventNotification.ToString();
+        nValue = (_bEventNotification == true) ? 1 : 0;
+        PlayerPrefs.SetInt(strKey, nValue);
+
         strKey = OPTION_TYPE.SoundBGM.ToString();
         nValue = (_bSoundBGM == true) ? 1 : 0;
         PlayerPrefs.SetInt(strKey, nValue);

@@ -96,7 +96,7 @@ public class LobbyItem : MonoBehaviour
 
 		if(Singleton<Storage>.Inst.Lobby.listData[index].strItemCarrotBoxLabel != "not used")
 		{
-			int nCount = 9999;
+			int nCount = _nCarrot;
 			_labelCarrotBoxCount.text = nCount.ToString();
 			_labelCarrotBoxCount.gameObject.SetActive(true);
 		}

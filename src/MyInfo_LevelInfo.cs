@@ -1,4 +1,5 @@
 using UnityEngine;
+using XDR;
 
 public class MyInfo_LevelInfo : MonoBehaviour
 {
@@ -6,7 +7,8 @@ public class MyInfo_LevelInfo : MonoBehaviour
 
 	void Start()
 	{
-        // Fixed fill set once at Start; nothing in this class changes it later.
-        _progressbar._fValue = 0.555f;
+        // The member's progress in the level, as the lobby's experience bar shows it (a percent, here 0 to 1).
+        HorseRace_UserDetailInfo detailInfo = Singleton<GlobalData>.Inst._myInfo.UserDetailInfo;
+        _progressbar._fValue = Singleton<GlobalData>.Inst.GetLevelExpPercentage(detailInfo.nLevel, detailInfo.llExp) / 100f;
 	}
 }

@@ -33,6 +33,11 @@ namespace Player
 				Tutorial tutorial = root.AddComponent<Tutorial>();
 				// the touch region's arrow keeps its animations one level further down than the blank fields reach
 				tutorial._tutoTouchRegion = Build.Object<TutorialTouchRegion>("_tutoTouchRegion", root);
+				// the regions the steps highlight, one a value of the type that indexes them (ShowTouchRegion, ShowScreenIntro, ShowRectRegion)
+				GameObject regions = tutorial._tutoTouchRegion.gameObject;
+				tutorial._tutoTouchRegion._widgetTouchRegion = Build.Array<UIWidget>(regions, "TouchRegion", System.Enum.GetValues(typeof(TOUCHREGION_TYPE)).Length);
+				tutorial._tutoTouchRegion._widgetScreenIntro = Build.Array<UIWidget>(regions, "ScreenIntro", System.Enum.GetValues(typeof(SCREENINTRO_TYPE)).Length);
+				tutorial._tutoTouchRegion._widgetRectRegion = Build.Array<UIWidget>(regions, "RectRegion", System.Enum.GetValues(typeof(RECTREGION_TYPE)).Length);
 				return root;
 			});
 

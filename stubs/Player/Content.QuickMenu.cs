@@ -60,6 +60,8 @@ namespace Player
 				Build.Set(shop, "_goShop", BuildShop(shop.gameObject));
 				PanelRaceInfo raceInfoPanel = SocialData.Panel<PanelRaceInfo>(manager.gameObject, "PanelRaceInfo", 40, false);
 				raceInfoPanel._raceInfo = BuildRaceInfo(raceInfoPanel.gameObject);
+				// hidden with its panel until Global.ShowRaceInfo (Global.IsShowRaceInfo reads the window's own active state)
+				raceInfoPanel._raceInfo.gameObject.SetActive(false);
 				SocialData.Panel<PanelBettingResult>(manager.gameObject, "PanelBettingResult", 40, false);
 				SocialData.Panel<PanelBettingHowTo>(manager.gameObject, "PanelBettingHowTo", 40, false);
 				SocialData.Panel<PanelMyBetingInfoWnd>(manager.gameObject, "PanelMyBetingInfoWnd", 40, true);
