@@ -46,8 +46,12 @@ namespace Player
 				Build.Set(scene, "_selectLanaguage", language);
 			});
 
-			// the world change a member asks for (PopupSelectWorld.Create)
-			Build.Popup<PopupSelectWorld>("Prefabs/Popups/PopupSelectWorld");
+			// the world change a member asks for (PopupSelectWorld.Create): its two world buttons as PopupNickWorld's
+			Build.Popup<PopupSelectWorld>("Prefabs/Popups/PopupSelectWorld", popup =>
+			{
+				WorldButton(Build.Get<ButtonWorld>(popup, "_buttonWorld1"), 1);
+				WorldButton(Build.Get<ButtonWorld>(popup, "_buttonWorld2"), 2);
+			});
 			Build.Popup<LoginPopup>("Prefabs/Popups/PopupLogin");
 
 			Build.Popup<PopupNickWorld>("Prefabs/Popups/PopupNickWorld", popup =>
@@ -66,18 +70,21 @@ namespace Player
 
 				// two world buttons (OnClickWorld1/2), each with its name and three beads
 				ButtonWorld[] worlds = Build.Array<ButtonWorld>(popup.gameObject, "ButtonWorld", 2);
-				for (int i = 0; i < worlds.Length; i++)
-				{
-					UILabel name = Build.Object<UILabel>("World" + (i + 1), worlds[i].gameObject);
-					name.gameObject.AddComponent<UILocalize>().key = "World" + (i + 1);
-					Build.Set(worlds[i], "_labelWorld", name);
-					Build.Set(worlds[i], "_spriteBead", Build.Array<UISprite>(worlds[i].gameObject, "Bead", 3));
-					Engine.FillFields(worlds[i].gameObject);
-					Build.Get<GameObject>(worlds[i], "_present").SetActive(false);
-					Build.Get<GameObject>(worlds[i], "_goMyWorld").SetActive(false);
-				}
+				for (int i = 0; i < worlds.Length; i++) WorldButton(worlds[i], i + 1);
 				Build.Set(popup, "_buttonWorld", worlds);
 			});
+		}
+
+		/// <summary>A world button: the world's name (localized), its three beads; the present and my-world marks off.</summary>
+		static void WorldButton(ButtonWorld button, int world)
+		{
+			UILabel name = Build.Object<UILabel>("World" + world, button.gameObject);
+			name.gameObject.AddComponent<UILocalize>().key = "World" + world;
+			Build.Set(button, "_labelWorld", name);
+			Build.Set(button, "_spriteBead", Build.Array<UISprite>(button.gameObject, "Bead", 3));
+			Engine.FillFields(button.gameObject);
+			Build.Get<GameObject>(button, "_present").SetActive(false);
+			Build.Get<GameObject>(button, "_goMyWorld").SetActive(false);
 		}
 	}
 }
