@@ -100,6 +100,17 @@ namespace Player
 
 				PopupList(ui);
 			});
+
+			// the scene GlobalSceneControl.GoToReloadScene passes through to show the current scene anew (the settings'
+			// language change): it goes back to the scene that was shown; its script is not among the sources, so a
+			// tween of no length whose end is wired to GoToPrevScene stands in for it
+			Engine.RegisterScene("ReloadLobbyScene", () =>
+			{
+				Build.Launcher();
+				TweenAlpha back = Build.Object<TweenAlpha>("GoToPrevScene");
+				back.duration = 0f;
+				back.onFinished.Add(new EventDelegate(Global.Inst.SceneControl, "GoToPrevScene"));
+			});
 		}
 
 		/// <summary>
