@@ -68,6 +68,7 @@ namespace Player
 				// the buttons a rookie-mission indicator can sit on, in the order of LobbyScene's names
 				// (event, notice, shop, timebonus, race, carrotbox, collection, quickmenu)
 				lobby.objRookieIndicatorParents = Build.Objects(lobby.gameObject, "RookieIndicatorParent", 8);
+				lobby.objRookieIndicatorParents[3] = FreeTicketWidget(ui);
 				lobby._promotionOn = Build.Object("PromotionOn", lobby.gameObject);
 				lobby._promotionOn.SetActive(false);
 				// the debug label TestFontTexture writes the font's size to, not shown
@@ -111,6 +112,35 @@ namespace Player
 				back.duration = 0f;
 				back.onFinished.Add(new EventDelegate(Global.Inst.SceneControl, "GoToPrevScene"));
 			});
+		}
+
+		/// <summary>
+		/// The free tickets of the lobby's and the race course's title bar (FreeTicket): the all-in recharge button and the
+		/// time bonus (its state marks, its ticket counts and time, its gauge), each a button (a collider the widget switches);
+		/// both hidden until the server's answers show one.
+		/// </summary>
+		static GameObject FreeTicketWidget(GameObject parent)
+		{
+			FreeTicket free = Build.Object<FreeTicket>("FreeTicket", parent);
+			free.m_widget = free.gameObject.AddComponent<UIWidget>();
+			free.m_objAIC = Build.Object("AllInCharge", free.gameObject);
+			free.m_objAIC.AddComponent<BoxCollider>();
+			free.m_objAIC.SetActive(false);
+			GameObject tb = free.m_objTB = Build.Object("TimeBonus", free.gameObject);
+			tb.AddComponent<BoxCollider>();
+			free.m_objTBIng = Build.Object("Ing", tb);
+			free.m_objTBTicket0 = Build.Object("Ticket0", tb);
+			free.m_objTBMax = Build.Object("Max", tb);
+			free.m_objTBTicketBg = Build.Object("TicketBg", tb);
+			free.m_objTBGaugeBg = Build.Object("GaugeBg", tb);
+			free.m_objTBGetTicket = Build.Object("GetTicket", tb);
+			free.m_labelTBTicketNow = Build.Object<UILabel>("TicketNow", free.m_objTBTicketBg);
+			free.m_labelTBTicketMax = Build.Object<UILabel>("TicketMax", free.m_objTBTicketBg);
+			free.m_labelTBTicketGet = Build.Object<UILabel>("TicketGet", free.m_objTBGetTicket);
+			free.m_labelTBTime = Build.Object<UILabel>("Time", free.m_objTBGaugeBg);
+			free.m_spriteTBBar = Build.Object<UISprite>("Bar", free.m_objTBGaugeBg);
+			tb.SetActive(false);
+			return free.gameObject;
 		}
 
 		/// <summary>

@@ -274,7 +274,7 @@ namespace Player
 			RaceRookieMissionIndicator indicator = Build.Object<RaceRookieMissionIndicator>("RaceRookieMissionIndicator", camera);
 			Build.Set(indicator, "objRookieIndicator", Resources.Load<GameObject>("Prefabs/RaceTrack/RookieIndicator"));
 			Build.Set(indicator, "objRookieIndicatorParents", new[] { raceInfo._goButtonBetting, Build.Object("QuickBettingMark", camera), null, null,
-				Build.Object("TimeBonusMark", camera), raceInfo._goButtonBooking });
+				FreeTicketWidget(camera), raceInfo._goButtonBooking });
 		}
 
 		static void BuildSimUI(GameObject camera)

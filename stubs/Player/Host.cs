@@ -82,6 +82,8 @@ namespace Player
 			foreach (Type t in typeof(GlobalData).Assembly.GetTypes())
 				if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>))
 					t.BaseType.GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			// nor the packet relay's handlers, which components of that start (gone now) added
+			((System.Collections.IDictionary)typeof(Global).GetField("s_dicDelegateEx", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		}
 
 		/// <summary>One frame.</summary>
