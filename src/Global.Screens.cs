@@ -726,11 +726,12 @@ public partial class Global
 	}
 
 	/// <summary>
-	/// The race tutorial's reward came: the main tutorial counts as done.
+	/// The race tutorial's reward came: the main tutorial counts as done, and the option goes to the server.
 	/// </summary>
 	public void CompleteTutoal()
 	{
 		_bTutorial = false;
+		Option.SendUserOption();
 	}
 
 	public void StopTutorial()

@@ -647,11 +647,13 @@ namespace GameServer
 		// tutorial
 
 		const int TutorialRewardTickets = 200, TutorialRewardMoney = 30000;
+		/// <summary>The seed of the tutorial race: the client plays it from its recording (Resources/Tutorial/tutorial.bytes), made from this race.</summary>
+		const int TutorialRaceSeed = 20161;
 
 		/// <summary>The tutorial race: a race of its own, already run, with its result and dividends.</summary>
 		void Cmd_HorseRace_Enter_Tutorial1_Req(Session s, Cmd_HorseRace_Enter_Tutorial1_Req req)
 		{
-			Race r = Race.Create(0, 1, Masters.Season(DateTime.Now).nSeasonNo, Now(), _rng.Next());
+			Race r = Race.Create(0, 1, Masters.Season(DateTime.Now).nSeasonNo, Now(), TutorialRaceSeed);
 			r.FixDividends();
 			r.Finished = true;
 			var ans = new Cmd_HorseRace_Enter_Tutorial1_Ans

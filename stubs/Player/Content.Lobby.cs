@@ -33,6 +33,8 @@ namespace Player
 				Tutorial tutorial = root.AddComponent<Tutorial>();
 				// the touch region's arrow keeps its animations one level further down than the blank fields reach
 				tutorial._tutoTouchRegion = Build.Object<TutorialTouchRegion>("_tutoTouchRegion", root);
+				// the click blocker is a widget (the race steps move its anchor)
+				tutorial._goProtectClick = Build.Object<UIWidget>("_goProtectClick", root).gameObject;
 				// the regions the steps highlight, one a value of the type that indexes them (ShowTouchRegion, ShowScreenIntro, ShowRectRegion)
 				GameObject regions = tutorial._tutoTouchRegion.gameObject;
 				tutorial._tutoTouchRegion._widgetTouchRegion = Build.Array<UIWidget>(regions, "TouchRegion", System.Enum.GetValues(typeof(TOUCHREGION_TYPE)).Length);

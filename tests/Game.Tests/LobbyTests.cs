@@ -162,6 +162,70 @@ public class LobbyTests
 		}
 	}
 
+	/// <summary>Ticks until the tutorial shows that text of its table (up to its first format argument), then a second.</summary>
+	static void Shows(GameSession game, string key, float seconds = 10)
+	{
+		string text = Global.Inst.GetLocalizationTutorial(key).Split('{')[0];
+		Assert.True(game.TickUntil(() => Tutorial.Inst != null && Tutorial.Inst.GetComponentsInChildren<UILabel>().Any(l => l.text.StartsWith(text)), seconds),
+			key + " not shown\n" + game.Screen() + game.Log);
+		// the user reads it before touching
+		game.Wait(1);
+	}
+
+	[Fact]
+	public void TutorialIsPlayedThroughWithItsTouchesAndStaysDoneForTheNextStart()
+	{
+		WithData(data =>
+		{
+			using (GameSession game = GameSession.Restart(data))
+			{
+				game.EnterLobby();
+				Assert.True(game.TickUntil(() => GameSession.Find<Tutorial>() != null, 5), game.Log.ToString());
+				// the greeting's Next takes the new member to the tutorial race's paddock
+				game.Click("Tutorial.OnClickNext");
+				Assert.True(game.TickUntil(() => Global.Inst.SceneControl.m_CurScene == SCENE.RaceTrackScene && Tutorial.Inst != null
+					&& Global.Inst.RaceInfo.RaceState == RACE_STATE.PADDOCK && !Global.Inst.RaceInfo.IsLoading, 30), game.Log.ToString());
+				game.Click("Tutorial.OnClickNext");
+				Shows(game, "Tutorial_Text201");
+				// each highlighted region is touched, or the button under it
+				game.Click("TutorialTouchRegion.OnClickNextStep");
+				Shows(game, "Tutorial_Text202");
+				game.Click("TutorialTouchRegion.OnClickNextStep");
+				Shows(game, "Tutorial_Text203");
+				game.Click("RaceInfo.ShowBetting");
+				game.Click("TutorialTouchRegion.OnClickNextStep");
+				Shows(game, "Tutorial_Text204");
+				game.Click("BettingMain.OnClickBetOdds", "BetOddEvenButton@betOddButton");
+				Shows(game, "Tutorial_Text205");
+				game.Click("Tutorial.OnClickNext");
+				Shows(game, "Tutorial_Text206");
+				// the bet is placed and the recorded race starts
+				game.Click("Tutorial.OnClickNext");
+				Assert.True(game.TickUntil(() => Global.Inst.RaceInfo.RaceState == RACE_STATE.RACE_INTRO, 10), game.Log.ToString());
+				game.Click("Tutorial.OnClickNext");
+				Shows(game, "Tutorial_Text207");
+				game.Click("Tutorial.OnClickNext");
+				Shows(game, "Tutorial_Text208", 300);
+				game.Click("Tutorial.OnClickNext");
+				Shows(game, "Tutorial_Text209");
+				game.Click("Tutorial.OnClickNext");
+				Assert.True(game.TickUntil(() => GameSession.Find<PopupTutorialCompleteReward>() != null, 5), game.Log.ToString());
+				// the reward taken, the tutorial is done on the server (the option's 10^17 digit) and the lobby comes back
+				Assert.True(game.TickUntil(() => Me(game).OptionInfo % 1000000000000000000 / 100000000000000000 == 1, 5), Me(game).OptionInfo.ToString());
+				game.Click("PopupTutorialCompleteReward.OnClick");
+				Assert.True(game.TickUntil(() => GameSession.LobbyRuns() && !Global.Inst.IsTutorial(), 20), game.Log.ToString());
+				RaceTests.NoExceptions(game);
+			}
+
+			using (GameSession game = GameSession.Restart(data))
+			{
+				Assert.True(game.TickUntil(GameSession.LobbyRuns), game.Log.ToString());
+				game.Wait(3);
+				Assert.Null(GameSession.Find<Tutorial>());
+			}
+		});
+	}
+
 	[Fact]
 	public void TutorialLeftByQuittingRunsAgainOnTheNextStart()
 	{
