@@ -227,6 +227,19 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void PaddockHelpShowsOnTheFirstVisitWhileTheRaceInfoIsClosed()
+	{
+		using (GameSession game = GameSession.Start(RaceTests.Settings()))
+		{
+			RaceTests.Enter(game);
+			Assert.True(game.TickUntil(() => Global.Inst.RaceInfo.RaceState == RACE_STATE.PADDOCK, 60), game.Log.ToString());
+			Assert.True(game.TickUntil(() => GameSession.Find<PaddockTutorial>() != null, 5), game.Log.ToString());
+			Assert.False(Global.Inst.IsShowRaceInfo());
+			RaceTests.NoExceptions(game);
+		}
+	}
+
+	[Fact]
 	public void TutorialLeftByQuittingRunsAgainOnTheNextStart()
 	{
 		WithData(data =>
