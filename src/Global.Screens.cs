@@ -630,8 +630,8 @@ public partial class Global
 	#region Tutorials
 
 	/// <summary>
-	/// Tutorials still to do, from the digits of the user option (LobbyScene) and packed back into
-	/// it (GlobalOption.SendUserOption): the main one, friends, carrot box and carrot farm.
+	/// Tutorials still to do, from the digits of the user option (Login, LobbyScene) and packed back
+	/// into it (GlobalOption.SendUserOption): the main one, friends, carrot box and carrot farm.
 	/// </summary>
 	public bool _bTutorial = false;
 	public bool _bFriendTutorial = false;
