@@ -227,6 +227,25 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void CarrotTileAndMyInfoLevelBarShowTheMembersOwn()
+	{
+		ServerSettings settings = GameSession.FastServer();
+		settings.StartCarrot = 77;
+		using (GameSession game = GameSession.Start(settings))
+		{
+			game.EnterLobby();
+			Assert.Contains("_labelCarrotBoxCount: 77", game.Screen());
+			CloseLobbyPopups(game);
+			game.Click("Global.ShowQuickMenuWnd", "MYINFO");
+			Assert.True(game.TickUntil(() => GameSession.Find<MyInfo_LevelInfo>() != null, 5), game.Log.ToString());
+			game.Wait(1);
+			XDR.HorseRace_UserDetailInfo me = GlobalData.Inst._myInfo.UserDetailInfo;
+			Assert.Equal(GlobalData.Inst.GetLevelExpPercentage(me.nLevel, me.llExp) / 100f, GameSession.Find<MyInfo_LevelInfo>()._progressbar._fValue);
+			RaceTests.NoExceptions(game);
+		}
+	}
+
+	[Fact]
 	public void PaddockHelpShowsOnTheFirstVisitWhileTheRaceInfoIsClosed()
 	{
 		using (GameSession game = GameSession.Start(RaceTests.Settings()))
