@@ -128,7 +128,7 @@ public class LobbyTests
 				Assert.True(Global.Inst.Option._bFinishingNoticeForBooking);
 				CloseLobbyPopups(game);
 				OpenSettings(game);
-				PopupSetting settings = GameSession.Find<PopupSetting>();
+				PopupSetting settings = (PopupSetting)Player.Commands.Find("PopupSetting");
 				Assert.False(settings._eventNotification[0].value);
 				Assert.True(settings._eventNotification[1].value);
 				Assert.True(settings._soundBGM[0].value);
