@@ -630,8 +630,8 @@ public partial class Global
 	#region Tutorials
 
 	/// <summary>
-	/// Tutorials still to do, from the digits of the user option (LobbyScene) and packed back into
-	/// it (GlobalOption.SendUserOption): the main one, friends, carrot box and carrot farm.
+	/// Tutorials still to do, from the digits of the user option (Login, LobbyScene) and packed back
+	/// into it (GlobalOption.SendUserOption): the main one, friends, carrot box and carrot farm.
 	/// </summary>
 	public bool _bTutorial = false;
 	public bool _bFriendTutorial = false;
@@ -726,11 +726,12 @@ public partial class Global
 	}
 
 	/// <summary>
-	/// The race tutorial's reward came: the main tutorial counts as done.
+	/// The race tutorial's reward came: the main tutorial counts as done, and the option goes to the server.
 	/// </summary>
 	public void CompleteTutoal()
 	{
 		_bTutorial = false;
+		Option.SendUserOption();
 	}
 
 	public void StopTutorial()

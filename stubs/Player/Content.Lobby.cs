@@ -33,6 +33,13 @@ namespace Player
 				Tutorial tutorial = root.AddComponent<Tutorial>();
 				// the touch region's arrow keeps its animations one level further down than the blank fields reach
 				tutorial._tutoTouchRegion = Build.Object<TutorialTouchRegion>("_tutoTouchRegion", root);
+				// the click blocker is a widget (the race steps move its anchor)
+				tutorial._goProtectClick = Build.Object<UIWidget>("_goProtectClick", root).gameObject;
+				// the regions the steps highlight, one a value of the type that indexes them (ShowTouchRegion, ShowScreenIntro, ShowRectRegion)
+				GameObject regions = tutorial._tutoTouchRegion.gameObject;
+				tutorial._tutoTouchRegion._widgetTouchRegion = Build.Array<UIWidget>(regions, "TouchRegion", System.Enum.GetValues(typeof(TOUCHREGION_TYPE)).Length);
+				tutorial._tutoTouchRegion._widgetScreenIntro = Build.Array<UIWidget>(regions, "ScreenIntro", System.Enum.GetValues(typeof(SCREENINTRO_TYPE)).Length);
+				tutorial._tutoTouchRegion._widgetRectRegion = Build.Array<UIWidget>(regions, "RectRegion", System.Enum.GetValues(typeof(RECTREGION_TYPE)).Length);
 				return root;
 			});
 
@@ -63,6 +70,7 @@ namespace Player
 				// the buttons a rookie-mission indicator can sit on, in the order of LobbyScene's names
 				// (event, notice, shop, timebonus, race, carrotbox, collection, quickmenu)
 				lobby.objRookieIndicatorParents = Build.Objects(lobby.gameObject, "RookieIndicatorParent", 8);
+				lobby.objRookieIndicatorParents[3] = FreeTicketWidget(ui);
 				lobby._promotionOn = Build.Object("PromotionOn", lobby.gameObject);
 				lobby._promotionOn.SetActive(false);
 				// the debug label TestFontTexture writes the font's size to, not shown
@@ -111,6 +119,17 @@ namespace Player
 				noticeButton.AddComponent<UIButton>().onClick.Add(new EventDelegate(notice, "Show"));
 			});
 
+			// the scene GlobalSceneControl.GoToReloadScene passes through to show the current scene anew (the settings'
+			// language change): it goes back to the scene that was shown; its script is not among the sources, so a
+			// tween of no length whose end is wired to GoToPrevScene stands in for it
+			Engine.RegisterScene("ReloadLobbyScene", () =>
+			{
+				Build.Launcher();
+				TweenAlpha back = Build.Object<TweenAlpha>("GoToPrevScene");
+				back.duration = 0f;
+				back.onFinished.Add(new EventDelegate(Global.Inst.SceneControl, "GoToPrevScene"));
+			});
+
 			// a notice's line in PopupNotice's list: its title; a tap opens the notice
 			Engine.RegisterPrefab("Prefabs/Lobby/NoticeListItem", () =>
 			{
@@ -122,6 +141,35 @@ namespace Player
 				Engine.LeaveEmpty(item, "_popupNotice");
 				return root;
 			});
+		}
+
+		/// <summary>
+		/// The free tickets of the lobby's and the race course's title bar (FreeTicket): the all-in recharge button and the
+		/// time bonus (its state marks, its ticket counts and time, its gauge), each a button (a collider the widget switches);
+		/// both hidden until the server's answers show one.
+		/// </summary>
+		static GameObject FreeTicketWidget(GameObject parent)
+		{
+			FreeTicket free = Build.Object<FreeTicket>("FreeTicket", parent);
+			free.m_widget = free.gameObject.AddComponent<UIWidget>();
+			free.m_objAIC = Build.Object("AllInCharge", free.gameObject);
+			free.m_objAIC.AddComponent<BoxCollider>();
+			free.m_objAIC.SetActive(false);
+			GameObject tb = free.m_objTB = Build.Object("TimeBonus", free.gameObject);
+			tb.AddComponent<BoxCollider>();
+			free.m_objTBIng = Build.Object("Ing", tb);
+			free.m_objTBTicket0 = Build.Object("Ticket0", tb);
+			free.m_objTBMax = Build.Object("Max", tb);
+			free.m_objTBTicketBg = Build.Object("TicketBg", tb);
+			free.m_objTBGaugeBg = Build.Object("GaugeBg", tb);
+			free.m_objTBGetTicket = Build.Object("GetTicket", tb);
+			free.m_labelTBTicketNow = Build.Object<UILabel>("TicketNow", free.m_objTBTicketBg);
+			free.m_labelTBTicketMax = Build.Object<UILabel>("TicketMax", free.m_objTBTicketBg);
+			free.m_labelTBTicketGet = Build.Object<UILabel>("TicketGet", free.m_objTBGetTicket);
+			free.m_labelTBTime = Build.Object<UILabel>("Time", free.m_objTBGaugeBg);
+			free.m_spriteTBBar = Build.Object<UISprite>("Bar", free.m_objTBGaugeBg);
+			tb.SetActive(false);
+			return free.gameObject;
 		}
 
 		/// <summary>

@@ -288,7 +288,7 @@ namespace Player
 			RaceRookieMissionIndicator indicator = Build.Object<RaceRookieMissionIndicator>("RaceRookieMissionIndicator", camera);
 			Build.Set(indicator, "objRookieIndicator", Resources.Load<GameObject>("Prefabs/RaceTrack/RookieIndicator"));
 			Build.Set(indicator, "objRookieIndicatorParents", new[] { raceInfo._goButtonBetting, Build.Object("QuickBettingMark", camera), null, null,
-				Build.Object("TimeBonusMark", camera), raceInfo._goButtonBooking });
+				FreeTicketWidget(camera), raceInfo._goButtonBooking });
 		}
 
 		/// <summary>The title's race clock: its digits, its clock mark and the race state ("Result") beside them, all in one widget that the betting countdown hides.</summary>
