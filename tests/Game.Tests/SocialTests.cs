@@ -448,7 +448,7 @@ public class SocialTests
 		using (GameSession s = Lobby())
 		using (var other = new OtherMember(s.Server, s.Host.Options.MemberNo, "Tester"))
 		{
-			See(s, "Overlap_Connection");
+			See(s, Global.Inst.GetLocalizationErrorValue("Overlap_Connection"));
 			s.Click("MsgBox.OnMsgBoxOKClicked");
 			Assert.True(UnityEngine.Engine.QuitRequested);
 			NoException(s);
