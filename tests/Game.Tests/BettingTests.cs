@@ -136,36 +136,6 @@ public class BettingTests
 	}
 
 	[Fact]
-	public void BookedBetsForTheComingRacesAreKeptByTheServer()
-	{
-		using (GameSession game = Board())
-		{
-			// no booking yet: the board asks first, then the popup opens
-			game.Click("BettingMain.OnClickBooking");
-			Assert.True(game.TickUntil(() => GameSession.Find<MsgBox>() != null, 5), game.Log.ToString());
-			game.Click("MsgBox.OnMsgBoxYesClicked");
-			Assert.True(game.TickUntil(() => BookingBettingPopup.Inst != null, 5), game.Log.ToString());
-			game.Wait(0.1f);
-
-			// 10 tickets a race on odd/even (the popup's first type) for 5 races, on the most popular
-			Tap<UIButton>("BetCount1");
-			Tap<UIButton>("BookingCount0");
-			Tap<UIButton>("Condition0");
-			game.Click("BookingBettingPopup.OnClickBookingBetting");
-			Assert.True(game.TickUntil(() => Me(game).Reserve.Exist, 5), game.Log.ToString());
-			ReserveRecord booked = Me(game).Reserve;
-			Assert.Equal(((int)ENUM_BETTING_TYPE.BT_ODDEVEN, 10L, 5, 1), (booked.BettingType, booked.BetCount, booked.ReservedCount, booked.BettingCondition));
-			Assert.True(game.TickUntil(() => game.Screen().Contains("lbReserveButton: " + Global.Inst.GetLocalizationValue("BookBetting_Booked")), 5));
-
-			// the booked bet goes in as this race's betting closes: 10 tickets, the first of the 5 races
-			long tickets = Me(game).HorseTicket;
-			Assert.True(game.TickUntil(() => game.Server.CurrentPhase == "Racing", 600));
-			Assert.Equal((tickets - 10, 1), (Me(game).HorseTicket, Me(game).Reserve.UsedBetCount));
-			RaceTests.NoExceptions(game);
-		}
-	}
-
-	[Fact]
 	public void TheBoardShowsTheServersOddsForEachQuinellaPairAutoBettingTakesTheLowestAndRaceInfoNamesTheRace()
 	{
 		using (GameSession game = Board())

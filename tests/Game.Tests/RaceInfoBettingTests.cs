@@ -175,8 +175,9 @@ public class RaceInfoBettingTests
 	}
 
 	/// <summary>
-	/// A booking of the type pressed in the booking popup's list, 3 tickets a race for 5 races: one bet of that type in
-	/// each coming race, none once the 5 are done, and the board offers a new booking again.
+	/// A booking of the type pressed in the booking popup's list, 3 tickets a race for 5 races on the most popular: the
+	/// board shows it booked, one bet of that type goes in each coming race, none once the 5 are done, and the board
+	/// offers a new booking again.
 	/// </summary>
 	[Fact]
 	public void ABookedBetOfThePickedTypeGoesInEachComingRaceUntilItsCountEnds()
@@ -195,7 +196,8 @@ public class RaceInfoBettingTests
 			Tap<UIButton>("Condition0");
 			game.Click("BookingBettingPopup.OnClickBookingBetting");
 			Assert.True(game.TickUntil(() => Me(game).Reserve.Exist, 5), game.Log.ToString());
-			Assert.Equal(((int)ENUM_BETTING_TYPE.BT_WIN, 3L, 5), (Me(game).Reserve.BettingType, Me(game).Reserve.BetCount, Me(game).Reserve.ReservedCount));
+			Assert.Equal(((int)ENUM_BETTING_TYPE.BT_WIN, 3L, 5, 1), (Me(game).Reserve.BettingType, Me(game).Reserve.BetCount, Me(game).Reserve.ReservedCount, Me(game).Reserve.BettingCondition));
+			Assert.True(game.TickUntil(() => game.Screen().Contains("lbReserveButton: " + Global.Inst.GetLocalizationValue("BookBetting_Booked")), 5));
 
 			for (int race = 1; race <= 6; race++)
 			{
