@@ -809,7 +809,8 @@ namespace GameServer
 			const int perPage = 20;
 			Member m = MemberByUserNo(req.llUserNo) ?? s.Member;
 			var ans = new Cmd_HorseRace_UserBetingHistory_Ans { nItemCountPerPage = perPage };
-			int start = Math.Max(0, req.nPageStartNo - 1);
+			// the client asks by page number (1, 2 ...)
+			int start = Math.Max(0, req.nPageStartNo - 1) * perPage;
 			for (int i = m.BetHistory.Count - 1 - start, n = 0; i >= 0 && n < perPage; i--, n++)
 			{
 				BetRecord b = m.BetHistory[i];
@@ -833,7 +834,7 @@ namespace GameServer
 				if (m.BetHistory[i].WinMoney > 0) wins.Add(new KeyValuePair<int, BetRecord>(i + 1, m.BetHistory[i]));
 			if (req.nSortType == 1) wins.Reverse();
 			var ans = new Cmd_HorseRace_UserWinBetingHistory_Ans { nSortType = req.nSortType, nItemCountPerPage = perPage };
-			for (int i = Math.Max(0, req.nPageStartNo - 1), n = 0; i < wins.Count && n < perPage; i++, n++)
+			for (int i = Math.Max(0, req.nPageStartNo - 1) * perPage, n = 0; i < wins.Count && n < perPage; i++, n++)
 			{
 				BetRecord b = wins[i].Value;
 				// the won type as the client reads it, a bit flag: 1 win, 2 place, 4 quinella, 8 odd/even, 0x10 high/low

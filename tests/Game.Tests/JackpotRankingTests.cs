@@ -241,4 +241,27 @@ public class JackpotRankingTests
 			RaceTests.NoExceptions(game);
 		}
 	}
+
+	/// <summary>
+	/// 25 races won: the first page holds 20 and a row to continue, which asks for page 2; the list then holds each win
+	/// once.
+	/// </summary>
+	[Fact]
+	public void TheWinListsContinueRowBringsTheNextPage()
+	{
+		using (GameSession game = Lobby())
+		{
+			for (int order = 1; order <= 25; order++)
+				Me(game).BetHistory.Add(new BetRecord { RaceSeason = 1, RaceOrder = order, BetType = 1, Horse1 = 1, BetCount = 1, WinMoney = 1000 });
+			game.Click("Global.ShowQuickMenuWnd", "MYINFO");
+			game.Wait(0.1f);
+			game.Input("MyInfo._tabResult", "true");
+			Assert.True(game.TickUntil(() => GlobalData.Inst._listWinBetHistory.Count == 20 && GlobalData.Inst._bContinueWinBetHistory, 5), game.Log.ToString());
+
+			Object.FindObjectsOfType<ItemBettingResultList>().Single(r => Build.Get<int>(r, "_nContinuePageNum") != 0).OnClick();
+			Assert.True(game.TickUntil(() => !GlobalData.Inst._bContinueWinBetHistory, 5), game.Log.ToString());
+			Assert.Equal(Enumerable.Range(1, 25).Reverse(), GlobalData.Inst._listWinBetHistory.Select(w => w.nRaceOrder));
+			RaceTests.NoExceptions(game);
+		}
+	}
 }
