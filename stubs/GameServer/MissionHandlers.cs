@@ -718,6 +718,8 @@ namespace GameServer
 				else m.OrganicSeed += 10;
 			}
 			Send(s, new Cmd_HorseRace_Reward_Tutorial_Ans { nErrorCode = code, nTutorialType = req.nTutorialType });
+			// the answer carries no amounts: the new ones follow as the client reads them
+			if (code == 0) Send(s, new Cmd_HorseRace_GetUserAssetInfo_Ans { llMoney = m.Money, llHorseTicket = m.HorseTicket, nGem = m.Gem, nCarrot = m.Carrot });
 		}
 
 		void Cmd_HorseRace_Leave_Tutorial1_Req(Session s, Cmd_HorseRace_Leave_Tutorial1_Req req)

@@ -214,6 +214,8 @@ public class LobbyTests
 				Assert.True(game.TickUntil(() => Me(game).OptionInfo % 1000000000000000000 / 100000000000000000 == 1, 5), Me(game).OptionInfo.ToString());
 				game.Click("PopupTutorialCompleteReward.OnClick");
 				Assert.True(game.TickUntil(() => GameSession.LobbyRuns() && !Global.Inst.IsTutorial(), 20), game.Log.ToString());
+				// the title bar shows the rewarded G the server holds
+				Assert.True(game.TickUntil(() => game.Screen().Contains("_labelGCoin: " + Me(game).Money.ToString("N0")), 5), game.Screen());
 				RaceTests.NoExceptions(game);
 			}
 
