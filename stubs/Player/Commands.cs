@@ -85,12 +85,11 @@ namespace Player
 		/// </summary>
 		public static Component Find(string typeSpec)
 		{
-			Component found = Pick(Visible(typeSpec), typeSpec) ?? Pick(Held(typeSpec), typeSpec);
+			Type type = FindType(typeSpec.Split('@')[0]);
+			Component found = Pick(Visible(type), typeSpec) ?? Pick(Held(type), typeSpec);
 			if (found == null) throw new InvalidOperationException("no active " + typeSpec);
 			return found;
 		}
-
-		static IEnumerable<Component> Visible(string typeSpec) { return Visible(FindType(typeSpec.Split('@')[0])); }
 
 		static IEnumerable<Component> Visible(Type type)
 		{
@@ -98,12 +97,11 @@ namespace Player
 		}
 
 		/// <summary>Inactive components of the type that a visible component holds in a field (or an array field).</summary>
-		static IEnumerable<Component> Held(string typeSpec)
+		static IEnumerable<Component> Held(Type type)
 		{
-			Type type = FindType(typeSpec.Split('@')[0]);
 			var held = new HashSet<object>(Resources.FindObjectsOfTypeAll(type).Cast<Component>().Where(c => !c.gameObject.activeInHierarchy));
-			if (held.Count == 0) return held.Cast<Component>();
 			var reached = new List<Component>();
+			if (held.Count == 0) return reached;
 			foreach (MonoBehaviour owner in Visible(typeof(MonoBehaviour)))
 				for (Type t = owner.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(AnyInstance | BindingFlags.DeclaredOnly))
