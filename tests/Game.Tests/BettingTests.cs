@@ -12,10 +12,14 @@ public class BettingTests
 {
 	static Member Me(GameSession game) { return game.Server.Members[game.Host.Options.MemberNo]; }
 
-	/// <summary>Into the paddock of a race and its betting board (the race buttons' betting button).</summary>
-	static GameSession Board()
+	/// <summary>
+	/// Into the paddock of a race and its betting board (the race buttons' betting button), on a new install or in that
+	/// data folder; the race settings of RaceTests unless others are given.
+	/// </summary>
+	internal static GameSession Board(ServerSettings settings = null, string data = null)
 	{
-		GameSession game = GameSession.Start(RaceTests.Settings());
+		settings = settings ?? RaceTests.Settings();
+		GameSession game = data == null ? GameSession.Start(settings) : GameSession.Restart(data, settings);
 		RaceTests.Enter(game);
 		Assert.True(game.TickUntil(() => Global.Inst.RaceInfo.RaceState == RACE_STATE.PADDOCK, 30), game.Log.ToString());
 		game.Click("LobbyRaceInfo.ShowBettingInfo");
@@ -25,13 +29,13 @@ public class BettingTests
 	}
 
 	/// <summary>Taps a button of the board (or of a popup) by the name it has there.</summary>
-	static void Tap<T>(string name) where T : Component
+	internal static void Tap<T>(string name) where T : Component
 	{
 		UnityEngine.Object.FindObjectsOfType<T>().First(c => c.name == name).SendMessage("OnClick");
 	}
 
 	/// <summary>In the open bet popup: one ticket (the first ticket button, "+1" on the amateur channel), then Bet; ticks until the server's answer.</summary>
-	static HorseRace_BettingInfo BetOneTicket(GameSession game)
+	internal static HorseRace_BettingInfo BetOneTicket(GameSession game)
 	{
 		Cmd_HorseRace_Betting_Ans before = GlobalData.Inst._bettingInfo;
 		Tap<UIButton>("BetTicketButton0");

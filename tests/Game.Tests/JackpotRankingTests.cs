@@ -15,17 +15,6 @@ public class JackpotRankingTests
 {
 	static Member Me(GameSession game) { return game.Server.Members[game.Host.Options.MemberNo]; }
 
-	/// <summary>Into the paddock of a race and its betting board.</summary>
-	static GameSession Board(ServerSettings settings)
-	{
-		GameSession game = GameSession.Start(settings);
-		RaceTests.Enter(game);
-		Assert.True(game.TickUntil(() => Global.Inst.RaceInfo.RaceState == RACE_STATE.PADDOCK, 30), game.Log.ToString());
-		game.Click("LobbyRaceInfo.ShowBettingInfo");
-		Assert.True(game.TickUntil(() => BettingMain.Inst != null && game.Screen().Contains("lbMaxTicket: / "), 5), game.Log.ToString());
-		return game;
-	}
-
 	/// <summary>An odd/even bet of that many tickets through the board's popup (its + button); ticks until the server's answer.</summary>
 	static Cmd_HorseRace_Betting_Ans BetOdd(GameSession game, int tickets)
 	{
@@ -44,7 +33,7 @@ public class JackpotRankingTests
 		ServerSettings settings = RaceTests.Settings();
 		settings.JackpotNumbers = 1;
 		settings.ResultSeconds = 40;
-		using (GameSession game = Board(settings))
+		using (GameSession game = BettingTests.Board(settings))
 		{
 			BetOdd(game, 3);
 			long money = Me(game).Money;
@@ -95,7 +84,7 @@ public class JackpotRankingTests
 		ServerSettings settings = RaceTests.Settings();
 		settings.JackpotNumbers = 1;
 		settings.ResultSeconds = 40;
-		using (GameSession game = Board(settings))
+		using (GameSession game = BettingTests.Board(settings))
 		using (var buddy = new OtherMember(game.Server, 2002, "Buddy"))
 		{
 			buddy.Send(new Cmd_HorseRace_EnterRaceCourse_Req { llMemberNo = 2002, strAuthTicket = "other-ticket" });
@@ -125,7 +114,7 @@ public class JackpotRankingTests
 	{
 		ServerSettings settings = RaceTests.Settings();
 		settings.StartHorseTickets = 2;
-		using (GameSession game = Board(settings))
+		using (GameSession game = BettingTests.Board(settings))
 		{
 			// a member past the rookie missions (the first one's reward, for a bet, would add to the G)
 			Me(game).RookieMissions.Clear();

@@ -15,21 +15,10 @@ public class RaceInfoBettingTests
 
 	static HorseRace_NewRaceInfo Live { get { return Global.Inst.RaceInfo.GetCurrentMainRaceInfo(); } }
 
-	/// <summary>Into the paddock of a race and its betting board (on a new install, or in that data folder).</summary>
-	static GameSession Board(string data = null)
-	{
-		GameSession game = data == null ? GameSession.Start(RaceTests.Settings()) : GameSession.Restart(data, RaceTests.Settings());
-		RaceTests.Enter(game);
-		Assert.True(game.TickUntil(() => Global.Inst.RaceInfo.RaceState == RACE_STATE.PADDOCK, 30), game.Log.ToString());
-		game.Click("LobbyRaceInfo.ShowBettingInfo");
-		Assert.True(game.TickUntil(() => BettingMain.Inst != null && game.Screen().Contains("lbMaxTicket: / "), 5), game.Log.ToString());
-		return game;
-	}
-
 	/// <summary>From the board, the race info window on the live race (its first-time help dismissed).</summary>
 	static GameSession RaceInfoWindow(string data = null)
 	{
-		GameSession game = Board(data);
+		GameSession game = BettingTests.Board(data: data);
 		game.Click("BettingMain.OnClickRaceInfo");
 		game.Wait(1);
 		game.Click("RaceInfoTutorial.OnTutorialClicked");
@@ -107,21 +96,6 @@ public class RaceInfoBettingTests
 		}
 	}
 
-	/// <summary>Taps a button of the board (or of a popup) by the name it has there.</summary>
-	static void Tap<T>(string name) where T : Component
-	{
-		UnityEngine.Object.FindObjectsOfType<T>().First(c => c.name == name).SendMessage("OnClick");
-	}
-
-	/// <summary>In the open bet popup: one ticket, then Bet; ticks until the server's answer.</summary>
-	static void BetOneTicket(GameSession game)
-	{
-		Cmd_HorseRace_Betting_Ans before = GlobalData.Inst._bettingInfo;
-		Tap<UIButton>("BetTicketButton0");
-		game.Click("BettingPopup.OnClickBetting");
-		Assert.True(game.TickUntil(() => GlobalData.Inst._bettingInfo != before, 5), "no accepted Betting_Ans\n" + game.Log);
-	}
-
 	/// <summary>
 	/// My bets: on the board a row each (type and horse) with my tickets in all; in the race the MY tab of my bets'
 	/// window a row each with its type, odds and tickets.
@@ -129,12 +103,12 @@ public class RaceInfoBettingTests
 	[Fact]
 	public void MyBetsAreListedOnTheBoardAndInTheMyTabDuringTheRace()
 	{
-		using (GameSession game = Board())
+		using (GameSession game = BettingTests.Board())
 		{
-			Tap<BetWinShowButton>("betWinButton(1)");
-			BetOneTicket(game);
-			Tap<BetWinShowButton>("betShowButton(2)");
-			BetOneTicket(game);
+			BettingTests.Tap<BetWinShowButton>("betWinButton(1)");
+			BettingTests.BetOneTicket(game);
+			BettingTests.Tap<BetWinShowButton>("betShowButton(2)");
+			BettingTests.BetOneTicket(game);
 			string win = Global.Inst.GetLocalizationValue("RaceInfo_Win"), show = Global.Inst.GetLocalizationValue("RaceInfo_SHW");
 			Assert.Equal(new[] { win + " 1", show + " 2" }, BettingMain.Inst.GetComponentsInChildren<ItemBettingResult>().Select(row => row._labelBettingType.text));
 			Assert.Equal("2", Build.Get<UILabel>(GameSession.Find<MyBettingInfo>(), "_labelTicketCount").text);
@@ -156,9 +130,9 @@ public class RaceInfoBettingTests
 	[Fact]
 	public void TheBetTypeLinePressedInThePopupsListIsTheTypeBet()
 	{
-		using (GameSession game = Board())
+		using (GameSession game = BettingTests.Board())
 		{
-			Tap<BetWinShowButton>("betWinButton(1)");
+			BettingTests.Tap<BetWinShowButton>("betWinButton(1)");
 			game.Wait(0.1f);
 			game.Click("UIBettingPopupList.Show");
 			string[] names = GlobalData.Inst._strBetTypeNames.Select(key => Global.Inst.GetLocalizationValue(key)).ToArray();
@@ -167,8 +141,8 @@ public class RaceInfoBettingTests
 
 			game.Click("UIBettingPopupList.OnClickItem", "UILabel@" + names[3]);
 			Assert.False(list.isOpen);
-			Tap<UIEventTrigger>("betOneHorseToggle(4)");
-			BetOneTicket(game);
+			BettingTests.Tap<UIEventTrigger>("betOneHorseToggle(4)");
+			BettingTests.BetOneTicket(game);
 			Assert.Equal(((int)ENUM_BETTING_TYPE.BT_SHOW, 4), (GlobalData.Inst._bettingInfo.clBetInfo.nBettingType, GlobalData.Inst._bettingInfo.clBetInfo.nHorse1));
 			RaceTests.NoExceptions(game);
 		}
@@ -182,7 +156,7 @@ public class RaceInfoBettingTests
 	[Fact]
 	public void ABookedBetOfThePickedTypeGoesInEachComingRaceUntilItsCountEnds()
 	{
-		using (GameSession game = Board())
+		using (GameSession game = BettingTests.Board())
 		{
 			game.Click("BettingMain.OnClickBooking");
 			Assert.True(game.TickUntil(() => GameSession.Find<MsgBox>() != null, 5), game.Log.ToString());
@@ -191,9 +165,9 @@ public class RaceInfoBettingTests
 			game.Wait(0.1f);
 			game.Click("BookingBettingPopup.ShowBetTypeDropDownMenu");
 			game.Click("UIBettingPopupList.OnClickItem", "UILabel@" + Global.Inst.GetLocalizationValue("BookBetting_BetType_Win"));
-			Tap<UIButton>("BetCount0");
-			Tap<UIButton>("BookingCount0");
-			Tap<UIButton>("Condition0");
+			BettingTests.Tap<UIButton>("BetCount0");
+			BettingTests.Tap<UIButton>("BookingCount0");
+			BettingTests.Tap<UIButton>("Condition0");
 			game.Click("BookingBettingPopup.OnClickBookingBetting");
 			Assert.True(game.TickUntil(() => Me(game).Reserve.Exist, 5), game.Log.ToString());
 			Assert.Equal(((int)ENUM_BETTING_TYPE.BT_WIN, 3L, 5, 1), (Me(game).Reserve.BettingType, Me(game).Reserve.BetCount, Me(game).Reserve.ReservedCount, Me(game).Reserve.BettingCondition));
@@ -226,7 +200,7 @@ public class RaceInfoBettingTests
 		{
 			game.Click("RaceInfo.OnClickCustomSelect");
 			// the fourth column's button (impost, column 4) switched over, and the choice closed
-			Tap<CustomSelectBtn>("CustomSelectBtn3");
+			BettingTests.Tap<CustomSelectBtn>("CustomSelectBtn3");
 			game.Click("RaceInfo.OnClickHideCustomSelect");
 			chosen = (bool[])GlobalData.Inst._bCustomSelect.Clone();
 			Assert.NotEqual(new GlobalData()._bCustomSelect[4], chosen[4]);
@@ -251,7 +225,7 @@ public class RaceInfoBettingTests
 		{
 			RaceTests.Enter(game);
 			Assert.True(game.TickUntil(() => Global.Inst.RaceInfo.RaceState == RACE_STATE.PADDOCK, 30), game.Log.ToString());
-			Tap<UIButton>("Num0");
+			BettingTests.Tap<UIButton>("Num0");
 			string[] cups = { "DerbyCup", "QueensCup", "KingsCup", "RoyalCup" };
 			string cup = Global.Inst.GetLocalizationValue(cups[Live.nRaceType / 100 - 1]);
 			Assert.Contains("_labelCupName: " + cup + (Live.nRaceType % 100 == 1 ? " [FF5150]" + Global.Inst.GetLocalizationValue("Final") + "[-]" : ""), game.Screen());
