@@ -614,11 +614,19 @@ public partial class Global : MonoSingleton<Global>
 	public bool m_bInitToastAnalytics = false;
 
 	/// <summary>
-	/// An inflow (funnel) log event. The analytics service is not contacted: nothing leaves the
-	/// machine.
+	/// An inflow (funnel) log event, traced as an event of the analytics SDK that LoginScene starts.
 	/// </summary>
 	public void SendInflowLog(int nType, int nIndex, string strKey, string strValue, double dValue)
 	{
+		Toast.Analytics.GameAnalytics.traceEvent("INFLOW", nType.ToString(), string.Format("{0}_{1}", nIndex, strKey), strValue, (float)dValue, AnalyticsLevel());
+	}
+
+	/// <summary>
+	/// The member's level for the analytics traces; 0 before the login has brought it.
+	/// </summary>
+	int AnalyticsLevel()
+	{
+		return Singleton<GlobalData>.Inst._myInfo != null ? Singleton<GlobalData>.Inst.GetMyLevel() : 0;
 	}
 
 	/// <summary>
@@ -662,30 +670,36 @@ public partial class Global : MonoSingleton<Global>
 	}
 
 	/// <summary>
-	/// Analytics traces and the purchase report; the services are not contacted.
+	/// Analytics traces and the purchase report, passed on to the analytics SDK.
 	/// </summary>
 	public void SendMATPurchase(string strItemId, float fPrice, string strCurrencyIsoCode)
 	{
+		Toast.Analytics.GameAnalytics.traceEvent("PURCHASE", strItemId, strCurrencyIsoCode, string.Empty, fPrice, AnalyticsLevel());
 	}
 
 	public void TA_traceLevelUp(int nLevel)
 	{
+		Toast.Analytics.GameAnalytics.traceLevelUp(nLevel);
 	}
 
 	public void TA_traceFriendCount(int nCount)
 	{
+		Toast.Analytics.GameAnalytics.traceFriendCount(nCount);
 	}
 
 	public void TA_traceMoneyAcquisition_GTicket(long llValue)
 	{
+		Toast.Analytics.GameAnalytics.traceMoneyAcquisition("GAME", "GTicket", llValue, AnalyticsLevel());
 	}
 
 	public void TA_traceMoneyConsumption_GTicket(long llValue)
 	{
+		Toast.Analytics.GameAnalytics.traceMoneyConsumption("GAME", "GTicket", llValue, AnalyticsLevel());
 	}
 
 	public void TA_tracePurchase(float fPrice, string strCurrencyIsoCode)
 	{
+		Toast.Analytics.GameAnalytics.tracePurchase(Singleton<GlobalData>.Inst._strItemId, fPrice, fPrice, strCurrencyIsoCode, AnalyticsLevel());
 	}
 
 	#endregion

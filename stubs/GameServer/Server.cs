@@ -50,20 +50,6 @@ namespace GameServer
 			get { lock (_sync) return new Dictionary<long, Member>(_members); }
 		}
 
-		/// <summary>
-		/// Records a purchase the billing stand-in was told to answer as paid (a test's own call); the
-		/// member's next PurchaseItem_Req delivers it. Without such a record nothing paid is granted.
-		/// </summary>
-		public void RecordPaidPurchase(long memberNo, string productCode)
-		{
-			lock (_sync)
-			{
-				Member m = GetOrCreateMember(memberNo);
-				m.PaidPurchases.Add(productCode);
-				Save();
-			}
-		}
-
 		public void Start()
 		{
 			if (IsRunning) return;

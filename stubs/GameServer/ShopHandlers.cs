@@ -101,7 +101,7 @@ namespace GameServer
 
 		/// <summary>
 		/// A store purchase. The request carries nothing: the server delivers only a purchase that
-		/// the billing stand-in recorded as paid (RecordPaidPurchase). None recorded → nResult 1 and
+		/// a test recorded as paid in the member's PaidPurchases. None recorded → nResult 1 and
 		/// nothing is granted. A paid spin pack answers with the spins (Gacha_Result_Sig) whose
 		/// G is taken with Reward_Gacha_Req.
 		/// </summary>

@@ -51,7 +51,7 @@ public class GachaFarmTests
 			HSPPayment.TestAnswersPaid = true;
 			try
 			{
-				s.Server.RecordPaidPurchase(s.Host.Options.MemberNo, "spin_5");
+				Me(s).PaidPurchases.Add("spin_5");
 				s.Click("GachaSlot.OnButtonB");
 				s.Click("MsgBox.OnMsgBoxYesClicked");
 				Assert.True(s.TickUntil(() => GameSession.Find<MsgBox>() != null));

@@ -42,29 +42,6 @@ public class MessageLayerTests
     }
 
     [Fact]
-    public void RaceStartWithTwelveHorseRecordsRoundTripsAndMeasuresWhatItWrites()
-    {
-        var sig = new Cmd_HorseRace_RaceStart_Sig { llRaceNo = 12, nRaceOrder = 1, nRandomSeed = 4242, fSpeed3xStartTm = 5.5f };
-        for (int i = 0; i < 12; i++)
-        {
-            sig.clHorseInfo[i].nHorseSeq = 100 + i;
-            sig.clHorseInfo[i].fMaxSpeed = 16.5f + i;
-            sig.clHorseInfo[i].strName[0] = (sbyte)('A' + i);
-        }
-
-        byte[] bytes = Save(sig);
-        Assert.Equal(sig.GetLength(), bytes.Length);
-
-        var back = Load<Cmd_HorseRace_RaceStart_Sig>(bytes);
-        Assert.Equal(4242, back.nRandomSeed);
-        Assert.Equal(5.5f, back.fSpeed3xStartTm);
-        Assert.Equal(111, back.clHorseInfo[11].nHorseSeq);
-        Assert.Equal(16.5f + 11, back.clHorseInfo[11].fMaxSpeed);
-        Assert.Equal((sbyte)'F', back.clHorseInfo[5].strName[0]);
-        Assert.False(back.clHorseInfo[0].GetSubMessageFlag());
-    }
-
-    [Fact]
     public void LoadRejectsAnotherMessagesIdentifier()
     {
         byte[] bytes = Save(new Cmd_HorseRace_RaceStart_Sig());

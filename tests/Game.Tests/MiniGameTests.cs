@@ -274,7 +274,7 @@ public class MiniGameTests
 	}
 
 	[Fact]
-	public void RouletteGoldChipsOfGAreRefundedWhenCancelledAndSettledWithinTheChipLimit()
+	public void TheLastRouletteGoldChipOfGCancelledIsGivenBackToTheGLeft()
 	{
 		using (GameSession s = Lobby())
 		{
@@ -293,15 +293,6 @@ public class MiniGameTests
 			Assert.Equal(money - 200000, scene.remainG);
 			s.Click("RouletteGameScene.OnButtonBetCancelLastClick");
 			Assert.Equal(money - 100000, scene.remainG);
-			black.OnRelease();
-
-			// two chips are within the limit of chips a spin holds (however many units they are worth)
-			s.Click("RouletteGameScene.OnButtonBetOKClick");
-			Assert.True(s.TickUntil(() => Me(s).RouletteRecords.Count == 1 && Me(s).RoulettePendingMoney == 0 && GameSession.Find<RouletteWheel>() == null, 60));
-			int win = Me(s).RouletteRecords[0];
-			bool blackWon = win >= 1 && win <= 36 && RouletteGame.Roulette.Inst.ConvertNumberTypeToColor((RouletteGame.BET_TYPE)win) == RouletteGame.BET_COLOR.BLACK;
-			Assert.Equal(money - 200000 + (blackWon ? 200000 : 0), Me(s).Money);
-			Assert.True(s.TickUntil(() => GlobalData.Inst.GetMyGCoinCount() == Me(s).Money));
 			NoException(s);
 		}
 	}

@@ -133,7 +133,7 @@ public class RookieCouponNoticeTests
 			HSPPayment.TestAnswersPaid = true;
 			try
 			{
-				s.Server.RecordPaidPurchase(s.Host.Options.MemberNo, "package_1");
+				Me(s).PaidPurchases.Add("package_1");
 				s.Click("PopupPackagePopup.OnClickBuy");
 				s.Click("MsgBox.OnMsgBoxYesClicked");
 				Assert.True(s.TickUntil(() => Global.Inst._nPopupShopPackageIdx == 3), s.Log.ToString());
