@@ -349,7 +349,6 @@ namespace GameServer
 			else if (me.Carrot < Masters.SendCarrotCost) code = 1;
 			else
 			{
-				me.Carrot -= Masters.SendCarrotCost;
 				link.SendCarrotDate = Now();
 				back.RecvCarrotDate = Now();
 				Session target = SessionOfMember(o);
