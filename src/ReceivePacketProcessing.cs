@@ -888,6 +888,7 @@ public class ReceivePacketProcessing : MonoSingleton<ReceivePacketProcessing>
 		{
 			// Success
 			GlobalData.Inst._vecFriendList.Add(temp.FriendInfo);
+			GlobalData.Inst.SetFriendList(GlobalData.Inst._vecFriendList);
 		}
 	}
 
