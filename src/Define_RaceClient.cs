@@ -1623,7 +1623,7 @@ public enum eChannelChange
 /// </summary>
 public enum eAnnounceTicketInfo
 {
-	E_ANNOUNCE_BUY_TICKET_REQUIRE_GEM,
+	E_ANNOUNCE_BUY_TICKET_REQUIRE_GEM = 5,
 }
 
 /// <summary>
