@@ -96,9 +96,9 @@ public class Chatting : MonoBehaviour
 	{
 		HorseRace_ChatMsgInfo changeChannelInfo = new HorseRace_ChatMsgInfo();
 		changeChannelInfo.nChatType = (byte)ENUM_CHAT_TYPE.CHAT_NOTIFICATION;
-		// Format is "<change code>|<country><channel>", passed to SetChatMsgInfo as a local
+		// Format is "<change code>|<country> <channel>", passed to SetChatMsgInfo as a local
 		// channel-change line.
-		changeChannelInfo.strChatMsg = string.Format("{0}|{1}{2}", (int)eChannelChange.ECC_CHANGED, GlobalData.Inst.GetCountryCodeStr(GlobalData.Inst._nChatChannelCategory), GlobalData.Inst._nCurChatChannelNo);
+		changeChannelInfo.strChatMsg = string.Format("{0}|{1} {2}", (int)eChannelChange.ECC_CHANGED, GlobalData.Inst.GetCountryCodeStr(GlobalData.Inst._nChatChannelCategory), GlobalData.Inst._nCurChatChannelNo);
 		GlobalData.Inst.SetChatMsgInfo(changeChannelInfo, true);
 	}
 
