@@ -369,7 +369,15 @@ namespace Player
 				Build.Set(dropDown, "_goChannelItem", channelItems);
 				Build.Set(dropDown, "_labelChannelName", channelNames);
 				Engine.FillFields(panel.gameObject);
-				Build.Get<GameObject>(chatting, "_goEmoticonContainer").SetActive(false);
+				// the emoticon picker: a button a sprite of Defines.strChatEmoticon, each passing its sprite to OnClickEmoticon
+				GameObject emoticons = Build.Get<GameObject>(chatting, "_goEmoticonContainer");
+				for (int i = 0; i < Defines.strChatEmoticon.GetLength(0); i++)
+				{
+					UISprite emoticon = Build.Object<UISprite>(Defines.strChatEmoticon[i, 0], emoticons);
+					emoticon.spriteName = Defines.strChatEmoticon[i, 0];
+					emoticon.gameObject.AddComponent<UIButton>().onClick.Add(Call(chatting, "OnClickEmoticon", emoticon));
+				}
+				emoticons.SetActive(false);
 				return panel.gameObject;
 			});
 
