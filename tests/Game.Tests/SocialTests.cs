@@ -15,10 +15,11 @@ using Xunit;
 public class SocialTests
 {
 	/// <summary>A new member whose tutorials are done (the 10^17..10^14 digits of the option), with a coupon at the server.</summary>
-	static GameSession Lobby()
+	static GameSession Lobby(int gems = 20)
 	{
 		ServerSettings settings = GameSession.FastServer();
 		settings.StartOptionInfo = 9111100000000000000;
+		settings.StartGem = gems;
 		settings.Coupons["FREE100"] = new Dictionary<int, int> { { 1, 100 } };
 		GameSession s = GameSession.Start(settings);
 		s.EnterLobby("Tester");
@@ -103,10 +104,11 @@ public class SocialTests
 	[Fact]
 	public void AnnouncementNeedsATicketBoughtWithGems()
 	{
-		using (GameSession s = Lobby())
+		using (GameSession s = Lobby(8))
 		{
 			Open(s, "CHAT");
 			s.Input("Chatting._tabAnnounce", "true");
+			See(s, "An announcement ticket costs 5 gems.");
 			s.Input("ChattingAnnounce._inputAnnounce", "big news");
 			s.Click("ChattingAnnounce.OnClickSend");
 			See(s, "You have no announcement ticket.");
@@ -115,12 +117,19 @@ public class SocialTests
 			s.Click("ChattingAnnounce.OnClickAnnounceByGem");
 			s.Click("MsgBox.OnMsgBoxYesClicked");
 			See(s, "Announcement tickets : 1");
-			// the price charged is the one the page shows
-			Assert.Equal((20 - (int)eAnnounceTicketInfo.E_ANNOUNCE_BUY_TICKET_REQUIRE_GEM, 1), (Me(s).Gem, Me(s).AnnouncementTicket));
+			// the price charged is the one the page shows, at the server and on the title bar
+			Assert.Equal((3, 1), (Me(s).Gem, Me(s).AnnouncementTicket));
+			Assert.Equal(3, GlobalData.Inst.GetMyGemCount());
 			s.Input("ChattingAnnounce._inputAnnounce", "big news");
 			s.Click("ChattingAnnounce.OnClickSend");
 			See(s, "_label: #C2[23DFD4]Announcement from Tester : big news[-]");
 			Assert.Equal(0, Me(s).AnnouncementTicket);
+
+			// 3 gems don't buy another
+			s.Click("ChattingAnnounce.OnClickAnnounceByGem");
+			s.Click("MsgBox.OnMsgBoxYesClicked");
+			See(s, "Not enough gems.");
+			Assert.Equal((3, 0), (Me(s).Gem, Me(s).AnnouncementTicket));
 			NoException(s);
 		}
 	}
@@ -135,6 +144,28 @@ public class SocialTests
 			s.Input("Chatting._inputChannelNum", "3");
 			s.Click("Chatting.OnClickChangeChannelNum");
 			See(s, "_labelChattingChannel: Group 1 3");
+			See(s, "You moved to chat channel Group 1 3.");
+			NoException(s);
+		}
+	}
+
+	[Fact]
+	public void EmoticonPickedGoesInTheInputAndReachesTheOtherMember()
+	{
+		using (GameSession s = Lobby())
+		using (var buddy = new OtherMember(s.Server, 2002, "Buddy"))
+		{
+			buddy.Send(new Cmd_HorseRace_ChangeChatChannel_Req { nChatChannelCategory = GlobalData.Inst._nChatChannelCategory, nChatChannelNo = GlobalData.Inst._nCurChatChannelNo });
+			Assert.Equal(0, buddy.Receive<Cmd_HorseRace_ChangeChatChannel_Ans>().nErrorCode);
+			Open(s, "CHAT");
+			s.Click("Chatting.OnClickShowEmoticonWnd");
+			s.Click("UIButton@emoticon_03.OnClick");
+			See(s, "Label: #03");
+			s.Click("ChattingAll.OnClickSend");
+			// it travels as its sprite's name and shows as its text
+			HorseRace_ChatMsgInfo line = buddy.Receive<Cmd_HorseRace_Chat_Sig>().vecChatMsgInfo[0];
+			Assert.Equal(("Tester", "emoticon_03"), (line.strNickName, line.strChatMsg));
+			See(s, "_label: [FFFFFF]Tester : #03[-]");
 			NoException(s);
 		}
 	}
@@ -175,6 +206,12 @@ public class SocialTests
 			See(s, "Friend request sent.");
 			Assert.Equal("Tester", buddy.Receive<Cmd_HorseRace_Add_Friend_Confirm_Sig>().strSourceNickName);
 			Assert.Equal(1, s.Server.Members[2002].Friends.Single().State);
+
+			// Buddy accepts while my friend tab is open
+			s.Click("MsgBox.OnMsgBoxOKClicked");
+			s.Input("FriendInfo._tabMyFriend", "true");
+			buddy.Send(new Cmd_HorseRace_Add_Friend_Result_Req { llTargetUserNo = GlobalData.Inst.GetMyUserNo(), strTargetNickName = "Tester", nResult = 1 });
+			See(s, "_labelNick: Buddy");
 			NoException(s);
 		}
 	}
@@ -185,6 +222,7 @@ public class SocialTests
 		using (GameSession s = Lobby())
 		using (OtherMember buddy = BecomeFriends(s))
 		{
+			int buddyCarrots = s.Server.Members[2002].Carrot;
 			buddy.Send(new Cmd_HorseRace_Send_Carrot_Req { llTargetUserNo = GlobalData.Inst.GetMyUserNo() });
 			Assert.Equal(0, buddy.Receive<Cmd_HorseRace_Send_Carrot_Ans>().nErrorCode);
 			int carrots = Me(s).Carrot;
@@ -193,11 +231,17 @@ public class SocialTests
 			s.Click("ItemFriend.OnReceive");
 			See(s, "_labelCarrot: " + (carrots + 1));
 
-			// the send button gives way to the day's countdown
+			// the send button gives way to the day's countdown; a send takes no carrot, so the count shown holds
 			s.Click("ItemFriend.OnSend");
 			See(s, "_labelTime: 23h");
-			Assert.Equal(carrots, Me(s).Carrot);
-			Assert.NotEqual(0, s.Server.Members[2002].Friends.Single().RecvCarrotDate);
+			Assert.Equal(carrots + 1, Me(s).Carrot);
+			Assert.Equal(carrots + 1, GlobalData.Inst.GetMyCarrotCount());
+
+			// Buddy, who sent one too and kept its carrots, takes mine
+			buddy.Send(new Cmd_HorseRace_Recv_Carrot_Req { llSendUserNo = GlobalData.Inst.GetMyUserNo() });
+			Cmd_HorseRace_Recv_Carrot_Ans taken = buddy.Receive<Cmd_HorseRace_Recv_Carrot_Ans>();
+			Assert.Equal((0, buddyCarrots + 1), (taken.nErrorCode, taken.nCarrotCount));
+			Assert.Equal(buddyCarrots + 1, s.Server.Members[2002].Carrot);
 			NoException(s);
 		}
 	}
@@ -284,6 +328,7 @@ public class SocialTests
 			s.Input("PopupTypeDirectly._inputNick", "Buddy");
 			s.Click("PopupTypeDirectly.OnClickSearch");
 			Assert.True(s.TickUntil(() => GameSession.Find<PopupTypeDirectly>()._bSearchComplete));
+			See(s, "Player found.");
 			s.Click("PopupTypeDirectly.OnClickOK");
 			s.Input("PopupNewMessage._inputMsg", "hello buddy");
 			s.Click("PopupNewMessage.OnClickSend");
