@@ -152,9 +152,11 @@ public class SocialTests
 	[Fact]
 	public void EmoticonPickedGoesInTheInputAndReachesTheOtherMember()
 	{
+		// Buddy leaves after this game: leaving first, it would have the server tell this game's closing connection
+		OtherMember buddy = null;
 		using (GameSession s = Lobby())
-		using (var buddy = new OtherMember(s.Server, 2002, "Buddy"))
 		{
+			buddy = new OtherMember(s.Server, 2002, "Buddy");
 			buddy.Send(new Cmd_HorseRace_ChangeChatChannel_Req { nChatChannelCategory = GlobalData.Inst._nChatChannelCategory, nChatChannelNo = GlobalData.Inst._nCurChatChannelNo });
 			Assert.Equal(0, buddy.Receive<Cmd_HorseRace_ChangeChatChannel_Ans>().nErrorCode);
 			Open(s, "CHAT");
@@ -168,6 +170,7 @@ public class SocialTests
 			See(s, "_label: [FFFFFF]Tester : #03[-]");
 			NoException(s);
 		}
+		buddy.Dispose();
 	}
 
 	// ---- friends
