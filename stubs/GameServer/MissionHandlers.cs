@@ -365,6 +365,8 @@ namespace GameServer
 			}
 			ans.TargetRewardCard = Card(card);
 			Send(s, ans);
+			// the client shows the reward's gems but reads no count from the answer: the new amounts follow
+			Send(s, new Cmd_HorseRace_GetUserAssetInfo_Ans { llMoney = m.Money, llHorseTicket = m.HorseTicket, nGem = m.Gem, nCarrot = m.Carrot });
 		}
 
 		void Cmd_HorseRace_ChooseUserCombiBonus_Req(Session s, Cmd_HorseRace_ChooseUserCombiBonus_Req req)
