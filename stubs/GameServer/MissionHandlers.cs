@@ -301,7 +301,8 @@ namespace GameServer
 				else
 				{
 					m.Carrot -= req.nCarrotUseCount;
-					m.Gem -= req.nGemUseCount;
+					// the collection tutorial's draw costs the one gem its text names (StepGachaWithGem)
+					m.Gem -= req.bTutorialMode ? Math.Min(req.nGemUseCount, 1) : req.nGemUseCount;
 					ans.llRewardMoney1 = 1000L * (priceCarrot + priceGem * 5);
 					ans.llRewardMoney2 = ans.llRewardMoney1 / 2;
 					ans.nChallengeResult = req.bTutorialMode ? 0 : _rng.Next(3);
