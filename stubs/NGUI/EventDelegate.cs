@@ -7,12 +7,26 @@ using UnityEngine;
 [Serializable]
 public class EventDelegate
 {
-	/// <summary>One argument of the call: the object given to the method.</summary>
+	/// <summary>One argument of the call: the object given to the method, or the value of its field or property that field names.</summary>
 	[Serializable]
 	public class Parameter
 	{
 		public UnityEngine.Object obj;
+		public string field;
 		public Type expectedType = typeof(void);
+
+		/// <summary>Read when the delegate runs: obj's member named by field (a property first), else obj itself.</summary>
+		public object value
+		{
+			get
+			{
+				if (obj == null || string.IsNullOrEmpty(this.field)) return obj;
+				PropertyInfo prop = obj.GetType().GetProperty(this.field);
+				if (prop != null) return prop.GetValue(obj, null);
+				FieldInfo info = obj.GetType().GetField(this.field);
+				return info != null ? info.GetValue(obj) : obj;
+			}
+		}
 	}
 
 	[SerializeField] MonoBehaviour mTarget;
@@ -88,7 +102,7 @@ public class EventDelegate
 		Parameter[] given = parameters;
 		for (int i = 0; i < infos.Length; ++i)
 		{
-			object value = (given != null && i < given.Length && given[i] != null) ? (object)given[i].obj : null;
+			object value = (given != null && i < given.Length && given[i] != null) ? given[i].value : null;
 			if (value is UnityEngine.Object uo && uo == null) value = null;
 			if (value == null && infos[i].ParameterType.IsValueType) value = Activator.CreateInstance(infos[i].ParameterType);
 			args[i] = value;
