@@ -465,10 +465,28 @@ namespace Player
 		//--------------------------------------------------------------------------------------------
 		// horse collection: chapter tabs, the chapter's cards, the gate draw, Club K and combi bonus, the gallery, the tutorial
 
-		/// <summary>The challenge panel of a card (the rookie indicator has a parent per indicator name).</summary>
-		static void ChallengeParts(Collection.Challenge challenge)
+		/// <summary>The challenge panel of a card, inside its challenge content (the rookie indicator has a parent per indicator name).</summary>
+		static void ChallengeParts(Component card)
 		{
+			Collection.Challenge challenge = Build.Object<Collection.Challenge>("_Challenge", Build.Get<GameObject>(card, "_goChallenge"));
+			Build.Set(card, "_Challenge", challenge);
 			Objects(challenge, "objRookieIndicatorParents", 2);
+		}
+
+		/// <summary>
+		/// A sub-tab of a group, set into the owner's field: its change calls the owner's method with the toggle (or the
+		/// toggle's member that valueField names) and the content it opens, as the inspector wires it.
+		/// </summary>
+		static void SubTab(MonoBehaviour owner, string field, string method, string valueField, int group, bool on, GameObject content)
+		{
+			UIToggle toggle = Part<UIToggle>(owner, field);
+			toggle.group = group;
+			toggle.value = on;
+			var call = new EventDelegate(owner, method);
+			call.parameters[0].obj = toggle;
+			call.parameters[0].field = valueField;
+			call.parameters[1].obj = content;
+			toggle.onChange.Add(call);
 		}
 
 		public static void RegisterCollection()
@@ -477,9 +495,9 @@ namespace Player
 			Engine.RegisterPrefab("Prefabs/Collection/BasicCardControl", () =>
 			{
 				Collection.BasicCardControl row = Build.Object<Collection.BasicCardControl>("BasicCardControl");
-				ChallengeParts(Part<Collection.Challenge>(row, "_Challenge"));
 				foreach (string content in new[] { "_goChallenge", "_goBeforeReward", "_goAfterReward" })
 					Build.Set(row, content, Inactive(Build.Object(content, row.gameObject)));
+				ChallengeParts(row);
 				return row.gameObject;
 			});
 
@@ -533,9 +551,9 @@ namespace Player
 				// the tab contents (only the selected one is shown)
 				Collection.Chapter chapter = Receiving<Collection.Chapter>("Chapter", ui);
 				Collection.UltimateCardControl ultimate = Part<Collection.UltimateCardControl>(chapter, "_UltimateCardControl");
-				ChallengeParts(Part<Collection.Challenge>(ultimate, "_Challenge"));
 				foreach (string content in new[] { "_goDescription", "_goChallenge", "_goBeforeReward", "_goAfterReward" })
 					Build.Set(ultimate, content, Inactive(Build.Object(content, ultimate.gameObject)));
+				ChallengeParts(ultimate);
 				Collection.BasicCardControlView rows = Part<Collection.BasicCardControlView>(chapter, "_BasicCardControlView");
 				Build.Set(rows, "_goBasicCardControl", Asset("Prefabs/Collection/BasicCardControl"));
 				chapter.gameObject.SetActive(false);
@@ -553,10 +571,18 @@ namespace Player
 				ClubKParts(clubK);
 				Build.Set(clubKTab, "_ClubK", clubK);
 				Collection.CombiBonus combi = Part<Collection.CombiBonus>(clubKTab, "_CombiBonus");
-				// its two items hold their cards' sprites deeper than the blank fields reach
-				Part<Collection.CombiBonusItem>(combi, "_CombiBonusItem_1");
-				Part<Collection.CombiBonusItem>(combi, "_CombiBonusItem_2");
+				// its two items (bonus 1 and 2) hold their cards' sprites and the select button's label deeper than the blank fields reach
+				for (int index = 1; index <= 2; index++)
+				{
+					Collection.CombiBonusItem item = Part<Collection.CombiBonusItem>(combi, "_CombiBonusItem_" + index);
+					Build.Set(item, "_nIndex", index);
+					Collection.Bonus bonus = Part<Collection.Bonus>(item, "_Bonus");
+					Build.Set(bonus, "_BtnSelectText", LocalizedLabel(bonus.gameObject, "_BtnSelectText", "Collection_Common_Select").gameObject.AddComponent<UILabelColor>());
+				}
 				combi.gameObject.SetActive(false);
+				// the Club K and combi bonus sub-tabs
+				SubTab(clubKTab, "_ToggleClubK", "OnTabChanged", "value", 10, true, clubK.gameObject);
+				SubTab(clubKTab, "_ToggleCombiBonsus", "OnTabChanged", "value", 10, false, combi.gameObject);
 				clubKTab.gameObject.SetActive(false);
 				Build.Set(scene, "_goClubK", clubKTab.gameObject);
 
@@ -570,6 +596,10 @@ namespace Player
 				Build.Set(hidden, "_UltimateGallery", gallery);
 				Build.Set(hidden, "_UltimateGalleryBigCard", bigCard);
 				Parts<Collection.HiddenGalleryCard>(hidden, "_arrHiddenGalleryCard", 5);
+				// the ultimate and hidden gallery tabs; the hidden one opens from Club K9
+				hidden.gameObject.SetActive(false);
+				SubTab(gallery, "_UIToggleUltimate", "OnGalleryTabChanged", null, 11, true, ultimates.gameObject);
+				SubTab(gallery, "_UIToggleHidden", "OnGalleryTabChanged", null, 11, false, hidden.gameObject);
 				gallery.gameObject.SetActive(false);
 				Build.Set(scene, "_UltimateGallery", gallery);
 
