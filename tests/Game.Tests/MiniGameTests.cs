@@ -167,6 +167,8 @@ public class MiniGameTests
 			}
 			Assert.Equal((horse, 1, horse), (Me(s).Cards[0].HorseNo, Me(s).Cards[0].StarCount, Me(s).Cards[0].RewardFlag));
 			Assert.True(MonoSingleton<CollectionScene>.Inst.IsCollectionItemOpenReward(horse));
+			// the reward state shows no challenge panel
+			Assert.Null(card.GetComponentInChildren<Collection.Challenge>());
 
 			// the card's reward: 2 gems, then the card shows as opened
 			int gems = Me(s).Gem;
@@ -174,6 +176,10 @@ public class MiniGameTests
 			Assert.True(s.TickUntil(() => GameSession.Find<Collection.TamingSuccessPopup>() != null));
 			Assert.Equal((gems + 2, 0), (Me(s).Gem, Me(s).Cards[0].RewardFlag));
 			Assert.True(MonoSingleton<CollectionScene>.Inst.IsCollectionItemOpen(horse));
+			// the lobby shows the gems the server holds
+			s.Click("CollectionScene.OnReceiveEscape");
+			Loaded(s, SCENE.LobbyScene);
+			Assert.True(s.TickUntil(() => s.Screen().Contains("_labelGem: " + (gems + 2)), 5), s.Screen());
 			NoException(s);
 		}
 	}
