@@ -141,10 +141,10 @@ public class CollectionTests
 		{
 			s.EnterLobby();
 			OpenCollection(s);
-			// the tutorial's carrots and gems; after the greeting its text names the price
-			Assert.True(s.TickUntil(() => Me(s).Gem == settings.StartGem + 5 && s.Screen().Contains("Welcome to the horse collection!"), 10), s.Screen());
+			// the tutorial's carrots and gems; after the greeting the step whose text names the price of 1 gem
+			Assert.True(s.TickUntil(() => Me(s).Gem == settings.StartGem + 5 && s.Screen().Contains(Global.Inst.GetLocalizationTutorial("Collection_StepIntro_Welcome")), 10), s.Screen());
 			s.Click("UIEventTrigger.OnClick");
-			Assert.True(s.TickUntil(() => s.Screen().Contains("Open it with 1 gem."), 10), s.Screen());
+			Assert.True(s.TickUntil(() => MonoSingleton<Collection.TutorialCollection>.Inst.m_CurStep is Collection.StepGachaWithGem, 10), s.Screen());
 			s.Click("Challenge.OnGemBtnClicked");
 			Collection.Gate gate = null;
 			Assert.True(s.TickUntil(() => (gate = GameSession.Find<Collection.Gate>()) != null));
