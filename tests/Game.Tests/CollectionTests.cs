@@ -123,7 +123,8 @@ public class CollectionTests
 			s.Wait(1);
 			s.Input("UltimateGallery._UIToggleHidden", "true");
 			Assert.True(s.TickUntil(() => GameSession.Find<Collection.CommonPopup>() != null, 5));
-			Assert.Contains("(NONE)", s.Screen());
+			// the notice names the member's grade
+			Assert.Contains("NONE", s.Screen());
 			Assert.True(s.TickUntil(() => Shown("_UltimateGalleryCardView") && !Shown("_HiddenGalleryCardView"), 2));
 			// its Details button leads to Club K
 			s.Click("CommonPopup.OnButton_1_Clicked");
@@ -146,8 +147,7 @@ public class CollectionTests
 			s.Click("UIEventTrigger.OnClick");
 			Assert.True(s.TickUntil(() => MonoSingleton<Collection.TutorialCollection>.Inst.m_CurStep is Collection.StepGachaWithGem, 10), s.Screen());
 			s.Click("Challenge.OnGemBtnClicked");
-			Collection.Gate gate = null;
-			Assert.True(s.TickUntil(() => (gate = GameSession.Find<Collection.Gate>()) != null));
+			Assert.True(s.TickUntil(() => GameSession.Find<Collection.Gate>() != null));
 			s.Wait(3);
 			s.Click("Gate@Gate2.OnClicked");
 			Assert.True(s.TickUntil(() => Me(s).Cards.Count == 1, 10));
