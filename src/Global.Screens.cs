@@ -865,8 +865,9 @@ public partial class Global
 	}
 
 	/// <summary>
-	/// A level reward paid (error 0; 1 means it was paid before): the reward is added to the
-	/// player's goods.
+	/// A level reward paid (error 0; 1 means it was paid before): a reward in G is added to the
+	/// player's G. The level-up event page adds tickets, gems and carrots itself
+	/// (LevelUpEventPopup.Cmd_HorseRace_LevelRewardEvent_Reward_Ans).
 	/// </summary>
 	public void LevelRewardEventReward(Cmd_HorseRace_LevelRewardEvent_Reward_Ans ans)
 	{
@@ -878,17 +879,8 @@ public partial class Global
 		GlobalData globalData = Singleton<GlobalData>.Inst;
 		switch ((ENUM_REWARD_TYPE)ans.nRewardType)
 		{
-		case ENUM_REWARD_TYPE.REWARD_TYPE_TICKET:
-			globalData.SetHorseTicket(globalData.GetMyTicketCount() + ans.nRewardValue);
-			break;
 		case ENUM_REWARD_TYPE.REWARD_TYPE_MONEY:
 			globalData.SetGCoin(globalData.GetMyGCoinCount() + ans.nRewardValue);
-			break;
-		case ENUM_REWARD_TYPE.REWARD_TYPE_GEM:
-			globalData.SetGemCount(globalData.GetMyGemCount() + ans.nRewardValue);
-			break;
-		case ENUM_REWARD_TYPE.REWARD_TYPE_CARROT:
-			globalData.SetCarrotCount(globalData.GetMyCarrotCount() + ans.nRewardValue);
 			break;
 		}
 	}

@@ -275,10 +275,25 @@ namespace GameServer
 		//------------------------------------------------------------------
 		// other masters
 
+		/// <summary>The event scene's banners by type (ENUM_BANNER_TYPE, the event page they open: 2 attendance, 3 connection time, 4 invitation, 6 level-up) and image file.</summary>
+		static readonly short[] BannerTypes = { 2, 3, 4, 6 };
+		static readonly string[] BannerFiles = { "attendance.png", "timeonline.png", "invite.png", "levelup.png" };
+
+		/// <summary>The file URL of the folder of the event images (banners, image popups): blank placeholders on this machine.</summary>
+		public static readonly string ImageFolderUrl = new Uri(System.IO.Path.Combine(AppContext.BaseDirectory, "Banners")).AbsoluteUri + "/";
+
+		/// <summary>
+		/// The event scene's banners (placement 8) in each of the six languages the client knows (its language code, the
+		/// text tables' columns). Their images are blank placeholders in the server's Banners folder on this machine,
+		/// which the client reads by file URL.
+		/// </summary>
 		public static Cmd_HorseRace_Master_Banner_Sig BannerMaster()
 		{
-			// No banner images are served, so the map is empty.
-			return new Cmd_HorseRace_Master_Banner_Sig { nVersion = Version, strDownloadURL = "" };
+			var sig = new Cmd_HorseRace_Master_Banner_Sig { nVersion = Version, strDownloadURL = ImageFolderUrl };
+			for (short lang = 0; lang < 6; lang++)
+				for (int i = 0; i < BannerTypes.Length; i++)
+					sig.mapBannerInfo.Add("event" + BannerTypes[i] + "_" + lang, new HorseRace_BannerInfo { strFileName = BannerFiles[i], strTargetURL = "", nVersion = 1, vecWhere = { 8 }, nType = BannerTypes[i], nLanguageCode = lang });
+			return sig;
 		}
 
 		/// <summary>The level-up event's 8 rewards (the event page shows 8, in the order of its item pictures: carrot, ticket, gem, carrot, ticket, gem, gem, gem).</summary>

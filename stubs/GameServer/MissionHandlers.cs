@@ -494,14 +494,30 @@ namespace GameServer
 				if (day % 7 == 6 && m.ClubK >= 4)
 					GiftByMail(m, Masters.AttendanceClubKType, Masters.AttendanceClubKCounts[day / 7], "Attendance_ClubK_" + (day / 7 + 1));
 				if (day == 27) GiftByMail(m, Masters.AttendanceClubKType, Masters.AttendanceClubKCounts[4], "Attendance_Bonus");
-				var table = new Cmd_HorseRace_Attendance_Reward_Table_Sig { bWhenLogin = true };
-				for (int i = 0; i < 28; i++)
-					table.vecDailyReward.Add(new HorseRace_DailyRewardInfo { nRewardType = Masters.AttendanceTypes[i % 7], nCount = Masters.AttendanceCounts[i % 7] });
-				foreach (int count in Masters.AttendanceClubKCounts)
-					table.vecClubKReward.Add(new HorseRace_DailyRewardInfo { nRewardType = Masters.AttendanceClubKType, nCount = count });
-				Send(s, table);
 			}
+			// the calendar (the lobby's popup and the event page) is drawn from the table
+			var table = new Cmd_HorseRace_Attendance_Reward_Table_Sig { bWhenLogin = true };
+			for (int i = 0; i < 28; i++)
+				table.vecDailyReward.Add(new HorseRace_DailyRewardInfo { nRewardType = Masters.AttendanceTypes[i % 7], nCount = Masters.AttendanceCounts[i % 7] });
+			foreach (int count in Masters.AttendanceClubKCounts)
+				table.vecClubKReward.Add(new HorseRace_DailyRewardInfo { nRewardType = Masters.AttendanceClubKType, nCount = count });
+			Send(s, table);
 			Send(s, new Cmd_HorseRace_Attendance_Ans { nErrorCode = 0, bStamp = stamp, nClientValue = req.nClientValue, nAttendanceCount = (m.AttendanceCount - 1) % 28 + 1 });
+		}
+
+		/// <summary>
+		/// Once a login, when the lobby has loaded (its package popup request), a member past the main tutorial gets the
+		/// attendance answer with its table (the day's first login stamps the day) and the connection-time and
+		/// invitation events' popups. A member in the tutorial asks for the attendance when it ends.
+		/// </summary>
+		void PushLoginEvents(Session s)
+		{
+			if (s.LoginEventsPushed || s.Member.OptionInfo % 1000000000000000000 / 100000000000000000 != 1) return;
+			s.LoginEventsPushed = true;
+			Cmd_HorseRace_Attendance_Req(s, new Cmd_HorseRace_Attendance_Req());
+			HorseRace_SeasonInfo season = Masters.Season(DateTime.Now);
+			Send(s, new Cmd_HorseRace_ConnectionTimeReward_EventPopup_Sig { tmBeginDate = new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds(), tmEndDate = new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeSeconds() - 1 });
+			Send(s, new Cmd_HorseRace_FriendInvitationReward_EventPopup_Sig { tmBeginDate = season.llStartDate, tmEndDate = season.llEndDate });
 		}
 
 		void ConnectionDayCheck(Member m)
@@ -553,6 +569,8 @@ namespace GameServer
 				Grant(m, Masters.ConnectionTypes[i], Masters.ConnectionValues[i]);
 				ans.nReceivedRewardType = Masters.ConnectionTypes[i];
 				ans.nReceivedRewardValue = Masters.ConnectionValues[i];
+				// the answer names the reward only: the new amounts follow as the client reads them
+				Send(s, new Cmd_HorseRace_GetUserAssetInfo_Ans { llMoney = m.Money, llHorseTicket = m.HorseTicket, nGem = m.Gem, nCarrot = m.Carrot });
 			}
 			Send(s, ans);
 		}
@@ -624,10 +642,13 @@ namespace GameServer
 			Send(s, ans);
 		}
 
+		/// <summary>The image popups of the running events (ImageURLEventPopup, title "ImageURLEventType" + id): 1 the win-sharing event, this season; no link.</summary>
 		void Cmd_HorseRace_PopupInfo_Req(Session s, Cmd_HorseRace_PopupInfo_Req req)
 		{
-			// no image popups: the server has no images to hand out
-			Send(s, new Cmd_HorseRace_PopupInfo_Ans());
+			HorseRace_SeasonInfo season = Masters.Season(DateTime.Now);
+			var ans = new Cmd_HorseRace_PopupInfo_Ans();
+			ans.vecPopupInfo.Add(new HorseRace_PopupInfo { nPopupId = 1, nPopupType = 1, nPopupOrder = 1, tStartTm = season.llStartDate, tEndTm = season.llEndDate, bIsShow = true, strImageUrl = Masters.ImageFolderUrl + "share.png", strLinkUrl = "" });
+			Send(s, ans);
 		}
 
 		/// <summary>The coupons in the settings, once per member; 1 = unknown coupon, 2 = already used.</summary>

@@ -7,7 +7,7 @@ namespace GameServer
 {
 	/// <summary>
 	/// dotnet run --project stubs/GameServer -- [--port N] [--lobby-port N] [--host 127.0.0.1]
-	/// [--state FILE] [--seed N] [--betting S] [--race S] [--result S] [--jackpot N] [--log]
+	/// [--state FILE] [--seed N] [--betting S] [--race S] [--result S] [--jackpot N] [--days N] [--log]
 	/// --port is the CDS port the client is pointed at (its lobby port follows from the channel list).
 	/// </summary>
 	static class Program
@@ -30,6 +30,7 @@ namespace GameServer
 					case "--race": settings.RaceSeconds = double.Parse(v, CultureInfo.InvariantCulture); i++; break;
 					case "--result": settings.ResultSeconds = double.Parse(v, CultureInfo.InvariantCulture); i++; break;
 					case "--jackpot": settings.JackpotNumbers = int.Parse(v); i++; break;
+					case "--days": settings.DaysAhead = int.Parse(v); i++; break;
 					case "--log": settings.Log = true; break;
 					default:
 						Console.Error.WriteLine("unknown argument: " + a);

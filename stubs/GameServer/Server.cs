@@ -140,9 +140,10 @@ namespace GameServer
 			return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		}
 
-		static string Today()
+		/// <summary>The server's day (the daily stamps, missions and refills), Settings.DaysAhead after the machine's.</summary>
+		string Today()
 		{
-			return DateTime.Now.ToString("yyyy-MM-dd");
+			return DateTime.Now.AddDays(Settings.DaysAhead).ToString("yyyy-MM-dd");
 		}
 
 		void Save()
@@ -167,6 +168,8 @@ namespace GameServer
 			public int ChatCategory;
 			public int ChatChannel;
 			public long LoginTime;
+			/// <summary>The events of a login (attendance, event popups) are pushed once the lobby has loaded (Server.PushLoginEvents).</summary>
+			public bool LoginEventsPushed;
 			readonly BlockingCollection<byte[]> _out = new BlockingCollection<byte[]>();
 			volatile bool _closed;
 

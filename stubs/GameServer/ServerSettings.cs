@@ -30,6 +30,12 @@ namespace GameServer
 		/// <summary>Time before the end of betting at which the time alarm goes out.</summary>
 		public double AlarmSecondsBeforeBettingEnd = 10;
 
+		/// <summary>
+		/// Days the server's calendar runs ahead of the machine's: its day (attendance, daily missions, refills) is that
+		/// many days later. 1 makes the next start a later day, whose first login stamps the attendance again.
+		/// </summary>
+		public int DaysAhead = 0;
+
 		/// <summary>Seed of the server's random numbers (races, draws, codes).</summary>
 		public int Seed = 12345;
 

@@ -190,6 +190,7 @@ namespace GameServer
 				if (it.Category == 7 && !s.Member.BoughtPackages.Contains(it.Id) && (offer == null || it.Order < offer.Order)) offer = it;
 			ans.vecPopupInfo.Add(new HorseRace_PackagePopupInfo { nPopupId = offer == null ? 0 : offer.Order + 1 });
 			Send(s, ans);
+			PushLoginEvents(s);
 		}
 
 		//------------------------------------------------------------------
