@@ -22,7 +22,7 @@ public class LobbyTests
 		finally { Directory.Delete(data, true); }
 	}
 
-	/// <summary>The popups a lobby opens by itself on a new day (the rookie missions, the attendance) closed as the user does.</summary>
+	/// <summary>The popups a lobby opens by itself on a new day (the rookie missions, the attendance, the events of a login) closed as the user does.</summary>
 	static void CloseLobbyPopups(GameSession game)
 	{
 		game.Wait(2);
@@ -34,6 +34,8 @@ public class LobbyTests
 		}
 		if (GameSession.Find<RookieZonePopup>() != null) { game.Click("RookieZonePopup.OnClickClose"); game.Wait(1); }
 		if (GameSession.Find<PopupAttendEventCtrl>() != null) { game.Click("PopupAttendEventCtrl.OnClickClose"); game.Wait(1); }
+		while (GameSession.Find<PopupEvent>() != null) { game.Click("PopupEvent.OnClickClose"); game.Wait(1); }
+		if (GameSession.Find<ImageURLEventPopup>() != null) { game.Click("ImageURLEventPopup.OnClickClose"); game.Wait(1); }
 	}
 
 	/// <summary>The settings window opened from the lobby (its tabs start the frame after).</summary>
