@@ -139,6 +139,8 @@ namespace GameServer
 			s.LoggedIn = true;
 			s.InRace = false;
 			s.LoginTime = Now();
+			// a member's first login is its tutorial's: the client asks for the attendance when the tutorial ends
+			s.LoginEventsPushed = m.LastLoginTime == 0;
 			s.CRCCode = ((long)_rng.Next(1, int.MaxValue) << 16) ^ _rng.Next();
 			m.LastLoginTime = Now();
 			EnsureMissions(m);

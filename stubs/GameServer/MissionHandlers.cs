@@ -506,9 +506,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Once a login, when the lobby has loaded (its package popup request), a member past the main tutorial gets the
-		/// attendance answer with its table (the day's first login stamps the day) and the connection-time and
-		/// invitation events' popups. A member in the tutorial asks for the attendance when it ends.
+		/// Once a login after the member's first, when the lobby has loaded (its package popup request), a member past the
+		/// main tutorial gets the attendance answer with its table (the day's first login stamps the day) and the
+		/// connection-time and invitation events' popups. A member in the tutorial asks for the attendance when it ends.
 		/// </summary>
 		void PushLoginEvents(Session s)
 		{

@@ -33,6 +33,23 @@ public class EventTests
 		finally { Directory.Delete(data, true); }
 	}
 
+	/// <summary>
+	/// A member past the main tutorial that has logged in before (a member's first login is its tutorial's, without the
+	/// events of a login): a first start on a new data folder, then the game started again on it, up to its lobby.
+	/// </summary>
+	static void Returning(Action<GameSession> run)
+	{
+		WithData(data =>
+		{
+			using (GameSession first = GameSession.Restart(data, PastTutorial())) first.EnterLobby();
+			using (GameSession s = GameSession.Restart(data, PastTutorial()))
+			{
+				Assert.True(s.TickUntil(GameSession.LobbyRuns), s.Log.ToString());
+				run(s);
+			}
+		});
+	}
+
 	/// <summary>Ticks until a T shows; the package offer, which a lobby shows ahead of the popups of a login, is closed as the user does.</summary>
 	static T Shown<T>(GameSession s) where T : Component
 	{
@@ -75,9 +92,10 @@ public class EventTests
 	{
 		WithData(data =>
 		{
+			using (GameSession s = GameSession.Restart(data, PastTutorial())) s.EnterLobby();
+			// the next login stamps the day
 			using (GameSession s = GameSession.Restart(data, PastTutorial()))
 			{
-				s.EnterLobby();
 				Shown<PopupAttendEventCtrl>(s);
 				Assert.Equal(1, Me(s).AttendanceCount);
 			}
@@ -135,9 +153,8 @@ public class EventTests
 	[Fact]
 	public void AnOnlineTimeRewardShowsInTheLobbyCount()
 	{
-		using (GameSession s = GameSession.Start(PastTutorial()))
+		Returning(s =>
 		{
-			s.EnterLobby();
 			// half an hour played today: its reward is 5 carrots; the login's popup leads to the page
 			Me(s).ConnectionDay = DateTime.Now.ToString("yyyy-MM-dd");
 			Me(s).ConnectionSecondsToday = 1800;
@@ -154,15 +171,14 @@ public class EventTests
 			s.Click("EventScene.OnReceiveEscape");
 			Loaded(s, SCENE.LobbyScene);
 			Assert.Equal((carrots + 5).ToString(), LobbyLabel("_labelCarrot"));
-		}
+		});
 	}
 
 	[Fact]
 	public void ALoginShowsTheEventPopupsOnce()
 	{
-		using (GameSession s = GameSession.Start(PastTutorial()))
+		Returning(s =>
 		{
-			s.EnterLobby();
 			// after the day's calendar: the connection-time and invitation events, then the image popup of the win-sharing event
 			Shown<PopupAttendEventCtrl>(s);
 			s.Click("PopupAttendEventCtrl.OnClickClose");
@@ -183,6 +199,6 @@ public class EventTests
 			s.Wait(3);
 			Assert.Null(GameSession.Find<PopupEvent>());
 			Assert.Null(GameSession.Find<ImageURLEventPopup>());
-		}
+		});
 	}
 }

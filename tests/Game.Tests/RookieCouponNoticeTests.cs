@@ -150,14 +150,9 @@ public class RookieCouponNoticeTests
 	{
 		using (GameSession s = Lobby())
 		{
-			// the package offer comes up first in a new member's lobby, then the day's calendar and the events of a login
+			// the package offer comes up first in a new member's lobby
 			Assert.True(s.TickUntil(() => GameSession.Find<PopupPackagePopup>() != null));
 			s.Click("PopupPackagePopup.OnClose");
-			foreach (string close in new[] { "PopupAttendEventCtrl.OnClickClose", "PopupEvent.OnClickClose", "PopupEvent.OnClickClose", "ImageURLEventPopup.OnClickClose" })
-			{
-				s.Wait(1);
-				s.Click(close);
-			}
 			s.Click("UIButton@NoticeButton.OnClick");
 			See(s, "Title: Welcome to the race course");
 			See(s, "Title: A coupon for new members");
