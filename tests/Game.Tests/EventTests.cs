@@ -9,7 +9,7 @@ using Xunit;
 [Collection("Game")]
 public class EventTests
 {
-	/// <summary>Settings of a member past the main tutorial (so that a login's events come at once).</summary>
+	/// <summary>Settings of a member past the main tutorial (each login after its first brings the events of a login).</summary>
 	static ServerSettings PastTutorial(int daysAhead = 0)
 	{
 		ServerSettings settings = GameSession.FastServer();
