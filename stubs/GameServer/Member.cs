@@ -79,7 +79,6 @@ namespace GameServer
 		public long TutorialStatusFlag;
 		public List<int> SnsRewarded = new List<int>();
 		public int FriendInvitationCount;
-		public bool FriendInvitationRewarded;
 		public string AllinDay = "";
 		public int AllinCountToday;
 		public long AutoRechargeTime;

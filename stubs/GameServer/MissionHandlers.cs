@@ -587,22 +587,21 @@ namespace GameServer
 			Send(s, ans);
 		}
 
-		/// <summary>The invitation event runs through this month; 5 invitations earn 10 gems once.</summary>
+		/// <summary>The invitation event runs through this month; 10, 20, 30 and 40 invitations (the client's gauge) each earn 10 gems.</summary>
 		void Cmd_HorseRace_FriendInvitationEventInfo_Req(Session s, Cmd_HorseRace_FriendInvitationEventInfo_Req req)
 		{
 			HorseRace_SeasonInfo season = Masters.Season(DateTime.Now);
 			Send(s, new Cmd_HorseRace_FriendInvitationEventInfo_Ans { tmBeginDate = season.llStartDate, tmEndDate = season.llEndDate, nFriendInvitationCount = s.Member.FriendInvitationCount });
 		}
 
-		/// <summary>Counts one invitation (sent through the platform); the fifth earns the reward.</summary>
+		/// <summary>Counts one invitation (sent through the platform); each gift of the gauge reached earns the reward.</summary>
 		void Cmd_HorseRace_FriendInvitationEvent_Req(Session s, Cmd_HorseRace_FriendInvitationEvent_Req req)
 		{
 			Member m = s.Member;
 			m.FriendInvitationCount++;
-			bool reward = m.FriendInvitationCount >= 5 && !m.FriendInvitationRewarded;
+			bool reward = m.FriendInvitationCount % 10 == 0 && m.FriendInvitationCount <= 40;
 			if (reward)
 			{
-				m.FriendInvitationRewarded = true;
 				GiftByMail(m, Masters.RewardGem, 10, "FriendInvitationReward");
 			}
 			Send(s, new Cmd_HorseRace_FriendInvitationEvent_Ans { nErrorCode = 0, nFriendInvitationCount = m.FriendInvitationCount, bRewardOK = reward });

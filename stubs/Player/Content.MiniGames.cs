@@ -618,6 +618,7 @@ namespace Player
 			Engine.RegisterPrefab("Prefabs/Event/BannerItemING", () => Build.Object<BannerItemING>("BannerItemING").gameObject);
 			Engine.RegisterPrefab("Prefabs/Event/BannerItemConstant", () => Build.Object<BannerItemConstant>("BannerItemConstant").gameObject);
 			Engine.RegisterPrefab("Prefabs/Event/InviteFriendItem", () => Build.Object<InviteFriendItemBehavior>("InviteFriendItem").gameObject);
+			Engine.RegisterPrefab("Prefabs/Event/InviteFriendSection", () => Build.Object<InviteFriendSectionBehavior>("InviteFriendSection").gameObject);
 
 			// the attendance calendar opened at the first lobby entry of a day (outside the event scene: no page list)
 			Engine.RegisterPrefab("Prefabs/Popups/PopupAttendEventCtrl", () =>
@@ -660,7 +661,10 @@ namespace Player
 				Build.Set(invite, "_EventListView", pages);
 				FriendListView friends = Part<FriendListView>(invite, "_FriendListView");
 				Build.Set(friends, "_InviteFriendEventPopup", invite);
-				Part<DerbyInfiniteListPopulator>(friends, "_DerbyInfiniteListPopulator").itemPrefab = Asset("Prefabs/Event/InviteFriendItem");
+				DerbyInfiniteListPopulator friendList = Part<DerbyInfiniteListPopulator>(friends, "_DerbyInfiniteListPopulator");
+				friendList.itemPrefab = Asset("Prefabs/Event/InviteFriendItem");
+				// the row after the loaded contacts while the address book holds more: its button loads the next ones
+				friendList.sectionPrefab = Asset("Prefabs/Event/InviteFriendSection");
 				Build.Set(scene, "_InviteFriendEventPopup", invite);
 
 				LevelUpEventPopup levelUp = Receiving<LevelUpEventPopup>("LevelUpEventPopup", events);
