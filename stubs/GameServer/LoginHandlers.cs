@@ -140,6 +140,8 @@ namespace GameServer
 			s.InRace = false;
 			s.LoginTime = Now();
 			s.CRCCode = ((long)_rng.Next(1, int.MaxValue) << 16) ^ _rng.Next();
+			// the day's first login offers the share rewards again (extra info bits 0 and 1), as the client clears them then
+			if (DateTimeOffset.FromUnixTimeSeconds(m.LastLoginTime).LocalDateTime.ToString("yyyy-MM-dd") != Today()) m.ExtraInfo &= ~3L;
 			m.LastLoginTime = Now();
 			EnsureMissions(m);
 			Progress(m, Masters.ClearLogin, 1);

@@ -596,8 +596,8 @@ namespace GameServer
 			return hour == 30 ? 30 * 60L : hour * 3600L;
 		}
 
-		/// <summary>Rewards a member can get once for sharing on a social network (SNS type → ticket count).</summary>
-		public const int SnsRewardTickets = 10;
+		/// <summary>What a share on a social network earns, as SNSEvent offers it: the day's first share gems, the second tickets.</summary>
+		public const int SnsRewardGems = 10, SnsRewardTickets = 20;
 
 		/// <summary>Announcement ticket price in gems: the price the client shows; all-in and auto recharge amounts.</summary>
 		public const int AnnouncementTicketGem = (int)eAnnounceTicketInfo.E_ANNOUNCE_BUY_TICKET_REQUIRE_GEM;

@@ -77,7 +77,6 @@ namespace GameServer
 		public List<int> TutorialsRewarded = new List<int>();
 		/// <summary>Tutorial status bits (llTutorialStatusFlag): 0x02 the collection tutorial's carrots and gems given, 0x04 its gold.</summary>
 		public long TutorialStatusFlag;
-		public List<int> SnsRewarded = new List<int>();
 		public int FriendInvitationCount;
 		public string AllinDay = "";
 		public int AllinCountToday;

@@ -607,20 +607,28 @@ namespace GameServer
 			Send(s, new Cmd_HorseRace_FriendInvitationEvent_Ans { nErrorCode = 0, nFriendInvitationCount = m.FriendInvitationCount, bRewardOK = reward });
 		}
 
-		/// <summary>A share on a social network earns tickets once per network; the reward the client names is not taken on trust.</summary>
+		/// <summary>
+		/// A share on a social network earns the reward the client offers by the member's extra info (SNSEvent.SetRewardItem):
+		/// gems while bit 0 is clear, then tickets while bit 1 is clear; the bit is set as the client sets it. A reward
+		/// named that is not the one on offer (already taken) earns nothing, and the amount is the server's own. The new
+		/// amounts follow, as after a coupon.
+		/// </summary>
 		void Cmd_HorseRace_SNSEventReward_Req(Session s, Cmd_HorseRace_SNSEventReward_Req req)
 		{
 			Member m = s.Member;
-			var ans = new Cmd_HorseRace_SNSEventReward_Ans { nRewardType = Masters.RewardTicket };
-			if (!m.SnsRewarded.Contains(req.nSNSType))
+			var ans = new Cmd_HorseRace_SNSEventReward_Ans();
+			int bit = (m.ExtraInfo & 1) == 0 ? 0 : (m.ExtraInfo & 2) == 0 ? 1 : -1;
+			if (bit >= 0 && req.nRewardType == (bit == 0 ? Masters.RewardGem : Masters.RewardTicket))
 			{
-				m.SnsRewarded.Add(req.nSNSType);
-				m.HorseTicket += Masters.SnsRewardTickets;
-				ans.nRewardValue = Masters.SnsRewardTickets;
+				m.ExtraInfo |= 1L << bit;
+				ans.nRewardType = req.nRewardType;
+				ans.nRewardValue = bit == 0 ? Masters.SnsRewardGems : Masters.SnsRewardTickets;
+				Grant(m, ans.nRewardType, ans.nRewardValue);
 			}
 			ans.llTotalHorseTicket = m.HorseTicket;
 			ans.llTotalMoney = m.Money;
 			Send(s, ans);
+			Send(s, new Cmd_HorseRace_GetUserAssetInfo_Ans { llMoney = m.Money, llHorseTicket = m.HorseTicket, nGem = m.Gem, nCarrot = m.Carrot });
 		}
 
 		void Cmd_HorseRace_PopupInfo_Req(Session s, Cmd_HorseRace_PopupInfo_Req req)

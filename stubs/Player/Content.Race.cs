@@ -276,6 +276,16 @@ namespace Player
 			BuildRaceEndUI(camera);
 			// the jackpot window: the win of my channel, shown after the result (Global.ShowJackpotInfo)
 			Build.Object<RaceMyJackpotInfoItem>("JackpotWin", camera).gameObject.SetActive(false);
+			// the share button of a won race (Global.ShowSNSEventResult): its text by the result's type (win, jackpot), the
+			// reward it offers (gems or tickets), and the Facebook and Twitter buttons (SNSEvent.FaceBookEvent, TwitterEvent)
+			SNSEvent share = Build.Object<SNSEvent>("SNSEvent", camera);
+			Build.Set(share, "objResultType", Build.Objects(share.gameObject, "ResultType", 2));
+			GameObject gems = Build.Object("RewardGem", share.gameObject), tickets = Build.Object("RewardTicket", share.gameObject);
+			Build.Label(gems, "Gems", "x10");
+			Build.Label(tickets, "Tickets", "x20");
+			Build.Set(share, "objRewardGem", gems);
+			Build.Set(share, "objRewardTicket", tickets);
+			share.gameObject.SetActive(false);
 
 			// the race buttons: betting, race info, my bets, booking (with its label)
 			LobbyRaceInfo raceInfo = Build.Object<LobbyRaceInfo>("LobbyRaceInfo", camera);

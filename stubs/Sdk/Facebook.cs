@@ -1,4 +1,5 @@
-// Part of the stand-in for the Facebook Unity SDK (FB, FBResult, Facebook.HttpMethod, Facebook.MiniJSON.Json). Nothing leaves the machine.
+// Part of the stand-in for the Facebook Unity SDK (FB, FBResult, Facebook.HttpMethod, Facebook.MiniJSON.Json). Nothing leaves the machine:
+// a login is a local one, the Graph API knows nothing about its user, a feed post goes nowhere and answers its id.
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -95,8 +96,9 @@ public class FBResult
 }
 
 /// <summary>
-/// Facebook is not reachable from here: the SDK initialises, but nobody can log in, so login,
-/// Graph API calls and feed posts all answer an error at once.
+/// Facebook is not reachable from here: the SDK initialises and logs in a local user at once; a Graph
+/// API call answers an empty object (nothing is known of the user), a feed post is kept nowhere
+/// and answers the id it would have.
 /// </summary>
 public static class FB
 {
@@ -117,20 +119,23 @@ public static class FB
 	{
 	}
 
+	private static int s_nPosts;
+
 	public static void Login(string scope, Facebook.FacebookDelegate callback)
 	{
-		callback(new FBResult(string.Empty, "Facebook login is not available"));
+		IsLoggedIn = true;
+		callback(new FBResult("{\"is_logged_in\":true}", null));
 	}
 
 	public static void API(string query, Facebook.HttpMethod method, Facebook.FacebookDelegate callback, Dictionary<string, string> formData = null)
 	{
-		callback(new FBResult(string.Empty, "not logged in"));
+		callback(IsLoggedIn ? new FBResult("{}", null) : new FBResult(string.Empty, "not logged in"));
 	}
 
 	public static void Feed(string toId, string link, string linkName, string linkCaption, string linkDescription, string picture,
 		string mediaSource, string actionName, string actionLink, string reference, Dictionary<string, string[]> properties,
 		Facebook.FacebookDelegate callback)
 	{
-		callback(new FBResult(string.Empty, "not logged in"));
+		callback(IsLoggedIn ? new FBResult("{\"id\":\"" + (++s_nPosts) + "\"}", null) : new FBResult(string.Empty, "not logged in"));
 	}
 }

@@ -1,9 +1,10 @@
-// Part of the stand-in for the Twitter plug-ins (TwitterManager; Stan's Assets SPTwitter with TWResult; TwitterResult, TwitterUserInfo). Nothing leaves the machine.
+// Part of the stand-in for the Twitter plug-ins (TwitterManager; Stan's Assets SPTwitter with TWResult; TwitterResult, TwitterUserInfo). Nothing leaves the machine:
+// TwitterManager's post goes nowhere and answers success.
 using System;
 using UnityEngine;
 
 /// <summary>
-/// Twitter is not reachable from here: authentication fails, so a post never gets out.
+/// Twitter is not reachable from here: the user is signed in locally and a post is kept nowhere, both answered as done.
 /// </summary>
 public class TwitterManager
 {
@@ -18,13 +19,17 @@ public class TwitterManager
 	public Action<EventType, bool> m_callback;
 
 	/// <summary>
-	/// Posting needs a signed-in user first; that authentication fails.
+	/// Signs the user in, then posts the status with a screenshot: both answer success, and nothing is sent.
 	/// </summary>
 	public void PostWithScreenShot(string status)
 	{
 		if (m_callback != null)
 		{
-			m_callback(EventType.Auth, false);
+			m_callback(EventType.Auth, true);
+		}
+		if (m_callback != null)
+		{
+			m_callback(EventType.Posting, true);
 		}
 	}
 }
