@@ -22,10 +22,10 @@ public class InviteShareTests
 			File.WriteAllLines(Path.Combine(game.DataPath, "contacts.txt"), Enumerable.Range(1, 12).Select(i => "Friend," + i.ToString("00") + ",010-5550-01" + i.ToString("00")));
 			game.EnterLobby();
 			game.EnterFromLobby("EventScene");
-			Assert.True(game.TickUntil(() => GameSession.Find<EventScene>() != null, 10), game.Log.ToString());
+			Assert.True(game.TickUntil(() => GameSession.Find<EventScene>() != null), game.Log.ToString());
 			// the invitation banner (type 4) opens the invite page, which loads the first ten contacts and a row for more
 			game.Click("EventSceneBannerListConstant.OnClickBanner", "4");
-			Assert.True(game.TickUntil(() => GameSession.Find<InviteFriendItemBehavior>() != null, 5), game.Screen() + game.Log.ToString());
+			Assert.True(game.TickUntil(() => GameSession.Find<InviteFriendItemBehavior>() != null), game.Screen() + game.Log.ToString());
 			Assert.Equal(10, Rows().Length);
 			Assert.Equal("Friend 01", Rows()[0]);
 			Assert.Contains("_LabelInviteFriendCount: Invite 0 friends", game.Screen());
@@ -35,7 +35,7 @@ public class InviteShareTests
 
 			game.Click("InviteFriendItemBehavior@Friend 12.OnInviteBtnClicked");
 			game.Click("MsgBox.OnMsgBoxYesClicked");
-			Assert.True(game.TickUntil(() => game.Screen().Contains("Message: Invitation sent."), 5), game.Log.ToString());
+			Assert.True(game.TickUntil(() => game.Screen().Contains("Message: Invitation sent.")), game.Log.ToString());
 			Assert.Equal(1, Me(game).FriendInvitationCount);
 			Assert.Contains("_LabelInviteFriendCount: Invite 1 friends", game.Screen());
 			RaceTests.NoExceptions(game);
@@ -68,7 +68,7 @@ public class InviteShareTests
 
 			int gems = Me(game).Gem;
 			game.Click("SNSEvent.FaceBookEvent");
-			Assert.True(game.TickUntil(() => GlobalData.Inst._myInfo.UserDetailInfo.nGem == gems + 10, 5), game.Log.ToString());
+			Assert.True(game.TickUntil(() => GlobalData.Inst._myInfo.UserDetailInfo.nGem == gems + 10), game.Log.ToString());
 			Assert.Equal(gems + 10, Me(game).Gem);
 			screen = game.Screen();
 			Assert.Contains("Message: Posted to Facebook.", screen);
@@ -78,7 +78,7 @@ public class InviteShareTests
 			long tickets = Me(game).HorseTicket;
 			game.Click("MsgBox.OnMsgBoxYesClicked");
 			game.Click("SNSEvent.TwitterEvent");
-			Assert.True(game.TickUntil(() => game.Screen().Contains("Message: Posted to Twitter."), 5), game.Log.ToString());
+			Assert.True(game.TickUntil(() => game.Screen().Contains("Message: Posted to Twitter.")), game.Log.ToString());
 			game.Wait(1);
 			Assert.Equal((gems + 10, tickets), (Me(game).Gem, Me(game).HorseTicket));
 			RaceTests.NoExceptions(game);
