@@ -142,8 +142,9 @@ namespace GameServer
 			// a member's first login is its tutorial's: the client asks for the attendance when the tutorial ends
 			s.LoginEventsPushed = m.LastLoginTime == 0;
 			s.CRCCode = ((long)_rng.Next(1, int.MaxValue) << 16) ^ _rng.Next();
-			// the day's first login offers the share rewards again (extra info bits 0 and 1), as the client clears them then
-			if (DateTimeOffset.FromUnixTimeSeconds(m.LastLoginTime).LocalDateTime.ToString("yyyy-MM-dd") != Today()) m.ExtraInfo &= ~3L;
+			// the day's first login (its attendance not yet stamped) offers the share rewards again (extra info bits 0 and 1),
+			// as the client clears them at the day's stamp
+			if (m.AttendanceDay != Today()) m.ExtraInfo &= ~3L;
 			m.LastLoginTime = Now();
 			EnsureMissions(m);
 			Progress(m, Masters.ClearLogin, 1);
