@@ -23,6 +23,9 @@ public class InviteShareTests
 			game.EnterLobby();
 			game.EnterFromLobby("EventScene");
 			Assert.True(game.TickUntil(() => GameSession.Find<EventScene>() != null), game.Log.ToString());
+			// the visit ends the first rookie mission; its popup would hold the invitation's boxes behind it
+			Assert.True(game.TickUntil(() => GameSession.Find<RookieCompletePopup>() != null), game.Log.ToString());
+			game.Click("RookieCompletePopup.OnClickClose");
 			// the invitation banner (type 4) opens the invite page, which loads the first ten contacts and a row for more
 			game.Click("EventSceneBannerListConstant.OnClickBanner", "4");
 			Assert.True(game.TickUntil(() => GameSession.Find<InviteFriendItemBehavior>() != null), game.Screen() + game.Log.ToString());
@@ -35,7 +38,7 @@ public class InviteShareTests
 
 			game.Click("InviteFriendItemBehavior@Friend 12.OnInviteBtnClicked");
 			game.Click("MsgBox.OnMsgBoxYesClicked");
-			Assert.True(game.TickUntil(() => game.Screen().Contains("Message: Invitation sent.")), game.Log.ToString());
+			Assert.True(game.TickUntil(() => game.Screen().Contains("Message: Invitation sent.")), game.Screen() + game.Log.ToString());
 			Assert.Equal(1, Me(game).FriendInvitationCount);
 			Assert.Contains("_LabelInviteFriendCount: Invite 1 friends", game.Screen());
 			RaceTests.NoExceptions(game);
