@@ -375,6 +375,12 @@ namespace GameServer
 
 		void Cmd_HorseRace_GetUserAssetInfo_Req(Session s, Cmd_HorseRace_GetUserAssetInfo_Req req)
 		{
+			SendAssets(s);
+		}
+
+		/// <summary>The member's four amounts as the client reads them; also sent after a change whose answer carries none.</summary>
+		void SendAssets(Session s)
+		{
 			Member m = s.Member;
 			Send(s, new Cmd_HorseRace_GetUserAssetInfo_Ans { llMoney = m.Money, llHorseTicket = m.HorseTicket, nGem = m.Gem, nCarrot = m.Carrot });
 		}

@@ -367,7 +367,7 @@ namespace GameServer
 			ans.TargetRewardCard = Card(card);
 			Send(s, ans);
 			// the client shows the reward's gems but reads no count from the answer: the new amounts follow
-			Send(s, new Cmd_HorseRace_GetUserAssetInfo_Ans { llMoney = m.Money, llHorseTicket = m.HorseTicket, nGem = m.Gem, nCarrot = m.Carrot });
+			SendAssets(s);
 		}
 
 		void Cmd_HorseRace_ChooseUserCombiBonus_Req(Session s, Cmd_HorseRace_ChooseUserCombiBonus_Req req)
@@ -573,7 +573,7 @@ namespace GameServer
 				ans.nReceivedRewardType = Masters.ConnectionTypes[i];
 				ans.nReceivedRewardValue = Masters.ConnectionValues[i];
 				// the answer names the reward only: the new amounts follow as the client reads them
-				Send(s, new Cmd_HorseRace_GetUserAssetInfo_Ans { llMoney = m.Money, llHorseTicket = m.HorseTicket, nGem = m.Gem, nCarrot = m.Carrot });
+				SendAssets(s);
 			}
 			Send(s, ans);
 		}
@@ -649,7 +649,7 @@ namespace GameServer
 			ans.llTotalHorseTicket = m.HorseTicket;
 			ans.llTotalMoney = m.Money;
 			Send(s, ans);
-			Send(s, new Cmd_HorseRace_GetUserAssetInfo_Ans { llMoney = m.Money, llHorseTicket = m.HorseTicket, nGem = m.Gem, nCarrot = m.Carrot });
+			SendAssets(s);
 		}
 
 		/// <summary>The image popups of the running events (ImageURLEventPopup, title "ImageURLEventType" + id): 1 the win-sharing event, this season; no link.</summary>
@@ -679,7 +679,7 @@ namespace GameServer
 					ans.vecRewardInfo.Add(new HorseRace_ItemRewardInfo { nRewardType = kv.Key, nRewardCount = kv.Value });
 				}
 				// the answer names the rewards only: the new amounts follow as the client reads them
-				Send(s, new Cmd_HorseRace_GetUserAssetInfo_Ans { llMoney = m.Money, llHorseTicket = m.HorseTicket, nGem = m.Gem, nCarrot = m.Carrot });
+				SendAssets(s);
 			}
 			Send(s, ans);
 		}
@@ -750,7 +750,7 @@ namespace GameServer
 			}
 			Send(s, new Cmd_HorseRace_Reward_Tutorial_Ans { nErrorCode = code, nTutorialType = req.nTutorialType });
 			// the answer carries no amounts: the new ones follow as the client reads them
-			if (code == 0) Send(s, new Cmd_HorseRace_GetUserAssetInfo_Ans { llMoney = m.Money, llHorseTicket = m.HorseTicket, nGem = m.Gem, nCarrot = m.Carrot });
+			if (code == 0) SendAssets(s);
 		}
 
 		void Cmd_HorseRace_Leave_Tutorial1_Req(Session s, Cmd_HorseRace_Leave_Tutorial1_Req req)
