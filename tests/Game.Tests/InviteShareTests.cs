@@ -23,9 +23,10 @@ public class InviteShareTests
 			game.EnterLobby();
 			game.EnterFromLobby("EventScene");
 			Assert.True(game.TickUntil(() => GameSession.Find<EventScene>() != null), game.Log.ToString());
-			// the visit ends the first rookie mission; its popup would hold the invitation's boxes behind it
-			Assert.True(game.TickUntil(() => GameSession.Find<RookieCompletePopup>() != null), game.Log.ToString());
-			game.Click("RookieCompletePopup.OnClickClose");
+			// the visit can end the first rookie mission (not when an earlier start in the process showed it); its popup
+			// would hold the invitation's boxes behind it
+			game.Wait(1);
+			if (GameSession.Find<RookieCompletePopup>() != null) game.Click("RookieCompletePopup.OnClickClose");
 			// the invitation banner (type 4) opens the invite page, which loads the first ten contacts and a row for more
 			game.Click("EventSceneBannerListConstant.OnClickBanner", "4");
 			Assert.True(game.TickUntil(() => GameSession.Find<InviteFriendItemBehavior>() != null), game.Screen() + game.Log.ToString());
