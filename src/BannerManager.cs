@@ -395,8 +395,8 @@ public class BannerManager : MonoSingleton<BannerManager>
     }
 
     /// <summary>
-    /// On success the texture is stored under strKey. Dictionary.Add throws on a duplicate key, so
-    /// each key may be added only once between clears.
+    /// On success the texture is stored under strKey, replacing one that another download of the
+    /// same key (the rookie zone's and the scene's) stored first.
     /// </summary>
     IEnumerator DownloadAndSave(string strImageResourceUrl, string strKey, bool bFileSave)
     {
@@ -409,7 +409,7 @@ public class BannerManager : MonoSingleton<BannerManager>
         // An empty body counts as a failure even when no error is reported.
         if (string.IsNullOrEmpty(file.error) && file.bytes.Length > 0)
         {
-            MonoSingleton<BannerManager>.Inst._dicBannerTexture.Add(strKey, file.texture);
+            MonoSingleton<BannerManager>.Inst._dicBannerTexture[strKey] = file.texture;
 
             if (bFileSave)
             {

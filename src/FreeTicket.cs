@@ -87,6 +87,10 @@ public class FreeTicket : MonoBehaviourDalberen
 
 		Global.AddDelegateEx(UPDATE_TYPE_EX.Cmd_HorseRace_AutoRechargeInfo_Ans,		this.OnNet_Cmd_HorseRace_AutoRechargeInfo_Ans);
 		Global.AddDelegateEx(UPDATE_TYPE_EX.Cmd_HorseRace_AutoRecharge_Ans,			this.OnNet_Cmd_HorseRace_AutoRecharge_Ans);
+
+		// The relay of the get-ticket animation passes its end event here.
+		foreach (MonoBehaviourDalberen relay in GetComponentsInChildren<MonoBehaviourDalberen>(true))
+			if (relay != this) relay.m_receiver = this;
 	}
 
 	private void OnEnable()

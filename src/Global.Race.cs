@@ -85,8 +85,8 @@ public partial class Global
 	#region Odds
 
 	/// <summary>
-	/// The quinella odds table (array_9_8_Q_BetInfo) is a grid of 8 a row: the pair of zero-based
-	/// horses a and b, a below b, sits at a * 8 + b. The pair is the same in either order.
+	/// The quinella odds table (array_9_8_Q_BetInfo) is a grid of 9 rows of 8: the pair of zero-based
+	/// horses a and b, a below b, sits at b * 8 + a. The pair is the same in either order.
 	/// </summary>
 	public int GetHorseIndex(int nHorse1, int nHorse2)
 	{
@@ -96,7 +96,7 @@ public partial class Global
 			nHorse1 = nHorse2;
 			nHorse2 = nTemp;
 		}
-		return nHorse1 * 8 + nHorse2;
+		return nHorse2 * 8 + nHorse1;
 	}
 
 	/// <summary>

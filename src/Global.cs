@@ -113,6 +113,8 @@ public partial class Global : MonoSingleton<Global>
 		Singleton<GlobalData>.Inst.GetCustomSelectValue();
 
 		RegisterProtocols();
+		// The rookie missions hear when a page of the platform's web view closes.
+		HSPUiLauncher.GetInstance().SetListener(Singleton<RookieMissionManager>.Inst);
 
 		DontDestroyOnLoad(gameObject);
 	}

@@ -72,7 +72,7 @@ public class MyInfo_HorseKeepingBook : MonoBehaviour
             ItemHorseKeepingBookList.Data data = new ItemHorseKeepingBookList.Data();
             // A null history marks the trailing continue row.
             data.bettingHistory = null;
-            data.bContinue = false;
+            data.bContinue = true;
             data.nPageNum = _nPageNum;
 
             listData.Add(data);

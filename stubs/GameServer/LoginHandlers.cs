@@ -219,6 +219,7 @@ namespace GameServer
 				nMoneyTopRank = RankOf(m, x => x.Money),
 				nCarrotBoxTopRank = RankOf(m, x => x.Carrot),
 				nTotalRecvLikeCount = m.Likes.Count,
+				nRankWinRatio = m.TotalBetCount == 0 ? 0 : m.TotalWinCount * 100 / m.TotalBetCount,
 				llTutorialStatusFlag = m.TutorialStatusFlag,
 			};
 		}

@@ -63,11 +63,11 @@ namespace GameServer
 
 		/// <summary>
 		/// Index into the quinella slots (SyncInfo.array_9_8_Q_BetInfo) of the pair of 0-based horses i, j, the
-		/// way the client reads them (Global.GetHorseIndex): the lower horse * 8 + the higher one.
+		/// way the client reads them (Global.GetHorseIndex, QuickBetting): the higher horse * 8 + the lower one.
 		/// </summary>
 		public static int PairIndex(int i, int j)
 		{
-			return Math.Min(i, j) * 8 + Math.Max(i, j);
+			return Math.Max(i, j) * 8 + Math.Min(i, j);
 		}
 
 		/// <summary>High/low group (1-based) of a horse number: groups of 3 with 9 horses, of 2 with 8 (BettingMain.GetHighLowMaxIndex).</summary>

@@ -146,6 +146,7 @@ namespace Player
 		public static object Click(string typeName, string method, string arg)
 		{
 			Component target = Find(typeName);
+			if (Disabled(target, method)) throw new InvalidOperationException("the button of " + typeName + "." + method + " is disabled");
 			MethodInfo m = null;
 			for (Type t = target.GetType(); t != null && m == null; t = t.BaseType)
 				m = t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly)
@@ -154,6 +155,18 @@ namespace Player
 			object[] args = arg == null ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType, target) };
 			try { return m.Invoke(target, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
+		}
+
+		/// <summary>
+		/// Whether the touched button is disabled (NGUI's UIButton ignores a touch then): the pressed object's own, else the
+		/// visible buttons whose click calls that method of it, when all of them are.
+		/// </summary>
+		static bool Disabled(Component target, string method)
+		{
+			UIButton own = target.GetComponent<UIButton>();
+			if (own != null) return !own.isEnabled;
+			List<UIButton> wired = Visible(typeof(UIButton)).Cast<UIButton>().Where(b => b.onClick.Any(d => d.target == target && d.methodName == method)).ToList();
+			return wired.Count > 0 && wired.All(b => !b.isEnabled);
 		}
 
 		/// <summary>Sets the value of the input, toggle or slider the component holds in that field, as the user would.</summary>

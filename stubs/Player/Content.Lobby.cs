@@ -145,8 +145,8 @@ namespace Player
 
 		/// <summary>
 		/// The free tickets of the lobby's and the race course's title bar (FreeTicket): the all-in recharge button and the
-		/// time bonus (its state marks, its ticket counts and time, its gauge), each a button (a collider the widget switches);
-		/// both hidden until the server's answers show one.
+		/// time bonus (its state marks, its ticket counts and time, its gauge, the gained tickets' animation), each a button (a
+		/// collider the widget switches); both hidden until the server's answers show one.
 		/// </summary>
 		static GameObject FreeTicketWidget(GameObject parent)
 		{
@@ -162,7 +162,13 @@ namespace Player
 			free.m_objTBMax = Build.Object("Max", tb);
 			free.m_objTBTicketBg = Build.Object("TicketBg", tb);
 			free.m_objTBGaugeBg = Build.Object("GaugeBg", tb);
-			free.m_objTBGetTicket = Build.Object("GetTicket", tb);
+			// the gained tickets play their animation when shown; a relay passes its end to FreeTicket.OnAnimation
+			GameObject getTicket = free.m_objTBGetTicket = Build.Object("Ani_GetTicket", tb);
+			getTicket.AddComponent<MonoBehaviourDalberen>();
+			Animation animation = getTicket.AddComponent<Animation>();
+			animation.clip = new AnimationClip { name = "Ani_GetTicket", length = 1f };
+			animation.clip.AddEvent(new AnimationEvent { time = 1f, functionName = "OnAnimation", objectReferenceParameter = getTicket });
+			animation.playAutomatically = true;
 			free.m_labelTBTicketNow = Build.Object<UILabel>("TicketNow", free.m_objTBTicketBg);
 			free.m_labelTBTicketMax = Build.Object<UILabel>("TicketMax", free.m_objTBTicketBg);
 			free.m_labelTBTicketGet = Build.Object<UILabel>("TicketGet", free.m_objTBGetTicket);

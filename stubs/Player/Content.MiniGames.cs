@@ -501,7 +501,12 @@ namespace Player
 				return row.gameObject;
 			});
 
-			Build.Popup<Collection.ChallengePopup>("Prefabs/Popups/ChallengePopup");
+			// the not-enough contents hold their text, which ChallengePopup only shows
+			Build.Popup<Collection.ChallengePopup>("Prefabs/Popups/ChallengePopup", popup =>
+			{
+				LocalizedLabel(Build.Get<GameObject>(popup, "_goNotEnoughCarrotContent"), "Label", "Collection_Popup_ChallengePopup_Content_NotEnoughCarrot");
+				LocalizedLabel(Build.Get<GameObject>(popup, "_goNotEnoughGemContent"), "Label", "Collection_Popup_ChallengePopup_Content_NotEnoughGem");
+			});
 			Build.Popup<Collection.CommonPopup>("Prefabs/Popups/CommonPopup");
 			Build.Popup<Collection.TamingSuccessPopup>("Prefabs/Popups/TamingSuccessPopup");
 			Build.Popup<Collection.ChapterCompletePopup>("Prefabs/Popups/ChapterCompletePopup");
@@ -700,6 +705,7 @@ namespace Player
 				LevelUpEventPopup levelUp = Receiving<LevelUpEventPopup>("LevelUpEventPopup", events);
 				Build.Set(levelUp, "levelUpItemPrefab", Asset("Prefabs/Event/LevelUpEventItem").GetComponent<LevelUpEventItem>());
 				Part<LevelUpEventRewardPopup>(levelUp, "rewardPopup").gameObject.SetActive(false);
+				Part<UIButton>(levelUp, "btnReward").onClick.Add(new EventDelegate(levelUp, "OnClickReward"));
 
 				Build.Set(pages, "_arrGoEvent", new[] { attend.gameObject, timeOnline.gameObject, invite.gameObject, levelUp.gameObject });
 				pages.gameObject.SetActive(false);

@@ -333,6 +333,9 @@ namespace Player
 				Build.Set(info, "_tabTotalInfo", SocialData.Tab(info.gameObject, "TabTotalInfo", 32, total));
 				Build.Set(info, "_tabHouseKeepingBook", SocialData.Tab(info.gameObject, "TabHouseKeepingBook", 32, book.gameObject));
 				Build.Set(info, "_tabResult", SocialData.Tab(info.gameObject, "TabResult", 32, result.gameObject));
+				// a tab page is held hidden until its tab is chosen (their OnEnable asks for their list)
+				book.gameObject.SetActive(false);
+				result.gameObject.SetActive(false);
 				Engine.FillFields(info.gameObject);
 				return info.gameObject;
 			});

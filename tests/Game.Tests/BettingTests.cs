@@ -135,6 +135,15 @@ public class BettingTests
 			Tap<UIButton>("BtnShow");
 			HorseRace_BettingInfo bet = BetOneTicket(game);
 			Assert.Equal(((int)ENUM_BETTING_TYPE.BT_SHOW, 3), (bet.nBettingType, bet.nHorse1));
+
+			// its quinella pair (horse 3 and another, the lower first) is bet, and the card counts the ticket on it
+			QuickBetting quick = GameSession.Find<QuickBetting>();
+			string pair = Build.Get<UILabel>(quick, "labelQuinellaHorseNum").text;
+			game.Click("QuickBetting.OnClickQuickBettingQuinella", "UILabel@HorseNum");
+			bet = BetOneTicket(game);
+			Assert.Equal(((int)ENUM_BETTING_TYPE.BT_QUINELLA, pair), (bet.nBettingType, bet.nHorse1 + "-" + bet.nHorse2));
+			Assert.True(bet.nHorse1 < bet.nHorse2 && (bet.nHorse1 == 3 || bet.nHorse2 == 3), pair);
+			Assert.True(game.TickUntil(() => Build.Get<UILabel>(quick, "labelQuinella_Tickets").text == "1", 5), game.Screen());
 			RaceTests.NoExceptions(game);
 		}
 	}

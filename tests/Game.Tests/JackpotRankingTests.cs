@@ -232,11 +232,11 @@ public class JackpotRankingTests
 	}
 
 	/// <summary>
-	/// 25 races won: the first page holds 20 and a row to continue, which asks for page 2; the list then holds each win
-	/// once.
+	/// 25 races won: the first page of the win list, and of the bet history, holds 20 and a row to continue, which asks
+	/// for page 2; the list then holds each race once.
 	/// </summary>
 	[Fact]
-	public void TheWinListsContinueRowBringsTheNextPage()
+	public void TheWinListsAndTheBetHistorysContinueRowsBringTheNextPage()
 	{
 		using (GameSession game = Lobby())
 		{
@@ -250,6 +250,12 @@ public class JackpotRankingTests
 			Object.FindObjectsOfType<ItemBettingResultList>().Single(r => Build.Get<int>(r, "_nContinuePageNum") != 0).OnClick();
 			Assert.True(game.TickUntil(() => !GlobalData.Inst._bContinueWinBetHistory, 5), game.Log.ToString());
 			Assert.Equal(Enumerable.Range(1, 25).Reverse(), GlobalData.Inst._listWinBetHistory.Select(w => w.nRaceOrder));
+
+			game.Input("MyInfo._tabHouseKeepingBook", "true");
+			Assert.True(game.TickUntil(() => GlobalData.Inst._listBetHistory.Count == 20 && GlobalData.Inst._bContinueBetHistory, 5), game.Log.ToString());
+			Object.FindObjectsOfType<ItemHorseKeepingBookList>().Single(r => Build.Get<int>(r, "_nContinuePageNum") != 0).OnClick();
+			Assert.True(game.TickUntil(() => !GlobalData.Inst._bContinueBetHistory, 5), game.Log.ToString());
+			Assert.Equal(Enumerable.Range(1, 25), GlobalData.Inst._listBetHistory.Select(b => b.nRaceOrder).OrderBy(o => o));
 			RaceTests.NoExceptions(game);
 		}
 	}

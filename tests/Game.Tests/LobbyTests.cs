@@ -319,6 +319,8 @@ public class LobbyTests
 			game.Click("FreeTicket.OnButtonTimeBonus");
 			Assert.True(game.TickUntil(() => Me(game).HorseTicket == allin + due && free.m_objTBGetTicket.activeInHierarchy, 5), game.Log.ToString());
 			Assert.Equal("+" + due, free.m_labelTBTicketGet.text);
+			// its animation played, the gauge and its timer are back
+			Assert.True(game.TickUntil(() => !free.m_objTBGetTicket.activeSelf && free.m_objTBGaugeBg.activeSelf && free.m_labelTBTime.text != "", 5), game.Log.ToString());
 			RaceTests.NoExceptions(game);
 		}
 	}

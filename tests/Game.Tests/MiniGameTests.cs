@@ -317,6 +317,7 @@ public class MiniGameTests
 			Assert.True(s.TickUntil(() => (popup = GameSession.Find<Collection.ChallengePopup>()) != null));
 			// too few carrots: the popup says so with OK alone (no draw, no shop)
 			Assert.Equal(new[] { "_goNotEnoughCarrotContent", "_goOkBtn" }, popup.transform.Cast<Transform>().Where(t => t.name.StartsWith("_go") && t.gameObject.activeSelf).Select(t => t.name).OrderBy(n => n));
+			Assert.Contains("Label: Not enough carrots to open the card.", s.Screen());
 			s.Click("ChallengePopup.OnOkBtnClicked");
 			s.Wait(1);
 			Assert.Equal((3, 0), (Me(s).Carrot, Me(s).Cards.Count));

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using GameServer;
 using Player;
@@ -60,7 +62,7 @@ public class RookieCouponNoticeTests
 	}
 
 	[Fact]
-	public void RookieGoToLeadsToTheEventsPageWhoseVisitCompletesTheMissionAndPaysIt()
+	public void RookieGoToLeadsToTheEventsPageAndTheNoticesWhoseVisitsCompleteTheMissionsAndPayThem()
 	{
 		using (GameSession s = Lobby())
 		{
@@ -75,6 +77,17 @@ public class RookieCouponNoticeTests
 			Assert.Equal(money + 1000, Me(s).Money);
 			Assert.Equal(100000012, Current(s).MissionNo);
 			Assert.Equal(100000012, RookieMissionManager.Inst._rmMission.nMissionNo);
+
+			// the notices' go-to opens the web view; its page closed, the notice check is reported
+			s.Click("RookieCompletePopup.OnClickClose");
+			s.Click("EventScene.OnReceiveEscape");
+			Assert.True(s.TickUntil(GameSession.LobbyRuns));
+			s.Click("LobbyScene.OnClickRookieMission");
+			See(s, "lbRookieMissionContent: Read the notices");
+			s.Click("RookieZonePopup.OnClickGoTo");
+			Assert.True(s.TickUntil(() => Current(s).MissionNo == 100000013), s.Log.ToString());
+			Assert.Equal(money + 1000 + 2000, Me(s).Money);
+			Assert.Contains("HSP web view: " + Defines.EVENT_URL_SOCIAL, s.Log.ToString());
 			NoException(s);
 		}
 	}
@@ -102,25 +115,43 @@ public class RookieCouponNoticeTests
 		}
 	}
 
+	/// <summary>
+	/// A new member's first login plays the tutorial, which the user skips: no offer then; the next start's lobby shows
+	/// it.
+	/// </summary>
 	[Fact]
-	public void PackageOfferShowsThreePackagesAndItsButtonBuysUnpaid()
+	public void PackageOfferShowsThreePackagesAtTheStartAfterTheTutorialAndItsButtonBuysUnpaid()
 	{
-		using (GameSession s = Lobby())
+		string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		try
 		{
-			Assert.True(s.TickUntil(() => GameSession.Find<PopupPackagePopup>() != null), s.Screen() + s.Log);
-			Assert.Equal(2, Global.Inst._nPopupShopPackageIdx);
-			See(s, "_labelPackage1_Item2Count: x20");
-			s.Click("PopupPackagePopup.OnClose");
+			using (GameSession s = GameSession.Restart(data))
+			{
+				s.EnterLobby("Tester");
+				Assert.True(s.TickUntil(() => GameSession.Find<Tutorial>() != null), s.Log.ToString());
+				s.Click("Tutorial.OnClickSkip");
+				s.Click("PopupTutorialSkip.OnMsgBoxNoClicked");
+				s.Wait(2);
+				Assert.Null(GameSession.Find<PopupPackagePopup>());
+			}
+			using (GameSession s = GameSession.Restart(data))
+			{
+				Assert.True(s.TickUntil(() => GameSession.Find<PopupPackagePopup>() != null), s.Screen() + s.Log);
+				Assert.Equal(2, Global.Inst._nPopupShopPackageIdx);
+				See(s, "_labelPackage1_Item2Count: x20");
+				s.Click("PopupPackagePopup.OnClose");
 
-			// the lobby's package button buys the package on offer; the store answers unpaid, so the offer stays
-			s.Click("LobbyScene.OnClickBuyShopPackage");
-			See(s, "for $1.99?");
-			s.Click("MsgBox.OnMsgBoxYesClicked");
-			s.Wait(1);
-			Assert.Empty(Me(s).BoughtPackages);
-			Assert.Equal(2, Global.Inst._nPopupShopPackageIdx);
-			NoException(s);
+				// the lobby's package button buys the package on offer; the store answers unpaid, so the offer stays
+				s.Click("LobbyScene.OnClickBuyShopPackage");
+				See(s, "for $1.99?");
+				s.Click("MsgBox.OnMsgBoxYesClicked");
+				s.Wait(1);
+				Assert.Empty(Me(s).BoughtPackages);
+				Assert.Equal(2, Global.Inst._nPopupShopPackageIdx);
+				NoException(s);
+			}
 		}
+		finally { Directory.Delete(data, true); }
 	}
 
 	[Fact]

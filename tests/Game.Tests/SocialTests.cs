@@ -504,14 +504,17 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void MyInfoShowsTheMembersNicknameWorldAndLevel()
+	public void MyInfoShowsTheMembersNicknameWorldLevelAndWinRate()
 	{
 		using (GameSession s = Lobby())
 		{
+			// one of the member's four bets won
+			(Me(s).TotalBetCount, Me(s).TotalWinCount) = (4, 1);
 			Open(s, "MYINFO");
 			See(s, "Tester's info");
 			See(s, "_labelWorld: World 1");
 			See(s, "_labelLevel: 1");
+			See(s, "Season win rate [FF8932]25%");
 			NoException(s);
 		}
 	}

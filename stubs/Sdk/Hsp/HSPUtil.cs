@@ -57,6 +57,14 @@ public class HSPUiUri
 		_name = name;
 	}
 
+	internal string Name { get { return _name; } }
+
+	internal string GetParameter(string key)
+	{
+		string value;
+		return _parameters.TryGetValue(key, out value) ? value : null;
+	}
+
 	public void SetParameter(string key, string value)
 	{
 		_parameters[key] = value;
@@ -82,17 +90,34 @@ public class HSPUiLauncher
 
 	private static HSPUiLauncher s_instance = new HSPUiLauncher();
 
+	private HSPUiEventListener _listener;
+
 	public static HSPUiLauncher GetInstance()
 	{
 		return s_instance;
 	}
 
+	/// <summary>The listener told when a launched view is shown and closed.</summary>
+	public void SetListener(HSPUiEventListener listener)
+	{
+		_listener = listener;
+	}
+
 	/// <summary>
-	/// HSP's UI views are web pages of the HSP service, which is not available here: nothing is
-	/// shown and the launch fails.
+	/// HSP's own UI views are web pages of the HSP service, which is not available here: nothing is
+	/// shown and the launch fails. A web view logs the address it would show, and its listener hears
+	/// it shown and closed, as when the user closes the page.
 	/// </summary>
 	public bool Launch(HSPUiUri uri)
 	{
-		return false;
+		if (uri.Name != "webview")
+			return false;
+		UnityEngine.Debug.Log("HSP web view: " + uri.GetParameter("weburl"));
+		if (_listener != null)
+		{
+			_listener.OnShow();
+			_listener.OnClose();
+		}
+		return true;
 	}
 }
