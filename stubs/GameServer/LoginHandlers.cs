@@ -157,7 +157,7 @@ namespace GameServer
 			ans.llCRCCode = s.CRCCode;
 			ans.llExtraInfo = m.ExtraInfo;
 			ans.llCurServerTime = Now();
-			ans.bIsShowRaceTutorialICON = m.OptionInfo % 1000000000000000000 / 100000000000000000 != 1;
+			ans.bIsShowRaceTutorialICON = !m.MainTutorialDone();
 			ans.CurrentSeasonInfo = Masters.Season(DateTime.Now);
 			ans.nLimitBettingTicketPerRace = Settings.LimitBettingTicketPerRace;
 			ans.nLimitBettingCountPerRace = Settings.LimitBettingCountPerRace;

@@ -45,6 +45,9 @@ namespace GameServer
 		public int TotalBetCount, TotalWinCount;
 		public long TotalBetTickets;
 
+		/// <summary>Whether the main tutorial is done: the 10^17 digit of the option the client sends is 1.</summary>
+		public bool MainTutorialDone() { return OptionInfo % 1000000000000000000 / 100000000000000000 == 1; }
+
 		public List<FriendLink> Friends = new List<FriendLink>();
 		public List<LikeRecord> Likes = new List<LikeRecord>();
 		public List<long> LikedUsers = new List<long>();

@@ -515,7 +515,7 @@ namespace GameServer
 		/// </summary>
 		void PushLoginEvents(Session s)
 		{
-			if (s.LoginEventsPushed || s.Member.OptionInfo % 1000000000000000000 / 100000000000000000 != 1) return;
+			if (s.LoginEventsPushed || !s.Member.MainTutorialDone()) return;
 			s.LoginEventsPushed = true;
 			Cmd_HorseRace_Attendance_Req(s, new Cmd_HorseRace_Attendance_Req());
 			HorseRace_SeasonInfo season = Masters.Season(DateTime.Now);

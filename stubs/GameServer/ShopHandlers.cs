@@ -181,7 +181,7 @@ namespace GameServer
 		/// <summary>
 		/// The package offer: popup id 2, 3 or 4 names the package of display order 1, 2 or 3 that the member has not
 		/// bought yet (the first such); 0 once all are bought (the client hides the package button), and 0 while the member's
-		/// main tutorial is not done (the option digit PushLoginEvents reads), as the lobby shows no offer then.
+		/// main tutorial is not done, as the lobby shows no offer then.
 		/// </summary>
 		void Cmd_HorseRace_PackagePopup_Req(Session s, Cmd_HorseRace_PackagePopup_Req req)
 		{
@@ -189,8 +189,7 @@ namespace GameServer
 			Masters.Item offer = null;
 			foreach (Masters.Item it in Masters.Items)
 				if (it.Category == 7 && !s.Member.BoughtPackages.Contains(it.Id) && (offer == null || it.Order < offer.Order)) offer = it;
-			bool tutorial = s.Member.OptionInfo % 1000000000000000000 / 100000000000000000 != 1;
-			ans.vecPopupInfo.Add(new HorseRace_PackagePopupInfo { nPopupId = offer == null || tutorial ? 0 : offer.Order + 1 });
+			ans.vecPopupInfo.Add(new HorseRace_PackagePopupInfo { nPopupId = offer == null || !s.Member.MainTutorialDone() ? 0 : offer.Order + 1 });
 			Send(s, ans);
 			PushLoginEvents(s);
 		}

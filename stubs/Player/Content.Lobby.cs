@@ -162,13 +162,10 @@ namespace Player
 			free.m_objTBMax = Build.Object("Max", tb);
 			free.m_objTBTicketBg = Build.Object("TicketBg", tb);
 			free.m_objTBGaugeBg = Build.Object("GaugeBg", tb);
-			// the gained tickets play their animation when shown; a relay passes its end to FreeTicket.OnAnimation
-			GameObject getTicket = free.m_objTBGetTicket = Build.Object("Ani_GetTicket", tb);
-			getTicket.AddComponent<MonoBehaviourDalberen>();
-			Animation animation = getTicket.AddComponent<Animation>();
-			animation.clip = new AnimationClip { name = "Ani_GetTicket", length = 1f };
-			animation.clip.AddEvent(new AnimationEvent { time = 1f, functionName = "OnAnimation", objectReferenceParameter = getTicket });
-			animation.playAutomatically = true;
+			// the gained tickets play their animation when shown; its end reaches FreeTicket.OnAnimation
+			Animation getTicket = MiniGames.Reporting(Build.Object<Animation>("Ani_GetTicket", tb), "Ani_GetTicket", 1f);
+			getTicket.playAutomatically = true;
+			free.m_objTBGetTicket = getTicket.gameObject;
 			free.m_labelTBTicketNow = Build.Object<UILabel>("TicketNow", free.m_objTBTicketBg);
 			free.m_labelTBTicketMax = Build.Object<UILabel>("TicketMax", free.m_objTBTicketBg);
 			free.m_labelTBTicketGet = Build.Object<UILabel>("TicketGet", free.m_objTBGetTicket);

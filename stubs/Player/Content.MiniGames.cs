@@ -734,11 +734,11 @@ namespace Player
 		}
 
 		/// <summary>
-		/// An animated part of the slot that reports to GachaSlot.OnAnimation by its name: a relay (MonoBehaviourDalberen,
-		/// linked by the slot when it starts) on the animated object, whose clip of the given length ends with the event
-		/// passing that object on. Without a report the clip has no event.
+		/// An animated part that reports to its script's OnAnimation (GachaSlot, FreeTicket) by its name: a relay
+		/// (MonoBehaviourDalberen, linked by that script when it starts) on the animated object, whose clip of the given
+		/// length ends with the event passing that object on. Without a report the clip has no event.
 		/// </summary>
-		static Animation Reporting(Animation anim, string name, float length, bool report = true)
+		internal static Animation Reporting(Animation anim, string name, float length, bool report = true)
 		{
 			anim.gameObject.name = name;
 			anim.gameObject.AddComponent<MonoBehaviourDalberen>();

@@ -15,7 +15,7 @@ public class LobbyTests
 	static long LanguageDigit(Member m) { return m.OptionInfo % 1000000 / 100000; }
 
 	/// <summary>A data folder kept across the starts of a test.</summary>
-	static void WithData(Action<string> run)
+	internal static void WithData(Action<string> run)
 	{
 		string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		try { run(data); }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using GameServer;
 using Player;
@@ -122,8 +120,7 @@ public class RookieCouponNoticeTests
 	[Fact]
 	public void PackageOfferShowsThreePackagesAtTheStartAfterTheTutorialAndItsButtonBuysUnpaid()
 	{
-		string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-		try
+		LobbyTests.WithData(data =>
 		{
 			using (GameSession s = GameSession.Restart(data))
 			{
@@ -150,8 +147,7 @@ public class RookieCouponNoticeTests
 				Assert.Equal(2, Global.Inst._nPopupShopPackageIdx);
 				NoException(s);
 			}
-		}
-		finally { Directory.Delete(data, true); }
+		});
 	}
 
 	[Fact]
