@@ -651,6 +651,13 @@ public class RCNet : MonoBehaviour
     //서버에 접속을 시도할 수 있는 상태를 소켓을 close하는 방법으로 정리한다.
     public static void CloseConnector(Connector c)
     {
+        // A receive that is reading a frame holds the connector (OnAsyncReceive), so the close waits
+        // for that read to end and never closes the reader under it.
+        if (c != null) lock (c) CloseSocket(c);
+    }
+
+    static void CloseSocket(Connector c)
+    {
         // This does nothing when the connector or its socket is null, so it can be called again
         // safely.
         if (c == null) return;
@@ -936,11 +943,18 @@ public class RCNet : MonoBehaviour
     /// <param name="ar"></param>
     internal void OnAsyncReceive(IAsyncResult ar)
     {
+        // The read holds its connector, which CloseConnector takes too: a close waits for a frame
+        // being read, and a read after a close finds the socket gone.
+        lock (ar.AsyncState) ReceiveFrames(ar);
+    }
+
+    void ReceiveFrames(IAsyncResult ar)
+    {
         SocketError sErrCode;
         Connector c = (Connector)ar.AsyncState;
 
-        // The connector may have been closed while this receive was pending. CloseConnector nulls
-        // the socket, so nothing more is read.
+        // The connector may have been closed while this receive was pending or waiting for the
+        // close to end. CloseConnector nulls the socket, so nothing more is read.
         if (c.socket == null) return;
 
         // A zero-byte read means the remote side closed the connection; it is reported like a socket

@@ -75,8 +75,8 @@ namespace Player
 		}
 
 		/// <summary>
-		/// A start is a new process for the game: the plain singletons (GlobalData, Storage, ...) of an earlier start in
-		/// this process (a test's) are forgotten, as a new process would not have them.
+		/// A start is a new process for the game: the plain singletons (GlobalData, Storage, ...), the relay's handlers and
+		/// the popup lists of an earlier start in this process (a test's) are forgotten, as a new process would not have them.
 		/// </summary>
 		static void ForgetEarlierRun()
 		{
@@ -85,6 +85,9 @@ namespace Player
 					t.BaseType.GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			// nor the packet relay's handlers, which components of that start (gone now) added
 			((System.Collections.IDictionary)typeof(Global).GetField("s_dicDelegateEx", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+			// nor the popup manager's shown and waiting popups, which were that start's
+			foreach (string list in new[] { "_listPopupShow", "_listPopupWait" })
+				((System.Collections.IList)typeof(PopupManager).GetField(list, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		}
 
 		/// <summary>One frame.</summary>

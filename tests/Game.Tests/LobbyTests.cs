@@ -22,9 +22,18 @@ public class LobbyTests
 		finally { Directory.Delete(data, true); }
 	}
 
-	/// <summary>The popups a lobby opens by itself on a new day (the rookie missions, the attendance, the events of a login) closed as the user does.</summary>
+	/// <summary>
+	/// The popups a lobby opens by itself (the package offer of a member past the main tutorial, the rookie missions, the
+	/// attendance, the events of a login on a new day) closed as the user does.
+	/// </summary>
 	static void CloseLobbyPopups(GameSession game)
 	{
+		// the offer comes with the answer to the lobby's package request, ahead of the events of a login
+		if (Me(game).MainTutorialDone())
+		{
+			Assert.True(game.TickUntil(() => GameSession.Find<PopupPackagePopup>() != null), game.Screen() + game.Log);
+			game.Click("PopupPackagePopup.OnClose");
+		}
 		game.Wait(2);
 		if (GameSession.Find<Tutorial>() != null)
 		{
