@@ -115,10 +115,10 @@ namespace GameServer
 			if (Settings.Log) Console.WriteLine("[GameServer] " + text);
 		}
 
-		/// <summary>Seconds since the server started (the race clock).</summary>
+		/// <summary>The race clock: Settings.Clock, else seconds since the server started.</summary>
 		double Clock
 		{
-			get { return _clock.Elapsed.TotalSeconds; }
+			get { return Settings.Clock != null ? Settings.Clock() : _clock.Elapsed.TotalSeconds; }
 		}
 
 		static long Now()

@@ -1,4 +1,5 @@
 // Part of the game-server stand-in: its settings.
+using System;
 using System.Collections.Generic;
 
 namespace GameServer
@@ -98,5 +99,11 @@ namespace GameServer
 
 		/// <summary>Writes one line per received message and per notable event to standard output.</summary>
 		public bool Log = false;
+
+		/// <summary>
+		/// The race clock in seconds, on which the phases above are timed; null: the server's own, the wall clock from its
+		/// start. A server in the client's process may run on the client's engine clock instead.
+		/// </summary>
+		public Func<double> Clock;
 	}
 }

@@ -23,10 +23,14 @@ public sealed class GameSession : IDisposable
 
 	public Server Server { get { return Host.Server; } }
 
-	/// <summary>Server settings with a race cycle short enough for tests.</summary>
+	/// <summary>
+	/// Server settings for tests: the race cycle runs on the engine's clock, which the ticks run ahead of the wall clock as
+	/// fast as the machine allows, so the race and its result last as long as the client plays them whatever the load;
+	/// the betting is short.
+	/// </summary>
 	public static ServerSettings FastServer()
 	{
-		return new ServerSettings { BettingSeconds = 20, RaceSeconds = 10, ResultSeconds = 5 };
+		return new ServerSettings { BettingSeconds = 20, Clock = () => Time.realtimeSinceStartup };
 	}
 
 	GameSession(string dataPath, ServerSettings settings, bool ownsData)

@@ -12,8 +12,8 @@ using Xunit;
 public class RaceTests
 {
 	/// <summary>
-	/// A member whose tutorials are done (the 10^17..10^14 digits of the option) on a fast race cycle: the race clock of
-	/// the server spread over 10 s (the client catches up with it), the result 5 s.
+	/// A member whose tutorials are done (the 10^17..10^14 digits of the option) on the tests' race cycle
+	/// (GameSession.FastServer).
 	/// </summary>
 	public static ServerSettings Settings()
 	{
