@@ -28,11 +28,12 @@ public class LobbyTests
 	/// </summary>
 	static void CloseLobbyPopups(GameSession game)
 	{
-		// the offer comes with the answer to the lobby's package request, ahead of the events of a login
+		// a member past the main tutorial is offered a package in answer to the lobby's request, ahead of the events of a
+		// login: the offer's popup shows on a device that has not had it (an earlier lobby's offer stamps the device)
 		if (Me(game).MainTutorialDone())
 		{
-			Assert.True(game.TickUntil(() => GameSession.Find<PopupPackagePopup>() != null), game.Screen() + game.Log);
-			game.Click("PopupPackagePopup.OnClose");
+			Assert.True(game.TickUntil(() => Global.Inst._nPopupShopPackageIdx != 0), game.Screen() + game.Log);
+			if (GameSession.Find<PopupPackagePopup>() != null) game.Click("PopupPackagePopup.OnClose");
 		}
 		game.Wait(2);
 		if (GameSession.Find<Tutorial>() != null)
