@@ -371,9 +371,9 @@ public class AchievementCtrl : MonoBehaviour
 
     for (int i = 0; i < RecvData.vecUserWorldMissionInfo.Count; i++)
     {
-      if (Singleton<GlobalData>.Inst._dicWorldMissionItem.ContainsKey((int)RecvData.vecUserWorldMissionInfo[i].nMissionNo) && _Tab == Tab.Daily)
+      if (Singleton<GlobalData>.Inst._dicWorldMissionItem.ContainsKey((int)RecvData.vecUserWorldMissionInfo[i].nMissionNo) && _Tab == Tab.World)
       {
-        Singleton<GlobalData>.Inst._bMissionDailySorted = false;
+        Singleton<GlobalData>.Inst._bMissionWorldSorted = false;
 
         SetDataChange(_Tab, Singleton<GlobalData>.Inst._dicWorldMissionItem[(int)RecvData.vecUserWorldMissionInfo[i].nMissionNo]);
       }
