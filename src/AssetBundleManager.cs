@@ -255,7 +255,8 @@ public class AssetBundleManager : MonoBehaviour
 		// The bundle is released before its dependencies. bAllUnload applies only to the bundle
 		// itself; dependencies always unload with false.
 		UnloadAssetBundleInternal(assetBundleName, bAllUnload);
-		UnloadDependencies(assetBundleName);
+		if (!m_LoadedAssetBundles.ContainsKey(assetBundleName))
+			UnloadDependencies(assetBundleName);
 	}
 
 	protected static void UnloadDependencies(string assetBundleName)
