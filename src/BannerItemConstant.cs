@@ -15,6 +15,7 @@ public class BannerItemConstant : MonoBehaviour {
     public int _nBannerIndex = 0;
 
     ENUM_BANNER_TYPE _eEventType = ENUM_BANNER_TYPE.BANNER_TYPE_COMING_SOON;
+    bool _bEventNewSubscribed = false;
     public delegate void BannerClickDelegate(ENUM_BANNER_TYPE eEventIndex);
     public BannerClickDelegate ClickFunc;
 
@@ -40,18 +41,20 @@ public class BannerItemConstant : MonoBehaviour {
             if (Global.Inst.IsLogined())
             {
                 Global.Inst.AddDelegate(UPDATE_TYPE.EventNew, UpdateEventNewMark);
+                _bEventNewSubscribed = true;
             }
         }
         UpdateEventNewMark();
     }
 
     /// <summary>
-    /// Uses the same login check as the subscription in SetBannerTexture.
+    /// Removes the subscription made in SetBannerTexture, whatever the current login state.
     /// </summary>
     void OnDestroy()
     {
-        if (Global.Inst.IsLogined())
+        if (_bEventNewSubscribed)
         {
+            _bEventNewSubscribed = false;
             Global.Inst.RemoveDelegate(UPDATE_TYPE.EventNew, UpdateEventNewMark);
         }
     }
