@@ -130,6 +130,10 @@ public class BetHorseNumberToggleManager : MonoBehaviour
                 nShowHorseLength = 4;
                 nShowHorseCount = 2;
             }
+
+            // A group kept from a larger split falls back to the first group.
+            if (nShowHorseLength > 0 && _nSelectedHighLow > nShowHorseLength)
+                _nSelectedHighLow = 1;
         }
         else
         {
