@@ -127,15 +127,15 @@ public class BettingCollectionListPopup : PopupBase
 			if( cardInfo != null )
 			{
 				nCount++;
-				// Only the last owned card's star count is kept, so the check below tests that
-				// card alone.
-				nStarCount = cardInfo.nStarCount;
+				// Counts the owned cards that have exactly 2 stars.
+				if( cardInfo.nStarCount == 2 )
+					nStarCount++;
 			}
 		}
 		
-		// True only when every item of the top chapter is owned and that last star count is
-		// exactly 2.
-		if( Singleton<Collection.CollectionItemManager>.Inst.GetCollectionItems( _nMaxChapter, false ).Count == nCount && nStarCount == 2)
+		// True only when every item of the top chapter is owned and every owned card has exactly
+		// 2 stars.
+		if( Singleton<Collection.CollectionItemManager>.Inst.GetCollectionItems( _nMaxChapter, false ).Count == nCount && nStarCount == nCount)
 		{
 			return true;
 		}
