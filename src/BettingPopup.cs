@@ -242,6 +242,10 @@ public class BettingPopup : PopupBase
             if (GetAvailableBetCount() <= _llPreBetTicketCount)
                 _llPreBetTicketCount = GetAvailableBetCount();
 
+            // 이전에 베팅한 티켓값과 변경된 보유 티켓의 갯수가 최대, 최소 값을 벗어나는 경우
+            if (_llPreBetTicketCount != 0 && IsEnablePlus(_llPreBetTicketCount, out llMaxBetCount) == false) _llPreBetTicketCount = llMaxBetCount;
+            if (_llPreBetTicketCount < _nTicketCount[nChanelLevel, 0]) _llPreBetTicketCount = 0;
+
             if (_llPreBetTicketCount != 0)
             {
                 // Expected winnings are tickets times odds times 1000. For example, 5 tickets at x
@@ -250,9 +254,6 @@ public class BettingPopup : PopupBase
                 labelBetTicketCount.text = string.Format("{0:n0}", _llPreBetTicketCount);
                 labelBetTicketCount.alpha = 0.2f;
                 bPreBetCount = true;
-
-                // 이전에 베팅한 티켓값과 변경된 보유 티켓의 갯수가 최대, 최소 값을 벗어나는 경우
-                if (IsEnablePlus(_llPreBetTicketCount, out llMaxBetCount) == false) _llPreBetTicketCount = llMaxBetCount;
             }
 
             bShowBtnPlus = bShowBtnMinus = false;

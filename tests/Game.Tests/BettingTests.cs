@@ -77,6 +77,26 @@ public class BettingTests
 		}
 	}
 
+	/// <summary>The next popup offers the last bet again, cut to what the race still takes: it shows the count it bets.</summary>
+	[Fact]
+	public void TheLastBetOfferedAgainIsCutToTheTicketsTheRaceStillTakes()
+	{
+		ServerSettings settings = RaceTests.Settings();
+		settings.LimitBettingTicketPerRace = 3;
+		using (GameSession game = Board(settings))
+		{
+			Tap<BetOddEvenButton>("BetOddButton");
+			Tap<UIButton>("BetTicketButton0");
+			Assert.Equal(2L, BetOneTicket(game).llBetCount);
+			Tap<BetOddEvenButton>("BetEvenButton");
+			Assert.Equal("1", Build.Get<UILabel>(BettingPopup.Inst, "labelBetTicketCount").text);
+			Cmd_HorseRace_Betting_Ans before = GlobalData.Inst._bettingInfo;
+			game.Click("BettingPopup.OnClickBetting");
+			Assert.True(game.TickUntil(() => GlobalData.Inst._bettingInfo != before, 5), game.Log.ToString());
+			Assert.Equal(1L, GlobalData.Inst._bettingInfo.clBetInfo.llBetCount);
+		}
+	}
+
 	/// <summary>
 	/// The popup opens on a bet of horse 1 (place, or win for the place case); the user picks another type in its list
 	/// (each type takes its own branch there and in the horse toggles), then a horse or group, and bets: the Betting_Req
