@@ -190,7 +190,7 @@ internal class CamEffectControl : MonoBehaviour
 			}
 		}
 		// 芝コース
-		else if (scene == "GrassRacecourse")
+		else if (scene == "GrasslandRacecourse")
 		{
 			if (effect.grasslandRacecourse == true)
 			{
