@@ -24,6 +24,7 @@ public class CarrotFarmScene : MonoBehaviour
 
     GameObject objShowRookieIndicator;
     bool    _bShowShop = false;
+    bool    _bShopDataSet = false;
     string strRookieIndicaotrName = "organicseed";
     
     public void ShowPopupTutorialCompleteReward()
@@ -237,8 +238,12 @@ public class CarrotFarmScene : MonoBehaviour
                         Singleton<FarmGlobalData>.Inst._nSeedBuyInfo[i, 2] = (int)e2.llSettingValue3;
                         Singleton<FarmGlobalData>.Inst._nSeedBuyInfo[i, 3] = (int)e2.llSettingValue4;
                     }
-                    // Each call creates a new set of shop slots without removing earlier ones.
-                    carrotFarmShop.SetData();   // 가지고있는 Data로 Shop Setting
+                    // Shop slots are created only once, since SetData does not remove earlier ones.
+                    if (false == _bShopDataSet)
+                    {
+                        carrotFarmShop.SetData();   // 가지고있는 Data로 Shop Setting
+                        _bShopDataSet = true;
+                    }
                     break;
             }
         }
