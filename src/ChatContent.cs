@@ -174,7 +174,7 @@ public class ChatContent : MonoBehaviour {
             {
                 // For id 37, the third field is a comma list of data keys, replaced by their
                 // localized names joined with ", ". For example, "a,b" becomes "NameA, NameB".
-                if (strChatMsg.Length <= 3)
+                if (strChatMsg.Length >= 3)
                 {
                     string[] strArr = strChatMsg[2].Split(',');
                     System.Text.StringBuilder sbBuilder = new System.Text.StringBuilder();

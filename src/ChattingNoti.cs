@@ -219,9 +219,8 @@ public class ChattingNoti : MonoBehaviour
             }
             else if (nMsgIdx == 37)
             {
-                // The turbo name list in field 2 is rewritten only when the message has at most
-                // three fields; it assumes field 2 exists.
-                if (strWordSplit.Length <= 3)
+                // The turbo name list in field 2 is rewritten when the message has field 2.
+                if (strWordSplit.Length >= 3)
                 {
                     string[] strTurboNameList = strWordSplit[2].Split(',');
 
