@@ -63,6 +63,7 @@ public class ChattingAll : ChatScrollViewBasic
 		int nItemTotalCount = Convert.ToInt32(_panelScrollView.height / _nItemHeight);
 		bool bAdj = AdjustListItemCount(nListCount);
 		int nIdx = 0;
+		_nReuseIdx = 0;
 		if (bAdj == false)
 		{
 			for (int i = 0; i < nListCount; i++)
@@ -70,11 +71,13 @@ public class ChattingAll : ChatScrollViewBasic
 				if (i < _listItemInfoBar.Count)
 				{
 					Vector3 vec = Vector3.zero;
+					_listItemInfoBar[nIdx].transform.localPosition = new Vector3(vec.x, -_nItemHeight * nIdx, vec.z);
 					_listItemInfoBar[nIdx].SetData(GlobalData.Inst._vecAllChatMsgInfo[i]);
 				}
 				else
 				{
 					Vector3 vec = Vector3.zero;
+					_listItemInfoBar[nIdx].transform.localPosition = new Vector3(vec.x, -_nItemHeight * nIdx, vec.z);
 
 					ChatContent chatContent = _listItemInfoBar[nIdx].GetComponent<ChatContent>();
 					chatContent.SetData(GlobalData.Inst._vecAllChatMsgInfo[i]);

@@ -78,6 +78,30 @@ public class SocialTests
 		}
 	}
 
+	/// <summary>Past 30 lines the list reuses its oldest rows; shown again, it lists the lines in order, the newest lowest.</summary>
+	[Fact]
+	public void ChatListShownAgainPastThirtyLinesKeepsTheirOrder()
+	{
+		using (GameSession s = Lobby())
+		{
+			Open(s, "CHAT");
+			Action<int> say = i =>
+			{
+				s.Input("ChattingAll._inputMsg", "line " + i);
+				s.Click("ChattingAll.OnClickSend");
+				See(s, "Tester : line " + i + "[-]");
+			};
+			for (int i = 1; i <= 32; i++) say(i);
+			s.Input("Chatting._tabWhisper", "true");
+			s.Input("Chatting._tabAll", "true");
+			say(33);
+			string[] rows = UnityEngine.Object.FindObjectsOfType<ChatContent>().Where(c => c.GetComponentInParent<ChattingAll>() != null)
+				.OrderByDescending(c => c.transform.localPosition.y).Select(c => Build.Get<UILabel>(c, "_label").text).ToArray();
+			Assert.Equal(Enumerable.Range(4, 30).Select(i => "[FFFFFF]Tester : line " + i + "[-]"), rows);
+			NoException(s);
+		}
+	}
+
 	[Fact]
 	public void WhisperReachesTheOtherMemberAndOneToAnUnknownNicknameIsRefused()
 	{
