@@ -49,10 +49,12 @@ public class ChattingAnnounce : ChatScrollViewBasic
 
 	void OnDisable()
 	{
-		// Only the AddChatSig delegate is removed here; AnnounceInfoSig stays registered after
-		// disable.
+		// Both delegates added in OnEnable are removed here.
 		if (Global.GetInstance() != null)
+		{
 			Global.Inst.RemoveDelegate(UPDATE_TYPE.AddChatSig, UpdateChatSig);
+			Global.Inst.RemoveDelegate(UPDATE_TYPE.AnnounceInfoSig, UpdateAnnouceInfoSig);
+		}
 	}
 
 	public void UpdateAllChatSig()
@@ -66,6 +68,7 @@ public class ChattingAnnounce : ChatScrollViewBasic
 		int nItemCount = Convert.ToInt32(_panelScrollView.height / _nItemHeight);
 		bool bAdj = AdjustListItemCount(nListCount);
 		int nIdx = 0;
+		_nReuseIdx = 0;
 		if (bAdj == false)
 		{
 			for (int i = 0; i < nListCount; i++)
@@ -73,6 +76,7 @@ public class ChattingAnnounce : ChatScrollViewBasic
 				if (i < _listItemInfoBar.Count)
 				{
 					Vector3 vec = Vector3.zero;
+					_listItemInfoBar[nIdx].transform.localPosition = new Vector3(vec.x, -_nItemHeight * nIdx, vec.z);
 
 					_listItemInfoBar[nIdx].GetComponent<ChatContent>().SetData(GlobalData.Inst._vecAnnounceMsgInfo[i]);
 				}
@@ -82,6 +86,7 @@ public class ChattingAnnounce : ChatScrollViewBasic
 					// Scale is reset on rows beyond the current count before reuse, matching rows
 					// created in AdjustListItemCount.
 					_listItemInfoBar[nIdx].transform.localScale = Vector3.one;
+					_listItemInfoBar[nIdx].transform.localPosition = new Vector3(vec.x, -_nItemHeight * nIdx, vec.z);
 
 					_listItemInfoBar[nIdx].SetData(GlobalData.Inst._vecAnnounceMsgInfo[i]);
 				}
