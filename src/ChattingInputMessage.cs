@@ -17,6 +17,6 @@ public class ChattingInputMessage : MonoBehaviour
 	{
 		int nCount = Global.Inst.GetEmoticonCount(_input.value);
 		// Each emoticon raises the limit by 2, for example max 60 with 4 emoticons gives 68.
-		_input.characterLimit = _nMaxCharacterLimit - (nCount * (nEmoticonWidth - 1));
+		_input.characterLimit = _nMaxCharacterLimit + (nCount * (nEmoticonWidth - 1));
 	}
 }
