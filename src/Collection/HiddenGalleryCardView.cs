@@ -80,6 +80,11 @@ namespace Collection
 				return;
 			}
 			
+			if (false == _UltimateGallery.m_listAttainChapter.Contains(nChapter))
+			{
+				return;
+			}
+
 			// The stored value is irrelevant, because UpdateView only checks that the key exists.
 			PlayerPrefs.SetInt("HiddenCard_"+nChapter.ToString(), 0);
 			// The gallery button is refreshed after the key is written so that it can see the new

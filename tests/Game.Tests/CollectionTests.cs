@@ -104,6 +104,9 @@ public class CollectionTests
 				Assert.True(s.TickUntil(() => Shown("_UltimateGalleryCardView") && !Shown("_HiddenGalleryCardView"), 2));
 				s.Input("UltimateGallery._UIToggleHidden", "true");
 				Assert.True(s.TickUntil(() => Shown("_HiddenGalleryCardView") && !Shown("_UltimateGalleryCardView"), 2));
+				// a card of a chapter not attained stays hidden when touched
+				s.Click("HiddenGalleryCard.OnCardClicked");
+				Assert.False(Shown("_SpriteZoom"));
 				s.Input("UltimateGallery._UIToggleUltimate", "true");
 				Assert.True(s.TickUntil(() => Shown("_UltimateGalleryCardView") && !Shown("_HiddenGalleryCardView"), 2));
 				NoException(s);
