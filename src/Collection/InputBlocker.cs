@@ -29,8 +29,8 @@ namespace Collection
 				// lands on one edge of the widget.
 				_WidgetBlocker_Top.bottomAnchor.absolute = (int)(-(nScreenHeight * 0.5) + rectException.top);
 				_WidgetBlocker_Left.rightAnchor.absolute = (int)((nScreenWidth * 0.5) + rectException.left);
-				_WidgetBlocker_Right.leftAnchor.absolute = (int)(-(nScreenWidth * 0.5) + rectException.right);
-				_WidgetBlocker_Bottom.topAnchor.absolute = (int)((nScreenHeight * 0.5) + rectException.bottom);
+				_WidgetBlocker_Right.leftAnchor.absolute = (int)((nScreenWidth * 0.5) + rectException.right);
+				_WidgetBlocker_Bottom.topAnchor.absolute = (int)(-(nScreenHeight * 0.5) + rectException.bottom);
 			}
 			else
 			{
