@@ -147,7 +147,7 @@ namespace Collection
             EventDelegate eventDelegate = new EventDelegate();
             eventDelegate.target = this;
             eventDelegate.methodName = "OnBasicBtnClicked";
-            Tutorial.Inst._tutoTopBasic.SetPlayTypeWriterEffectFinishedDelegate(eventDelegate, true);
+            Tutorial.Inst._tutoTopBasic.SetNextBtnClickDelegate(eventDelegate);
         }
 
         public void OnBasicBtnClicked()
@@ -172,7 +172,11 @@ namespace Collection
             }
             else if (_State == State.GachaResult)
             {
-                // Ending from GachaResult finishes the step.
+                SubStep_RewardExplanation();
+            }
+            else if (_State == State.RewardExplanation)
+            {
+                // Ending from RewardExplanation finishes the step.
                 End();
             }
         }
