@@ -98,9 +98,8 @@ public class ControlForEmpty : Controlling {
 
         if (Horse.GetFeature() != null && Horse.GetFeature().maxRotationY != 0f)
         {
-            // The RotateTowards result is discarded, so with maxRotationY set the direction stays
-            // unchanged here.
-            Vector3.RotateTowards(Horse.Transform.forward, trackDirection, Horse.GetFeature().maxRotationY * Mathf.PI / 180f * deltaTime, direction.magnitude);
+            // With maxRotationY set, the direction turns towards the track direction by a limited angle.
+            direction = Vector3.RotateTowards(Horse.Transform.forward, trackDirection, Horse.GetFeature().maxRotationY * Mathf.PI / 180f * deltaTime, direction.magnitude);
         }
         else
         {
