@@ -17,8 +17,8 @@ public class ControlForFence : Controlling {
 
         if (Horse.GetFeature() != null && Horse.GetFeature().maxRotationY != 0f)
         {
-            // The result here is discarded, so the direction is left as given.
-            Vector3.RotateTowards(Horse.Transform.forward, trackDirection, Horse.GetFeature().maxRotationY * Mathf.PI / 180f * deltaTime, direction.magnitude);
+            // Turn toward the rail by at most the feature's rotation rate.
+            direction = Vector3.RotateTowards(Horse.Transform.forward, trackDirection, Horse.GetFeature().maxRotationY * Mathf.PI / 180f * deltaTime, direction.magnitude);
         }
         else
         {
