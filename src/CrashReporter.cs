@@ -24,6 +24,28 @@ public class CrashReporter : MonoBehaviour
         if (m_callback != null) m_callback();
     }
 
+    private static string EscapeJson(string s)
+    {
+        if (s == null) return "";
+        var sb = new StringBuilder(s.Length);
+        foreach (char c in s)
+        {
+            switch (c)
+            {
+                case '"': sb.Append("\\\""); break;
+                case '\\': sb.Append("\\\\"); break;
+                case '\n': sb.Append("\\n"); break;
+                case '\r': sb.Append("\\r"); break;
+                case '\t': sb.Append("\\t"); break;
+                default:
+                    if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
+                    else sb.Append(c);
+                    break;
+            }
+        }
+        return sb.ToString();
+    }
+
     /// <summary>
     /// Synchronous POST. It blocks the calling thread until the response arrives, then runs the
     /// callback.
@@ -95,9 +117,9 @@ public class CrashReporter : MonoBehaviour
 
         WWW www = new WWW(url, System.Text.Encoding.UTF8.GetBytes(
 				@"{""logSource"":""CrashDump"",""NeloSDK"":""Unity-HTTP"",""projectName"":""" + projectName + @""",""projectVersion"":""" + projectVer 
-				+ @""",""body"":""" + body + "\n" + body2 + @""",""Platform"":""" + platform + @""",""DeviceModel"":""" + deviceModel + @"""" 
-				+ @",""Carrier"":""" + carrier + @""",""NetworkType "":""" + networkType + @""",""CountryCode "":""" + countryCode + @""",""Location "":""" + location + @""",""ExceptionType"":""" + exceptionType 
-				+ @""",""UserID"":""" + userId + @""",""DmpData"":""" + dumpData + @"""}"));
+				+ @""",""body"":""" + EscapeJson(body + "\n" + body2) + @""",""Platform"":""" + EscapeJson(platform) + @""",""DeviceModel"":""" + EscapeJson(deviceModel) + @"""" 
+				+ @",""Carrier"":""" + EscapeJson(carrier) + @""",""NetworkType "":""" + networkType + @""",""CountryCode "":""" + EscapeJson(countryCode) + @""",""Location "":""" + EscapeJson(location) + @""",""ExceptionType"":""" + EscapeJson(exceptionType) 
+				+ @""",""UserID"":""" + EscapeJson(userId) + @""",""DmpData"":""" + EscapeJson(dumpData) + @"""}"));
 		
 
         StartCoroutine(WaitForRequest(www));
@@ -144,9 +166,9 @@ public class CrashReporter : MonoBehaviour
         // 반드시 추가해줘야하는 속성 끝
 
         string dataString = @"{""logSource"":""CrashDump"",""NeloSDK"":""Unity-HTTP"",""projectName"":""" + projectName + @""",""projectVersion"":""" + projectVer
-                + @""",""body"":""" + body + "\n" + body2 + @""",""Platform"":""" + platform + @""",""DeviceModel"":""" + deviceModel + @""""
-                + @",""Carrier"":""" + carrier + @""",""NetworkType "":""" + networkType + @""",""CountryCode "":""" + countryCode + @""",""Location "":""" + location + @""",""ExceptionType"":""" + exceptionType
-                + @""",""UserID"":""" + userId + @""",""DmpData"":""" + dumpData + @"""}";
+                + @""",""body"":""" + EscapeJson(body + "\n" + body2) + @""",""Platform"":""" + EscapeJson(platform) + @""",""DeviceModel"":""" + EscapeJson(deviceModel) + @""""
+                + @",""Carrier"":""" + EscapeJson(carrier) + @""",""NetworkType "":""" + networkType + @""",""CountryCode "":""" + EscapeJson(countryCode) + @""",""Location "":""" + EscapeJson(location) + @""",""ExceptionType"":""" + EscapeJson(exceptionType)
+                + @""",""UserID"":""" + EscapeJson(userId) + @""",""DmpData"":""" + EscapeJson(dumpData) + @"""}";
         SendLogWithWebRequest(url, dataString);
     }
 
@@ -167,8 +189,7 @@ public class CrashReporter : MonoBehaviour
     }
 
     /// <summary>
-    /// Field values are inserted as they are, so quotes or newlines in logString end up in the JSON
-    /// unchanged.
+    /// logString is escaped, so quotes or newlines in it keep the JSON valid.
     /// </summary>
     public static WWW SendLog(string logString)
     {
@@ -180,7 +201,7 @@ public class CrashReporter : MonoBehaviour
         string strUserID = "guest";
 
         string strMsg = "{{ \"projectName\": \"{0}\", \"projectVersion\": \"{1}\", \"body\": \"{2}\", \"UserID\": \"{3}\" }}";
-        strMsg = string.Format(strMsg, strPROJECT, strVer, logString, strUserID);
+        strMsg = string.Format(strMsg, strPROJECT, strVer, EscapeJson(logString), strUserID);
         var www = new WWW(strCOLLECTOR, Encoding.UTF8.GetBytes(strMsg));
         return www;
     }
