@@ -341,4 +341,9 @@ public class CarrotFarm : FarmBase
 	{
 		return FarmDoneMark.IsPlayHarvestEffect();
 	}
+
+	public override void HarvestAnsError()
+	{
+		FarmDoneMark.HarvestError();
+	}
 }

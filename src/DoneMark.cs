@@ -73,8 +73,8 @@ public class DoneMark : MonoBehaviour {
 
 	public void OnClickDoneMark()
 	{
-		// This blocks repeated clicks while a harvest request is pending. The flag is cleared only
-		// by ShowDone or OnDisable, not by HarvestError.
+		// This blocks repeated clicks while a harvest request is pending. The flag is cleared
+		// by ShowDone, HarvestError or OnDisable.
 		if (_bShowEffect) {
 			return;
 		}
@@ -115,6 +115,7 @@ public class DoneMark : MonoBehaviour {
 
 	public void HarvestError()
 	{
+		_bShowEffect = false;
 		aniDoneEffect.Play();
 	}
 
