@@ -30,9 +30,9 @@ public class DrawnItemListView : MonoBehaviour {
     public void SetData( ArrayList arrData )
     {
         // Keeps at most 50 entries, e.g. 80 in gives the first 80 trimmed to 50; the populator
-        // gets the full list.
+        // gets the trimmed list.
         _arrData = arrData.GetRange(0, Mathf.Min(MAX_ITEM_COUNT, arrData.Count));
-        _DerbyInfiniteListPopulator.InitTableView(arrData);
+        _DerbyInfiniteListPopulator.InitTableView(_arrData);
 
         // The plain background shows only while four or fewer rows exist.
         if(_arrData.Count > 4)
