@@ -87,7 +87,11 @@ public class EventListView : MonoBehaviour {
         }
     }
 
-    public EventListView()
+    /// <summary>
+    /// Read from the screen at Awake and at SetIndex, which runs before the first Show activates
+    /// the view.
+    /// </summary>
+    private void SetPopupInterval()
     {
         // Integer division: 1920x1080 gives 1 and keeps 1280, while 2560x1080 gives 2 and doubles
         // the interval to 2560.
@@ -103,6 +107,7 @@ public class EventListView : MonoBehaviour {
 
     void Awake()
     {
+        SetPopupInterval();
         // Requires exactly EVENT_COUNT popups; otherwise the popups keep their authored positions.
         if (this._arrGoEvent.Length != EVENT_COUNT)
         {
@@ -199,6 +204,7 @@ public class EventListView : MonoBehaviour {
         }
 
         this._nIndex = n;
+        SetPopupInterval();
         // Jumps directly to the page with no slide.
         this._goEvents.transform.localPosition = new Vector3(-fPopupInterval * n, 0f, 0f);
     }
@@ -217,7 +223,7 @@ public class EventListView : MonoBehaviour {
             bMoving = false;
             fAccumulatedTime = 0f;
 
-            SetIndex(_nIndex);
+            this._goEvents.transform.localPosition = new Vector3(-fPopupInterval * _nIndex, 0f, 0f);
         }
 
         this.gameObject.SetActive(false);
