@@ -114,7 +114,8 @@ public class EventMasterManager : Singleton<EventMasterManager>
         // true. A user at 15 gets false.
         if (_nLastRewardLevel == 0)  // 처음받는 사람
         {
-            if (Singleton<GlobalData>.Inst._myInfo.UserDetailInfo.nLevel >= _MasterLevelRewardEvent.vecRewardLevels[0])  // 첫번째 레벨보다 사용자가 크다면
+            if (_MasterLevelRewardEvent.vecRewardLevels.Count > 0
+                    && Singleton<GlobalData>.Inst._myInfo.UserDetailInfo.nLevel >= _MasterLevelRewardEvent.vecRewardLevels[0])  // 첫번째 레벨보다 사용자가 크다면
                 return true;
         }
         else
