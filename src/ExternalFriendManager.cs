@@ -422,7 +422,7 @@ public class ExternalFriendManager : MonoSingleton<ExternalFriendManager>
 	/// </param>
 	public void SendSms( string strNumber, string strContent )
 	{
-		if( GetComponent<NativeToolboxAgent>() == null )
+		if( FindObjectOfType( typeof(NativeToolboxAgent) ) == null )
 		{
 			Debug.LogError("NativeToolboxAgent is null");
 			return;
