@@ -14,7 +14,7 @@ public class ExternalFriendPhotoManager : MonoSingleton<ExternalFriendPhotoManag
 {
     private delegatePhotoDownload OnExternalFriendPhotoDownload;
 
-    private Texture2D _texTemp = null;
+    private Dictionary<string, Texture2D> _dicTexTemp = new Dictionary<string, Texture2D>();
 
     private readonly string ROOT_DIRECTORY = "ExternalFriendPhoto";
     private readonly string URL_DIRECTORY = "Url";
@@ -183,13 +183,12 @@ public class ExternalFriendPhotoManager : MonoSingleton<ExternalFriendPhotoManag
 
         strFilePath = Application.persistentDataPath + "/" + ROOT_DIRECTORY + "/" + PHOTO_DIRECTORY + "/" + strExternalFriendIdentifier + PNG_EXTENSION;
 
+        _dicTexTemp.Remove(strFilePath);
         yield return StartCoroutine(GetImage(strFilePath));
-        // _texTemp is shared across coroutines and never reset, so a failed read can leave the
-        // texture from an earlier request in place.
-        if (_texTemp == null)
+        // Each read is stored under its own file path and cleared before the read, so a failed
+        // read leaves no texture from an earlier request in place.
+        if (_dicTexTemp.TryGetValue(strFilePath, out texPhoto) == false || texPhoto == null)
             yield break;
-
-        texPhoto = _texTemp;
 
         if (OnExternalFriendPhotoDownload != null)
             OnExternalFriendPhotoDownload(strExternalFriendIdentifier, texPhoto);
@@ -198,6 +197,7 @@ public class ExternalFriendPhotoManager : MonoSingleton<ExternalFriendPhotoManag
     private IEnumerator GetImage(string strFilePath)
     {
         bool bHangul = false;
+        string strKey = strFilePath;
         char[] charArrPath = strFilePath.ToCharArray();
         for (int i = 0; i < charArrPath.Length; i++)
         {
@@ -216,7 +216,7 @@ public class ExternalFriendPhotoManager : MonoSingleton<ExternalFriendPhotoManag
         yield return file;
 
         if (string.IsNullOrEmpty(file.error) && file.bytes.Length > 0)
-            _texTemp = file.texture;
+            _dicTexTemp[strKey] = file.texture;
 
         file.Dispose();
         file = null;
