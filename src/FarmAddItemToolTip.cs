@@ -51,10 +51,13 @@ public class FarmAddItemToolTip : MonoBehaviour {
 		}
 		else if( ENUM_POT_TYPE.POT_TYPE_GEM == ePotType )
 		{
-			// The gem branch does not reset objCarrotGem or re-show spAddItem, so it keeps
-			// whatever the last farm call left.
+			// The gem branch resets objCarrotGem and re-shows spAddItem, whatever the last farm
+			// call left.
 			spAddItem.spriteName = "img_carrotfarm_GemParticle";
 			spAddItem.height = 32;
+
+			objCarrotGem.SetActive(false);
+			spAddItem.gameObject.SetActive(true);
 		}
 
 		gameObject.SetActive(true);
