@@ -210,7 +210,10 @@ public class FreeTicket : MonoBehaviourDalberen
 		if(0 == info.nErrorCode)
 		{
 			this.TimeBonusSetData(info);
-			this.TimeBonusUpdate();
+			if(!this.AllInCareCanActive())
+			{
+				this.TimeBonusUpdate();
+			}
 		}
 		else
 		{
