@@ -137,10 +137,11 @@ public class FriendListView : MonoBehaviour
         // 이미 초대된 친구 Sorting
         arrSort.Sort(new CompareClass());
 
-        // For an empty list SetData is not called.
+        // For an empty list SetData is called with the empty list and the no-friend label is shown.
         if(arrSort.Count == 0)
         {
             _LabelNoFriend.gameObject.SetActive(true);
+            SetData(arrSort);
         }
         else
         {
