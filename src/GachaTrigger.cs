@@ -8,8 +8,9 @@ public class GachaTrigger : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		// Assumes every entering object has a SphereCollider.
-		other.gameObject.GetComponent<SphereCollider>().radius = 0.5f;
+		// Sets the radius of the entering object's SphereCollider, if it has one.
+		SphereCollider sphere = other.gameObject.GetComponent<SphereCollider>();
+		if (sphere != null) sphere.radius = 0.5f;
 		
 		gachaMachine.OnHoleIn();
 	}
