@@ -29,9 +29,9 @@ public class GlobalCamera : MonoSingleton<GlobalCamera>
                     Object prefabObj = Resources.Load("Prefabs/GlobalRoot");
                     MonoSingleton<GlobalCamera>.s_instance = (Instantiate(prefabObj) as GameObject).GetComponentInChildren<GlobalCamera>();
                     MonoSingleton<GlobalCamera>.s_instance.name = prefabObj.name;
-                    // DontDestroyOnLoad is applied to the child component's object, not the
-                    // instantiated root.
-                    DontDestroyOnLoad(MonoSingleton<GlobalCamera>.s_instance);
+                    // DontDestroyOnLoad is applied to the instantiated root, so the whole
+                    // hierarchy survives scene loads.
+                    DontDestroyOnLoad(MonoSingleton<GlobalCamera>.s_instance.transform.root.gameObject);
                 }
             }
 
