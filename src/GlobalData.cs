@@ -383,7 +383,7 @@ public class GlobalData : Singleton<GlobalData> {
 		}
 
 		// 다음 단계 필요 시간 계산
-		int needTime = GetTimeEventRewarNeedMinute();
+		int needTime = _nTimeEventRewardTime[_nTimeOnlineIndex] - _nTodayConnectionTime;
 		if(needTime > nowTime.TotalMinutes)
 		{
 			return;
