@@ -228,7 +228,7 @@ public class GraphicSetting : MonoBehaviour
             int surplus = (endTime - startTime + 1) - range * Value.fogData.Length;
 
             int fogDataIndex = 0;
-            int totalFogDataCount = 0;
+            int totalFogDataCount = startTime;
             for (; fogDataIndex < Value.fogData.Length; ++fogDataIndex)
             {
                 if (fogDataIndex < surplus)
@@ -240,8 +240,8 @@ public class GraphicSetting : MonoBehaviour
                     totalFogDataCount += range;
                 }
 
-                // The running total starts counting at zero, not at startTime, so hour is compared
-                // against slot counts. For sunny with the 4/3/3 split, an hour of 5 selects entry
+                // The running total starts counting at startTime, so hour is compared against slot
+                // boundaries. For sunny with the 4/3/3 split, an hour of 5 selects entry
                 // 1.
                 if (hour < totalFogDataCount)
                 {
