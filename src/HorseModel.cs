@@ -199,14 +199,14 @@ public class HorseModel : MonoBehaviour
             // active with no material applied.
             if (index == 0)
             {
-                trMask_01.gameObject.SetActive(false);
+                if (trMask_01 != null) trMask_01.gameObject.SetActive(false);
                 trObj = trMask_02;
                 matData = Global.Inst.RaceInfo.SimulatorData.model.simPrefab.GetData(eParts, COLOR_CODE.Black, index);
             }
             else if (0 < index)
             {
                 trObj = trMask_01;
-                trMask_02.gameObject.SetActive(false);
+                if (trMask_02 != null) trMask_02.gameObject.SetActive(false);
                 matData = Global.Inst.RaceInfo.SimulatorData.model.simPrefab.GetData(eParts, color, index - 1);
             }
         }
@@ -227,13 +227,13 @@ public class HorseModel : MonoBehaviour
             // male face with variant 0. The unused face object is hidden.
             if (index == 0)
             {
-                trFaceM.gameObject.SetActive(false);
+                if (trFaceM != null) trFaceM.gameObject.SetActive(false);
                 trObj = trFaceW;
                 matData = Global.Inst.RaceInfo.SimulatorData.model.simPrefab.GetData(eParts, COLOR_CODE.Yellow, 1);
             }
             else
             {
-                trFaceW.gameObject.SetActive(false);
+                if (trFaceW != null) trFaceW.gameObject.SetActive(false);
                 trObj = trFaceM;
                 matData = Global.Inst.RaceInfo.SimulatorData.model.simPrefab.GetData(eParts, COLOR_CODE.Yellow, 0);
             }
