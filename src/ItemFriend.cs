@@ -174,7 +174,8 @@ public class ItemFriend : MonoBehaviour
 	{
 		// The photo handler for the previous member is removed before rebinding, because this item
 		// can be reused for a different friend.
-		PlayerPhotoManager.Inst.RemovePlayerPhotoHandler(_llMemberNo, OnPlayerPhotoDownload);
+		if (friendInfo.llMemberNo != _llMemberNo)
+			PlayerPhotoManager.Inst.RemovePlayerPhotoHandler(_llMemberNo, OnPlayerPhotoDownload);
 
 		_friendInfo = friendInfo;
 
