@@ -139,6 +139,7 @@ public class ItemLikeFriend : MonoBehaviour
 
     public void EmptyLikeItem()
     {
+        _likeInfo = null;
         InitLikeFriend(LIKE_TYPE.EMPTY);
     }
 
