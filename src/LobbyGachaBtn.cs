@@ -6,13 +6,15 @@ public class LobbyGachaBtn : MonoBehaviour {
 	/// Subscribes before the first refresh so a tutorial update arriving later still toggles the
 	/// button.
 	/// </summary>
-	void OnEnable() {
+	void Awake() {
 		MonoSingleton<Global>.Inst.AddDelegate(UPDATE_TYPE.LobbyTutorial, new Global.CallFunc(UpdateLobbyGachaBtn));
-		
+	}
+	
+	void OnEnable() {
 		UpdateLobbyGachaBtn();
 	}
 	
-	void OnDisable() {
+	void OnDestroy() {
 		// Global can already be destroyed during scene teardown or quit, so unsubscribing is
 		// skipped then.
 		if(MonoSingleton<Global>.GetInstance() == null) {

@@ -13,13 +13,17 @@ public class LobbyTutorial : MonoBehaviour
     /// The handler is added even before login. UpdateLobbyTutorial returns early until _myInfo
     /// exists.
     /// </summary>
-    void OnEnable()
+    void Awake()
     {
         Global.Inst.AddDelegate(UPDATE_TYPE.LobbyTutorial, UpdateLobbyTutorial);
+    }
+
+    void OnEnable()
+    {
         UpdateLobbyTutorial();
     }
 
-    void OnDisable()
+    void OnDestroy()
     {
         if (Global.GetInstance() == null)
             return;
@@ -32,8 +36,8 @@ public class LobbyTutorial : MonoBehaviour
         if (Singleton<GlobalData>.Inst._myInfo == null)
             return;
 
-        // This object hides itself when the flag is off. Once disabled it unsubscribes in
-        // OnDisable, so later updates cannot show it again.
+        // This object hides itself when the flag is off. It stays subscribed until destroyed, so
+        // a later update can show it again.
         if (Singleton<GlobalData>.Inst._myInfo.bIsShowRaceTutorialICON)
         {
             gameObject.SetActive(true);
