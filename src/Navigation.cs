@@ -49,8 +49,8 @@ public class Navigation : MonoBehaviour
 
 	public void SetNavigation(int nIndex)
 	{
-		// Only 0 to 3 are accepted, whatever count was set.
-		if (4 <= nIndex || 0 > nIndex)
+		// Only 0 to the set count minus one are accepted.
+		if (_nCount <= nIndex || 0 > nIndex)
 		{
 			Debug.LogError("nIndex is invalid!, nIndex : " + nIndex);
 			return;
