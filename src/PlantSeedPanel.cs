@@ -20,6 +20,7 @@ public class PlantSeedPanel : MonoBehaviour {
 
     void Start()
     {
+        Singleton<FarmGlobalData>.Inst.UpdateSeed -= UpdateSeed;
         Singleton<FarmGlobalData>.Inst.UpdateSeed += UpdateSeed;
 
         // SeedItem needs at least SEED_TYPE_COUNT entries. Slot index i is also the seed type, and
@@ -37,6 +38,11 @@ public class PlantSeedPanel : MonoBehaviour {
     private void UpdateSeed( int nSeedType )
     {
         SeedItem[ nSeedType ].SetSeedData( Singleton<FarmGlobalData>.Inst._nSeedCounts[ nSeedType ], ( ENUM_SEED_TYPE )nSeedType );
+    }
+
+    void OnDestroy()
+    {
+        Singleton<FarmGlobalData>.Inst.UpdateSeed -= UpdateSeed;
     }
 
     private void SeedClick( ENUM_SEED_TYPE eSeedType )
