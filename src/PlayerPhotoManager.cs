@@ -324,12 +324,19 @@ public class PlayerPhotoManager : MonoSingleton<PlayerPhotoManager>
         Texture2D texThumbnail = null;
         string strFilePath = string.Empty;
 
+        while (_bImageLoading)
+        {
+            yield return null;
+        }
+        _bImageLoading = true;
+
         strFilePath = Application.persistentDataPath + "/" + ROOT_DIRECTORY + "/" + PHOTO_DIRECTORY + "/" + llMemberNo.ToString() + PNG_EXTENSION;
         yield return StartCoroutine(GetImage(strFilePath));
         // GetImage returns its texture through the shared _texTemp field, not through a return
         // value.
         if(_texTemp == null)
         {
+            _bImageLoading = false;
             yield break;
         }
 
@@ -339,10 +346,12 @@ public class PlayerPhotoManager : MonoSingleton<PlayerPhotoManager>
         yield return StartCoroutine(GetImage(strFilePath));
         if (_texTemp == null)
         {
+            _bImageLoading = false;
             yield break;
         }
 
         texThumbnail = _texTemp;
+        _bImageLoading = false;
 
         if (llMemberNo == Global.Inst._llMemberNo && OnMyPhotoDownload != null)
         {
@@ -355,11 +364,13 @@ public class PlayerPhotoManager : MonoSingleton<PlayerPhotoManager>
         }
     }
     /// <summary>
-    /// Result slot for GetImage; it is assigned only when a load succeeds.
+    /// Result slot for GetImage; it is cleared when a load starts and assigned only when it succeeds.
     /// </summary>
     Texture2D _texTemp = null;
+    bool _bImageLoading = false;
     IEnumerator GetImage(string strFilePath)
     {
+        _texTemp = null;
         bool bHangul = false;
         char[] charArrPath = strFilePath.ToCharArray();
         foreach (var item in charArrPath)
@@ -383,7 +394,7 @@ public class PlayerPhotoManager : MonoSingleton<PlayerPhotoManager>
 
         yield return fileImage;
 
-        // A failed or empty read leaves _texTemp as it was.
+        // A failed or empty read leaves _texTemp null.
         if (string.IsNullOrEmpty(fileImage.error) && fileImage.bytes.Length > 0)
         {
             _texTemp = fileImage.texture;
