@@ -277,7 +277,7 @@ public class PopupAttendEventCtrl : PopupBase
 						day7thItems[nLastIndex / 7].CompleteAni();
 					}
 				}
-				else
+				else if (dayItems[nLastIndex])
 				{
 					dayItems[nLastIndex].CompleteAni();
 				}
