@@ -204,7 +204,7 @@ public class PopupNickWorld : PopupBase
 	{
 		if(Singleton<GlobalData>.Inst._vecWorldInfo != null && Singleton<GlobalData>.Inst._vecWorldInfo.Count != 0)
 		{
-			int worldMin = Singleton<GlobalData>.Inst._vecWorldInfo[0].nWorldUserCount;
+			int worldMin = int.MaxValue;
 			_nSelectWorld = 0;
 
 			for(int i = 0; i < Singleton<GlobalData>.Inst._vecWorldInfo.Count; i++)
