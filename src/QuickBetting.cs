@@ -215,16 +215,16 @@ public class QuickBetting : MonoBehaviour
                 int nTempHorseNum = _bettingInfo.nHorse1;
                 int nTempHorseNum2 = _bettingInfo.nHorse2;
 
-                // Quinella bets may store either order. The smaller horse number is moved to
-                // nHorse1 before comparing with the displayed pair.
+                // Quinella bets may store either order, and so may the displayed pair. The pair is
+                // matched in either order.
                 if (nTempHorseNum > nTempHorseNum2)
                 {
-                    int nTemp = GlobalData.Inst._vecUserBettingInfo[i].nHorse1;
-                    _bettingInfo.nHorse1 = GlobalData.Inst._vecUserBettingInfo[i].nHorse2;
-                    _bettingInfo.nHorse2 = nTemp;
+                    int nTemp = nTempHorseNum;
+                    nTempHorseNum = nTempHorseNum2;
+                    nTempHorseNum2 = nTemp;
                 }
 
-                if (nQuinellaHorseNum == _bettingInfo.nHorse1 && nQuinellaHorseNum2 == _bettingInfo.nHorse2)
+                if ((nQuinellaHorseNum == nTempHorseNum && nQuinellaHorseNum2 == nTempHorseNum2) || (nQuinellaHorseNum == nTempHorseNum2 && nQuinellaHorseNum2 == nTempHorseNum))
                     ticket_Quinella += _bettingInfo.llBetCount;
             }
         }
