@@ -165,7 +165,7 @@ public class RCChannelList : MonoBehaviour {
             MonoSingleton<Global>.Inst._llMemberNo = HSPCore.GetInstance().GetMemberNo();
             MonoSingleton<Global>.Inst._strTicket = HSPCore.GetInstance().GetTicket();
 
-            MonoSingleton<SendPacketProcessing>.Inst.Cmd_HorseRace_EnterRaceCourse_Req(_llMemberNo, _strTicket, false);
+            MonoSingleton<SendPacketProcessing>.Inst.Cmd_HorseRace_EnterRaceCourse_Req(MonoSingleton<Global>.Inst._llMemberNo, MonoSingleton<Global>.Inst._strTicket, false);
         }
         else
         {
@@ -211,7 +211,7 @@ public class RCChannelList : MonoBehaviour {
         }
         if (response.nErrorCode == 0)
         {
-            MonoSingleton<SendPacketProcessing>.Inst.Cmd_HorseRace_EnterRaceCourse_Req(_llMemberNo, _strTicket, false);
+            MonoSingleton<SendPacketProcessing>.Inst.Cmd_HorseRace_EnterRaceCourse_Req(MonoSingleton<Global>.Inst._llMemberNo, MonoSingleton<Global>.Inst._strTicket, false);
         }
     }
 
