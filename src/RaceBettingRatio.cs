@@ -93,8 +93,7 @@ public class RaceBettingRatio : RaceInfoTemplate<RaceBettingRatio>
                 int startHorseNo = 0;
 
                 // Only 9 or 8 horse fields set groups. For any other count startHorseNo stays 0,
-                // so the loop shows slot 0 with number 0, and the collection lookup would index
-                // -1.
+                // and the loop hides every slot.
                 if (_nHorseCount == 9)
                 {
                     // No.1 ~ No.3
@@ -157,7 +156,7 @@ public class RaceBettingRatio : RaceInfoTemplate<RaceBettingRatio>
                     // hidden, so groups of 2 use two slots.
                     int nShowNextNumbers = startHorseNo + j;
 
-                    if (nShowNextNumbers > maxHorseNo)
+                    if (startHorseNo == 0 || nShowNextNumbers > maxHorseNo)
                         temp._spriteHorseShowNum[j].gameObject.SetActive(false);
                     else
                     {
