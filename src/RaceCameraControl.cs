@@ -143,11 +143,12 @@ public class RaceCameraControl : MonoBehaviour
 
     private void SetEffectControl(Camera cam)
     {
-        if (raceCamEffectControl == null) return;
+        CamEffectControl effectControl = cam.GetComponent<CamEffectControl>();
+        if (effectControl == null) return;
 
         ADDITIVE_SCENE scene = Singleton<Storage>.Inst.Maps.GetData(MonoSingleton<Global>.Inst.RaceInfo.GetCurrentMainRaceInfo().clRaceInfo.nPlace).racecourse;
-        raceCamEffectControl.SetCurScene(scene.ToString());
-        raceCamEffectControl.SetColorFulEffect(MonoSingleton<Global>.Inst.RaceInfo.RaceState);
+        effectControl.SetCurScene(scene.ToString());
+        effectControl.SetColorFulEffect(MonoSingleton<Global>.Inst.RaceInfo.RaceState);
     }
 
     public void SetRaceCamAdjustSize(SimCameraAdjustSize.VIEW_TYPE eType)
