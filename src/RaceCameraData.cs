@@ -312,6 +312,7 @@ public class RaceCameraData : MonoBehaviour
                 // before the mid point; with totalLength 100 and midLength 0.4, RemainLength 80
                 // gives 80 - 60 = 20 metres into the window, floored at 0 so a horse still outside
                 // the window starts at the beginning.
+                totalLength = runLength;
                 float targetRunLength = Mathf.Max(0f, ((Horse)targetHorse).baseCenterPoint.RemainLength - (totalLength - (totalLength * midLength)));
 
                 // Without a CameraBody, midLength is read as a distance rather than a fraction, so
@@ -629,7 +630,12 @@ public class RaceCameraData : MonoBehaviour
     {
         if (RaceBorder != null && RaceBorder.horses != null)
         {
-            // The cache holds nine entries, so a field of more than nine horses would overrun it.
+            // The cache grows to fit the field, so every horse has an entry.
+            if (this.preHorsePos.Length < RaceBorder.horses.Length)
+            {
+                this.preHorsePos = new Vector3[RaceBorder.horses.Length];
+                this.preHorseRot = new Quaternion[RaceBorder.horses.Length];
+            }
             for (int i = 0; i < RaceBorder.horses.Length; i++)
             {
                 this.preHorsePos[i] = RaceBorder.horses[i].Position;
