@@ -1027,9 +1027,8 @@ public class RaceComment : MonoBehaviour
 		for (int i=0; i<listID.Length; ++i)
 		{ 
 			listID[i] = 0;
-			// The check lets i equal listGrade.size, so the list must hold a valid entry at that
-			// index.
-			if (raceBorder.listGrade.size < i)
+			// Slots at or past listGrade.size stay 0.
+			if (raceBorder.listGrade.size <= i)
 			{ continue; }
 			Horse horse1 = raceBorder.horses[ raceBorder.listGrade[i] ];
 			if (horse1 == null)
