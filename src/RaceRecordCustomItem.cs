@@ -205,7 +205,8 @@ internal class RaceRecordCustomItem : MonoBehaviour
 		// differences of the digits. For example, '2','4','6' average (50+52+54)/3 = 52, which is
 		// '4'.
 		uint num = (uint)horseInfo.szLast5Record[4];
-		uint nSec = ((uint)horseInfo.szLast5Record[3] + (uint)horseInfo.szLast5Record[2] + (uint)horseInfo.szLast5Record[1]) / 3u;
+		uint nSecCount = ((horseInfo.szLast5Record[3] != 0) ? 1u : 0u) + ((horseInfo.szLast5Record[2] != 0) ? 1u : 0u) + ((horseInfo.szLast5Record[1] != 0) ? 1u : 0u);
+		uint nSec = (nSecCount == 0) ? 0u : (((uint)horseInfo.szLast5Record[3] + (uint)horseInfo.szLast5Record[2] + (uint)horseInfo.szLast5Record[1]) / nSecCount);
 		uint nRank32 = (uint)horseInfo.szLast5Record[0];
 		SetRecentRace((int)num, (int)nSec, (int)nRank32);
 		_nHorseStyle = (int)horseInfo.nStyle;

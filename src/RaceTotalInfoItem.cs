@@ -87,9 +87,10 @@ public class RaceTotalInfoItem : MonoBehaviour
 
 		//최근 경주 성적
 		int nRank1 = horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK5];
-		// The three middle entries are averaged with integer division. For example, 4, 2, 6 gives
-		// 4, and 5, 5, 6 gives 5.
-		int nRank2 = (horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK4] + horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK3] + horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK2]) / 3;
+		// The middle entries that hold a race are averaged with integer division. For example,
+		// 4, 2, 6 gives 4, and 5, 5, 6 gives 5.
+		int nRank2Count = (horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK4] != 0 ? 1 : 0) + (horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK3] != 0 ? 1 : 0) + (horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK2] != 0 ? 1 : 0);
+		int nRank2 = nRank2Count == 0 ? 0 : (horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK4] + horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK3] + horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK2]) / nRank2Count;
 		int nRank3 = horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK1];
 		SetRecentRace( nRank1, nRank2, nRank3 );
 		
