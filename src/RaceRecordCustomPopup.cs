@@ -34,6 +34,10 @@ public class RaceRecordCustomPopup : MonoBehaviour
 	private void InitValue()
 	{
 		Singleton<GlobalData>.Inst._listUndoHist.Clear();
+		for (int i = 0; i < Singleton<GlobalData>.Inst._bBasicSelect.Length; i++)
+		{
+			Singleton<GlobalData>.Inst._bCustomSelect[i] = Singleton<GlobalData>.Inst._bBasicSelect[i];
+		}
 	}
 
 	public void OnValueChangeBasicSelect()

@@ -217,6 +217,23 @@ public class RaceInfoBettingTests
 		finally { System.IO.Directory.Delete(data, true); }
 	}
 
+	/// <summary>The Basic toggle of the column choice puts back the basic columns after other columns were chosen.</summary>
+	[Fact]
+	public void TheBasicToggleBringsBackTheBasicColumns()
+	{
+		using (GameSession game = RaceInfoWindow())
+		{
+			game.Click("RaceInfo.OnClickCustomSelect");
+			BettingTests.Tap<CustomSelectBtn>("CustomSelectBtn3");
+			game.Click("RaceInfo.OnClickHideCustomSelect");
+			game.Click("RaceInfo.OnClickCustomSelect");
+			game.Input("RaceRecordCustomPopup._toggleBasicSelect", "true");
+			game.Click("RaceInfo.OnClickHideCustomSelect");
+			Assert.Equal(GlobalData.Inst._bBasicSelect, GlobalData.Inst._bCustomSelect);
+			RaceTests.NoExceptions(game);
+		}
+	}
+
 	/// <summary>The paddock's horse card names the race's cup, and its help panel slides up when pressed and back down when pressed again.</summary>
 	[Fact]
 	public void TheHorseCardNamesTheCupAndItsHelpSlidesInAndOut()
