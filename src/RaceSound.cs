@@ -51,6 +51,7 @@ public class RaceSound : MonoBehaviour
 			Global.Inst.Sound.Play( horseXRunSound, 3 );
 			Global.Inst.Sound.Play( horseXRunCrowd, 3 );
 		} else {
+			fastForward = false;
 			if ( fastRun == true ) {
 				Global.Inst.Sound.Stop( horseXRunSound.audioSource );
 				Global.Inst.Sound.Stop( horseBasicRunSound.audioSource );
@@ -174,7 +175,7 @@ public class RaceSound : MonoBehaviour
 		if ( horse == null ) {
 			return;
 		}
-		if ( defaultCrowdSound == null ) {
+		if ( crowdSound == null || defaultCrowdSound == null ) {
 			return;
 		}
 		if ( bCrowdSoundPlay == true ) {
