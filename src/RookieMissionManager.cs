@@ -527,7 +527,7 @@ public class RookieMissionManager : Singleton<RookieMissionManager>, HSPUiLaunch
         if (Singleton<GlobalData>.Inst._RookieMissionInfo.vecStageRewardInfo.Count == 0)
             return false;
 
-        if (nIndex > Singleton<GlobalData>.Inst._RookieMissionInfo.vecStageRewardInfo.Count)
+        if (nIndex >= Singleton<GlobalData>.Inst._RookieMissionInfo.vecStageRewardInfo.Count)
             return false;
 
         return true;
