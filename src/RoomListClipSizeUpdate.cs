@@ -86,6 +86,7 @@ public class RoomListClipSizeUpdate : MonoBehaviour
 			_roomList.baseClipRegion = _cRoomList;
 			_scrollBar.height = _iDimensionHeight;
 			_scrollBar.gameObject.transform.localPosition = _cScrollBar;
+			_bottomScroll.transform.localPosition = _cBottomScroll;
 			
 			_scrollBarSprite.height = _iDimensionSpriteHeight;
 
