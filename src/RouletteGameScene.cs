@@ -116,6 +116,8 @@ public class RouletteGameScene : MonoBehaviour
 		this.resultBG.gameObject.SetActive(false);
 		this.notice.Init();
 		this.SetRouletteInfoData();
+		// Sized again now that SetRouletteInfoData has applied the server's bet limit.
+		this.betDatas = new RouletteGameScene.BettingData[MonoSingleton<RouletteGame.Roulette>.Inst.BetLimit];
 		this._RouletteGameTutorial.CheckTutorial();
 		MonoSingleton<Global>.Inst.Sound.Play(this.audioBGM, 2, 0f);
 	}
