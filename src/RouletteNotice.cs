@@ -216,7 +216,7 @@ public class RouletteNotice : MonoBehaviour
 
 	public void SetLast10Result(List<int> vecLast10Record)
 	{
-		this.resultCount = vecLast10Record.Count;
+		this.resultCount = Math.Min(vecLast10Record.Count, this.last10Record.Length);
 		// Records past the array length are dropped.
 		for (int i = 0; i < this.last10Record.Length; i++)
 		{
