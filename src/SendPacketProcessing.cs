@@ -347,6 +347,8 @@ public class SendPacketProcessing : MonoSingleton<SendPacketProcessing>
 	public void Cmd_HorseRace_PrivateChat_Msg_Req(long llRecvUserNo, string strChatMsg)
 	{		
 		Cmd_HorseRace_PrivateChat_Msg_Req packet = new Cmd_HorseRace_PrivateChat_Msg_Req();
+		packet.llRecvUserNo = llRecvUserNo;
+		packet.strChatMsg = strChatMsg;
 		RCNet.SendToLobby(packet);
 	}
 
@@ -548,12 +550,15 @@ public class SendPacketProcessing : MonoSingleton<SendPacketProcessing>
 	// 채팅채널 공지
 	public void Cmd_HorseRace_ChatChannel_Notice_Req(int nNoticeType, string strNoticeContent){
 		Cmd_HorseRace_ChatChannel_Notice_Req packet = new Cmd_HorseRace_ChatChannel_Notice_Req();
+		packet.nNoticeType = nNoticeType;
+		packet.strNoticeContent = strNoticeContent;
 		RCNet.SendToLobby(packet);
 	}
 
 	// 채팅 금지된 유저 목록(30건)
 	public void Cmd_HorseRace_Admin_ChatPunish_UserInfo_Req(string strNickName){
 		Cmd_HorseRace_Admin_ChatPunish_UserInfo_Req packet = new Cmd_HorseRace_Admin_ChatPunish_UserInfo_Req();
+		packet.strNickName = strNickName;
 		RCNet.SendToLobby(packet);
 	}
 
@@ -569,6 +574,7 @@ public class SendPacketProcessing : MonoSingleton<SendPacketProcessing>
 	public void Cmd_HorseRace_UserMissionComplete_Req(int nMissionGroupNo)
 	{
 		Cmd_HorseRace_UserMissionComplete_Req packet = new Cmd_HorseRace_UserMissionComplete_Req();
+		packet.nMissionGroupNo = nMissionGroupNo;
 		RCNet.SendToLobby(packet);
 	}
 

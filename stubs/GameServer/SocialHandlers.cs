@@ -162,7 +162,7 @@ namespace GameServer
 			Session target = to != null ? SessionOfMember(to) : null;
 			if (target == null || string.IsNullOrEmpty(req.strChatMsg))
 			{
-				// the client leaves both fields unset (SPP), so there is nobody to deliver to
+				// no such member online, or an empty message: nothing to deliver
 				Send(s, new Cmd_HorseRace_Fail_SendMsg_Sig());
 				return;
 			}
@@ -171,7 +171,7 @@ namespace GameServer
 
 		void Cmd_HorseRace_ChatChannel_Notice_Req(Session s, Cmd_HorseRace_ChatChannel_Notice_Req req)
 		{
-			if (string.IsNullOrEmpty(req.strNoticeContent)) return;   // the client sends it empty (SPP)
+			if (string.IsNullOrEmpty(req.strNoticeContent)) return;   // an empty notice is not posted
 			foreach (Session o in LobbySessions())
 				if (o.ChatCategory == s.ChatCategory && o.ChatChannel == s.ChatChannel)
 					Send(o, new Cmd_HorseRace_ChatChannel_Notice_Sig { strNoticeContent = req.strNoticeContent });
