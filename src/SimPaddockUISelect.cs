@@ -82,14 +82,15 @@ public class SimPaddockUISelect : MonoBehaviour
 			for( int i=0; i < num.Length; i++ )
 			{
 				// With eight horses, slot 4 is skipped, so the eight number sprites fill slots 0-3
-				// and 5-8. With any other count every slot is used, since the hide branch applies
-				// only to eight.
+				// and 5-8. With any other count, slots from nHorseCount onward are hidden.
 				if( nHorseCount == 8 )
 				{
 					if( i == 4 )
 						continue;
-						
-					if( i > nHorseCount )
+				}
+				else
+				{
+					if( i >= nHorseCount )
 					{
 						num[i].gameObject.SetActive( false );
 						continue;
