@@ -113,9 +113,9 @@ public class SimPrefab : MonoBehaviour
 
 	public Material GetRandMaterial( Material[] arrMaterial ) {
 		List<Material> arrTempMaterial 	= new List<Material>();
-		// Always scans 24 slots, so a shorter array throws; the mask and number arrays hold 1 and
+		// Scans every slot of the given array; the mask and number arrays hold 1 and
 		// 9 entries.
-		for ( int i = 0 ; i < 24 ; ++i ) {
+		for ( int i = 0 ; i < arrMaterial.Length ; ++i ) {
 			if ( arrMaterial[i] != null ) {
 				arrTempMaterial.Add( arrMaterial[i] );
 			}
