@@ -124,6 +124,7 @@ public class SimulatorSound : MonoBehaviour {
 			}
 
 			Global.Inst.Sound.Stop( horseXRunCrowd.audioSource );
+			fastForward = false;
 		}
 
 		runSoundPlay = true;
@@ -272,7 +273,7 @@ public class SimulatorSound : MonoBehaviour {
 		{
 			return;
 		}
-		if ( defaultCrowdSound == null )
+		if ( crowdSound == null || defaultCrowdSound == null )
 		{
 			return;
 		}
