@@ -363,7 +363,7 @@ public class Tutorial : MonoBehaviour
             {
                 _nThirdHorseNum = nLaneNo;
             }
-            else if (i == 4)
+            else if (i == 3)
             {
                 _nFourthHorseNum = nLaneNo;
             }
