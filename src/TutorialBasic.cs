@@ -38,6 +38,7 @@ public class TutorialBasic : MonoBehaviour
         // previous step never show during it.
         if (true == bShow)
         {
+            StopCoroutine("AnimationPlayOut");
             gameObject.SetActive(true);
 
             _tutoTextLineOut.gameObject.SetActive(false);
