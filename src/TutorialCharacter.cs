@@ -48,6 +48,10 @@ public class TutorialCharacter : MonoBehaviour
         {
             gameObject.SetActive(bShow);
 
+            // A fade-out still pending from Show(false) would hide the character shown now.
+            if (null != _tweenAlpha)
+                _tweenAlpha.enabled = false;
+
             if (_widget != null)
                 _widget.alpha = 1.0f;
 
@@ -70,8 +74,8 @@ public class TutorialCharacter : MonoBehaviour
 
     public void OnFinishTweenAlpha()
     {
-        // Calls Show(false) again, which just re-enables the tween without deactivating anything.
-        Show(false);
+        // Hides the character once the fade-out has finished.
+        gameObject.SetActive(false);
     }
 
     /// <summary>
