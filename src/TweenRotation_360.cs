@@ -11,6 +11,6 @@ public class TweenRotation_360 : TweenRotation
 	/// Interpolating the Euler angles themselves lets spans of 360° or more still turn.
 	/// </summary>
 	protected override void OnUpdate (float factor, bool isFinished) {
-        cachedTransform.localRotation = Quaternion.Euler(Vector3.Slerp (from, to, factor));
+        cachedTransform.localRotation = Quaternion.Euler(Vector3.Lerp (from, to, factor));
     }
 }
