@@ -209,8 +209,12 @@ public class UIDragObjectAnchor : MonoBehaviour
             localPos.x = Mathf.Round(localPos.x);
             localPos.y = Mathf.Round(localPos.y);
 
-            target.gameObject.GetComponent<UIWidget>().leftAnchor.absolute = (int)localPos.x;
-            target.gameObject.GetComponent<UIWidget>().rightAnchor.absolute = (int)localPos.x;
+            var widget = target.gameObject.GetComponent<UIWidget>();
+            if (widget != null)
+            {
+                widget.leftAnchor.absolute = (int)localPos.x;
+                widget.rightAnchor.absolute = (int)localPos.x;
+            }
 
             var sp = panelRegion.GetComponent<UIScrollView>();
             if (sp != null) sp.UpdateScrollbars(true);
