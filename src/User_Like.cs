@@ -43,6 +43,7 @@ public class User_Like : MonoBehaviour {
         for (int i = 0; i < _listItemLikeFriend.Count; ++i)
         {
             // Destroy takes effect at the end of the frame; Clear drops the references now.
+            _listItemLikeFriend[i].transform.parent = null;
             Destroy(_listItemLikeFriend[i].gameObject);
         }
 
