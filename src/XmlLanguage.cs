@@ -46,9 +46,8 @@ public class XmlLanguage : XmlData
 		while( parser.NextNode() ) {
 			Data	data				= new Data();
 			string	strIndex			= parser.GetString( "index", string.Empty );
-			// The trimmed string is discarded, so the index text must match exactly, with no
-			// surrounding spaces.
-			strIndex.Trim();
+			// Surrounding spaces are trimmed before the index text is matched.
+			strIndex = strIndex.Trim();
 			
 			// A row is accepted only when it names the next expected key; an out-of-order row is
 			// logged and all later rows fail too.
