@@ -80,14 +80,14 @@ public class XmlMaps : XmlData
 
 		int		select			= 0;
 		// The race cycle picks the variant, for example cycle 5 with 3 variants selects index 2.
-		if( 0 != MonoSingleton<Global>.Inst.RaceInfo.GetCurrentRaceCycle() ) {
+		if( 0 != MonoSingleton<Global>.Inst.RaceInfo.GetCurrentRaceCycle() && 0 < listData[map].Count ) {
 			select = MonoSingleton<Global>.Inst.RaceInfo.GetCurrentRaceCycle() % listData[map].Count;
 		}
 		else {
 			select = 0;
 		}
 
-		// With an empty list the modulo is not reached only when the cycle is 0; then this check
+		// With an empty list the modulo is not reached; then this check
 		// returns an empty Data.
 		if( listData[map].Count <= select ) {
 			return new Data();
