@@ -138,8 +138,12 @@ public class XmlParts : XmlData
 	/// </summary
 	public Data GetPartsData( JockeyModel.PARTS_TYPE partsType, COLOR_CODE color, int index )
 	{
-		// Unlike the horse overload there are no range or null checks, so a part type with no rows
-		// throws here.
+		// Unlike the horse overload there are no range checks; a part type with no rows gives an
+		// empty Data.
+		if( listJockeyData[(int)partsType,(int)color] == null ) {
+			return	new Data();
+		}
+
 		if( listJockeyData[(int)partsType,(int)color].Count <= index  ) {
 			return new Data();
 		}
