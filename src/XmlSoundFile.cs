@@ -92,9 +92,9 @@ public class XmlSoundFile : XmlData
 			}
 			
 			index = index.Trim();
-			string array = ((SOUNDFILE_KEY)i).ToString();
+			string strKey = ((SOUNDFILE_KEY)i).ToString();
 
-			if(array == index)
+			if(strKey == index)
 			{
 				
 				// 타입에 따라 분기
