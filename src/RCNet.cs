@@ -842,7 +842,7 @@ public class RCNet : MonoBehaviour
                 // reported as a connect failure.
                 if (ec == ErrorCode.RCNET_CDS_CONNECT_SUCCESS)
                 {
-                    cdsConn.socket.BeginReceive(cdsConn.buffer, 0, 1024, SocketFlags.None, new AsyncCallback(OnAsyncReceive), cdsConn);
+                    cdsConn.socket.BeginReceive(cdsConn.buffer, 0, Connector.BufferSize, SocketFlags.None, new AsyncCallback(OnAsyncReceive), cdsConn);
                 }
             }
             catch (Exception e)
@@ -881,7 +881,7 @@ public class RCNet : MonoBehaviour
             {
                 if (ec == ErrorCode.RCNET_LOBBY_CONNECT_SUCCESS)
                 {
-                    clientConn.socket.BeginReceive(clientConn.buffer, 0, 1024, SocketFlags.None, new AsyncCallback(OnAsyncReceive), clientConn);
+                    clientConn.socket.BeginReceive(clientConn.buffer, 0, Connector.BufferSize, SocketFlags.None, new AsyncCallback(OnAsyncReceive), clientConn);
                 }
             }
             catch (Exception e)
@@ -919,7 +919,7 @@ public class RCNet : MonoBehaviour
             {
                 if (ec == ErrorCode.RCNET_CAST_CONNECT_SUCCESS)
                 {
-                    castConn.socket.BeginReceive(castConn.buffer, 0, 1024, SocketFlags.None, new AsyncCallback(OnAsyncReceive), castConn);
+                    castConn.socket.BeginReceive(castConn.buffer, 0, Connector.BufferSize, SocketFlags.None, new AsyncCallback(OnAsyncReceive), castConn);
                 }
             }
             catch (Exception e)
@@ -1222,7 +1222,7 @@ public class RCNet : MonoBehaviour
         {
             // Receiving is re-armed only after parsing finishes. Because of that, at most one
             // OnAsyncReceive runs at a time for each connector.
-            c.socket.BeginReceive(c.buffer, 0, 1024, SocketFlags.None, new AsyncCallback(OnAsyncReceive), c);
+            c.socket.BeginReceive(c.buffer, 0, Connector.BufferSize, SocketFlags.None, new AsyncCallback(OnAsyncReceive), c);
         }
         catch (SocketException e)
         {
