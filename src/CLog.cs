@@ -379,10 +379,10 @@ public class CLog
     [Conditional("CLog")]
     public static void SetMarginPixel(int l, int r, int t, int b)
     {
-        m_gapLeft = (int)(l);
-        m_gapRight = (int)(r);
-        m_gapTop = (int)(t);
-        m_gapBottom = (int)(b);
+        m_gapLeft = l;
+        m_gapRight = r;
+        m_gapTop = t;
+        m_gapBottom = b;
     }
     /// <summary>
     /// CLog.SetKeyboardHandler(in_str);
@@ -423,7 +423,7 @@ public class CLog
     public static void SetFontSize(int size)
     {
         CAssert.Test(0 < size, size.ToString());
-        m_nFontSize = (int)(size);
+        m_nFontSize = size;
     }
 
     static protected bool PageLast()

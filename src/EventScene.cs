@@ -101,7 +101,7 @@ public class EventScene : MonoBehaviour
         }
 
         // An odd count is padded with an empty NONE item, so 3 fixed banners become 4 cells.
-        if (nCountNOT % (int)2 != (int)0)
+        if (nCountNOT % 2 != 0)
         {
             this.bannerList2.SetItem(nCountNOT, ENUM_BANNER_TYPE.BANNER_TYPE_NONE, null);
         }

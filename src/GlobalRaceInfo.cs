@@ -925,7 +925,7 @@ public class GlobalRaceInfo : MonoBehaviour
         int streamSize = (int)reader.BaseStream.Length;
 
         // 거리를 가져온다.
-        raceInfo.clRaceInfo.nDistance = (int)reader.ReadInt32();
+        raceInfo.clRaceInfo.nDistance = reader.ReadInt32();
         bitChkSize += 4;
 
         // 수분을 가져온다.
@@ -933,7 +933,7 @@ public class GlobalRaceInfo : MonoBehaviour
         bitChkSize += 4;
 
         // RandomSeed
-        raceInfo.clRaceInfo.nRandomSeed = (int)reader.ReadInt32();
+        raceInfo.clRaceInfo.nRandomSeed = reader.ReadInt32();
         bitChkSize += 4;
 
         // 말 수
@@ -982,7 +982,7 @@ public class GlobalRaceInfo : MonoBehaviour
 
             streamData.playerData = new StreamData.PlayerData[raceInfo.nHorseCount];
 
-            for (int i = 0; i < (int)raceInfo.nHorseCount; ++i)
+            for (int i = 0; i < raceInfo.nHorseCount; ++i)
             {
                 // X 좌표
                 streamData.playerData[i].x = reader.ReadSingle();

@@ -1086,7 +1086,7 @@ public class RCNet : MonoBehaviour
                             byte b = c.reader.ReadByte();
                             if (b == 13)         
                             {
-                                b = (byte)c.reader.ReadByte();
+                                b = c.reader.ReadByte();
                                 if (b == 10)     
                                 {
                                     total++;
@@ -1134,7 +1134,7 @@ public class RCNet : MonoBehaviour
                 {
                     byte[] type = c.reader.ReadBytes(13);
 
-                    int size = (int)c.reader.ReadInt32();
+                    int size = c.reader.ReadInt32();
                     if (size < 0)
                         throw new InvalidDataException();
 
@@ -1169,7 +1169,7 @@ public class RCNet : MonoBehaviour
                         if (remainingSize >= 17)
                         {
                             type = c.reader.ReadBytes(13);
-                            size = (int)c.reader.ReadInt32();
+                            size = c.reader.ReadInt32();
                             if (size < 0)
                                 throw new InvalidDataException();
                             remainingSize -= 17;
