@@ -25,23 +25,23 @@ public class AbuseDB
 
 	public int findAbuseAndReplaceTo(ref string lpAbuse, string chMarking, bool log = false)
 	{
-		int num = 0;
-		string text = lpAbuse;
+		int findCount = 0;
+		string temp = lpAbuse;
 		for (int i = 0; i < listData.size; i++)
 		{
 			string mWord = listData[i].mWord;
-			string text2 = string.Empty;
+			string replaceString = string.Empty;
 			// The marking repeats once per word character, so "*" for "abc" gives "***".
 			for (int j = 0; j < mWord.Length; j++)
 			{
-				text2 += chMarking;
+				replaceString += chMarking;
 			}
 			// Each word is used as a regex pattern that ignores case, so metacharacters in it are
 			// not matched literally.
-			text = Regex.Replace(text, mWord, text2, RegexOptions.IgnoreCase);
-			text = text.Replace(mWord, text2);
+			temp = Regex.Replace(temp, mWord, replaceString, RegexOptions.IgnoreCase);
+			temp = temp.Replace(mWord, replaceString);
 		}
-		lpAbuse = text;
-		return num;
+		lpAbuse = temp;
+		return findCount;
 	}
 }
