@@ -60,24 +60,24 @@ public class FriendInfo_Accept : ScrollViewBasic
 		// listFriendInfo is kept in the same order as the rows, so a button index maps straight to
 		// its friend.
 		listFriendInfo.Clear();
-		int num = 0;
+		int nItemCount = 0;
 		for (int i = 0; i < Singleton<GlobalData>.Inst._vecOnlineAcceptFriendList.Count; i++)
 		{
-			Vector3 zero = Vector3.zero;
-			_listItemInfoBar[num].Transform.localPosition = new Vector3(zero.x, -_nItemHeight * num, zero.z);
-			_listItemInfoBar[num].Transform.localScale =  Vector3.one;
-			_listItemInfoBar[num].GetComponent<ItemFriend>().SetFriendItem(ITEMFRIEND_TYPE.Accept, Singleton<GlobalData>.Inst._vecOnlineAcceptFriendList[i]);
+			Vector3 pos = Vector3.zero;
+			_listItemInfoBar[nItemCount].Transform.localPosition = new Vector3(pos.x, -_nItemHeight * nItemCount, pos.z);
+			_listItemInfoBar[nItemCount].Transform.localScale =  Vector3.one;
+			_listItemInfoBar[nItemCount].GetComponent<ItemFriend>().SetFriendItem(ITEMFRIEND_TYPE.Accept, Singleton<GlobalData>.Inst._vecOnlineAcceptFriendList[i]);
 			listFriendInfo.Add(Singleton<GlobalData>.Inst._vecOnlineAcceptFriendList[i]);
-			num++;
+			nItemCount++;
 		}
 		for (int j = 0; j < Singleton<GlobalData>.Inst._vecOfflineAcceptFriendList.Count; j++)
 		{
-			Vector3 zero2 = Vector3.zero;
-			_listItemInfoBar[num].Transform.localPosition = new Vector3(zero2.x, -_nItemHeight * num, zero2.z);
-			_listItemInfoBar[num].Transform.localScale =  Vector3.one;
-			_listItemInfoBar[num].GetComponent<ItemFriend>().SetFriendItem(ITEMFRIEND_TYPE.Accept, Singleton<GlobalData>.Inst._vecOfflineAcceptFriendList[j]);
+			Vector3 pos = Vector3.zero;
+			_listItemInfoBar[nItemCount].Transform.localPosition = new Vector3(pos.x, -_nItemHeight * nItemCount, pos.z);
+			_listItemInfoBar[nItemCount].Transform.localScale =  Vector3.one;
+			_listItemInfoBar[nItemCount].GetComponent<ItemFriend>().SetFriendItem(ITEMFRIEND_TYPE.Accept, Singleton<GlobalData>.Inst._vecOfflineAcceptFriendList[j]);
 			listFriendInfo.Add(Singleton<GlobalData>.Inst._vecOfflineAcceptFriendList[j]);
-			num++;
+			nItemCount++;
 		}
 		_scrollView.ResetPosition();
 	}

@@ -81,30 +81,30 @@ public class PopupFriendListScrollView : ScrollViewBasic
 		}
 		this._scrollView.ResetPosition();
 		base.AdjustListItemCount(this._nItemCount);
-		int num = 0;
+		int nItemCount = 0;
 		this.listFriendInfo.Clear();
 		for (int i = 0; i < Singleton<GlobalData>.Inst._vecOnlineFriendList.Count; i++)
 		{
-			Vector3 vector = Vector3.zero;
+			Vector3 pos = Vector3.zero;
 			// Rows stack downward by index. With an item height of 100, row 3 sits at y = -300.
-			this._listItemInfoBar[num].Transform.localPosition = new Vector3(vector.x, (float)(-(float)this._nItemHeight * num), vector.z);
-			this._listItemInfoBar[num].Transform.localScale = Vector3.one;
-			this._listItemInfoBar[num].GetComponent<ItemFriendInPopup>().SetData(Singleton<GlobalData>.Inst._vecOnlineFriendList[i], num);
-			this._listItemInfoBar[num].GetComponent<ItemFriendInPopup>().BtnClickDelegate = new Defines.BtnClickDelegate(this.OnBtnClick);
+			this._listItemInfoBar[nItemCount].Transform.localPosition = new Vector3(pos.x, (float)(-(float)this._nItemHeight * nItemCount), pos.z);
+			this._listItemInfoBar[nItemCount].Transform.localScale = Vector3.one;
+			this._listItemInfoBar[nItemCount].GetComponent<ItemFriendInPopup>().SetData(Singleton<GlobalData>.Inst._vecOnlineFriendList[i], nItemCount);
+			this._listItemInfoBar[nItemCount].GetComponent<ItemFriendInPopup>().BtnClickDelegate = new Defines.BtnClickDelegate(this.OnBtnClick);
 			// listFriendInfo keeps the same order as the rows, so a click index maps back to its
 			// friend.
 			this.listFriendInfo.Add(Singleton<GlobalData>.Inst._vecOnlineFriendList[i]);
-			num++;
+			nItemCount++;
 		}
 		for (int j = 0; j < Singleton<GlobalData>.Inst._vecOfflineFriendList.Count; j++)
 		{
-			Vector3 vector2 = Vector3.zero;
-			this._listItemInfoBar[num].Transform.localPosition = new Vector3(vector2.x, (float)(-(float)this._nItemHeight * num), vector2.z);
-			this._listItemInfoBar[num].Transform.localScale = Vector3.one;
-			this._listItemInfoBar[num].GetComponent<ItemFriendInPopup>().SetData(Singleton<GlobalData>.Inst._vecOfflineFriendList[j], num);
-			this._listItemInfoBar[num].GetComponent<ItemFriendInPopup>().BtnClickDelegate = new Defines.BtnClickDelegate(this.OnBtnClick);
+			Vector3 pos = Vector3.zero;
+			this._listItemInfoBar[nItemCount].Transform.localPosition = new Vector3(pos.x, (float)(-(float)this._nItemHeight * nItemCount), pos.z);
+			this._listItemInfoBar[nItemCount].Transform.localScale = Vector3.one;
+			this._listItemInfoBar[nItemCount].GetComponent<ItemFriendInPopup>().SetData(Singleton<GlobalData>.Inst._vecOfflineFriendList[j], nItemCount);
+			this._listItemInfoBar[nItemCount].GetComponent<ItemFriendInPopup>().BtnClickDelegate = new Defines.BtnClickDelegate(this.OnBtnClick);
 			this.listFriendInfo.Add(Singleton<GlobalData>.Inst._vecOfflineFriendList[j]);
-			num++;
+			nItemCount++;
 		}
 		// Scrolling is enabled only above 4 rows.
 		if (this._nItemCount > 4)
