@@ -120,12 +120,12 @@ public class ItemMail : MonoBehaviour
 		}
 		// Set for memo types 1 and 3; their title is a localization key rather than plain text,
 		// and their expiry uses the event limit.
-		bool flag = false;
+		bool bGift = false;
 		if (_memoInfo.nMemoType == 1)
 		{
 			_btnReply.SetActive(false);
 			_btnDelete.SetActive(false);
-			flag = true;
+			bGift = true;
 		}
 		// This is a separate if, not an else-if, so type 1 also falls into the final else and gets
 		// the reply button turned back on.
@@ -138,25 +138,25 @@ public class ItemMail : MonoBehaviour
 		{
 			_btnReply.SetActive(false);
 			_btnDelete.SetActive(false);
-			flag = true;
+			bGift = true;
 		}
 		else
 		{
 			_btnReply.SetActive(true);
 		}
-		if (flag)
+		if (bGift)
 		{
 			if (memoInfo.strTitle == "StrGift")
 			{
-				string text = string.Format(MonoSingleton<Global>.Inst.GetLocalizationEventName(memoInfo.strTitle), memoInfo.strNickName);
-				_labelMsg1.text = text;
-				_labelMsg2.text = text;
+				string strMsg = string.Format(MonoSingleton<Global>.Inst.GetLocalizationEventName(memoInfo.strTitle), memoInfo.strNickName);
+				_labelMsg1.text = strMsg;
+				_labelMsg2.text = strMsg;
 			}
 			else if (memoInfo.strTitle.IndexOf("23|") != -1)
 			{
-				string text2 = string.Format(MonoSingleton<Global>.Inst.GetLocalizationEventName("23"), MonoSingleton<Global>.Inst.GetLocalizationEventName(memoInfo.strTitle.Substring(3)));
-				_labelMsg1.text = text2;
-				_labelMsg2.text = text2;
+				string strMsg = string.Format(MonoSingleton<Global>.Inst.GetLocalizationEventName("23"), MonoSingleton<Global>.Inst.GetLocalizationEventName(memoInfo.strTitle.Substring(3)));
+				_labelMsg1.text = strMsg;
+				_labelMsg2.text = strMsg;
 			}
 			else
 			{
@@ -165,7 +165,7 @@ public class ItemMail : MonoBehaviour
 				_labelMsg2.text = localizationEventName;
 			}
 		}
-		SetLeftDays(memoInfo.llMemoDate, flag);
+		SetLeftDays(memoInfo.llMemoDate, bGift);
 		_spriteNew.gameObject.SetActive(!_memoInfo.bIsRead);
 		_goBtnOK.SetActive(true);
 		_labelMsg1.gameObject.SetActive(true);
@@ -206,32 +206,32 @@ public class ItemMail : MonoBehaviour
 	/// </summary>
 	private void SetLeftDays(long llSendMemoDate, bool bGift)
 	{
-		int num = Singleton<GlobalData>.Inst.GetLimitNormalMemoLimitDay();
+		int nLimitDay = Singleton<GlobalData>.Inst.GetLimitNormalMemoLimitDay();
 		if (bGift)
 		{
-			num = Singleton<GlobalData>.Inst.GetLimitEventMemoLimitDay();
+			nLimitDay = Singleton<GlobalData>.Inst.GetLimitEventMemoLimitDay();
 		}
 		// Estimates the current server time as the last server time plus the client seconds
 		// elapsed since it was received.
-		long num2 = MonoSingleton<Global>.Inst._llCurServerTime + (Global.GetCurrentUnixTimestampSeconds() - MonoSingleton<Global>.Inst._llCurClientTime);
+		long llServerTime = MonoSingleton<Global>.Inst._llCurServerTime + (Global.GetCurrentUnixTimestampSeconds() - MonoSingleton<Global>.Inst._llCurClientTime);
 		// Seconds left = limit days * 86400 minus the memo's age; e.g. 7 days and an age of 90000
 		// s leaves 514800 s, shown as 5 days.
-		long num3 = num * 86400 - (num2 - llSendMemoDate);
-		System.TimeSpan timeSpan = System.TimeSpan.FromSeconds(num3);
-		string text = string.Empty;
+		long llLeftSeconds = nLimitDay * 86400 - (llServerTime - llSendMemoDate);
+		System.TimeSpan timeSpan = System.TimeSpan.FromSeconds(llLeftSeconds);
+		string strLeftTime = string.Empty;
 		if (timeSpan.Days > 0)
 		{
-			text = string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("MailDaysLeft"), timeSpan.Days);
+			strLeftTime = string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("MailDaysLeft"), timeSpan.Days);
 		}
 		else if (timeSpan.Hours > 0)
 		{
-			text = string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("MailTimesLeft"), timeSpan.Hours);
+			strLeftTime = string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("MailTimesLeft"), timeSpan.Hours);
 		}
 		else if (timeSpan.Minutes > 0)
 		{
-			text = string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("MailMinutesLeft"), timeSpan.Minutes);
+			strLeftTime = string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("MailMinutesLeft"), timeSpan.Minutes);
 		}
-		_labelLeftDays.text = text;
+		_labelLeftDays.text = strLeftTime;
 	}
 
 	public void OnItemMailOpenAniStart()
