@@ -98,8 +98,7 @@ public class MailBox : MonoBehaviour
 		_bInit = true;
 		_thisPos = base.gameObject.transform.localPosition;
 		_nItemCount = Singleton<GlobalData>.Inst._vecRecvMemoList.Count;
-		int num = _nItemCount;
-		if (num == 0)
+		if (_nItemCount == 0)
 		{
 			_goBtnReceiveAll.SetActive(false);
 			_goBtnReceiveAllDisable.SetActive(false);
@@ -107,33 +106,33 @@ public class MailBox : MonoBehaviour
 			return;
 		}
 		_labelNoMsg.SetActive(false);
-		_itemInfoBar = new GameObject[num];
-		bool flag = false;
-		for (int i = 0; i < num; i++)
+		_itemInfoBar = new GameObject[_nItemCount];
+		bool bReceivable = false;
+		for (int i = 0; i < _nItemCount; i++)
 		{
-			GameObject gameObject = Object.Instantiate<GameObject>(ItemPrefab);
-			gameObject.transform.parent = ItemCloneParent.transform;
-			Vector3 zero = Vector3.zero;
-			gameObject.transform.localPosition = new Vector3(zero.x, -_ItemHeight * i, zero.z);
-			gameObject.transform.localScale =  Vector3.one;
-			_itemInfoBar[i] = gameObject;
+			GameObject goItem = Object.Instantiate<GameObject>(ItemPrefab);
+			goItem.transform.parent = ItemCloneParent.transform;
+			Vector3 pos = Vector3.zero;
+			goItem.transform.localPosition = new Vector3(pos.x, -_ItemHeight * i, pos.z);
+			goItem.transform.localScale =  Vector3.one;
+			_itemInfoBar[i] = goItem;
 			SetInfo(i, Singleton<GlobalData>.Inst._vecRecvMemoList[i]);
 			// The receive-all button is enabled only if at least one memo is of type 1 or 3.
 			if (Singleton<GlobalData>.Inst._vecRecvMemoList[i].nMemoType == 1 || Singleton<GlobalData>.Inst._vecRecvMemoList[i].nMemoType == 3)
 			{
-				flag = true;
+				bReceivable = true;
 			}
 		}
-		_goBtnReceiveAll.SetActive(flag);
-		_goBtnReceiveAllDisable.SetActive(!flag);
+		_goBtnReceiveAll.SetActive(bReceivable);
+		_goBtnReceiveAllDisable.SetActive(!bReceivable);
 		_scrollBar.value = 0f;
 		_bScrollBarValueChange = true;
 	}
 
 	public void SetInfo(int i, HorseRace_MemoInfo memoInfo)
 	{
-		ItemMail component = _itemInfoBar[i].GetComponent<ItemMail>();
-		component.SetInfo(memoInfo);
+		ItemMail itemMail = _itemInfoBar[i].GetComponent<ItemMail>();
+		itemMail.SetInfo(memoInfo);
 	}
 
 	public void OnValueChanged()
