@@ -97,10 +97,10 @@ public class SNSEvent : MonoBehaviour
 			{
 				// Bet type enum values start one above the name table, so eBetType 1 reads entry
 				// 0. Values outside the table keep the previous _strWinBetType.
-				int num = (int)Singleton<GlobalData>.Inst._vecWinBettingInfo[0].eBetType - 1;
-				if (num >= 0 && Singleton<GlobalData>.Inst._strBetTypeNameFromENUMs.Length > num)
+				int nBetTypeIndex = (int)Singleton<GlobalData>.Inst._vecWinBettingInfo[0].eBetType - 1;
+				if (nBetTypeIndex >= 0 && Singleton<GlobalData>.Inst._strBetTypeNameFromENUMs.Length > nBetTypeIndex)
 				{
-					_strWinBetType = MonoSingleton<Global>.Inst.GetLocalizationValue(Singleton<GlobalData>.Inst._strBetTypeNameFromENUMs[num]);
+					_strWinBetType = MonoSingleton<Global>.Inst.GetLocalizationValue(Singleton<GlobalData>.Inst._strBetTypeNameFromENUMs[nBetTypeIndex]);
 				}
 				_strWinOdds = Singleton<GlobalData>.Inst._vecWinBettingInfo[0].fOdds.ToString("F1");
 			}
@@ -166,21 +166,21 @@ public class SNSEvent : MonoBehaviour
 	/// </summary>
 	private void Callback(FBResult result)
 	{
-		string text = null;
+		string strResultFormat = null;
 		if (result.Error != null)
 		{
 			_lastResponse = $"Error Response: {result.Error} \n";
 			if (_eFaceBookState == ENUM_FACEBOOK_STATE.FACEBOOK_GETNAME || _eFaceBookState == ENUM_FACEBOOK_STATE.FACEBOOK_LOGIN)
 			{
-				text = MonoSingleton<Global>.Inst.GetLocalizationValue("SNSEvent_Result_AuthFail");
+				strResultFormat = MonoSingleton<Global>.Inst.GetLocalizationValue("SNSEvent_Result_AuthFail");
 			}
 			else if (_eFaceBookState == ENUM_FACEBOOK_STATE.FACEBOOK_FEED)
 			{
-				text = MonoSingleton<Global>.Inst.GetLocalizationValue("SNSEvent_Result_PostingFail");
+				strResultFormat = MonoSingleton<Global>.Inst.GetLocalizationValue("SNSEvent_Result_PostingFail");
 			}
-			if (text != null)
+			if (strResultFormat != null)
 			{
-				ShowSNSEventResult(string.Format(text, "Facebook"));
+				ShowSNSEventResult(string.Format(strResultFormat, "Facebook"));
 			}
 		}
 		else if (!string.IsNullOrEmpty(result.Text))
@@ -203,8 +203,8 @@ public class SNSEvent : MonoBehaviour
 				}
 				else
 				{
-					text = MonoSingleton<Global>.Inst.GetLocalizationValue("SNSEvent_Result_AuthFail");
-					ShowSNSEventResult(string.Format(text, "Facebook"));
+					strResultFormat = MonoSingleton<Global>.Inst.GetLocalizationValue("SNSEvent_Result_AuthFail");
+					ShowSNSEventResult(string.Format(strResultFormat, "Facebook"));
 				}
 			}
 			else if (_eFaceBookState == ENUM_FACEBOOK_STATE.FACEBOOK_FEED)
@@ -244,15 +244,15 @@ public class SNSEvent : MonoBehaviour
 		else if (_eventContent == ENUM_SNSEVENT_CONTENT.SNSEVENT_RESULT_WIN)
 		{
 			string strBetName = string.Empty;
-			Win_BettingInfo win_BettingInfo = Singleton<GlobalData>.Inst._vecWinBettingInfo[0];
-			int num = (int)win_BettingInfo.eBetType - 1;
-			if (0 <= num && num < Singleton<GlobalData>.Inst._strBetTypeNameFromENUMs.Length)
+			Win_BettingInfo winBettingInfo = Singleton<GlobalData>.Inst._vecWinBettingInfo[0];
+			int nBetTypeIndex = (int)winBettingInfo.eBetType - 1;
+			if (0 <= nBetTypeIndex && nBetTypeIndex < Singleton<GlobalData>.Inst._strBetTypeNameFromENUMs.Length)
 			{
-				strBetName = (_strWinBetType = MonoSingleton<Global>.Inst.GetLocalizationValue(Singleton<GlobalData>.Inst._strBetTypeNameFromENUMs[num]));
+				strBetName = (_strWinBetType = MonoSingleton<Global>.Inst.GetLocalizationValue(Singleton<GlobalData>.Inst._strBetTypeNameFromENUMs[nBetTypeIndex]));
 			}
 			float fOdds = Singleton<GlobalData>.Inst._vecWinBettingInfo[0].fOdds;
-			string content2 = string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("SNSEvent_Twitter_Result"), strBetName, fOdds.ToString("F1"), "https://share.example/derbyking");
-			TwitterManager.Instance.PostWithScreenShot(content2);
+			string content = string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("SNSEvent_Twitter_Result"), strBetName, fOdds.ToString("F1"), "https://share.example/derbyking");
+			TwitterManager.Instance.PostWithScreenShot(content);
 		}
 		else
 		{
