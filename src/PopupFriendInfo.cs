@@ -232,16 +232,16 @@ public class PopupFriendInfo : PopupBase
 		{
 			// Otherwise the button is disabled only while a request to the same nickname is
 			// pending. The label keeps the Normal colour in that case.
-			bool flag = false;
+			bool bRequestPending = false;
 			for (int i = 0; i < Singleton<GlobalData>.Inst._vecReqFriendList.Count; i++)
 			{
 				if (Singleton<GlobalData>.Inst._vecReqFriendList[i].strNickName == this._userDetailInfo.strNickName)
 				{
-					flag = true;
+					bRequestPending = true;
 					break;
 				}
 			}
-			this._buttonAddFriend.isEnabled = !flag;
+			this._buttonAddFriend.isEnabled = !bRequestPending;
 			this._labelColorAddFriend.state = UILabelColor.State.Normal;
 		}
 		this._llMemberNo = this._userDetailInfo.llMemberNo;

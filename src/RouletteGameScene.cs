@@ -305,21 +305,21 @@ public class RouletteGameScene : MonoBehaviour
 		}
 		// The balance is charged here, before the bet is recorded. Cancel-last refunds the same
 		// amount.
-		bool flag = false;
+		bool bPaid = false;
 		if (this.board.GoodsType == RouletteGame.GOODS_TYPE.Carrot)
 		{
 			if ((long)(MonoSingleton<RouletteGame.Roulette>.Inst.ExchangeCarrot * MonoSingleton<RouletteGame.Roulette>.Inst.GetChipValue(this.board.ChipType)) <= (long)this.remainCarrot)
 			{
 				this.remainCarrot -= MonoSingleton<RouletteGame.Roulette>.Inst.ExchangeCarrot * MonoSingleton<RouletteGame.Roulette>.Inst.GetChipValue(this.board.ChipType);
-				flag = true;
+				bPaid = true;
 			}
 		}
 		else if (this.board.GoodsType == RouletteGame.GOODS_TYPE.G && (long)(MonoSingleton<RouletteGame.Roulette>.Inst.ExchangeG * MonoSingleton<RouletteGame.Roulette>.Inst.GetChipValue(this.board.ChipType)) <= this.remainG)
 		{
 			this.remainG -= MonoSingleton<RouletteGame.Roulette>.Inst.ExchangeG * MonoSingleton<RouletteGame.Roulette>.Inst.GetChipValue(this.board.ChipType);
-			flag = true;
+			bPaid = true;
 		}
-		if (flag)
+		if (bPaid)
 		{
 			// Only the top bet's zone keeps focus.
 			if (0 <= this.lastBetIndex)
