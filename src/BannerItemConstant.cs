@@ -81,7 +81,7 @@ public class BannerItemConstant : MonoBehaviour {
     {
         if (ClickFunc != null)
         {
-            ClickFunc((ENUM_BANNER_TYPE)_eEventType);
+            ClickFunc(_eEventType);
         }
     }
 }

@@ -46,7 +46,7 @@ public class CarrotBoxMiniGame : MonoBehaviour
 
 		// Gives one page more than needed when the count is an exact multiple, e.g. 8 items gives
 		// 3 pages, 7 items gives 2.
-		_nMaxPageNum = (int)_nItemCount / itemCountPerPage + 1;
+		_nMaxPageNum = _nItemCount / itemCountPerPage + 1;
 		_nPageNum = 1;
 
 		ShowPage(_nPageNum);

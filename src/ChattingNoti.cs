@@ -66,7 +66,7 @@ public class ChattingNoti : MonoBehaviour
             }
             else // 클럽
             {
-                int nClubKIdx = 0 + (int)(chatMsgInfo.nClubK - 1);
+                int nClubKIdx = 0 + (chatMsgInfo.nClubK - 1);
                 strResult = string.Format("{0}{1}{2}{3}{4}  : {5}" + Defines.CHAT_COLOR_CLOSE + "{6}{7}",
                                             Defines.strEmoticon[nEmoticonIdx],
                                             Defines._strFontColor[colorType],
@@ -113,7 +113,7 @@ public class ChattingNoti : MonoBehaviour
             {
                 if (chatMsgInfo.strNickName == Singleton<GlobalData>.Inst.GetMyNickname())
                 {
-                    int nClubKIdx = 0 + (int)(chatMsgInfo.nClubK - 1);
+                    int nClubKIdx = 0 + (chatMsgInfo.nClubK - 1);
                     string strMsg = string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("Chat_WhisperMsg01"), MonoSingleton<SendPacketProcessing>.Inst._strWhipserReqNick + Defines.strEmoticon[nClubKIdx]);
                     strResult = string.Format("{0} {1}{2} : {3}" + Defines.CHAT_COLOR_CLOSE + "{4}",
                                             Defines.strEmoticon[nEmoticonIdx],
@@ -124,7 +124,7 @@ public class ChattingNoti : MonoBehaviour
                 }
                 else
                 {
-                    int nClubKIdx = 0 + (int)(chatMsgInfo.nClubK - 1);
+                    int nClubKIdx = 0 + (chatMsgInfo.nClubK - 1);
                     string strMsg = string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("Chat_WhisperMsg02"), chatMsgInfo.strNickName + Defines.strEmoticon[nClubKIdx]);
                     strResult = string.Format("{0} {1}{2} : {3}" + Defines.CHAT_COLOR_CLOSE + "{4}",
                                             Defines.strEmoticon[nEmoticonIdx],
@@ -156,7 +156,7 @@ public class ChattingNoti : MonoBehaviour
             }
             else
             {
-                int nClubKIdx = 0 + (int)(chatMsgInfo.nClubK - 1);
+                int nClubKIdx = 0 + (chatMsgInfo.nClubK - 1);
                 string strMsg = string.Format(MonoSingleton<Global>.Inst.GetLocalizationValue("Chat_AnnounceMsg"), chatMsgInfo.strNickName + Defines.strEmoticon[nClubKIdx]);
                 strResult = string.Format("{0}{1}{2} : {3}" + Defines.CHAT_COLOR_CLOSE + "{4}",
                                         Defines.strEmoticon[nEmoticonIdx],
@@ -342,7 +342,7 @@ public class ChattingNoti : MonoBehaviour
                 }
                 else
                 {
-                    int nClubKIdx = 0 + (int)(nClubKListIdx - 1);
+                    int nClubKIdx = 0 + (nClubKListIdx - 1);
                     int nEmoticonIdx = 10 + Defines._nEmoticonIdx[(int)colorType];
                     strResult = string.Format("{0} {1}{2}{3}{4}" + Defines.CHAT_COLOR_CLOSE + "{5}",
                                                 Defines.strEmoticon[nEmoticonIdx],

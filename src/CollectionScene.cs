@@ -109,11 +109,11 @@ public class CollectionScene : MonoSingleton<CollectionScene>
 				CollectionItem item = Singleton<CollectionItemManager>.Inst.GetCollectionItem( horseCard.nHorseUniqueNo );
 				if( MonoSingleton<CollectionScene>.Inst.IsCollectionItemComplete( item.GetHorseNo(), item.IsUltimate() ) )
 				{
-					m_arrCompleteState[(int)item.GetChapterNo(), item.GetIndexInChapter()] = true;
+					m_arrCompleteState[item.GetChapterNo(), item.GetIndexInChapter()] = true;
 				}
 				else
 				{
-					m_arrCompleteState[(int)item.GetChapterNo(), item.GetIndexInChapter()] = false;
+					m_arrCompleteState[item.GetChapterNo(), item.GetIndexInChapter()] = false;
 				}
 			}
 		}

@@ -327,7 +327,7 @@ public class HorseJockeyInfo : MonoBehaviour
 	{
 		// The race type encodes the cup in the hundreds and the round in the last two digits; for
 		// example, 211 means cup type 2 and a grand-prix final.
-		int nType = nRaceType / (int)100;
+		int nType = nRaceType / 100;
 		int nRaceOrderType = nRaceType % 100;
 		bool bFinal = false;
 

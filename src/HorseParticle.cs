@@ -19,7 +19,7 @@ public class HorseParticle : MonoBehaviour
 
         // Init must run before any other method, since the play and stop calls use this array
         // unguarded.
-        listParticle = GetComponentsInChildren<ParticleSystem>() as ParticleSystem[];
+        listParticle = GetComponentsInChildren<ParticleSystem>();
 		
         listStartRot = new float[listParticle.Length];
         for (int i = 0; i < listParticle.Length; ++i)

@@ -49,7 +49,7 @@ public class JockeyModel : MonoBehaviour {
         {
             if (animator == null)
             {
-                animator = GetComponentInChildren<Animator>() as Animator;
+                animator = GetComponentInChildren<Animator>();
             }
             return animator;
         }

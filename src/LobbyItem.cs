@@ -217,7 +217,7 @@ public class LobbyItem : MonoBehaviour
 		fDistance = Mathf.Abs( fDistance );
 		byte col;
 		if( fDistance > 2.5f )
-			col = (byte)0;
+			col = 0;
 		else
 		{	
 			// A distance of 1 gives 153 and 2 gives 51. Past 2.5 the colour is black.

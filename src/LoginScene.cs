@@ -166,7 +166,7 @@ public class LoginScene : MonoBehaviour {
    		// places, or the singletons will call back into a destroyed scene.
    		MonoSingleton<Global>.Inst.m_OnLogin += OnLogin;
         MonoSingleton<Global>.Inst.m_OnAgreeWithTerms += OnAgreeWithTerms;
-        MonoSingleton<Global>.Inst.AddDelegate(UPDATE_TYPE.Language, (Global.CallFunc)UpdateLanguage);
+        MonoSingleton<Global>.Inst.AddDelegate(UPDATE_TYPE.Language, UpdateLanguage);
 		MonoSingleton<ResourceManager>.Inst.SetOnDownloadFinish(OnDownloadFinish);
 
         RCNet.Instance.SetOnCDSConnect(OnCDSConnect);
@@ -334,7 +334,7 @@ public class LoginScene : MonoBehaviour {
         {
             MonoSingleton<Global>.Inst.m_OnLogin -= OnLogin;
             MonoSingleton<Global>.Inst.m_OnAgreeWithTerms -= OnAgreeWithTerms;
-            MonoSingleton<Global>.Inst.RemoveDelegate(UPDATE_TYPE.Language, (Global.CallFunc)UpdateLanguage);
+            MonoSingleton<Global>.Inst.RemoveDelegate(UPDATE_TYPE.Language, UpdateLanguage);
         }
         if (null != RCNet.GetInstance())
         {

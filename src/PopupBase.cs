@@ -134,7 +134,7 @@ public class PopupBase : MonoBehaviour
 	{
 		if(SCENE.LoginScene == Global.Inst.SceneControl.m_CurScene)
 		{
-			LoginScene loginScene = (LoginScene)GameObject.FindObjectOfType<LoginScene>();
+			LoginScene loginScene = GameObject.FindObjectOfType<LoginScene>();
 			if(null != loginScene)
 			{
 				if(enable)

@@ -57,7 +57,7 @@ public class PopupPackagePopup : PopupBase
 	{
 		if (null == s_instance)
 		{
-			s_instance = (PopupPackagePopup)MibeRel.Instantiate_UIRoot<PopupPackagePopup>("Prefabs/Popups/PopupPackagePopup");
+			s_instance = MibeRel.Instantiate_UIRoot<PopupPackagePopup>("Prefabs/Popups/PopupPackagePopup");
 		}
 		else
 		{

@@ -149,7 +149,7 @@ namespace Collection
 					ChapterCompletePopup.Inst.ShowBadge();
 					ChapterCompletePopup.Inst.SetBadge(rewardAns.nClubK);
 				}
-                ChapterCompletePopup.Inst.SetChapter((int)item.GetChapterNo());
+                ChapterCompletePopup.Inst.SetChapter(item.GetChapterNo());
 				ChapterCompletePopup.Inst.Show();
 			}
 		}
