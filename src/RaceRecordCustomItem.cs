@@ -204,11 +204,11 @@ internal class RaceRecordCustomItem : MonoBehaviour
 		// Entries are digit characters, so the differences taken in SetRecentRace equal
 		// differences of the digits. For example, '2','4','6' average (50+52+54)/3 = 52, which is
 		// '4'.
-		uint num = (uint)horseInfo.szLast5Record[4];
+		uint nRank1 = (uint)horseInfo.szLast5Record[4];
 		uint nSecCount = ((horseInfo.szLast5Record[3] != 0) ? 1u : 0u) + ((horseInfo.szLast5Record[2] != 0) ? 1u : 0u) + ((horseInfo.szLast5Record[1] != 0) ? 1u : 0u);
 		uint nSec = (nSecCount == 0) ? 0u : (((uint)horseInfo.szLast5Record[3] + (uint)horseInfo.szLast5Record[2] + (uint)horseInfo.szLast5Record[1]) / nSecCount);
-		uint nRank32 = (uint)horseInfo.szLast5Record[0];
-		SetRecentRace((int)num, (int)nSec, (int)nRank32);
+		uint nRank3 = (uint)horseInfo.szLast5Record[0];
+		SetRecentRace((int)nRank1, (int)nSec, (int)nRank3);
 		_nHorseStyle = (int)horseInfo.nStyle;
 		_labelAverageRecS1F.color = new Color(1f, 1f, 1f);
 		_labelAverageRecG3F.color = new Color(1f, 1f, 1f);
@@ -257,41 +257,41 @@ internal class RaceRecordCustomItem : MonoBehaviour
 		SetHorseBestRec(Global.DateTimeFromUnixTimestampSeconds(bestRecordInfo.llDate), bestRecordInfo.nRaceOrder, bestRecordInfo.nWeather, (int)bestRecordInfo.fWaterContentRatio, (long)(bestRecordInfo.fRecord * 1000f), bestRecordInfo.fG3F);
 		SetHorseRunningStyle((int)horseInfo.nStyle);
 		// Bit 0 and bit 1 of nBadAct. Only one label fits, so bit 0 wins when both are set.
-		bool[] array = new bool[2]
+		bool[] bBadAct = new bool[2]
 		{
 			(horseInfo.nBadAct & 1) != 0,
 			((long)horseInfo.nBadAct & 2L) != 0
 		};
-		string text = MonoSingleton<Global>.Inst.GetLocalizationValue("BadAct_None");
-		if (array[0])
+		string strBadAct = MonoSingleton<Global>.Inst.GetLocalizationValue("BadAct_None");
+		if (bBadAct[0])
 		{
-			text = MonoSingleton<Global>.Inst.GetLocalizationValue("BadAct_0");
+			strBadAct = MonoSingleton<Global>.Inst.GetLocalizationValue("BadAct_0");
 		}
-		else if (array[1])
+		else if (bBadAct[1])
 		{
-			text = MonoSingleton<Global>.Inst.GetLocalizationValue("BadAct_1");
+			strBadAct = MonoSingleton<Global>.Inst.GetLocalizationValue("BadAct_1");
 		}
-		_labelBadHabbit.text = text;
-		bool flag = false;
+		_labelBadHabbit.text = strBadAct;
+		bool bRecordEnd = false;
 		// Ranks are drawn left to right until the first zero entry. That slot and every later one
 		// stay hidden.
 		for (int i = 0; i < 5; i++)
 		{
 			_spriteRank[i].gameObject.SetActive(value: false);
-			if (flag)
+			if (bRecordEnd)
 			{
 				continue;
 			}
 			if (horseInfo.szLast5Record[i] == 0)
 			{
-				flag = true;
+				bRecordEnd = true;
 				continue;
 			}
 			_spriteRank[i].gameObject.SetActive(value: true);
 			// A digit character minus 48 ('0') gives the finishing place. For example, '3' (51)
 			// gives 3.
-			int i2 = horseInfo.szLast5Record[i] - 48;
-			string medalNum = MonoSingleton<Global>.Inst.GetMedalNum(i2);
+			int nTempRank = horseInfo.szLast5Record[i] - 48;
+			string medalNum = MonoSingleton<Global>.Inst.GetMedalNum(nTempRank);
 			_spriteRank[i].spriteName = medalNum;
 		}
 		SetHorseRank(horseInfo.nRaceApplyCount, horseInfo.nRank1Count, horseInfo.nRank2Count);
@@ -302,40 +302,40 @@ internal class RaceRecordCustomItem : MonoBehaviour
 		// least as long as _bCustomSelect.
 		_goItems[0].SetActive(value: false);
 		Vector3 localPosition = _goItems[0].transform.localPosition;
-		float num2 = localPosition.x;
-		int num3 = 0;
+		float fPosX = localPosition.x;
+		int nPrevColumn = 0;
 		for (int j = 1; j < Singleton<GlobalData>.Inst._bCustomSelect.Length; j++)
 		{
-			bool flag2 = Singleton<GlobalData>.Inst._bCustomSelect[j];
-			_goItems[j].SetActive(flag2);
-			if (!flag2)
+			bool bShow = Singleton<GlobalData>.Inst._bCustomSelect[j];
+			_goItems[j].SetActive(bShow);
+			if (!bShow)
 			{
 				continue;
 			}
-			// num3 == 0 means no column has been placed yet, so the first visible column adds no
+			// nPrevColumn == 0 means no column has been placed yet, so the first visible column adds no
 			// previous half-width.
-			int num4 = ((num3 != 0) ? _spriteColumns[num3].width : 0);
-			num2 = num2 + (float)num4 / 2f + (float)_spriteColumns[j].width / 2f + 2f;
-			localPosition.x = num2;
+			int nPrevWidth = ((nPrevColumn != 0) ? _spriteColumns[nPrevColumn].width : 0);
+			fPosX = fPosX + (float)nPrevWidth / 2f + (float)_spriteColumns[j].width / 2f + 2f;
+			localPosition.x = fPosX;
 			_goItems[j].transform.localPosition = localPosition;
-			num3 = j;
+			nPrevColumn = j;
 		}
 		for (int k = 0; k < _spriteBG.Length; k++)
 		{
 			// Even rows use the first background and odd rows the second, giving alternating
 			// stripes. An unlisted item type leaves the sprite unchanged.
-			bool flag3 = (idx % 2 == 0) ? true : false;
+			bool bEvenRow = (idx % 2 == 0) ? true : false;
 			if (raceItemType == RACEINFO_ITEMTYPE.TYPE_PAST)
 			{
-				_spriteBG[k].spriteName = (flag3 ? "skin_raceinfo_pastcell_bg(3.3)(3.3)" : "skin_raceinfo_pastcell2_bg(3.3)(3.3)");
+				_spriteBG[k].spriteName = (bEvenRow ? "skin_raceinfo_pastcell_bg(3.3)(3.3)" : "skin_raceinfo_pastcell2_bg(3.3)(3.3)");
 			}
 			else if (raceItemType == RACEINFO_ITEMTYPE.TYPE_LIVE)
 			{
-				_spriteBG[k].spriteName = (flag3 ? "skin_raceinfo_livecell_bg(3.3)(3.3)" : "skin_raceinfo_livecell2_bg(3.3)(3.3)");
+				_spriteBG[k].spriteName = (bEvenRow ? "skin_raceinfo_livecell_bg(3.3)(3.3)" : "skin_raceinfo_livecell2_bg(3.3)(3.3)");
 			}
 			else if (raceItemType == RACEINFO_ITEMTYPE.TYPE_NEXT)
 			{
-				_spriteBG[k].spriteName = (flag3 ? "skin_raceinfo_nextcell_bg(3.3)(3.3)" : "skin_raceinfo_nextcell2_bg(3.3)(3.3)");
+				_spriteBG[k].spriteName = (bEvenRow ? "skin_raceinfo_nextcell_bg(3.3)(3.3)" : "skin_raceinfo_nextcell2_bg(3.3)(3.3)");
 			}
 		}
 		// Highlights the columns whose sort type matches the current sort. _spriteHighlight must
@@ -366,10 +366,10 @@ internal class RaceRecordCustomItem : MonoBehaviour
 	{
 		// The label truncates the value, while the width is rounded by Convert.ToInt32. For
 		// example, 42.7 shows "42" with a 64 px bar out of 150.
-		string text = Convert.ToString((int)fCloserPowerPercent);
-		_labelCloserPower.text = text;
-		float num = spritePowerWidth * (fCloserPowerPercent / 100f);
-		_spriteCloserPower.width = Convert.ToInt32(num);
+		string closerPowerPoint = Convert.ToString((int)fCloserPowerPercent);
+		_labelCloserPower.text = closerPowerPoint;
+		float closerPower = spritePowerWidth * (fCloserPowerPercent / 100f);
+		_spriteCloserPower.width = Convert.ToInt32(closerPower);
 		if (bRank1)
 		{
 			_labelCloserPower.color = new Color(0.96f, 0.65f, 0.26f);
@@ -382,10 +382,10 @@ internal class RaceRecordCustomItem : MonoBehaviour
 
 	private void SetFrontRunnerPower(float fFrontRunnerPowerPercent, bool bRank1)
 	{
-		string text = Convert.ToString((int)fFrontRunnerPowerPercent);
-		_labelFrontRunnerPower.text = text;
-		float num = spritePowerWidth * (fFrontRunnerPowerPercent / 100f);
-		_spriteFrontRunnerPower.width = Convert.ToInt32(num);
+		string frontRunnerPowerPoint = Convert.ToString((int)fFrontRunnerPowerPercent);
+		_labelFrontRunnerPower.text = frontRunnerPowerPoint;
+		float frontRunnerPower = spritePowerWidth * (fFrontRunnerPowerPercent / 100f);
+		_spriteFrontRunnerPower.width = Convert.ToInt32(frontRunnerPower);
 		if (bRank1)
 		{
 			_labelFrontRunnerPower.color = new Color(0.96f, 0.65f, 0.26f);
@@ -398,11 +398,11 @@ internal class RaceRecordCustomItem : MonoBehaviour
 
 	private void SetImpost(float fImpost, float fChangeImpost)
 	{
-		string text = string.Empty;
+		string strChangeText = string.Empty;
 		// Only a positive change gets an explicit "+". Negatives get "-" from the number itself.
 		// The change is truncated first, so +0.5 prints "(+0)".
-		text = ((!(fChangeImpost > 0f)) ? string.Format("{0} ({1:0})", (int)fImpost, (int)fChangeImpost) : string.Format("{0} ({1:+0})", (int)fImpost, (int)fChangeImpost));
-		_labelImpost.text = text;
+		strChangeText = ((!(fChangeImpost > 0f)) ? string.Format("{0} ({1:0})", (int)fImpost, (int)fChangeImpost) : string.Format("{0} ({1:+0})", (int)fImpost, (int)fChangeImpost));
+		_labelImpost.text = strChangeText;
 	}
 
 	private void SetJockeyName(string strJockeyName)
@@ -459,25 +459,25 @@ internal class RaceRecordCustomItem : MonoBehaviour
 		}
 		else if (nRank1 == 0)
 		{
-			int num = nRank2 - nRank3;
+			int des = nRank2 - nRank3;
 			// With the first record absent, only the second and third are compared.
-			_spriteRecentRace.spriteName = ((num < 2) ? ((num > -2) ? "icon_racent_3" : "icon_racent_1") : "icon_racent_2");
+			_spriteRecentRace.spriteName = ((des < 2) ? ((des > -2) ? "icon_racent_3" : "icon_racent_1") : "icon_racent_2");
 		}
 		else
 		{
-			int num = nRank1 - nRank2;
-			int num2 = nRank2 - nRank3;
-			if (num2 >= 2)
+			int amount = nRank1 - nRank2;
+			int des = nRank2 - nRank3;
+			if (des >= 2)
 			{
-				_spriteRecentRace.spriteName = ((num < 2) ? ((num > -2) ? "icon_racent_4" : "icon_racent_6") : "icon_racent_2");
+				_spriteRecentRace.spriteName = ((amount < 2) ? ((amount > -2) ? "icon_racent_4" : "icon_racent_6") : "icon_racent_2");
 			}
-			else if (num2 <= -2)
+			else if (des <= -2)
 			{
-				_spriteRecentRace.spriteName = ((num < 2) ? ((num > -2) ? "icon_racent_5" : "icon_racent_7") : "icon_racent_2");
+				_spriteRecentRace.spriteName = ((amount < 2) ? ((amount > -2) ? "icon_racent_5" : "icon_racent_7") : "icon_racent_2");
 			}
 			else
 			{
-				_spriteRecentRace.spriteName = ((num < 2) ? ((num > -2) ? "icon_racent_3" : "icon_racent_8") : "icon_racent_9");
+				_spriteRecentRace.spriteName = ((amount < 2) ? ((amount > -2) ? "icon_racent_3" : "icon_racent_8") : "icon_racent_9");
 			}
 		}
 		_spriteRecentRace.MakePixelPerfect();
@@ -509,11 +509,11 @@ internal class RaceRecordCustomItem : MonoBehaviour
 		}
 		// Minutes, seconds and tenths, truncated rather than rounded. For example, 83456 ms gives
 		// 1, 23 and 4.
-		int num = (int)(llRecordTm / 1000) / 60;
-		int num2 = (int)(llRecordTm / 1000) % 60;
-		int num3 = (int)(llRecordTm / 100 % 10);
-		string text = string.Format("{0:00}:{1:00}.{2:0}", num, num2, num3);
-		_labelAverageRecRecord.text = text;
+		int iMinute = (int)(llRecordTm / 1000) / 60;
+		int iSec = (int)(llRecordTm / 1000) % 60;
+		int iMSec = (int)(llRecordTm / 100 % 10);
+		string strText = string.Format("{0:00}:{1:00}.{2:0}", iMinute, iSec, iMSec);
+		_labelAverageRecRecord.text = strText;
 	}
 
 	private void SetHorseBestRec(DateTime dateTime, int nOrder, int nWeather, int nWaterContain, long llRecordTm, float fG3F)
@@ -527,11 +527,11 @@ internal class RaceRecordCustomItem : MonoBehaviour
 			return;
 		}
 		_labelBestRecWaterContain.text = nWaterContain + "%";
-		int num = (int)(llRecordTm / 1000) / 60;
-		int num2 = (int)(llRecordTm / 1000) % 60;
-		int num3 = (int)(llRecordTm / 100 % 10);
-		string text = string.Format("{0:00}:{1:00}.{2:0}", num, num2, num3);
-		_labelBestRecRecord.text = text;
+		int iMinute = (int)(llRecordTm / 1000) / 60;
+		int iSec = (int)(llRecordTm / 1000) % 60;
+		int iMSec = (int)(llRecordTm / 100 % 10);
+		string strText = string.Format("{0:00}:{1:00}.{2:0}", iMinute, iSec, iMSec);
+		_labelBestRecRecord.text = strText;
 		SetWeather(nWeather);
 		_spriteWeather.gameObject.SetActive(value: true);
 	}
@@ -563,13 +563,13 @@ internal class RaceRecordCustomItem : MonoBehaviour
 		// Exactly 100 prints without a decimal. Everything else keeps one decimal place.
 		if (fQWinRatio == 100f)
 		{
-			string text = string.Format("{0}", (int)fQWinRatio);
-			_labelJockeyQuinellaRate.text = text;
+			string labelWinRatioText = string.Format("{0}", (int)fQWinRatio);
+			_labelJockeyQuinellaRate.text = labelWinRatioText;
 		}
 		else
 		{
-			string text2 = string.Format("{0:0.0}", fQWinRatio);
-			_labelJockeyQuinellaRate.text = text2;
+			string labelWinRatioText = string.Format("{0:0.0}", fQWinRatio);
+			_labelJockeyQuinellaRate.text = labelWinRatioText;
 		}
 		// A zero maximum is treated as 100 so the division below cannot be by zero.
 		if (_fMaxQWinRatio.Equals(0f))
@@ -585,13 +585,13 @@ internal class RaceRecordCustomItem : MonoBehaviour
 	{
 		if (fWWinRatio == 100f)
 		{
-			string text = string.Format("{0}", (int)fWWinRatio);
-			_labelJockeyWinningRate.text = text;
+			string labelWinRatioText = string.Format("{0}", (int)fWWinRatio);
+			_labelJockeyWinningRate.text = labelWinRatioText;
 		}
 		else
 		{
-			string text2 = string.Format("{0:0.0}", fWWinRatio);
-			_labelJockeyWinningRate.text = text2;
+			string labelWinRatioText = string.Format("{0:0.0}", fWWinRatio);
+			_labelJockeyWinningRate.text = labelWinRatioText;
 		}
 		if (_fMaxWWinRatio.Equals(0f))
 		{
@@ -605,13 +605,13 @@ internal class RaceRecordCustomItem : MonoBehaviour
 		if (fQWinRatio == 100f)
 		{
 			// "100%" rather than "100.0%". Other values keep one decimal place.
-			string text = string.Format("{0}%", (int)fQWinRatio);
-			_labelQWinRatio.text = text;
+			string labelWinRatioText = string.Format("{0}%", (int)fQWinRatio);
+			_labelQWinRatio.text = labelWinRatioText;
 		}
 		else
 		{
-			string text2 = string.Format("{0:0.0}%", fQWinRatio);
-			_labelQWinRatio.text = text2;
+			string labelWinRatioText = string.Format("{0:0.0}%", fQWinRatio);
+			_labelQWinRatio.text = labelWinRatioText;
 		}
 	}
 
@@ -619,13 +619,13 @@ internal class RaceRecordCustomItem : MonoBehaviour
 	{
 		if (fWWinRatio == 100f)
 		{
-			string text = string.Format("{0}%", (int)fWWinRatio);
-			_labelWWinRatio.text = text;
+			string labelWinRatioText = string.Format("{0}%", (int)fWWinRatio);
+			_labelWWinRatio.text = labelWinRatioText;
 		}
 		else
 		{
-			string text2 = string.Format("{0:0.0}%", fWWinRatio);
-			_labelWWinRatio.text = text2;
+			string labelWinRatioText = string.Format("{0:0.0}%", fWWinRatio);
+			_labelWWinRatio.text = labelWinRatioText;
 		}
 	}
 
