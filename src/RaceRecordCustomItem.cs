@@ -182,8 +182,8 @@ internal class RaceRecordCustomItem : MonoBehaviour
 			SetWWinRatio((float)horseInfo.nRank1Count * 100f / (float)horseInfo.nRaceApplyCount);
 		}
 		SetImpost(horseInfo.fImpost, horseInfo.fDiffImpost);
-		SetHorseRunningStyle((int)horseInfo.nStyle);
-		SetCondition((int)horseInfo.nCondition);
+		SetHorseRunningStyle(horseInfo.nStyle);
+		SetCondition(horseInfo.nCondition);
 		SetHorseCountry(horseInfo.strCountryCode);
 		_labelJockeyName.text = MonoSingleton<Global>.Inst.GetLocalizationDataName(jockeyInfo.nJockeySeq.ToString());
 		SetFrontRunnerPower(horseInfo.fFrontRunnerPower * 100f, bRank1FrontRunnerPower);
@@ -209,7 +209,7 @@ internal class RaceRecordCustomItem : MonoBehaviour
 		uint nSec = (nSecCount == 0) ? 0u : (((uint)horseInfo.szLast5Record[3] + (uint)horseInfo.szLast5Record[2] + (uint)horseInfo.szLast5Record[1]) / nSecCount);
 		uint nRank3 = (uint)horseInfo.szLast5Record[0];
 		SetRecentRace((int)nRank1, (int)nSec, (int)nRank3);
-		_nHorseStyle = (int)horseInfo.nStyle;
+		_nHorseStyle = horseInfo.nStyle;
 		_labelAverageRecS1F.color = new Color(1f, 1f, 1f);
 		_labelAverageRecG3F.color = new Color(1f, 1f, 1f);
 		_labelAverageRecRecord.color = new Color(1f, 1f, 1f);
@@ -255,7 +255,7 @@ internal class RaceRecordCustomItem : MonoBehaviour
 		// ms and displays as "01:23.4".
 		SetHorseAverageRec(horseInfo.fS1FLast5GameAveRecord, horseInfo.fG1FLast5GameAveRecord, horseInfo.fG3FLast5GameAveRecord, (long)(horseInfo.fLast5GameAveRecord * 1000f));
 		SetHorseBestRec(Global.DateTimeFromUnixTimestampSeconds(bestRecordInfo.llDate), bestRecordInfo.nRaceOrder, bestRecordInfo.nWeather, (int)bestRecordInfo.fWaterContentRatio, (long)(bestRecordInfo.fRecord * 1000f), bestRecordInfo.fG3F);
-		SetHorseRunningStyle((int)horseInfo.nStyle);
+		SetHorseRunningStyle(horseInfo.nStyle);
 		// Bit 0 and bit 1 of nBadAct. Only one label fits, so bit 0 wins when both are set.
 		bool[] bBadAct = new bool[2]
 		{
