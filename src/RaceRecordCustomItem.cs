@@ -204,10 +204,10 @@ internal class RaceRecordCustomItem : MonoBehaviour
 		// Entries are digit characters, so the differences taken in SetRecentRace equal
 		// differences of the digits. For example, '2','4','6' average (50+52+54)/3 = 52, which is
 		// '4'.
-		uint nRank1 = (uint)horseInfo.szLast5Record[4];
-		uint nSecCount = ((horseInfo.szLast5Record[3] != 0) ? 1u : 0u) + ((horseInfo.szLast5Record[2] != 0) ? 1u : 0u) + ((horseInfo.szLast5Record[1] != 0) ? 1u : 0u);
-		uint nSec = (nSecCount == 0) ? 0u : (((uint)horseInfo.szLast5Record[3] + (uint)horseInfo.szLast5Record[2] + (uint)horseInfo.szLast5Record[1]) / nSecCount);
-		uint nRank3 = (uint)horseInfo.szLast5Record[0];
+		uint nRank1 = (uint)horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK5];
+		uint nSecCount = ((horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK4] != 0) ? 1u : 0u) + ((horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK3] != 0) ? 1u : 0u) + ((horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK2] != 0) ? 1u : 0u);
+		uint nSec = (nSecCount == 0) ? 0u : (((uint)horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK4] + (uint)horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK3] + (uint)horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK2]) / nSecCount);
+		uint nRank3 = (uint)horseInfo.szLast5Record[(int)Define.eRANKINFO_RANK1];
 		SetRecentRace((int)nRank1, (int)nSec, (int)nRank3);
 		_nHorseStyle = horseInfo.nStyle;
 		_labelAverageRecS1F.color = new Color(1f, 1f, 1f);

@@ -239,8 +239,7 @@ public enum CHAT_CHANNEL_STATE
 }
 
 /// <summary>
-/// Indexes of HorseRace_SIM_HorseInfo.szLast5Record, oldest race first, as RaceRecordCustomItem
-/// reads the same record by number.
+/// Indexes of HorseRace_SIM_HorseInfo.szLast5Record, oldest race first.
 /// </summary>
 public enum Define
 {
