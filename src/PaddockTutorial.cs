@@ -137,22 +137,21 @@ public class PaddockTutorial : MonoBehaviour
     public void SetBoundary1(UIWidget widgetTarget, UIWidget widget1, UIWidget widget2,
         UITexture textureShadowTop, UITexture textureShadowLeft, UITexture textureShadowRight, int nTopHeightOffset, bool bTop, bool bBottom, Transform transformOffset = null)
     {
-        float height = 0.0f;
-        float width = 0.0f;
+        float fScreenX = 0.0f;
+        float fScreenY = 0.0f;
 
-        // Reference size is 1280x720 (16:9 = 1.7777778). Here "height" holds the horizontal extent
-        // and "width" the vertical one. A 2340x1080 screen (ratio about 2.1667) gives 1280 ×
-        // 1.21875 = 1560 across. A 4:3 screen gives 720 × 1.3333 = 960 tall.
+        // Reference size is 1280x720 (16:9 = 1.7777778). A 2340x1080 screen (ratio about 2.1667)
+        // gives 1280 × 1.21875 = 1560 across. A 4:3 screen gives 720 × 1.3333 = 960 tall.
         float aspectRatio = (float)Screen.width / (float)Screen.height;
         if (1.7777778f <= aspectRatio)
         {
-            height = 1280.0f * (aspectRatio / 1.7777778f); //w
-            width = 720.0f;//h
+            fScreenX = 1280.0f * (aspectRatio / 1.7777778f);
+            fScreenY = 720.0f;
         }
         else
         {
-            height = 1280.0f; //w
-            width = 720.0f * (1.7777778f / aspectRatio); //h
+            fScreenX = 1280.0f;
+            fScreenY = 720.0f * (1.7777778f / aspectRatio);
         }
 
         float x = widgetTarget.transform.localPosition.x;
@@ -184,10 +183,10 @@ public class PaddockTutorial : MonoBehaviour
         float nBottomWidgetLocalPos_Left = widget2.width * (-0.5f) + vecLocalPosWidgetTarget.x;
         float nBottomWidgetLocalPos_Right = widget2.width * 0.5f + vecLocalPosWidgetTarget.x;
 
-        float nCameraUITerrainLocalPosY_Top = width * 0.5f;
-        float nCameraUITerrainLocalPosY_Bottom = width * (-0.5f);
-        float nCameraUITerrainLocalPosX_Left = height * (-0.5f);
-        float nCameraUITerrainLocalPosX_Right = height * 0.5f;
+        float nCameraUITerrainLocalPosY_Top = fScreenY * 0.5f;
+        float nCameraUITerrainLocalPosY_Bottom = fScreenY * (-0.5f);
+        float nCameraUITerrainLocalPosX_Left = fScreenX * (-0.5f);
+        float nCameraUITerrainLocalPosX_Right = fScreenX * 0.5f;
 
 
         float _width = 0.0f;
@@ -196,7 +195,7 @@ public class PaddockTutorial : MonoBehaviour
         // centered at x = 0.
         if (bTop)
         {
-            _width = height;
+            _width = fScreenX;
             _height = Mathf.Abs(nCameraUITerrainLocalPosY_Top - nWidgetLocalPos_Top);
             _BGTop1.width = (int)_width;
             // Rounded up so no one-pixel gap is left between the band and the highlight.
@@ -205,7 +204,7 @@ public class PaddockTutorial : MonoBehaviour
         }
         else
         {
-            _width = height;
+            _width = fScreenX;
             _height = Mathf.Abs(nCameraUITerrainLocalPosY_Top - nWidgetLocalPos_Top - nTopHeightOffset);
             textureShadowTop.width = (int)_width;
             textureShadowTop.height = Mathf.CeilToInt(_height);
@@ -214,7 +213,7 @@ public class PaddockTutorial : MonoBehaviour
 
         if (bBottom)
         {
-            _width = height;
+            _width = fScreenX;
             _height = Mathf.Abs(nCameraUITerrainLocalPosY_Bottom - nWidgetLocalPos_Bottom);
             _BGBottom1.width = widgetTarget.width;
             _BGBottom1.height = Mathf.CeilToInt(_height);
@@ -226,8 +225,8 @@ public class PaddockTutorial : MonoBehaviour
         _width = Mathf.Abs(nCameraUITerrainLocalPosX_Left - nWidgetLocalPos_Left);
         // Left shadow height covers the target plus the space from its lower edge to the screen
         // top. It is centered on the lower part of the screen.
-        _height = widgetTarget.height + (width * 0.5f - Mathf.Abs(widgetTarget.transform.localPosition.y - widgetTarget.height * 0.5f));
-        y = (width - _height) * 0.5f;
+        _height = widgetTarget.height + (fScreenY * 0.5f - Mathf.Abs(widgetTarget.transform.localPosition.y - widgetTarget.height * 0.5f));
+        y = (fScreenY - _height) * 0.5f;
         textureShadowLeft.width = Mathf.CeilToInt(_width);
         textureShadowLeft.height = (int)_height;
         textureShadowLeft.transform.localPosition = new Vector3(nWidgetLocalPos_Left + textureShadowLeft.width * (-0.5f), -y, 0);
@@ -236,7 +235,7 @@ public class PaddockTutorial : MonoBehaviour
         _width = Mathf.Abs(widget2.transform.localPosition.x - widget2.width * 0.5f - (widgetTarget.transform.localPosition.x + widgetTarget.width * 0.5f));
         // The right shadow fills the screen height below the top band, so _BGTop1 must be sized
         // above first.
-        _height = width - _BGTop1.height;
+        _height = fScreenY - _BGTop1.height;
         y = (-_BGTop1.height / 2.0f);
         textureShadowRight.width = Mathf.CeilToInt(_width);
         textureShadowRight.height = (int)_height;
@@ -250,19 +249,19 @@ public class PaddockTutorial : MonoBehaviour
     public void SetBoundary2(UIWidget widgetTarget, UIWidget widget1, UIWidget widget2,
         UITexture textureShadowTop, UITexture textureShadowLeft, UITexture textureShadowRight, int nTopHeightOffset, bool bTop, bool bBottom, Transform transformOffset = null)
     {
-        float height = 0.0f;
-        float width = 0.0f;
+        float fScreenX = 0.0f;
+        float fScreenY = 0.0f;
 
         float aspectRatio = (float)Screen.width / (float)Screen.height;
         if (1.7777778f <= aspectRatio)
         {
-            height = 1280.0f * (aspectRatio / 1.7777778f); //w
-            width = 720.0f;//h
+            fScreenX = 1280.0f * (aspectRatio / 1.7777778f);
+            fScreenY = 720.0f;
         }
         else
         {
-            height = 1280.0f; //w
-            width = 720.0f * (1.7777778f / aspectRatio); //h
+            fScreenX = 1280.0f;
+            fScreenY = 720.0f * (1.7777778f / aspectRatio);
         }
 
         float x = widgetTarget.transform.localPosition.x;
@@ -291,17 +290,17 @@ public class PaddockTutorial : MonoBehaviour
         float nBottomWidgetLocalPos_Left = widget2.width * (-0.5f) + vecLocalPosWidgetTarget.x;
         float nBottomWidgetLocalPos_Right = widget2.width * 0.5f + vecLocalPosWidgetTarget.x;
 
-        float nCameraUITerrainLocalPosY_Top = width * 0.5f;
-        float nCameraUITerrainLocalPosY_Bottom = width * (-0.5f);
-        float nCameraUITerrainLocalPosX_Left = height * (-0.5f);
-        float nCameraUITerrainLocalPosX_Right = height * 0.5f;
+        float nCameraUITerrainLocalPosY_Top = fScreenY * 0.5f;
+        float nCameraUITerrainLocalPosY_Bottom = fScreenY * (-0.5f);
+        float nCameraUITerrainLocalPosX_Left = fScreenX * (-0.5f);
+        float nCameraUITerrainLocalPosX_Right = fScreenX * 0.5f;
 
 
         float _width = 0.0f;
         float _height = 0.0f;
         if (bTop)
         {
-            _width = height;
+            _width = fScreenX;
             _height = Mathf.Abs(nCameraUITerrainLocalPosY_Top - nWidgetLocalPos_Top);
             _BGTop1.width = (int)_width;
             _BGTop1.height = Mathf.CeilToInt(_height);
@@ -309,7 +308,7 @@ public class PaddockTutorial : MonoBehaviour
         }
         else
         {
-            _width = height;
+            _width = fScreenX;
             _height = Mathf.Abs(nCameraUITerrainLocalPosY_Top - nWidgetLocalPos_Top - nTopHeightOffset);
             textureShadowTop.width = (int)_width;
             textureShadowTop.height = Mathf.CeilToInt(_height);
@@ -318,7 +317,7 @@ public class PaddockTutorial : MonoBehaviour
 
         if (bBottom)
         {
-            _width = height;
+            _width = fScreenX;
             _height = Mathf.Abs(nCameraUITerrainLocalPosY_Bottom - nWidgetLocalPos_Bottom);
             _BGBottom2.width = widgetTarget.width;
             _BGBottom2.height = Mathf.CeilToInt(_height);
@@ -341,7 +340,7 @@ public class PaddockTutorial : MonoBehaviour
         _height = widgetTarget.height;
         textureShadowWidth = Mathf.Abs(_BGRight1.transform.localPosition.x - _BGRight1.width * 0.5f - (widgetTarget.transform.localPosition.x + widgetTarget.width * 0.5f));
         // Screen height minus the top band and widget2, so the shadow sits between them.
-        float textureShadowheight = width - _BGTop1.height - widget2.height;
+        float textureShadowheight = fScreenY - _BGTop1.height - widget2.height;
         textureShadowRight.width = Mathf.CeilToInt(textureShadowWidth);
         textureShadowRight.height = (int)textureShadowheight;
         float y2 = (-_BGTop1.height / 2.0f) - widget2.height / 2.0f;
@@ -354,19 +353,19 @@ public class PaddockTutorial : MonoBehaviour
     public void SetBoundary3(UIWidget widgetTarget, UIWidget widget1, UIWidget widget2,
         UITexture textureShadowTop, UITexture textureShadowLeft, UITexture textureShadowRight, int nTopHeightOffset, bool bTop, bool bBottom, Transform transformOffset = null)
     {
-        float height = 0.0f;
-        float width = 0.0f;
+        float fScreenX = 0.0f;
+        float fScreenY = 0.0f;
 
         float aspectRatio = (float)Screen.width / (float)Screen.height;
         if (1.7777778f <= aspectRatio)
         {
-            height = 1280.0f * (aspectRatio / 1.7777778f); //w
-            width = 720.0f;//h
+            fScreenX = 1280.0f * (aspectRatio / 1.7777778f);
+            fScreenY = 720.0f;
         }
         else
         {
-            height = 1280.0f; //w
-            width = 720.0f * (1.7777778f / aspectRatio); //h
+            fScreenX = 1280.0f;
+            fScreenY = 720.0f * (1.7777778f / aspectRatio);
         }
 
         float x = widgetTarget.transform.localPosition.x;
@@ -395,17 +394,17 @@ public class PaddockTutorial : MonoBehaviour
         float nBottomWidgetLocalPos_Left = widget2.width * (-0.5f) + vecLocalPosWidgetTarget.x;
         float nBottomWidgetLocalPos_Right = widget2.width * 0.5f + vecLocalPosWidgetTarget.x;
 
-        float nCameraUITerrainLocalPosY_Top = width * 0.5f;
-        float nCameraUITerrainLocalPosY_Bottom = width * (-0.5f);
-        float nCameraUITerrainLocalPosX_Left = height * (-0.5f);
-        float nCameraUITerrainLocalPosX_Right = height * 0.5f;
+        float nCameraUITerrainLocalPosY_Top = fScreenY * 0.5f;
+        float nCameraUITerrainLocalPosY_Bottom = fScreenY * (-0.5f);
+        float nCameraUITerrainLocalPosX_Left = fScreenX * (-0.5f);
+        float nCameraUITerrainLocalPosX_Right = fScreenX * 0.5f;
 
 
         float _width = 0.0f;
         float _height = 0.0f;
         if (bTop)
         {
-            _width = height;
+            _width = fScreenX;
             // The top band fills only the gap between _BGTop1's lower edge and the target's top
             // edge, at the target's width.
             _height = Mathf.Abs(_BGTop1.transform.localPosition.y - _BGTop1.height / 2.0f - (widgetTarget.transform.localPosition.y + widgetTarget.height / 2.0f));
@@ -415,7 +414,7 @@ public class PaddockTutorial : MonoBehaviour
         }
         else
         {
-            _width = height;
+            _width = fScreenX;
             _height = Mathf.Abs(nCameraUITerrainLocalPosY_Top - nWidgetLocalPos_Top - nTopHeightOffset);
             textureShadowTop.width = (int)_width;
             textureShadowTop.height = Mathf.CeilToInt(_height);
@@ -424,7 +423,7 @@ public class PaddockTutorial : MonoBehaviour
 
         if (bBottom)
         {
-            _width = height;
+            _width = fScreenX;
             _height = Mathf.Abs(nCameraUITerrainLocalPosY_Bottom - nWidgetLocalPos_Bottom);
             // The bottom band fills the gap between the target's bottom edge and widget2's top
             // edge.
