@@ -44,20 +44,20 @@ public class RouletteGameTutorial : MonoBehaviour
 	/// </summary>
 	public void SetBoundary(UIWidget widgetTarget, Vector3 vec3Offset = default(Vector3))
 	{
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = (float)Screen.width / (float)Screen.height;
-		if (1.7777778f <= num3)
+		float fWindowWidth = 0f;
+		float fWindowHeight = 0f;
+		float fAspectRatio = (float)Screen.width / (float)Screen.height;
+		if (1.7777778f <= fAspectRatio)
 		{
-			num = 1280f * (num3 / 1.7777778f);
-			num2 = 720f;
+			fWindowWidth = 1280f * (fAspectRatio / 1.7777778f);
+			fWindowHeight = 720f;
 		}
 		else
 		{
-			num = 1280f;
-			num2 = 720f * (1.7777778f / num3);
+			fWindowWidth = 1280f;
+			fWindowHeight = 720f * (1.7777778f / fAspectRatio);
 		}
-		this.shadowBG.width = (int)num;
-		this.shadowBG.height = (int)num2;
+		this.shadowBG.width = (int)fWindowWidth;
+		this.shadowBG.height = (int)fWindowHeight;
 	}
 }
