@@ -159,17 +159,17 @@ public class BettingTutorial : MonoBehaviour
         float fAspectRatio = (float)Screen.width / (float)Screen.height;
         // Screen extents are fitted to a 1280x720 base. At 2340x1080 (aspect 2.17) this gives
         // 1560x720; at 4:3 it gives 1280x960.
-        if (16.0f / 9.0f <= fAspectRatio)
+        if (GlobalData.STANDARD_RESOLUTION_RATIO <= fAspectRatio)
         {
             // 세로 720픽셀 기준 가로 픽셀수 계산
-            fScreenX = 1280 * (fAspectRatio / (16.0f / 9.0f));
-            fScreenY = 720;
+            fScreenX = GlobalData.STANDARD_RESOLUTION_WIDTH * (fAspectRatio / GlobalData.STANDARD_RESOLUTION_RATIO);
+            fScreenY = GlobalData.STANDARD_RESOLUTION_HEIGHT;
         }
         else
         {
             // 가로 1280픽셀 기준 세로 픽셀수 계산
-            fScreenX = 1280;
-            fScreenY = 720 * ((16.0f / 9.0f) / fAspectRatio);
+            fScreenX = GlobalData.STANDARD_RESOLUTION_WIDTH;
+            fScreenY = GlobalData.STANDARD_RESOLUTION_HEIGHT * (GlobalData.STANDARD_RESOLUTION_RATIO / fAspectRatio);
         }
 
         float x = widgetTarget.transform.localPosition.x;

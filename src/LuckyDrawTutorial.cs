@@ -78,15 +78,15 @@ public class LuckyDrawTutorial : MonoBehaviour
 		// Virtual canvas is 1280x720 at 16:9. For a wider screen the width grows, for example 2:1
 		// gives 1280*(2/1.7778)=1440x720; for a narrower one the height grows, for example 4:3
 		// gives 1280x960.
-		if( testRatio >= 1.7777777777777777777777777777778f )	// 16:9보다 클경우
+		if( testRatio >= GlobalData.STANDARD_RESOLUTION_RATIO )	// 16:9보다 클경우
 		{
-			nWindowWidth = 1280 * ( testRatio / 1.7777778f );
-			nWindowHeight = 720;
+			nWindowWidth = GlobalData.STANDARD_RESOLUTION_WIDTH * ( testRatio / GlobalData.STANDARD_RESOLUTION_RATIO );
+			nWindowHeight = GlobalData.STANDARD_RESOLUTION_HEIGHT;
 		}
 		else
 		{
-			nWindowWidth = 1280;
-			nWindowHeight = 720 * (1.7777778f / testRatio);
+			nWindowWidth = GlobalData.STANDARD_RESOLUTION_WIDTH;
+			nWindowHeight = GlobalData.STANDARD_RESOLUTION_HEIGHT * (GlobalData.STANDARD_RESOLUTION_RATIO / testRatio);
 		}
 
 

@@ -143,15 +143,15 @@ public class PaddockTutorial : MonoBehaviour
         // Reference size is 1280x720 (16:9 = 1.7777778). A 2340x1080 screen (ratio about 2.1667)
         // gives 1280 × 1.21875 = 1560 across. A 4:3 screen gives 720 × 1.3333 = 960 tall.
         float aspectRatio = (float)Screen.width / (float)Screen.height;
-        if (1.7777778f <= aspectRatio)
+        if (GlobalData.STANDARD_RESOLUTION_RATIO <= aspectRatio)
         {
-            fScreenX = 1280.0f * (aspectRatio / 1.7777778f);
-            fScreenY = 720.0f;
+            fScreenX = GlobalData.STANDARD_RESOLUTION_WIDTH * (aspectRatio / GlobalData.STANDARD_RESOLUTION_RATIO);
+            fScreenY = GlobalData.STANDARD_RESOLUTION_HEIGHT;
         }
         else
         {
-            fScreenX = 1280.0f;
-            fScreenY = 720.0f * (1.7777778f / aspectRatio);
+            fScreenX = GlobalData.STANDARD_RESOLUTION_WIDTH;
+            fScreenY = GlobalData.STANDARD_RESOLUTION_HEIGHT * (GlobalData.STANDARD_RESOLUTION_RATIO / aspectRatio);
         }
 
         float x = widgetTarget.transform.localPosition.x;
@@ -253,15 +253,15 @@ public class PaddockTutorial : MonoBehaviour
         float fScreenY = 0.0f;
 
         float aspectRatio = (float)Screen.width / (float)Screen.height;
-        if (1.7777778f <= aspectRatio)
+        if (GlobalData.STANDARD_RESOLUTION_RATIO <= aspectRatio)
         {
-            fScreenX = 1280.0f * (aspectRatio / 1.7777778f);
-            fScreenY = 720.0f;
+            fScreenX = GlobalData.STANDARD_RESOLUTION_WIDTH * (aspectRatio / GlobalData.STANDARD_RESOLUTION_RATIO);
+            fScreenY = GlobalData.STANDARD_RESOLUTION_HEIGHT;
         }
         else
         {
-            fScreenX = 1280.0f;
-            fScreenY = 720.0f * (1.7777778f / aspectRatio);
+            fScreenX = GlobalData.STANDARD_RESOLUTION_WIDTH;
+            fScreenY = GlobalData.STANDARD_RESOLUTION_HEIGHT * (GlobalData.STANDARD_RESOLUTION_RATIO / aspectRatio);
         }
 
         float x = widgetTarget.transform.localPosition.x;
@@ -357,15 +357,15 @@ public class PaddockTutorial : MonoBehaviour
         float fScreenY = 0.0f;
 
         float aspectRatio = (float)Screen.width / (float)Screen.height;
-        if (1.7777778f <= aspectRatio)
+        if (GlobalData.STANDARD_RESOLUTION_RATIO <= aspectRatio)
         {
-            fScreenX = 1280.0f * (aspectRatio / 1.7777778f);
-            fScreenY = 720.0f;
+            fScreenX = GlobalData.STANDARD_RESOLUTION_WIDTH * (aspectRatio / GlobalData.STANDARD_RESOLUTION_RATIO);
+            fScreenY = GlobalData.STANDARD_RESOLUTION_HEIGHT;
         }
         else
         {
-            fScreenX = 1280.0f;
-            fScreenY = 720.0f * (1.7777778f / aspectRatio);
+            fScreenX = GlobalData.STANDARD_RESOLUTION_WIDTH;
+            fScreenY = GlobalData.STANDARD_RESOLUTION_HEIGHT * (GlobalData.STANDARD_RESOLUTION_RATIO / aspectRatio);
         }
 
         float x = widgetTarget.transform.localPosition.x;

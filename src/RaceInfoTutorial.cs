@@ -146,15 +146,15 @@ public class RaceInfoTutorial : MonoBehaviour
         float winheight = 0f;
         float aspect = (float)Screen.width / (float)Screen.height;
 
-        if (1280f / 720f <= aspect)
+        if (GlobalData.STANDARD_RESOLUTION_RATIO <= aspect)
         {
-            winwidth = 1280f * (aspect / (1280f / 720f));
-            winheight = 720f;
+            winwidth = GlobalData.STANDARD_RESOLUTION_WIDTH * (aspect / GlobalData.STANDARD_RESOLUTION_RATIO);
+            winheight = GlobalData.STANDARD_RESOLUTION_HEIGHT;
         }
         else
         {
-            winwidth = 1280f;
-            winheight = 720f * ((1280f / 720f) / aspect);
+            winwidth = GlobalData.STANDARD_RESOLUTION_WIDTH;
+            winheight = GlobalData.STANDARD_RESOLUTION_HEIGHT * (GlobalData.STANDARD_RESOLUTION_RATIO / aspect);
         }
 
         // 표시할 영역을 참조해서 좌표를 구한다.

@@ -47,15 +47,15 @@ public class RouletteGameTutorial : MonoBehaviour
 		float fWindowWidth = 0f;
 		float fWindowHeight = 0f;
 		float fAspectRatio = (float)Screen.width / (float)Screen.height;
-		if (1.7777778f <= fAspectRatio)
+		if (GlobalData.STANDARD_RESOLUTION_RATIO <= fAspectRatio)
 		{
-			fWindowWidth = 1280f * (fAspectRatio / 1.7777778f);
-			fWindowHeight = 720f;
+			fWindowWidth = GlobalData.STANDARD_RESOLUTION_WIDTH * (fAspectRatio / GlobalData.STANDARD_RESOLUTION_RATIO);
+			fWindowHeight = GlobalData.STANDARD_RESOLUTION_HEIGHT;
 		}
 		else
 		{
-			fWindowWidth = 1280f;
-			fWindowHeight = 720f * (1.7777778f / fAspectRatio);
+			fWindowWidth = GlobalData.STANDARD_RESOLUTION_WIDTH;
+			fWindowHeight = GlobalData.STANDARD_RESOLUTION_HEIGHT * (GlobalData.STANDARD_RESOLUTION_RATIO / fAspectRatio);
 		}
 		this.shadowBG.width = (int)fWindowWidth;
 		this.shadowBG.height = (int)fWindowHeight;

@@ -157,15 +157,15 @@ public class TutorialTouchRegion : MonoBehaviour
 		// narrower screen keeps 1280 width and grows the height instead. Screen.height of zero
 		// would make the ratio infinite or NaN.
 		float ratio = ( ( float )Screen.width / ( float )Screen.height );
-		if ( 1.7777778f <= ratio )
+		if ( GlobalData.STANDARD_RESOLUTION_RATIO <= ratio )
 		{
-			manualWidth = 1280 * (ratio / 1.7777778f);
-			manualHeight = 720 ;
+			manualWidth = GlobalData.STANDARD_RESOLUTION_WIDTH * (ratio / GlobalData.STANDARD_RESOLUTION_RATIO);
+			manualHeight = GlobalData.STANDARD_RESOLUTION_HEIGHT ;
 		}
 		else
 		{
-			manualWidth = 1280 ;
-			manualHeight = 720 * ( 1.7777778f / ratio );
+			manualWidth = GlobalData.STANDARD_RESOLUTION_WIDTH ;
+			manualHeight = GlobalData.STANDARD_RESOLUTION_HEIGHT * ( GlobalData.STANDARD_RESOLUTION_RATIO / ratio );
 		}
 
 		float X, Y;
