@@ -44,20 +44,20 @@ public class RouletteGameTutorial : MonoBehaviour
 	/// </summary>
 	public void SetBoundary(UIWidget widgetTarget, Vector3 vec3Offset = default(Vector3))
 	{
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = (float)Screen.width / (float)Screen.height;
-		if (1.7777778f <= num3)
+		float fWindowWidth = 0f;
+		float fWindowHeight = 0f;
+		float fAspectRatio = (float)Screen.width / (float)Screen.height;
+		if (GlobalData.STANDARD_RESOLUTION_RATIO <= fAspectRatio)
 		{
-			num = 1280f * (num3 / 1.7777778f);
-			num2 = 720f;
+			fWindowWidth = GlobalData.STANDARD_RESOLUTION_WIDTH * (fAspectRatio / GlobalData.STANDARD_RESOLUTION_RATIO);
+			fWindowHeight = GlobalData.STANDARD_RESOLUTION_HEIGHT;
 		}
 		else
 		{
-			num = 1280f;
-			num2 = 720f * (1.7777778f / num3);
+			fWindowWidth = GlobalData.STANDARD_RESOLUTION_WIDTH;
+			fWindowHeight = GlobalData.STANDARD_RESOLUTION_HEIGHT * (GlobalData.STANDARD_RESOLUTION_RATIO / fAspectRatio);
 		}
-		this.shadowBG.width = (int)num;
-		this.shadowBG.height = (int)num2;
+		this.shadowBG.width = (int)fWindowWidth;
+		this.shadowBG.height = (int)fWindowHeight;
 	}
 }
