@@ -679,8 +679,7 @@ public class BettingMain : MonoBehaviour
 		temp.nHorse1 = 1;
 		vecAutoBetLowRate.Add(temp);
 
-		// Despite its name this holds an odds value, and the method returns it.
-		long nMinHorseIndex = GlobalData.Inst._raceSyncInfo.array_W_BetInfo[0];
+		long llMinOdds = GlobalData.Inst._raceSyncInfo.array_W_BetInfo[0];
 		bool bInputData = false;
 
 		int nCurrentHorseCount = Global.Inst.RaceInfo.GetCurrentMainRaceInfo().nHorseCount;
@@ -696,13 +695,13 @@ public class BettingMain : MonoBehaviour
 				// BT_MAX the minimum carries across categories, so a tie between a Win and a Show
 				// bet keeps both. Win odds 30, 25, 25 with no lower Show odds give Win on horses 2
 				// and 3 and a return of 25.
-				if( nMinHorseIndex > GlobalData.Inst._raceSyncInfo.array_W_BetInfo[i] )
+				if( llMinOdds > GlobalData.Inst._raceSyncInfo.array_W_BetInfo[i] )
 				{
-					nMinHorseIndex = GlobalData.Inst._raceSyncInfo.array_W_BetInfo[i];
+					llMinOdds = GlobalData.Inst._raceSyncInfo.array_W_BetInfo[i];
 					vecAutoBetLowRate.Clear();
 					bInputData = true;
 				}
-				else if( nMinHorseIndex == GlobalData.Inst._raceSyncInfo.array_W_BetInfo[i] )
+				else if( llMinOdds == GlobalData.Inst._raceSyncInfo.array_W_BetInfo[i] )
 				{
 					bInputData = true;
 				}
@@ -724,13 +723,13 @@ public class BettingMain : MonoBehaviour
 			for ( int i=0; i<nCurrentHorseCount; i++ )
 			{
 				bInputData = false;
-				if(nMinHorseIndex > GlobalData.Inst._raceSyncInfo.array_P_BetInfo[i])
+				if(llMinOdds > GlobalData.Inst._raceSyncInfo.array_P_BetInfo[i])
 				{
-					nMinHorseIndex = GlobalData.Inst._raceSyncInfo.array_P_BetInfo[i];
+					llMinOdds = GlobalData.Inst._raceSyncInfo.array_P_BetInfo[i];
 					vecAutoBetLowRate.Clear();
 					bInputData = true;
 				}
-				else if( nMinHorseIndex == GlobalData.Inst._raceSyncInfo.array_P_BetInfo[i] )
+				else if( llMinOdds == GlobalData.Inst._raceSyncInfo.array_P_BetInfo[i] )
 				{
 					bInputData = true;
 				}
@@ -757,13 +756,13 @@ public class BettingMain : MonoBehaviour
 				   {
 						bInputData = false;
 						int nIndex = Global.Inst.GetHorseIndex( i, j );
-						if( nMinHorseIndex > GlobalData.Inst._raceSyncInfo.array_9_8_Q_BetInfo[nIndex] )
+						if( llMinOdds > GlobalData.Inst._raceSyncInfo.array_9_8_Q_BetInfo[nIndex] )
 						{   
-							nMinHorseIndex = GlobalData.Inst._raceSyncInfo.array_9_8_Q_BetInfo[nIndex];
+							llMinOdds = GlobalData.Inst._raceSyncInfo.array_9_8_Q_BetInfo[nIndex];
 							vecAutoBetLowRate.Clear();
 							bInputData = true;
 						}
-						else if( nMinHorseIndex == GlobalData.Inst._raceSyncInfo.array_9_8_Q_BetInfo[nIndex] )
+						else if( llMinOdds == GlobalData.Inst._raceSyncInfo.array_9_8_Q_BetInfo[nIndex] )
 						{
 							bInputData = true;
 						}
@@ -786,13 +785,13 @@ public class BettingMain : MonoBehaviour
 			for( int i=0; i<2; i++)
 			{
 				bInputData = false;
-				if( nMinHorseIndex > GlobalData.Inst._raceSyncInfo.array_OddEven[i] )
+				if( llMinOdds > GlobalData.Inst._raceSyncInfo.array_OddEven[i] )
 				{
-					nMinHorseIndex = GlobalData.Inst._raceSyncInfo.array_OddEven[i];
+					llMinOdds = GlobalData.Inst._raceSyncInfo.array_OddEven[i];
 					vecAutoBetLowRate.Clear();
 					bInputData = true;
 				}
-				else if( nMinHorseIndex == GlobalData.Inst._raceSyncInfo.array_OddEven[i] )
+				else if( llMinOdds == GlobalData.Inst._raceSyncInfo.array_OddEven[i] )
 				{
 					bInputData = true;
 				}
@@ -817,13 +816,13 @@ public class BettingMain : MonoBehaviour
 			for( int i=0; i<nMaxHighLowIndex; i++)
 			{
 				bInputData = false;
-				if( nMinHorseIndex > GlobalData.Inst._raceSyncInfo.array_HighLow[i] )
+				if( llMinOdds > GlobalData.Inst._raceSyncInfo.array_HighLow[i] )
 				{
-					nMinHorseIndex = GlobalData.Inst._raceSyncInfo.array_HighLow[i];
+					llMinOdds = GlobalData.Inst._raceSyncInfo.array_HighLow[i];
 					vecAutoBetLowRate.Clear();
 					bInputData = true;
 				}
-				else if( nMinHorseIndex == GlobalData.Inst._raceSyncInfo.array_HighLow[i] )
+				else if( llMinOdds == GlobalData.Inst._raceSyncInfo.array_HighLow[i] )
 				{
 					bInputData = true;
 				}
@@ -841,7 +840,7 @@ public class BettingMain : MonoBehaviour
 		}
 
 
-		return nMinHorseIndex;
+		return llMinOdds;
 	}
 	
     /// <summary>
