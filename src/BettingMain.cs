@@ -541,7 +541,7 @@ public class BettingMain : MonoBehaviour
 			}
         }
 
-        for ( int j=0; j<9; j++ )
+        for ( int j=0; j<nMaxHorseNum; j++ )
         {
             // Win, Show
             if( j <= Global.Inst.RaceInfo.GetCurrentMainRaceInfo().nHorseCount )
@@ -556,7 +556,7 @@ public class BettingMain : MonoBehaviour
             }
 
             // Quinella
-            for( int k=1; k<9; k++ )
+            for( int k=1; k<nMaxHorseNum; k++ )
             {
                 // 존재하지 않는 마번 예외체크
                 if( j < k )
@@ -1291,7 +1291,7 @@ public class BettingMain : MonoBehaviour
 		}
 		else if( nBetType == ENUM_BETTING_TYPE.BT_WIN )
 		{
-			if( 0 < clBetInfo.nHorse1 && 9 >= clBetInfo.nHorse1 )
+			if( 0 < clBetInfo.nHorse1 && nMaxHorseNum >= clBetInfo.nHorse1 )
 			{
                 aniEffect.transform.parent = betWinButton[clBetInfo.nHorse1-1].transform;                
 			}
@@ -1302,7 +1302,7 @@ public class BettingMain : MonoBehaviour
 		}
 		else if( nBetType == ENUM_BETTING_TYPE.BT_SHOW )
 		{
-			if( 0 < clBetInfo.nHorse1 && 9 >= clBetInfo.nHorse1 )
+			if( 0 < clBetInfo.nHorse1 && nMaxHorseNum >= clBetInfo.nHorse1 )
 			{                
                 aniEffect.transform.parent = betShowButton[clBetInfo.nHorse1-1].transform;                
 			}
@@ -1315,9 +1315,9 @@ public class BettingMain : MonoBehaviour
 		{
             bool bSetParentTransform = false;
 
-			if( 0 < clBetInfo.nHorse1 && 9 >= clBetInfo.nHorse1)
+			if( 0 < clBetInfo.nHorse1 && nMaxHorseNum >= clBetInfo.nHorse1)
 			{
-				if( 0 < clBetInfo.nHorse2 && 9 >= clBetInfo.nHorse2 )
+				if( 0 < clBetInfo.nHorse2 && nMaxHorseNum >= clBetInfo.nHorse2 )
 				{
                     bSetParentTransform = true;
                     // nHorse1 is expected to be below nHorse2, since only those grid entries
