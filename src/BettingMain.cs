@@ -950,11 +950,11 @@ public class BettingMain : MonoBehaviour
 		}
 				
 		// SetInit gets 2 when there are four high/low buttons and 3 when there are three.
-		int i2 = 0;
+		int nHighLowHorseCount = 0;
 		if( GetHighLowMaxIndex() == 4 ){
-			i2 = 2;
+			nHighLowHorseCount = 2;
 		}else if( GetHighLowMaxIndex() == 3 ){
-			i2 = 3;
+			nHighLowHorseCount = 3;
 		}
 
 	    for (int i=0; i<4; ++i)
@@ -962,7 +962,7 @@ public class BettingMain : MonoBehaviour
 			if( i < GetHighLowMaxIndex())
 			{
 				betHighLowButton[i].gameObject.SetActive(true);
-				betHighLowButton [i].SetInit (  this, betHighLowButton [0]._strButtonName[i], i2);
+				betHighLowButton [i].SetInit (  this, betHighLowButton [0]._strButtonName[i], nHighLowHorseCount);
 				betHighLowButton[i].Reset();
 			}
 			else
