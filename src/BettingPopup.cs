@@ -812,17 +812,17 @@ public class BettingPopup : PopupBase
 
         // The selection is found by its localized text, so two bet types with the same text would
         // map to the first one.
-        int nBetType = UIBettingPopupList.current.items.IndexOf(UIBettingPopupList.current.value);
+        int nItemIndex = UIBettingPopupList.current.items.IndexOf(UIBettingPopupList.current.value);
         ENUM_BETTING_TYPE eBetType = ENUM_BETTING_TYPE._MAX_;
-        if (nBetType == 0)
+        if (nItemIndex == 0)
             eBetType = ENUM_BETTING_TYPE.BT_ODDEVEN;
-        else if (nBetType == 1)
+        else if (nItemIndex == 1)
             eBetType = ENUM_BETTING_TYPE.BT_HIGHLOW;
-        else if (nBetType == 2)
+        else if (nItemIndex == 2)
             eBetType = ENUM_BETTING_TYPE.BT_WIN;
-        else if (nBetType == 3)
+        else if (nItemIndex == 3)
             eBetType = ENUM_BETTING_TYPE.BT_SHOW;
-        else if (nBetType == 4)
+        else if (nItemIndex == 4)
             eBetType = ENUM_BETTING_TYPE.BT_QUINELLA;
         else
             return;
