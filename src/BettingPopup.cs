@@ -952,7 +952,7 @@ public class BettingPopup : PopupBase
         ENUM_BETTING_TYPE eBetType = ENUM_BETTING_TYPE.BT_UNKNOWN;
         int nBetHorse1 = 0, nBetHorse2 = 0;
         toggleManger.GetBettingInfo(ref eBetType, ref nBetHorse1, ref nBetHorse2);
-        if ((int)eBetType == 0)
+        if (eBetType == ENUM_BETTING_TYPE.BT_NONE)
         {
             MonoSingleton<SoundManager>.Inst.PlayEffect(COMMON_EFFECT_LIST.EFFECTALERT1);
             PopupManager.CreateMsgBox(MonoSingleton<Global>.Inst.GetLocalizationValue("Msg_BetTypeSelect"));

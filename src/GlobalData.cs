@@ -2044,7 +2044,7 @@ public class GlobalData : Singleton<GlobalData> {
 		Singleton<GlobalData>.Inst.SetGCoin(value.llMoney);
 
 		// 배팅 정보 갱신
-		if(value.clBetInfo.nBettingType == 1 || value.clBetInfo.nBettingType == 2 || value.clBetInfo.nBettingType == 3 || value.clBetInfo.nBettingType == 4 || value.clBetInfo.nBettingType == 5)
+		if(value.clBetInfo.nBettingType == (int)ENUM_BETTING_TYPE.BT_WIN || value.clBetInfo.nBettingType == (int)ENUM_BETTING_TYPE.BT_SHOW || value.clBetInfo.nBettingType == (int)ENUM_BETTING_TYPE.BT_QUINELLA || value.clBetInfo.nBettingType == (int)ENUM_BETTING_TYPE.BT_ODDEVEN || value.clBetInfo.nBettingType == (int)ENUM_BETTING_TYPE.BT_HIGHLOW)
 		{
             Global.Inst._bResetMyBet = false;
 
@@ -2069,15 +2069,15 @@ public class GlobalData : Singleton<GlobalData> {
 	private void SetMarkMyBetHorse(HorseRace_BettingInfo clBetInfo)
 	{
 		// 예상 중인 말 표시
-		if(clBetInfo.nBettingType == 1 || clBetInfo.nBettingType == 2) {		// Win or Show
+		if(clBetInfo.nBettingType == (int)ENUM_BETTING_TYPE.BT_WIN || clBetInfo.nBettingType == (int)ENUM_BETTING_TYPE.BT_SHOW) {		// Win or Show
 			// Horse numbers index _bIsMyBettingHorseNo directly, so the array needs an entry at
 			// the highest horse number.
 			Global.Inst._bIsMyBettingHorseNo[clBetInfo.nHorse1] = true;
 
-		}else if(clBetInfo.nBettingType == 3) {		// Quinella
+		}else if(clBetInfo.nBettingType == (int)ENUM_BETTING_TYPE.BT_QUINELLA) {		// Quinella
 			Global.Inst._bIsMyBettingHorseNo[clBetInfo.nHorse1] = true;
 			Global.Inst._bIsMyBettingHorseNo[clBetInfo.nHorse2] = true;
-		}else if(clBetInfo.nBettingType == 4) {		// Odd Even
+		}else if(clBetInfo.nBettingType == (int)ENUM_BETTING_TYPE.BT_ODDEVEN) {		// Odd Even
 			// nHorse1 of 1 marks the odd horses 1 to 9. Any other value marks the even horses 2 to
 			// 8.
 			if( clBetInfo.nHorse1 == 1) {
@@ -2085,7 +2085,7 @@ public class GlobalData : Singleton<GlobalData> {
 			}else { // nHorse1 == 2
 				Global.Inst._bIsMyBettingHorseNo[2] = Global.Inst._bIsMyBettingHorseNo[4] = Global.Inst._bIsMyBettingHorseNo[6] = Global.Inst._bIsMyBettingHorseNo[8] = true;
 			}
-		}else if(clBetInfo.nBettingType == 5) {	// Hight Low
+		}else if(clBetInfo.nBettingType == (int)ENUM_BETTING_TYPE.BT_HIGHLOW) {	// Hight Low
 			int iFirstDifferent = 0;
 			int nDifferent = 0;
 

@@ -128,7 +128,7 @@ public class ItemHorseKeepingBookList : DerbyInfiniteItemBehavior
 
 		// For type 4 the first horse number holds the Odd (1) or Even (2) pick, and for type 5 it
 		// holds the group A to D (1 to 4). Any other value shows nothing.
-		if (nBetType == 4)
+		if (nBetType == (int)ENUM_BETTING_TYPE.BT_ODDEVEN)
 		{
 			if (nBetHorseNo1 == 1)
 			{
@@ -139,7 +139,7 @@ public class ItemHorseKeepingBookList : DerbyInfiniteItemBehavior
 				strBetHorseNo1 = "Even";
 			}
 		}
-		else if (nBetType == 5)
+		else if (nBetType == (int)ENUM_BETTING_TYPE.BT_HIGHLOW)
 		{
 			if (nBetHorseNo1 == 1)
 			{

@@ -112,7 +112,7 @@ public class MyBettingInfo : ScrollViewBasic
                 ItemBettingResult itemBettingResult = _listItemInfoBar[i].GetComponent<ItemBettingResult>();
 
                 // Betting type codes: 1 win, 2 show, 3 quinella, 4 odd or even, 5 high or low.
-                if (Singleton<GlobalData>.Inst._vecUserBettingInfo[i].nBettingType == 1)
+                if (Singleton<GlobalData>.Inst._vecUserBettingInfo[i].nBettingType == (int)ENUM_BETTING_TYPE.BT_WIN)
                 {
                     StringBuilder strBuilder = new StringBuilder();
                     strBuilder.Append(MonoSingleton<Global>.Inst.GetLocalizationValue("RaceInfo_Win"));
@@ -122,7 +122,7 @@ public class MyBettingInfo : ScrollViewBasic
 
                     itemBettingResult._labelTicketCount.text = string.Format("{0:#,##0}", llBetCount);
                 }
-                else if (Singleton<GlobalData>.Inst._vecUserBettingInfo[i].nBettingType == 2)
+                else if (Singleton<GlobalData>.Inst._vecUserBettingInfo[i].nBettingType == (int)ENUM_BETTING_TYPE.BT_SHOW)
                 {
                     StringBuilder strBuilder = new StringBuilder();
                     strBuilder.Append(MonoSingleton<Global>.Inst.GetLocalizationValue("RaceInfo_SHW"));
@@ -132,7 +132,7 @@ public class MyBettingInfo : ScrollViewBasic
                     
                     itemBettingResult._labelTicketCount.text = string.Format("{0:#,##0}", llBetCount);
                 }
-                else if (Singleton<GlobalData>.Inst._vecUserBettingInfo[i].nBettingType == 3)
+                else if (Singleton<GlobalData>.Inst._vecUserBettingInfo[i].nBettingType == (int)ENUM_BETTING_TYPE.BT_QUINELLA)
                 {
                     StringBuilder strBuilder = new StringBuilder();
                     strBuilder.Append(MonoSingleton<Global>.Inst.GetLocalizationValue("RaceInfo_QNL"));
@@ -144,7 +144,7 @@ public class MyBettingInfo : ScrollViewBasic
 
                     itemBettingResult._labelTicketCount.text = string.Format("{0:#,##0}", llBetCount);
                 }
-                else if (Singleton<GlobalData>.Inst._vecUserBettingInfo[i].nBettingType == 4)
+                else if (Singleton<GlobalData>.Inst._vecUserBettingInfo[i].nBettingType == (int)ENUM_BETTING_TYPE.BT_ODDEVEN)
                 {
                     // Only picks 1 and 2 are labelled; any other value keeps the text from the
                     // reused item.
@@ -159,7 +159,7 @@ public class MyBettingInfo : ScrollViewBasic
                         _listItemInfoBar[i].GetComponent<ItemBettingResult>()._labelTicketCount.text = string.Format("{0:#,##0}", llBetCount);
                     }
                 }
-                else if (Singleton<GlobalData>.Inst._vecUserBettingInfo[i].nBettingType == 5)
+                else if (Singleton<GlobalData>.Inst._vecUserBettingInfo[i].nBettingType == (int)ENUM_BETTING_TYPE.BT_HIGHLOW)
                 {
                     int nA = 65;
                     // Group number becomes a letter, so group 1 shows A.

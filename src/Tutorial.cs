@@ -557,7 +557,7 @@ public class Tutorial : MonoBehaviour
             HorseRace_BettingInfo betInfo = new HorseRace_BettingInfo();
             betInfo.nBettingType = UnityEngine.Random.Range(1, 5);
             betInfo.llBetCount = UnityEngine.Random.Range(1, 20);
-            if(betInfo.nBettingType == 4 || betInfo.nBettingType == 5)
+            if(betInfo.nBettingType == (int)ENUM_BETTING_TYPE.BT_ODDEVEN || betInfo.nBettingType == (int)ENUM_BETTING_TYPE.BT_HIGHLOW)
             {
                 betInfo.nHorse1 = UnityEngine.Random.Range(1,2);
                 betInfo.nHorse2 = 0;
