@@ -567,7 +567,7 @@ public class GlobalData : Singleton<GlobalData> {
             _listGetFrameOrderInfo.Clear();
         }
 
-        _llCurrentFrameRaceNo = (long)llRaceNo;
+        _llCurrentFrameRaceNo = llRaceNo;
         _listGetFrameOrderInfo.Add(nFrameOrder);
 
         int nDataIndex = 0;
