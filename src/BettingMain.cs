@@ -541,7 +541,7 @@ public class BettingMain : MonoBehaviour
 			}
         }
 
-        for ( int j=0; j<9; j++ )
+        for ( int j=0; j<nMaxHorseNum; j++ )
         {
             // Win, Show
             if( j <= Global.Inst.RaceInfo.GetCurrentMainRaceInfo().nHorseCount )
@@ -556,7 +556,7 @@ public class BettingMain : MonoBehaviour
             }
 
             // Quinella
-            for( int k=1; k<9; k++ )
+            for( int k=1; k<nMaxHorseNum; k++ )
             {
                 // 존재하지 않는 마번 예외체크
                 if( j < k )
@@ -679,8 +679,7 @@ public class BettingMain : MonoBehaviour
 		temp.nHorse1 = 1;
 		vecAutoBetLowRate.Add(temp);
 
-		// Despite its name this holds an odds value, and the method returns it.
-		long nMinHorseIndex = GlobalData.Inst._raceSyncInfo.array_W_BetInfo[0];
+		long llMinOdds = GlobalData.Inst._raceSyncInfo.array_W_BetInfo[0];
 		bool bInputData = false;
 
 		int nCurrentHorseCount = Global.Inst.RaceInfo.GetCurrentMainRaceInfo().nHorseCount;
@@ -696,13 +695,13 @@ public class BettingMain : MonoBehaviour
 				// BT_MAX the minimum carries across categories, so a tie between a Win and a Show
 				// bet keeps both. Win odds 30, 25, 25 with no lower Show odds give Win on horses 2
 				// and 3 and a return of 25.
-				if( nMinHorseIndex > GlobalData.Inst._raceSyncInfo.array_W_BetInfo[i] )
+				if( llMinOdds > GlobalData.Inst._raceSyncInfo.array_W_BetInfo[i] )
 				{
-					nMinHorseIndex = GlobalData.Inst._raceSyncInfo.array_W_BetInfo[i];
+					llMinOdds = GlobalData.Inst._raceSyncInfo.array_W_BetInfo[i];
 					vecAutoBetLowRate.Clear();
 					bInputData = true;
 				}
-				else if( nMinHorseIndex == GlobalData.Inst._raceSyncInfo.array_W_BetInfo[i] )
+				else if( llMinOdds == GlobalData.Inst._raceSyncInfo.array_W_BetInfo[i] )
 				{
 					bInputData = true;
 				}
@@ -724,13 +723,13 @@ public class BettingMain : MonoBehaviour
 			for ( int i=0; i<nCurrentHorseCount; i++ )
 			{
 				bInputData = false;
-				if(nMinHorseIndex > GlobalData.Inst._raceSyncInfo.array_P_BetInfo[i])
+				if(llMinOdds > GlobalData.Inst._raceSyncInfo.array_P_BetInfo[i])
 				{
-					nMinHorseIndex = GlobalData.Inst._raceSyncInfo.array_P_BetInfo[i];
+					llMinOdds = GlobalData.Inst._raceSyncInfo.array_P_BetInfo[i];
 					vecAutoBetLowRate.Clear();
 					bInputData = true;
 				}
-				else if( nMinHorseIndex == GlobalData.Inst._raceSyncInfo.array_P_BetInfo[i] )
+				else if( llMinOdds == GlobalData.Inst._raceSyncInfo.array_P_BetInfo[i] )
 				{
 					bInputData = true;
 				}
@@ -757,13 +756,13 @@ public class BettingMain : MonoBehaviour
 				   {
 						bInputData = false;
 						int nIndex = Global.Inst.GetHorseIndex( i, j );
-						if( nMinHorseIndex > GlobalData.Inst._raceSyncInfo.array_9_8_Q_BetInfo[nIndex] )
+						if( llMinOdds > GlobalData.Inst._raceSyncInfo.array_9_8_Q_BetInfo[nIndex] )
 						{   
-							nMinHorseIndex = GlobalData.Inst._raceSyncInfo.array_9_8_Q_BetInfo[nIndex];
+							llMinOdds = GlobalData.Inst._raceSyncInfo.array_9_8_Q_BetInfo[nIndex];
 							vecAutoBetLowRate.Clear();
 							bInputData = true;
 						}
-						else if( nMinHorseIndex == GlobalData.Inst._raceSyncInfo.array_9_8_Q_BetInfo[nIndex] )
+						else if( llMinOdds == GlobalData.Inst._raceSyncInfo.array_9_8_Q_BetInfo[nIndex] )
 						{
 							bInputData = true;
 						}
@@ -786,13 +785,13 @@ public class BettingMain : MonoBehaviour
 			for( int i=0; i<2; i++)
 			{
 				bInputData = false;
-				if( nMinHorseIndex > GlobalData.Inst._raceSyncInfo.array_OddEven[i] )
+				if( llMinOdds > GlobalData.Inst._raceSyncInfo.array_OddEven[i] )
 				{
-					nMinHorseIndex = GlobalData.Inst._raceSyncInfo.array_OddEven[i];
+					llMinOdds = GlobalData.Inst._raceSyncInfo.array_OddEven[i];
 					vecAutoBetLowRate.Clear();
 					bInputData = true;
 				}
-				else if( nMinHorseIndex == GlobalData.Inst._raceSyncInfo.array_OddEven[i] )
+				else if( llMinOdds == GlobalData.Inst._raceSyncInfo.array_OddEven[i] )
 				{
 					bInputData = true;
 				}
@@ -817,13 +816,13 @@ public class BettingMain : MonoBehaviour
 			for( int i=0; i<nMaxHighLowIndex; i++)
 			{
 				bInputData = false;
-				if( nMinHorseIndex > GlobalData.Inst._raceSyncInfo.array_HighLow[i] )
+				if( llMinOdds > GlobalData.Inst._raceSyncInfo.array_HighLow[i] )
 				{
-					nMinHorseIndex = GlobalData.Inst._raceSyncInfo.array_HighLow[i];
+					llMinOdds = GlobalData.Inst._raceSyncInfo.array_HighLow[i];
 					vecAutoBetLowRate.Clear();
 					bInputData = true;
 				}
-				else if( nMinHorseIndex == GlobalData.Inst._raceSyncInfo.array_HighLow[i] )
+				else if( llMinOdds == GlobalData.Inst._raceSyncInfo.array_HighLow[i] )
 				{
 					bInputData = true;
 				}
@@ -841,7 +840,7 @@ public class BettingMain : MonoBehaviour
 		}
 
 
-		return nMinHorseIndex;
+		return llMinOdds;
 	}
 	
     /// <summary>
@@ -951,11 +950,11 @@ public class BettingMain : MonoBehaviour
 		}
 				
 		// SetInit gets 2 when there are four high/low buttons and 3 when there are three.
-		int i2 = 0;
+		int nHighLowHorseCount = 0;
 		if( GetHighLowMaxIndex() == 4 ){
-			i2 = 2;
+			nHighLowHorseCount = 2;
 		}else if( GetHighLowMaxIndex() == 3 ){
-			i2 = 3;
+			nHighLowHorseCount = 3;
 		}
 
 	    for (int i=0; i<4; ++i)
@@ -963,7 +962,7 @@ public class BettingMain : MonoBehaviour
 			if( i < GetHighLowMaxIndex())
 			{
 				betHighLowButton[i].gameObject.SetActive(true);
-				betHighLowButton [i].SetInit (  this, betHighLowButton [0]._strButtonName[i], i2);
+				betHighLowButton [i].SetInit (  this, betHighLowButton [0]._strButtonName[i], nHighLowHorseCount);
 				betHighLowButton[i].Reset();
 			}
 			else
@@ -1292,7 +1291,7 @@ public class BettingMain : MonoBehaviour
 		}
 		else if( nBetType == ENUM_BETTING_TYPE.BT_WIN )
 		{
-			if( 0 < clBetInfo.nHorse1 && 9 >= clBetInfo.nHorse1 )
+			if( 0 < clBetInfo.nHorse1 && nMaxHorseNum >= clBetInfo.nHorse1 )
 			{
                 aniEffect.transform.parent = betWinButton[clBetInfo.nHorse1-1].transform;                
 			}
@@ -1303,7 +1302,7 @@ public class BettingMain : MonoBehaviour
 		}
 		else if( nBetType == ENUM_BETTING_TYPE.BT_SHOW )
 		{
-			if( 0 < clBetInfo.nHorse1 && 9 >= clBetInfo.nHorse1 )
+			if( 0 < clBetInfo.nHorse1 && nMaxHorseNum >= clBetInfo.nHorse1 )
 			{                
                 aniEffect.transform.parent = betShowButton[clBetInfo.nHorse1-1].transform;                
 			}
@@ -1316,9 +1315,9 @@ public class BettingMain : MonoBehaviour
 		{
             bool bSetParentTransform = false;
 
-			if( 0 < clBetInfo.nHorse1 && 9 >= clBetInfo.nHorse1)
+			if( 0 < clBetInfo.nHorse1 && nMaxHorseNum >= clBetInfo.nHorse1)
 			{
-				if( 0 < clBetInfo.nHorse2 && 9 >= clBetInfo.nHorse2 )
+				if( 0 < clBetInfo.nHorse2 && nMaxHorseNum >= clBetInfo.nHorse2 )
 				{
                     bSetParentTransform = true;
                     // nHorse1 is expected to be below nHorse2, since only those grid entries
