@@ -49,7 +49,10 @@ public class LevelUpEventPopup : PopupBase
 	void Start()
 	{
 		DrawMyLevelGauage();
-		CreateLevelRewardItem();
+		if (null == levelRewardItem[0])
+		{
+			CreateLevelRewardItem();
+		}
 	}
 
 	void DrawMyLevelGauage()
@@ -150,9 +153,10 @@ public class LevelUpEventPopup : PopupBase
 	public void Cmd_HorseRace_LevelRewardEventInfo_Ans(IMessage msg)
 	{
 		// The answer to the request sent in OnEnable can arrive before Start has built the items.
-		// Building them here lets the state loop index all eight.
+		// Reading the player's level and building them here lets the state loop index all eight.
 		if (null == levelRewardItem[0])
 		{
+			DrawMyLevelGauage();
 			CreateLevelRewardItem();
 		}
 

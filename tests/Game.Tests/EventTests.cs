@@ -151,6 +151,25 @@ public class EventTests
 	}
 
 	[Fact]
+	public void ALevelInfoAnswerAheadOfTheLevelUpPagesStartShowsThePlayersLevel()
+	{
+		using (GameSession s = GameSession.Start(PastTutorial()))
+		{
+			s.EnterLobby();
+			s.EnterFromLobby("EventScene");
+			Loaded(s, SCENE.EventScene);
+			Assert.True(s.TickUntil(() => UnityEngine.Object.FindObjectsOfType<BannerItemConstant>().Length == 4));
+			// the page shown, and an answer relayed before its Start has run: at level 1 no reward (the first is level 3's) is claimable
+			s.Click("BannerItemConstant.OnClickBanner");
+			ProtocolConvertor.Inst.OnRelayPacket(new Cmd_HorseRace_LevelRewardEventInfo_Ans());
+			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<LevelUpEventItem>(), i => i.GetState() == ENUM_LEVELUPITEM_STATE.REWARD);
+			// Start then keeps the eight items
+			s.Wait(2);
+			Assert.Equal(8, UnityEngine.Object.FindObjectsOfType<LevelUpEventItem>().Length);
+		}
+	}
+
+	[Fact]
 	public void AnOnlineTimeRewardShowsInTheLobbyCount()
 	{
 		Returning(s =>
