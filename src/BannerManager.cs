@@ -165,11 +165,11 @@ public class BannerManager : MonoSingleton<BannerManager>
                 }
                 rInfo.bCheck = true;
 
-                // Example: cached version 3, incoming version 4. The key is queued, and its local
-                // file is removed on SaveMaster so the new image is fetched.
+                // Example: cached version 3, incoming version 4. The file the saved master caches the
+                // key's image under is queued, and removed on SaveMaster so the new image is fetched.
                 if(_dicBannerItem[pair.Key].nVersion != Info.nVersion)
                 {
-                    _lstDeleteBannerInfo.Add(pair.Key);
+                    _lstDeleteBannerInfo.Add(m_sig.mapBannerInfo[pair.Key].strFileName);
                 }
             }
         }
@@ -180,7 +180,7 @@ public class BannerManager : MonoSingleton<BannerManager>
             RecieveBannerInfo rInfo = pair.Value;
             if (rInfo.bCheck == false)
             {
-                _lstDeleteBannerInfo.Add(pair.Key);
+                _lstDeleteBannerInfo.Add(m_sig.mapBannerInfo[pair.Key].strFileName);
             }
         }
 

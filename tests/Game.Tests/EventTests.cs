@@ -88,6 +88,25 @@ public class EventTests
 	}
 
 	[Fact]
+	public void ANewBannerVersionDropsItsCachedImage()
+	{
+		using (GameSession s = GameSession.Start(PastTutorial()))
+		{
+			s.EnterLobby();
+			s.EnterFromLobby("EventScene");
+			Loaded(s, SCENE.EventScene);
+			Assert.True(s.TickUntil(() => UnityEngine.Object.FindObjectsOfType<BannerItemConstant>().Length == 4));
+			string cached = Path.Combine(Application.persistentDataPath, "BannerResource", "levelup.png");
+			Assert.True(File.Exists(cached));
+			// the saved banner master again, the level-up banner with a new version
+			Cmd_HorseRace_Master_Banner_Sig master = Dalberen.LoadMessageFromFile<Cmd_HorseRace_Master_Banner_Sig>(Defines.MasterPath_Banner);
+			master.mapBannerInfo["event6_0"].nVersion++;
+			ProtocolConvertor.Inst.OnRelayPacket(master);
+			Assert.False(File.Exists(cached));
+		}
+	}
+
+	[Fact]
 	public void AttendanceStampsTheFirstLoginOfEachDay()
 	{
 		WithData(data =>
