@@ -54,8 +54,9 @@ public class XmlLanguage : XmlData
 			if( ((LANG_KEY)index).ToString() == strIndex ) {
 				data.strKorean			= parser.GetString( "korean", string.Empty );
 				data.strEnglish			= parser.GetString( "english", string.Empty );
-				// Only the Korean text has literal "\n" turned into newlines.
+				// Literal "\n" in either text is turned into a newline.
 				data.strKorean			= data.strKorean.Replace("\\n","\n");
+				data.strEnglish			= data.strEnglish.Replace("\\n","\n");
 				listData[index]			= data;
 				++index;
 			}
@@ -78,7 +79,10 @@ public class XmlLanguage : XmlData
 	/// </summary>
 	public string GetValue( LANG_KEY key )
 	{
-		// Always returns the Korean text; eLanguage is not consulted.
+		// The text of the language SetLanguage chose; Korean until then.
+		if( LANG_TYPE.ENGLISH == eLanguage ) {
+			return listData[ (int)key ].strEnglish;
+		}
 		return listData[ (int)key ].strKorean;
 	}
 }

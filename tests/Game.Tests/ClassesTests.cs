@@ -7,7 +7,7 @@ using Player;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Rules of the project's own classes: the race-info ranking and row order, the list that keeps the newest on top, the countdown, the bet-type list.</summary>
+/// <summary>Rules of the project's own classes: the race-info ranking and row order, the list that keeps the newest on top, the countdown, the bet-type list, the language table.</summary>
 [Collection("Game")]
 public class ClassesTests
 {
@@ -88,5 +88,15 @@ public class ClassesTests
 			Assert.Equal(new[] { "7 G", "1", "2" }, rows.Take(3));
 			Assert.Equal("49", rows[49]);
 		}
+	}
+
+	[Fact]
+	public void LanguageTableAnswersTheLanguageSet()
+	{
+		XmlLanguage table = new XmlLanguage(null);
+		Assert.Equal("베팅 기록이 없습니다.", table.GetValue(LANG_KEY.BettingRecord_Empty));
+		table.SetLanguage(LANG_TYPE.ENGLISH);
+		Assert.Equal("No betting records.", table.GetValue(LANG_KEY.BettingRecord_Empty));
+		Assert.Equal("No race is running,\nso there are no results.", table.GetValue(LANG_KEY.TitleProgress_ErrorMsg4));
 	}
 }
