@@ -110,10 +110,11 @@ public class CarrotFarmMsgBox : MsgBox
         string[] strIconNames = new string[2];
         CarrotMsgIcon[] carrotMsgIcons = new CarrotMsgIcon[3];
 
-        // After splitting on '$', every piece that contains an icon name is an icon token. Its
+        // Each icon token is wrapped in '$' ("$gem(5)$"), so after splitting on '$' the tokens are
+        // the odd pieces and the even ones are plain text, whatever words they hold. A token's
         // count is read from the parentheses right after the name.
         string[] CarrotMsgs = Msg.Split('$');
-        for (int i = 0; i < CarrotMsgs.Length; i++)
+        for (int i = 1; i < CarrotMsgs.Length; i += 2)
         {
             if (-1 != CarrotMsgs[i].IndexOf("carrot"))
             {
@@ -209,7 +210,8 @@ public class CarrotFarmMsgBox : MsgBox
     }
 
     /// <summary>
-    /// Fills the labels in order with the pieces that are not icon tokens, hides the unused labels
+    /// Fills the labels in order with the pieces that are not icon tokens (the even pieces are
+    /// always text), hides the unused labels
     /// and returns how many were filled. Pieces beyond the number of labels are skipped. Both
     /// branches behave the same way.
     /// </summary>
@@ -227,7 +229,7 @@ public class CarrotFarmMsgBox : MsgBox
 
             for (int i = 0; i < strTextArr.Length; i++)
             {
-                if (false == IsKey(strTextArr[i]))
+                if (0 == i % 2 || false == IsKey(strTextArr[i]))
                 {
                     if (nCheckIndex >= labelText.Length)
                     {
@@ -248,7 +250,7 @@ public class CarrotFarmMsgBox : MsgBox
 
             for (int i = 0; i < strTextArr.Length; i++)
             {
-                if (false == IsKey(strTextArr[i]))
+                if (0 == i % 2 || false == IsKey(strTextArr[i]))
                 {
                     if (nCheckIndex >= labelText.Length)
                     {
@@ -265,8 +267,7 @@ public class CarrotFarmMsgBox : MsgBox
     }
 
     /// <summary>
-    /// This is a plain substring test, so ordinary words that contain "gold" or "gem" also count as
-    /// icon tokens and disappear from the text.
+    /// This is a plain substring test, so it is asked only of the odd pieces, where the tokens are.
     /// </summary>
     private bool IsKey(string strSub)
     {
@@ -323,28 +324,30 @@ public class CarrotFarmMsgBox : MsgBox
     }
 
     /// <summary>
-    /// The checks run in sequence, so when several names appear the last match wins, in the order
-    /// gold over gem over carrot. Only one icon is created, and it is parented under the first row.
+    /// The icon is read from the first token (the piece after the first '$'), not from the text
+    /// around it. Only one icon is created, and it is parented under the first row.
     /// </summary>
     public void SetSubIconText(string Msg)
     {
+        string[] strPieces = Msg.Split('$');
+        string strToken = (1 < strPieces.Length) ? strPieces[1] : Msg;
         string strIconName = string.Empty;
-        if(-1 != Msg.IndexOf("carrot"))
+        if(-1 != strToken.IndexOf("carrot"))
         {
             strIconName = "carrot";
         }
         
-        if(-1 != Msg.IndexOf("gem"))
+        if(-1 != strToken.IndexOf("gem"))
         {
             strIconName = "gem";
         }
         
-        if(-1 != Msg.IndexOf("gold"))
+        if(-1 != strToken.IndexOf("gold"))
         {
             strIconName = "gold";
         }
 
-        int ItemCount = GetItemCount(Msg, strIconName);
+        int ItemCount = GetItemCount(strToken, strIconName);
 
         int nAreaValue = 0;
         _carrotSubMsgIcon = (CarrotMsgIcon)Instantiate(carrotMsgIconPrefab);

@@ -103,6 +103,14 @@ public class GachaFarmTests
 			Assert.Contains(shown, l => l.text == Global.Inst.GetLocalizationValue("CarrotFarm_GotoShop"));
 			s.Wait(1);
 			Assert.Equal((5, 1), (Me(s).Gem, Me(s).Pots[0].Grade));
+
+			// a plain word "gold" stays text; only the $...$ token is an icon
+			CarrotFarmMsgBox plain = PopupManager.CreateMsgBox().GetComponent<CarrotFarmMsgBox>();
+			plain.SetMsg("Buy gold seeds for " + FarmGlobalData.Inst.GetIconText("gem", 10) + "?");
+			Assert.Equal(new[] { "MsgIcon(gem)" }, plain.GetComponentsInChildren<CarrotMsgIcon>(true).Select(i => i.name).Where(n => n.StartsWith("MsgIcon")));
+			Assert.Equal(new[] { "Buy gold seeds for ", "?" }, plain.GetComponentsInChildren<UILabel>(true).Where(l => l.name.StartsWith("labelTextCarrot") && l.gameObject.activeSelf && l.text != "").Select(l => l.text));
+			plain.SetSubIconText("Gems, not gold, per harvest: " + FarmGlobalData.Inst.GetIconText("gem", 3));
+			Assert.Contains(plain.GetComponentsInChildren<CarrotMsgIcon>(true), i => i.name == "SubMsgIcon(gem)");
 			NoException(s);
 		}
 	}
