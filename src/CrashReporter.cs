@@ -126,8 +126,9 @@ public class CrashReporter : MonoBehaviour
     }
 
     /// <summary>
-    /// Variant that parses everything from logString. It needs at least one ':' and one '\n' in
-    /// logString, or the indexing throws.
+    /// Variant that parses everything from logString: the exception type after its first ':' and
+    /// the location on its second line. Without a ':' the whole text is the type, and
+    /// without a '\n' the location is empty.
     /// </summary>
     public void SendLogIOSFastButNoExceptions(string logString, string stackTrace, LogType type)
     {
@@ -140,7 +141,8 @@ public class CrashReporter : MonoBehaviour
         string platform = SystemInfo.operatingSystem.Split('/')[0];
         string deviceModel = SystemInfo.deviceModel;
 
-        string exceptionType = logString.Split(':')[1];
+        string[] logParts = logString.Split(':');
+        string exceptionType = (1 < logParts.Length) ? logParts[1] : logParts[0];
         string dumpData = logString;
 
         // 반드시 추가해줘야하는 속성
@@ -160,7 +162,8 @@ public class CrashReporter : MonoBehaviour
         //CountryCode
         string countryCode = HSPUtil.GetCountryCode();
         //Location
-        string location = logString.Split('\n')[1];
+        string[] logLines = logString.Split('\n');
+        string location = (1 < logLines.Length) ? logLines[1] : string.Empty;
         //UserId
 		string userId = Defines.NELO_USER_ID;
         // 반드시 추가해줘야하는 속성 끝

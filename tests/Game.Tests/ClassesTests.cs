@@ -1,13 +1,16 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using Player;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Rules of the project's own classes: the race-info ranking and row order, the list that keeps the newest on top, the countdown, the bet-type list, the language table.</summary>
+/// <summary>Rules of the project's own classes: the race-info ranking and row order, the list that keeps the newest on top, the countdown, the bet-type list, the language table, the crash report.</summary>
 [Collection("Game")]
 public class ClassesTests
 {
@@ -98,5 +101,31 @@ public class ClassesTests
 		table.SetLanguage(LANG_TYPE.ENGLISH);
 		Assert.Equal("No betting records.", table.GetValue(LANG_KEY.BettingRecord_Empty));
 		Assert.Equal("No race is running,\nso there are no results.", table.GetValue(LANG_KEY.TitleProgress_ErrorMsg4));
+	}
+
+	[Fact]
+	public void CrashReportOfALogWithoutAColonOrANewLineIsSent()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/", saved = Defines.NELO_COLLETOR_URL;
+		probe.Stop();
+		using (HttpListener collector = new HttpListener())
+		{
+			collector.Prefixes.Add(url);
+			collector.Start();
+			var body = collector.GetContextAsync().ContinueWith(t => { string text = new StreamReader(t.Result.Request.InputStream).ReadToEnd(); t.Result.Response.Close(); return text; });
+			Defines.NELO_COLLETOR_URL = url;
+			try
+			{
+				CrashReporter reporter = new GameObject("CrashReporter").AddComponent<CrashReporter>();
+				int sent = 0;
+				reporter.m_callback = () => sent++;
+				reporter.SendLogIOSFastButNoExceptions("Out of memory", "", LogType.Exception);
+				Assert.Equal(1, sent);
+				Assert.Contains("\"ExceptionType\":\"Out of memory\"", body.Result);
+			}
+			finally { Defines.NELO_COLLETOR_URL = saved; }
+		}
 	}
 }
