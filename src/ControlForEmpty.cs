@@ -69,8 +69,8 @@ public class ControlForEmpty : Controlling {
             }
             else // 오른쪽으로 앞질러간다
             {
-                // This value is at most -0.95 here, so it always returns.
-                offset = -offset - 0.95f;
+                // The room left beside that horse; none stops the steering.
+                offset = offset - 0.95f;
 
                 if (offset <= 0f)
                 {

@@ -150,6 +150,29 @@ public class RaceTests
 		}
 	}
 
+	[Fact]
+	public void AFinishedHorseBlockedOnItsInsideStepsOutIntoTheRoomOnItsOutside()
+	{
+		using (GameSession game = GameSession.Start(Settings()))
+		{
+			Enter(game);
+			RaceBorder race = null;
+			Assert.True(game.TickUntil(() => (race = Global.Inst.RaceInfo.RaceBorder) != null && race.horses.Length > 2 && race.horses.All(h => h.GameEnd), 900), game.Log.ToString());
+
+			// past the line: 2 m ahead, one horse a metre inside it and one 1.4 m outside it (room for 0.45 m); the rest far off
+			Horse me = race.horses[0], inside = race.horses[1], outside = race.horses[2];
+			foreach (Horse h in race.horses.Skip(1)) h.TrackOffset = me.TrackOffset + 50f;
+			inside.TrackOffset = me.TrackOffset - 1f;
+			outside.TrackOffset = me.TrackOffset + 1.4f;
+			inside.baseCenterPoint.MoveLength = outside.baseCenterPoint.MoveLength = me.baseCenterPoint.MoveLength + 2f;
+			float before = me.TrackOffset;
+			Vector3 direction = me.Transform.forward;
+			me.GetComponent<ControlForEmpty>().CalculateDirection(ref direction, 0.02f);
+			Assert.True(me.TrackOffset > before, me.TrackOffset + " from " + before);
+			NoExceptions(game);
+		}
+	}
+
 	/// <summary>A name as the server writes it into a packet (UTF-8, ended by 0).</summary>
 	static string Text(sbyte[] name) { return Encoding.UTF8.GetString(name.TakeWhile(b => b != 0).Select(b => (byte)b).ToArray()); }
 
