@@ -58,9 +58,10 @@ public class RaceSlowView
 			tempData[i].vecBaseCenterPos 	= horses[i].baseCenterPoint.Transform.position;
 			tempData[i].fSpeed 				= horses[i].Speed.CurSpeed;
 			tempData[i].bLastWhip 			= horses[i].animatorState.lastWhip;
+			tempData[i].bGameEnd 			= horses[i].GameEnd;
 			if ( listData.Count != 0 ) {
-				// Copies into the previous frame the bGameEnd of the new entry, which this loop
-				// never sets, so it is always the default false.
+				// The previous frame takes the new entry's bGameEnd, so the frame before a finish
+				// already marks it.
 				listData[listData.Count-1][i].bGameEnd = tempData[i].bGameEnd;
 			}
 		}

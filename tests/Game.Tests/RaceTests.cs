@@ -97,6 +97,10 @@ public class RaceTests
 			Assert.True(game.TickUntil(() => State == RACE_STATE.REPLAY, 600), game.Log.ToString());
 			ResultWnd result = Global.Inst.RaceInfo.RaceTrackScene._resultWnd;
 			Assert.True(result.gameObject.activeInHierarchy);
+			// the replay's recording marks the horses that have finished
+			RaceSlowView.Data[] replay = null;
+			Assert.True(game.TickUntil(() => (replay = Global.Inst.RaceInfo.RaceBorder.raceSlowView.GetListData()) == null || replay.Any(d => d.bGameEnd), 600));
+			Assert.NotNull(replay);
 			Assert.True(game.TickUntil(() => State == RACE_STATE.CEREMONY, 600), game.Log.ToString());
 
 			// the winner the ceremony shows and the win odds the window shows are the server's
