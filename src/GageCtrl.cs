@@ -100,12 +100,11 @@ public class GageCtrl : MonoBehaviour {
 	{
 		labelRemainTime.text = "00:00:00";
 
-		// Handler runs before _bDoning clears, so it may call SetGage again, and that restart is
-		// then stopped.
+		// Cleared before the handler runs, so a handler may call SetGage to start the next count.
+		_bDoning = false;
+
 		if (TimeupFunc != null)
 			TimeupFunc();
-
-		_bDoning = false;
 	}
 
 	private long GetSecondTime(System.TimeSpan dif)
