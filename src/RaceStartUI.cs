@@ -5,10 +5,10 @@ public class RaceStartUI : MonoBehaviour {
 	public GameObject	_goFianl;
 
 	/// <summary>
-	/// The root is activated even when bShow is false; only bFinal changes what is shown.
+	/// Shows or hides the root; bFinal picks whether the final part is shown.
 	/// </summary>
 	public void ShowRaceStart(bool bShow, bool bFinal = false) {
-		gameObject.SetActive(true);
+		gameObject.SetActive(bShow);
 		_goFianl.SetActive(bFinal);
 	}
 }
