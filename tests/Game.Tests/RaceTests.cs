@@ -97,6 +97,10 @@ public class RaceTests
 			Assert.True(game.TickUntil(() => State == RACE_STATE.REPLAY, 600), game.Log.ToString());
 			ResultWnd result = Global.Inst.RaceInfo.RaceTrackScene._resultWnd;
 			Assert.True(result.gameObject.activeInHierarchy);
+			// the replay's recording marks the horses that have finished
+			RaceSlowView.Data[] replay = null;
+			Assert.True(game.TickUntil(() => (replay = Global.Inst.RaceInfo.RaceBorder.raceSlowView.GetListData()) == null || replay.Any(d => d.bGameEnd), 600));
+			Assert.NotNull(replay);
 			Assert.True(game.TickUntil(() => State == RACE_STATE.CEREMONY, 600), game.Log.ToString());
 
 			// the winner the ceremony shows and the win odds the window shows are the server's
@@ -146,6 +150,29 @@ public class RaceTests
 			Assert.True(game.TickUntil(() => race.horses.All(h => h.GameEnd), 600), game.Log.ToString());
 			Assert.Equal(FrameFinishOrder(), Grades());
 			Assert.Equal(GlobalData.Inst._raceResult.WinnerHorseInfo.Take(Race.nHorseCount).Select(w => w.nLaneNumber), Grades());
+			NoExceptions(game);
+		}
+	}
+
+	[Fact]
+	public void AFinishedHorseBlockedOnItsInsideStepsOutIntoTheRoomOnItsOutside()
+	{
+		using (GameSession game = GameSession.Start(Settings()))
+		{
+			Enter(game);
+			RaceBorder race = null;
+			Assert.True(game.TickUntil(() => (race = Global.Inst.RaceInfo.RaceBorder) != null && race.horses.Length > 2 && race.horses.All(h => h.GameEnd), 900), game.Log.ToString());
+
+			// past the line: 2 m ahead, one horse a metre inside it and one 1.4 m outside it (room for 0.45 m); the rest far off
+			Horse me = race.horses[0], inside = race.horses[1], outside = race.horses[2];
+			foreach (Horse h in race.horses.Skip(1)) h.TrackOffset = me.TrackOffset + 50f;
+			inside.TrackOffset = me.TrackOffset - 1f;
+			outside.TrackOffset = me.TrackOffset + 1.4f;
+			inside.baseCenterPoint.MoveLength = outside.baseCenterPoint.MoveLength = me.baseCenterPoint.MoveLength + 2f;
+			float before = me.TrackOffset;
+			Vector3 direction = me.Transform.forward;
+			me.GetComponent<ControlForEmpty>().CalculateDirection(ref direction, 0.02f);
+			Assert.True(me.TrackOffset > before, me.TrackOffset + " from " + before);
 			NoExceptions(game);
 		}
 	}
