@@ -409,6 +409,8 @@ public class RCNet : MonoBehaviour
         SetOnLobbyConnect(onLobbyConnect);
         SetOnCDSDisconnect(onCDSDisconnect);
         SetOnLobbyDisconnect(onLobbyDisconnect);
+        SetOnCastServerConnect(onCastConnect);
+        SetOnCastServerDisconnect(onCastDisconnect);
         SetOnCastOggStream(onCastOggStream);
         SetOnError(onError);
 

@@ -1,7 +1,15 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using XDR;
 using Xunit;
 
+[Collection("Game")]
 public class MessageLayerTests
 {
     static byte[] Save(IMessage msg)
@@ -47,4 +55,31 @@ public class MessageLayerTests
         byte[] bytes = Save(new Cmd_HorseRace_RaceStart_Sig());
         Assert.Throws<XDRException>(() => Load<Cmd_HorseRace_Betting_Req>(bytes));
     }
+
+    [Fact]
+    public void CastConnectResultIsDispatchedWithNoHandlerSet()
+    {
+        using (GameSession session = GameSession.Start())
+        {
+            TcpListener cast = new TcpListener(IPAddress.Loopback, 0);
+            cast.Start();
+            try
+            {
+                int logStart = session.Log.ToString().Length;
+                RCNet.Instance.ConnectToCast("127.0.0.1", ((IPEndPoint)cast.LocalEndpoint).Port);
+                using (TcpClient server = cast.AcceptTcpClient())
+                {
+                    Assert.True(session.TickUntil(() => RCNet.Instance.castConn.socket.Connected, 5f));
+                    session.TickUntil(() => session.Log.ToString().IndexOf("Exception", logStart) >= 0, 3f);
+                    Assert.Empty(RCNet.Instance.rcvCmdQ);
+                    Assert.DoesNotContain("Exception", session.Log.ToString().Substring(logStart));
+                }
+            }
+            finally
+            {
+                cast.Stop();
+            }
+        }
+    }
+
 }
