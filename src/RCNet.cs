@@ -1355,22 +1355,22 @@ public class RCNet : MonoBehaviour
         else
         {
             // A NextRaceInfo signal that arrives while paused rebuilds the pause buffer from the
-            // current rcvCmdQ, and then the signal itself is added.
+            // held commands less those the new race makes stale, and then the signal itself is added.
             if (msgName == "Cmd_HorseRace_NextRaceInfo_Sig") 
             {
                 List<Cmd> listRcvCmd = new List<Cmd>();
 
                 
-                for (int i = 0; i < rcvCmdQ.Count; i++)
+                for (int i = 0; i < rcvCmdQForApplicationPause.Count; i++)
                 {
-                    if (rcvCmdQ[i].msgName != "Cmd_HorseRace_KeepAlive_Ans" ||
-                       rcvCmdQ[i].msgName != "Cmd_HorseRace_NextRaceInfo_Sig" ||
-                       rcvCmdQ[i].msgName != "Cmd_HorseRace_RaceSyncInfo_Sig" ||
-                       rcvCmdQ[i].msgName != "Cmd_HorseRace_Race_TimeAlarm_Sig" ||
-                       rcvCmdQ[i].msgName != "Cmd_HorseRace_RaceStart_Sig" ||
-                       rcvCmdQ[i].msgName != "Cmd_HorseRace_RaceResult_Sig")
+                    if (rcvCmdQForApplicationPause[i].msgName != "Cmd_HorseRace_KeepAlive_Ans" &&
+                       rcvCmdQForApplicationPause[i].msgName != "Cmd_HorseRace_NextRaceInfo_Sig" &&
+                       rcvCmdQForApplicationPause[i].msgName != "Cmd_HorseRace_RaceSyncInfo_Sig" &&
+                       rcvCmdQForApplicationPause[i].msgName != "Cmd_HorseRace_Race_TimeAlarm_Sig" &&
+                       rcvCmdQForApplicationPause[i].msgName != "Cmd_HorseRace_RaceStart_Sig" &&
+                       rcvCmdQForApplicationPause[i].msgName != "Cmd_HorseRace_RaceResult_Sig")
                     {
-                        listRcvCmd.Add(rcvCmdQ[i]);
+                        listRcvCmd.Add(rcvCmdQForApplicationPause[i]);
                     }
                 }
 

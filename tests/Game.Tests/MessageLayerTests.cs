@@ -82,4 +82,25 @@ public class MessageLayerTests
         }
     }
 
+    [Fact]
+    public void NextRaceSignalWhilePausedDropsTheStaleHeldCommandsAndRunsTheRestOnce()
+    {
+        using (GameSession session = GameSession.Start())
+        {
+            Assert.True(session.TickUntil(() => GameSession.Find<LoginPopup>() != null));
+            RCNet net = RCNet.Instance;
+            IMessage undrained = new Cmd_HorseRace_NewMemo_Sig(), chat = new Cmd_HorseRace_Chat_Sig(), next = new Cmd_HorseRace_NextRaceInfo_Sig();
+            var expected = net.rcvCmdQ.Select(c => c.msg).ToList();
+            expected.AddRange(new[] { undrained, chat, next });
+
+            net.InsertRcvCmdQ(null, undrained.GetName(), undrained);
+            UnityEngine.Engine.RaiseApplicationPause(true);
+            foreach (IMessage msg in new IMessage[] { new Cmd_HorseRace_RaceStart_Sig(), chat, new Cmd_HorseRace_RaceResult_Sig(), next })
+                net.InsertRcvCmdQ(null, msg.GetName(), msg);
+            UnityEngine.Engine.RaiseApplicationPause(false);
+
+            Assert.Equal(expected, net.rcvCmdQ.Select(c => c.msg));
+        }
+    }
+
 }
