@@ -684,9 +684,9 @@ public class RCNet : MonoBehaviour
 
         c.socket.Close();
         c.socket = null;
-        // The buffered stream is emptied, not replaced. After this the reader is closed.
-        if (c.stream != null)
-            c.stream.SetLength(0);          
+        // The buffered stream is dropped, so the next connection starts a new one (a cast one reads
+        // its response header again). After this the reader is closed.
+        c.stream = null;
         if (c.reader != null)
             c.reader.Close();
     }
@@ -1111,6 +1111,7 @@ public class RCNet : MonoBehaviour
                             s.Write(c.stream.GetBuffer(), (int)c.stream.Position, (int)(c.stream.Length - c.stream.Position));
                             c.stream = s;
                             c.stream.Seek(0, SeekOrigin.Begin);
+                            c.reader = new BinaryReader(c.stream);
                         }
                         else
                         {
@@ -1181,6 +1182,8 @@ public class RCNet : MonoBehaviour
                             if (remainingSize < size) 
                                 c.stream.Seek(-17, SeekOrigin.Current);
                         }
+                        else
+                            break;
                     }
 
                     // If no payload was consumed, the stream keeps its bytes and the position

@@ -56,6 +56,20 @@ public class MessageLayerTests
         Assert.Throws<XDRException>(() => Load<Cmd_HorseRace_Betting_Req>(bytes));
     }
 
+    /// <summary>A cast chunk: a 13-byte type, the payload's size (host order), the payload.</summary>
+    static byte[] CastChunk(char type, int size)
+    {
+        byte[] chunk = new byte[17 + size];
+        chunk[0] = (byte)type;
+        BitConverter.GetBytes(size).CopyTo(chunk, 13);
+        return chunk;
+    }
+
+    static void Write(TcpClient client, params byte[][] parts)
+    {
+        foreach (byte[] part in parts) client.GetStream().Write(part, 0, part.Length);
+    }
+
     [Fact]
     public void CastConnectResultIsDispatchedWithNoHandlerSet()
     {
@@ -73,6 +87,40 @@ public class MessageLayerTests
                     session.TickUntil(() => session.Log.ToString().IndexOf("Exception", logStart) >= 0, 3f);
                     Assert.Empty(RCNet.Instance.rcvCmdQ);
                     Assert.DoesNotContain("Exception", session.Log.ToString().Substring(logStart));
+                }
+            }
+            finally
+            {
+                cast.Stop();
+            }
+        }
+    }
+
+    [Fact]
+    public void CastStreamIsQueuedOnceAndAgainAfterAReconnect()
+    {
+        using (GameSession session = GameSession.Start())
+        {
+            TcpListener cast = new TcpListener(IPAddress.Loopback, 0);
+            cast.Start();
+            try
+            {
+                RCNet net = RCNet.Instance;
+                byte[] header = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\n\r\n");
+                for (int connection = 1; connection <= 2; connection++)
+                {
+                    net.ConnectToCast("127.0.0.1", ((IPEndPoint)cast.LocalEndpoint).Port);
+                    using (TcpClient server = cast.AcceptTcpClient())
+                    {
+                        // the response header and a chunk, then a chunk and an empty one
+                        Write(server, header, CastChunk('A', 100));
+                        Assert.True(session.TickUntil(() => net.castQ.Size >= (connection * 2 - 1) * 100, 5f), "connection " + connection);
+                        Write(server, CastChunk('A', 100), CastChunk('K', 0));
+                        Assert.True(session.TickUntil(() => net.castQ.Size >= connection * 200, 5f), "connection " + connection);
+                        // the close waits for a read under way
+                        RCNet.CloseConnector(net.castConn);
+                        Assert.Equal((uint)(connection * 200), net.castQ.Size);
+                    }
                 }
             }
             finally
