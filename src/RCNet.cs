@@ -389,9 +389,13 @@ public class RCNet : MonoBehaviour
     {
         get
         {
+            // The live component (the one ProjectCommon holds), else one on a new object, so that
+            // it pumps and keeps its connections.
             if (instance == null)
             {
-                instance = new RCNet();
+                instance = FindObjectOfType<RCNet>();
+                if (instance == null)
+                    instance = new GameObject("RCNet").AddComponent<RCNet>();
             }
             return instance;
         }

@@ -151,4 +151,29 @@ public class MessageLayerTests
         }
     }
 
+    [Fact]
+    public void InstanceUsedBeforeTheGameStartsPumpsItsConnection()
+    {
+        TcpListener lobby = new TcpListener(IPAddress.Loopback, 0);
+        lobby.Start();
+        try
+        {
+            RCNet.ErrorCode result = RCNet.ErrorCode.RCNET_NONE;
+            RCNet.Instance.SetOnLobbyConnect((conn, ec) => result = ec);
+            RCNet.Instance.ConnectToLobby("127.0.0.1", ((IPEndPoint)lobby.LocalEndpoint).Port);
+            using (TcpClient server = lobby.AcceptTcpClient())
+                for (int frame = 0; frame < 100 && result == RCNet.ErrorCode.RCNET_NONE; frame++)
+                {
+                    UnityEngine.Engine.Tick(0.05f);
+                    Thread.Sleep(1);
+                }
+            Assert.Equal(RCNet.ErrorCode.RCNET_LOBBY_CONNECT_SUCCESS, result);
+        }
+        finally
+        {
+            lobby.Stop();
+            UnityEngine.Engine.Reset();
+        }
+    }
+
 }
