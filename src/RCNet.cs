@@ -817,6 +817,10 @@ public class RCNet : MonoBehaviour
     {
         ErrorCode ec = ErrorCode.RCNET_CDS_CONNECT_SUCCESS;
 
+        // A connect ended by a close (CloseConnector, CloseAllConnector) finds its socket gone, and
+        // the connector may no longer be any of the three: there is nothing to report.
+        if (((Connector)ar.AsyncState).socket == null) return;
+
         // The connector is identified by reference. A callback whose connector is neither CDS nor
         // lobby is treated as the cast connection.
         if (((Connector)ar.AsyncState).Equals(cdsConn))

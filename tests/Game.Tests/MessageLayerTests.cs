@@ -176,4 +176,34 @@ public class MessageLayerTests
         }
     }
 
+    [Fact]
+    public void ConnectCutShortByClosingAllConnectorsEndsQuietly()
+    {
+        using (GameSession session = GameSession.Start())
+        {
+            // a lobby whose backlog is full answers no new connection
+            TcpListener lobby = new TcpListener(IPAddress.Loopback, 0);
+            lobby.Start(1);
+            int port = ((IPEndPoint)lobby.LocalEndpoint).Port;
+            List<TcpClient> waiting = new List<TcpClient>();
+            try
+            {
+                for (int i = 0; i < 2; i++) waiting.Add(new TcpClient("127.0.0.1", port));
+                int logStart = session.Log.ToString().Length;
+                Assert.Equal(RCNet.ErrorCode.RCNET_LOBBY_CONNECT_SUCCESS, RCNet.Instance.ConnectToLobby("127.0.0.1", port));
+                Thread.Sleep(100);
+                // what the login's retry does (LoginScene.NetErrorHandling)
+                RCNet.Instance.CloseAllConnector();
+                Thread.Sleep(100);
+                session.Wait(2);
+                Assert.Empty(RCNet.Instance.rcvCmdQ);
+                Assert.DoesNotContain("Exception", session.Log.ToString().Substring(logStart));
+            }
+            finally
+            {
+                foreach (TcpClient client in waiting) client.Dispose();
+                lobby.Stop();
+            }
+        }
+    }
 }
