@@ -389,9 +389,13 @@ public class RCNet : MonoBehaviour
     {
         get
         {
+            // The live component (the one ProjectCommon holds), else one on a new object, so that
+            // it pumps and keeps its connections.
             if (instance == null)
             {
-                instance = new RCNet();
+                instance = FindObjectOfType<RCNet>();
+                if (instance == null)
+                    instance = new GameObject("RCNet").AddComponent<RCNet>();
             }
             return instance;
         }
@@ -409,6 +413,8 @@ public class RCNet : MonoBehaviour
         SetOnLobbyConnect(onLobbyConnect);
         SetOnCDSDisconnect(onCDSDisconnect);
         SetOnLobbyDisconnect(onLobbyDisconnect);
+        SetOnCastServerConnect(onCastConnect);
+        SetOnCastServerDisconnect(onCastDisconnect);
         SetOnCastOggStream(onCastOggStream);
         SetOnError(onError);
 
@@ -682,9 +688,9 @@ public class RCNet : MonoBehaviour
 
         c.socket.Close();
         c.socket = null;
-        // The buffered stream is emptied, not replaced. After this the reader is closed.
-        if (c.stream != null)
-            c.stream.SetLength(0);          
+        // The buffered stream is dropped, so the next connection starts a new one (a cast one reads
+        // its response header again). After this the reader is closed.
+        c.stream = null;
         if (c.reader != null)
             c.reader.Close();
     }
@@ -810,6 +816,10 @@ public class RCNet : MonoBehaviour
     internal void OnAsyncConnect(IAsyncResult ar)
     {
         ErrorCode ec = ErrorCode.RCNET_CDS_CONNECT_SUCCESS;
+
+        // A connect ended by a close (CloseConnector, CloseAllConnector) finds its socket gone, and
+        // the connector may no longer be any of the three: there is nothing to report.
+        if (((Connector)ar.AsyncState).socket == null) return;
 
         // The connector is identified by reference. A callback whose connector is neither CDS nor
         // lobby is treated as the cast connection.
@@ -1109,6 +1119,7 @@ public class RCNet : MonoBehaviour
                             s.Write(c.stream.GetBuffer(), (int)c.stream.Position, (int)(c.stream.Length - c.stream.Position));
                             c.stream = s;
                             c.stream.Seek(0, SeekOrigin.Begin);
+                            c.reader = new BinaryReader(c.stream);
                         }
                         else
                         {
@@ -1179,6 +1190,8 @@ public class RCNet : MonoBehaviour
                             if (remainingSize < size) 
                                 c.stream.Seek(-17, SeekOrigin.Current);
                         }
+                        else
+                            break;
                     }
 
                     // If no payload was consumed, the stream keeps its bytes and the position
@@ -1353,22 +1366,22 @@ public class RCNet : MonoBehaviour
         else
         {
             // A NextRaceInfo signal that arrives while paused rebuilds the pause buffer from the
-            // current rcvCmdQ, and then the signal itself is added.
+            // held commands less those the new race makes stale, and then the signal itself is added.
             if (msgName == "Cmd_HorseRace_NextRaceInfo_Sig") 
             {
                 List<Cmd> listRcvCmd = new List<Cmd>();
 
                 
-                for (int i = 0; i < rcvCmdQ.Count; i++)
+                for (int i = 0; i < rcvCmdQForApplicationPause.Count; i++)
                 {
-                    if (rcvCmdQ[i].msgName != "Cmd_HorseRace_KeepAlive_Ans" ||
-                       rcvCmdQ[i].msgName != "Cmd_HorseRace_NextRaceInfo_Sig" ||
-                       rcvCmdQ[i].msgName != "Cmd_HorseRace_RaceSyncInfo_Sig" ||
-                       rcvCmdQ[i].msgName != "Cmd_HorseRace_Race_TimeAlarm_Sig" ||
-                       rcvCmdQ[i].msgName != "Cmd_HorseRace_RaceStart_Sig" ||
-                       rcvCmdQ[i].msgName != "Cmd_HorseRace_RaceResult_Sig")
+                    if (rcvCmdQForApplicationPause[i].msgName != "Cmd_HorseRace_KeepAlive_Ans" &&
+                       rcvCmdQForApplicationPause[i].msgName != "Cmd_HorseRace_NextRaceInfo_Sig" &&
+                       rcvCmdQForApplicationPause[i].msgName != "Cmd_HorseRace_RaceSyncInfo_Sig" &&
+                       rcvCmdQForApplicationPause[i].msgName != "Cmd_HorseRace_Race_TimeAlarm_Sig" &&
+                       rcvCmdQForApplicationPause[i].msgName != "Cmd_HorseRace_RaceStart_Sig" &&
+                       rcvCmdQForApplicationPause[i].msgName != "Cmd_HorseRace_RaceResult_Sig")
                     {
-                        listRcvCmd.Add(rcvCmdQ[i]);
+                        listRcvCmd.Add(rcvCmdQForApplicationPause[i]);
                     }
                 }
 
