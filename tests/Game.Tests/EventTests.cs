@@ -84,21 +84,16 @@ public class EventTests
 			EventListView pages = GameSession.Find<EventListView>();
 			Assert.NotNull(pages);
 			Assert.Equal(0f, pages.transform.Find("_goEvents").localPosition.x + GameSession.Find<LevelUpEventPopup>().transform.localPosition.x);
-		}
-	}
+			// an info answer relayed before the page's Start has run: at level 1 no reward (the first is level 3's) is
+			// claimable, and Start then keeps the eight items
+			ProtocolConvertor.Inst.OnRelayPacket(new Cmd_HorseRace_LevelRewardEventInfo_Ans());
+			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<LevelUpEventItem>(), i => i.GetState() == ENUM_LEVELUPITEM_STATE.REWARD);
+			s.Wait(2);
+			Assert.Equal(8, UnityEngine.Object.FindObjectsOfType<LevelUpEventItem>().Length);
 
-	[Fact]
-	public void ANewBannerVersionDropsItsCachedImage()
-	{
-		using (GameSession s = GameSession.Start(PastTutorial()))
-		{
-			s.EnterLobby();
-			s.EnterFromLobby("EventScene");
-			Loaded(s, SCENE.EventScene);
-			Assert.True(s.TickUntil(() => UnityEngine.Object.FindObjectsOfType<BannerItemConstant>().Length == 4));
+			// the saved banner master again, the level-up banner with a new version: its cached image is dropped
 			string cached = Path.Combine(Application.persistentDataPath, "BannerResource", "levelup.png");
 			Assert.True(File.Exists(cached));
-			// the saved banner master again, the level-up banner with a new version
 			Cmd_HorseRace_Master_Banner_Sig master = Dalberen.LoadMessageFromFile<Cmd_HorseRace_Master_Banner_Sig>(Defines.MasterPath_Banner);
 			master.mapBannerInfo["event6_0"].nVersion++;
 			ProtocolConvertor.Inst.OnRelayPacket(master);
@@ -167,25 +162,6 @@ public class EventTests
 				Assert.Equal((carrots + 10).ToString(), LobbyLabel("_labelCarrot"));
 			}
 		});
-	}
-
-	[Fact]
-	public void ALevelInfoAnswerAheadOfTheLevelUpPagesStartShowsThePlayersLevel()
-	{
-		using (GameSession s = GameSession.Start(PastTutorial()))
-		{
-			s.EnterLobby();
-			s.EnterFromLobby("EventScene");
-			Loaded(s, SCENE.EventScene);
-			Assert.True(s.TickUntil(() => UnityEngine.Object.FindObjectsOfType<BannerItemConstant>().Length == 4));
-			// the page shown, and an answer relayed before its Start has run: at level 1 no reward (the first is level 3's) is claimable
-			s.Click("BannerItemConstant.OnClickBanner");
-			ProtocolConvertor.Inst.OnRelayPacket(new Cmd_HorseRace_LevelRewardEventInfo_Ans());
-			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<LevelUpEventItem>(), i => i.GetState() == ENUM_LEVELUPITEM_STATE.REWARD);
-			// Start then keeps the eight items
-			s.Wait(2);
-			Assert.Equal(8, UnityEngine.Object.FindObjectsOfType<LevelUpEventItem>().Length);
-		}
 	}
 
 	[Fact]

@@ -73,6 +73,14 @@ public class MiniGameTests
 			Assert.Equal(2, Me(s).NormalSeed);
 			Assert.Equal("2", All<UILabel>().First(l => l.name == "labelSeedCount0").text);
 
+			// a gauge whose time is up and whose handler starts the next 10 minutes counts those down
+			GageCtrl gage = field.GetGageCtr();
+			GageCtrl.TimeupDelegate farmDone = gage.TimeupFunc;
+			UILabel remain = gage.GetComponentsInChildren<UILabel>(true).Single(l => l.name == "labelRemainTime");
+			gage.TimeupFunc = () => { gage.TimeupFunc = farmDone; gage.SetGage(1200, 600); };
+			gage.SetGage(1200, 0);
+			Assert.True(s.TickUntil(() => remain.text.StartsWith("00:10:") || remain.text.StartsWith("00:09:"), 5), remain.text);
+
 			// finish it now (the last minutes of a normal seed cost 250 G), then harvest
 			long money = Me(s).Money;
 			field.OnClickFinishNow();
@@ -83,33 +91,6 @@ public class MiniGameTests
 			Assert.True(s.TickUntil(() => field.GetFarmState() == ENUM_FARM_STATE.FARM_STATE_EMPTY));
 			Assert.Equal(302, Me(s).Carrot);
 			Assert.Equal(302, GlobalData.Inst.GetMyCarrotCount());
-			NoException(s);
-		}
-	}
-
-	[Fact]
-	public void AFarmGaugeStartedAgainWhenItsTimeIsUpCountsDownTheNewTime()
-	{
-		using (GameSession s = Lobby())
-		{
-			OpenMiniGame(s, "CarrotBox_CarrotFarm", SCENE.CarrotFarmScene);
-			CarrotFarm field = All<CarrotFarm>().First(f => f.GetFarmIndex() == 0);
-			Assert.True(s.TickUntil(() => field.GetFarmState() == ENUM_FARM_STATE.FARM_STATE_NONE && GameSession.Find<MySeedCtrl>() != null));
-			field.OnClickBuyFarm();
-			s.Click("MsgBox.OnMsgBoxYesClicked");
-			Assert.True(s.TickUntil(() => field.GetFarmState() == ENUM_FARM_STATE.FARM_STATE_EMPTY));
-			field.OnClickFarm();
-			UILabel normal = null;
-			Assert.True(s.TickUntil(() => (normal = All<UILabel>().FirstOrDefault(l => l.name == "labelSeedType" && l.text == Global.Inst.GetLocalizationValue("Seed_Normal"))) != null));
-			GameSession.Find<PlantSeedPanel>().OnClickSeed(normal);
-			Assert.True(s.TickUntil(() => field.GetFarmState() == ENUM_FARM_STATE.FARM_STATE_ING));
-
-			// a gauge whose time is up and whose handler starts the next 10 minutes counts those down
-			GageCtrl gage = field.GetGageCtr();
-			UILabel remain = gage.GetComponentsInChildren<UILabel>(true).Single(l => l.name == "labelRemainTime");
-			gage.TimeupFunc = () => gage.SetGage(1200, 600);
-			gage.SetGage(1200, 0);
-			Assert.True(s.TickUntil(() => remain.text.StartsWith("00:10:") || remain.text.StartsWith("00:09:"), 5), remain.text);
 			NoException(s);
 		}
 	}
